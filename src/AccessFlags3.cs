@@ -1,0 +1,22 @@
+public enum AccessFlags3 : short
+{
+    None = 0,
+    Read = 1,
+    Write = 2,
+    Execute = 4,
+    Delete = 8,
+    Create = 16,
+    Modify = 32,
+    Share = 64,
+    Admin = 128,
+    Hidden = 256,
+    Archived = 512,
+    Locked = 1024,
+    Audit = 2048,
+    Sync = 4096,
+    BasicAccess = 31,
+    CoreAccess = 63,
+    Elevated = 384,
+    Managed = 7680,
+    AnyAccess = 8127,
+}

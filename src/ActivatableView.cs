@@ -1,0 +1,14 @@
+public class ActivatableView : ceu
+{
+	protected bool IsCurrent
+	{
+		get
+		{
+			return LifecycleGuard.afdu<ActivatableView>(this);
+		}
+	}
+
+	public ActivatableView()
+	{
+	}
+}

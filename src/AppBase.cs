@@ -1,0 +1,383 @@
+using System;
+using System.CommandLine;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using System.Xml.XPath;
+using HtmlRenderer.Adapters;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+
+public abstract partial class AppBase : SingletonHelper
+{
+    public static AppBase Instance => pbv;
+    protected AppBase(string[] args, AppSettings settings) : base(args, settings)
+    {
+        pbv = this;
+        CachedFeatureCheck.Condition = static () => false;
+        cgw.afxs = static () => GlobalSettings.otv.ouq;
+        cgw.afxt = static () => static (control, image) =>
+        {
+            GlobalSettings.otv.ouj(control).pag = image;
+            GlobalSettings.otv.oul(control);
+        };
+        StyledComboBox.DefaultFontProvider = static () => aed.phi(8f, FontStyle.Regular);
+    }
+    public override SettingsProvider CreateSettings() => pbx ??= PersistentSettings.LoadSettings<SettingsProvider, LayoutOptions, TooltipOptions, ServiceOptions>(true, null, null, null, null);
+    ServiceHost aab.Host => akgb;
+    public override bct ProductInfo => mii ??= akgb.ajxs;
+    public override System.Version Version => mij ??= akgb.ajxk.akmg;
+    public virtual Icon AppIcon => pby;
+    protected override void ConfigureCommands(RootCommand command)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.ConfigureCommands(command);
+            akgb.__nbc99a153e9a7e90d21ce3388(command);
+            if (bko.aarh(command, Strings.Lookup("")) is { } option)
+                option.IsHidden = true;
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override void __n7e5132d2bbf8bd2ffee39abf(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.__n7e5132d2bbf8bd2ffee39abf(properties);
+            akgb.__n8994474c5870abb55169b99a(properties);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    [ConfigAttribute("", "", "")]
+    [JsonPropertyName("")]
+    public string UserDataFolder
+    {
+        get => pbz;
+        set => pbz = value;
+    }
+    [ConfigAttribute("", "", "")]
+    [JsonPropertyName("")]
+    public string PluginFolder
+    {
+        get => pca;
+        set => pca = value;
+    }
+    [ConfigAttribute("", "", "")]
+    [JsonPropertyName("")]
+    public bool EnableTelemetry
+    {
+        get => pcb;
+        set => pcb = value;
+    }
+    [ConfigAttribute("", "", "")]
+    [JsonPropertyName("")]
+    public string LogFolder
+    {
+        get => pcc;
+        set => pcc = value;
+    }
+    [ConfigAttribute("", "", "")]
+    public int? HighDpiMode
+    {
+        get => pce;
+        set => pce = value;
+    }
+    protected sealed override System.Windows.Forms.HighDpiMode? ResolvedHighDpiMode
+        => HighDpiMode is { } mode && Enum.IsDefined(CoreUtilities.SetAndReturn((System.Windows.Forms.HighDpiMode)mode, out var resolved)) ? resolved : null;
+    protected override void ConfigureLogging(ILoggingBuilder builder)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.ConfigureLogging(builder);
+            akgb.__n823695a10b2bad72b9821f9f(builder);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override void ConfigureLoggingProviders(ILoggingBuilder builder)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.ConfigureLoggingProviders(builder);
+            akgb.__naaf1fee719906c9a56ec7b4d(builder);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected sealed override bzd CreateMainWindow(vp context)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            return akgb.nzh(context);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override void ConfigureServices(HostBuilderContext context, IServiceCollection services)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            akgb.__n9b8c57ee86ad08acbec8ff5d(context, services);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected sealed override void Initialize(cig config) => Initialize(new ConfigWrapper(config));
+    protected virtual void Initialize(ConfigWrapper config)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), "-", null, true, null, null);
+        try
+        {
+            base.Initialize(config);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override bool CanStart(vr request)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            return akgb.__n230c3859835744a6d1794b8d(request);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override bzd ResolveView(ExitResult result, bzd view)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            return akgb.__nde30d60454a61a101b333bf2(result, view);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected internal override void __nd2dadc96361dd2818236a9fd(CancellationToken cancellationToken)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.__nd2dadc96361dd2818236a9fd(cancellationToken);
+
+            var sharedAssembly = typeof(JALRERIX.LEGACY.SharedResources).Assembly;
+            var ownAssembly = GetType().Assembly;
+
+            RAdapter.References.Add(sharedAssembly);
+            RAdapter.References.Add(ownAssembly);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected sealed override void Boot()
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            akgb.__n58a3c07be236ffd1dee4ae6f();
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override void OnStart()
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.OnStart();
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    protected override void OnClosing(CancelEventArgs? args = null)
+    {
+        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            base.OnClosing(args);
+            akgb.__n07192e53270f82dd09a96864(ammz, args);
+        }
+        finally
+        {
+            scope.tek();
+        }
+    }
+    public override ShutdownHandler CreateOptions() => pcf ??= new ShutdownHandler();
+    public virtual adv Theme => pcg ??= new adv();
+    public void RestoreWindow(object? state)
+    {
+        Form? form = null;
+        if (state is not null && (form = state as Form) is null)
+            return;
+
+        try
+        {
+            form ??= ancr;
+
+            if (form?.InvokeRequired == true)
+            {
+                form.Invoke(new Action(() => RestoreWindow(form)));
+                return;
+            }
+        }
+        catch
+        {
+        }
+
+        try
+        {
+            if (form is not null && form.WindowState != FormWindowState.Minimized && form.Visible)
+            {
+                form.WindowState = FormWindowState.Minimized;
+            }
+        }
+        catch
+        {
+        }
+    }
+}
+public sealed class ConfigWrapper : cig
+{
+    public ConfigWrapper(cig config) : base(config)
+    {
+    }
+}
+public class AppSettings : chy
+{
+    public AppSettings()
+    {
+        ajpa.ajpp = true;
+        ajpa.ajpo = (BitMask)706;
+        ajpa.ajps = true;
+        ajpa.ajpw = [typeof(ServiceHost).Assembly];
+        ancx = System.Windows.Forms.HighDpiMode.DpiUnaware;
+        amnm = true;
+        amni = true;
+        ajpg = true;
+
+        ajpb = new SectionTwoOptions()
+        {
+            ajqw = true,
+            ajqu = StorageLocation.Roaming
+        };
+        ajpd.ajqn = new(LogLevel.Error, LogLevel.None, LogLevel.None);
+        ajpd.ajqr = new(LogLevel.Warning, LogLevel.None, LogLevel.None);
+        ajpd.ajqk = LogLevel.Error;
+    }
+}
+public class SettingsProvider : abv
+{
+    public static FsPath RoamingDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\");
+    public static FsPath LocalDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\");
+    public override LayoutOptions CreateLayoutOptions() => (LayoutOptions)nfh;
+    public override TooltipOptions CreateTooltipOptions() => (TooltipOptions)nfi;
+    public override ServiceOptions CreateServiceOptions() => (ServiceOptions)nfj;
+    public static Dictionary<string, string> LoadSettings(FileEntry? file, string rootName = "JaldeDor.Settings")
+    {
+        if (file is null)
+            return new Dictionary<string, string>(StringComparer.Ordinal);
+
+        return CollectionExtensions2.ToDictionaryWithComparer<string, string>(
+            XmlHelper.LoadXmlDocument(file, default(TextEncoding), null, LoadOptions.None).XPathSelectElements($@"//{rootName}/user-setting")
+                .Where(static element => XmlHelper.GetAttributeValue(element, "name", "") == @"QuaraRa.VersionGuid")
+                .Select(static element => new KeyValuePair<string, string>(XmlHelper.GetAttributeValue(element, "name", ""), XmlHelper.FindDescendant(element, "value")?.Value)),
+            StringComparer.Ordinal,
+            default(Quadrant));
+    }
+}
+public class LayoutOptions : abw
+{
+    public LayoutOptions()
+    {
+        amlq = HeaderStyleSettings.astn;
+        amlr = SlotKind.asrf;
+    }
+}
+public partial class TooltipOptions : abx
+{
+    public TooltipOptions()
+    {
+        pdo = true;
+        pdp = true;
+        pdq = 700;
+
+        ammd = new FontContext(FontDescriptor.yfk, FontContext.ydt, default(InlineStyle));
+        ammg = new FontContext(FontDescriptor.yfn, 10f, AspectMode.yec, default(InlineStyle));
+    }
+    public bool TooltipsEnabled
+    {
+        get => pdo;
+        set => pdo = value;
+    }
+    public bool TooltipsPinnable
+    {
+        get => pdp;
+        set => pdp = value;
+    }
+    public int TooltipsDelay
+    {
+        get => pdq;
+        set => pdq = value;
+    }
+
+    [JsonPropertyName("")]
+    public bool ShowIcons
+    {
+        get => pdr;
+        set => pdr = value;
+    }
+    [JsonPropertyName("")]
+    public bool ShowHints
+    {
+        get => pds;
+        set => pds = value;
+    }
+    [JsonPropertyName("")]
+    public GlobalSettings.acu DefaultStyle
+    {
+        get => pdt;
+        set => pdt = value;
+    }
+}
+public class ServiceOptions : aby
+{
+}

@@ -1,0 +1,260 @@
+using System.Runtime.CompilerServices;
+using System.Text.Json.Serialization;
+
+public partial class AppSettings3 : ConfigBase
+{
+	[JsonPropertyName("WindowPosition")]
+	public FontContext PrimaryRange
+	{
+		get
+		{
+			return aehg;
+		}
+		set
+		{
+			this.TrySetWithNotify(ref aehg, value, PropertyFlags.yeg, null, null, default(NotifyFlags), Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+		}
+	}
+
+	[JsonIgnore]
+	public int PrimaryStart
+	{
+		get
+		{
+			FontContext context = PrimaryRange;
+			Measurement measurement = context.allh;
+			return measurement.RoundToPixels(default(Optional2<int?>), default(ResizeCursor), default(Optional2<int?>));
+		}
+		set
+		{
+			PrimaryRange.yel(out var font, out _, out var style);
+			int current = PrimaryStart;
+			if (this.ackh(ref current, value, null, default(NotifyFlags), Strings.Lookup("")))
+			{
+				PrimaryRange = new FontContext(font, Measurement.FromInt(value), style);
+			}
+		}
+	}
+
+	[JsonIgnore]
+	public string PrimaryLabel
+	{
+		get
+		{
+			return PrimaryRange.allg.allp;
+		}
+		set
+		{
+			PrimaryRange.yel(out var font, out var measurement, out var style);
+			string current = font.allp;
+			if (this.ackj(ref current, value, null, default(NotifyFlags), Strings.Lookup(""), 0))
+			{
+				PrimaryRange = new FontContext(FontDescriptor.yfz(value), measurement, style);
+			}
+		}
+	}
+
+	[JsonPropertyName("WindowSize")]
+	public FontContext SecondaryRange
+	{
+		get
+		{
+			return aehh;
+		}
+		set
+		{
+			this.TrySet(ref aehh, value, null, null, default(NotifyFlags), Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+		}
+	}
+
+	[JsonIgnore]
+	public int SecondaryStart
+	{
+		get
+		{
+			FontContext context = SecondaryRange;
+			Measurement measurement = context.allh;
+			return measurement.RoundToPixels(default(Optional2<int?>), default(ResizeCursor), default(Optional2<int?>));
+		}
+		set
+		{
+			SecondaryRange.yel(out var font, out _, out var style);
+			SecondaryRange = new FontContext(font, Measurement.FromInt(value), style);
+		}
+	}
+
+	[JsonPropertyName("PromptForAncestry")]
+	public bool ShowHints
+	{
+		get
+		{
+			return aehi;
+		}
+		set
+		{
+			aehi = value;
+		}
+	}
+
+	[JsonPropertyName("PromptForAncestryGap")]
+	public int MaxRecentItems
+	{
+		get
+		{
+			return aehj;
+		}
+		set
+		{
+			aehj = value;
+		}
+	}
+
+	[JsonPropertyName("ConfirmExitDB")]
+	public bool ConfirmExit
+	{
+		get
+		{
+			return aehl;
+		}
+		set
+		{
+			aehl = value;
+		}
+	}
+
+	[JsonIgnore]
+	public bool ConfirmExitDB
+	{
+		get
+		{
+			return ConfirmExit;
+		}
+		set
+		{
+			ConfirmExit = value;
+		}
+	}
+
+	[JsonPropertyName("ConfirmExitWithArgs")]
+	public bool CheckForUpdates
+	{
+		get
+		{
+			return aehm;
+		}
+		set
+		{
+			aehm = value;
+		}
+	}
+
+	[JsonPropertyName("ShowWelcomeDialogDB")]
+	public bool ShowWelcomeDialog
+	{
+		get
+		{
+			return aehn;
+		}
+		set
+		{
+			aehn = value;
+		}
+	}
+
+	[JsonIgnore]
+	public bool ShowWelcomeDialogDB
+	{
+		get
+		{
+			return ShowWelcomeDialog;
+		}
+		set
+		{
+			ShowWelcomeDialog = value;
+		}
+	}
+
+	[JsonPropertyName("LastOpenedFiles")]
+	public TrayNotificationSettings KeyBindings
+	{
+		get
+		{
+			return aeho;
+		}
+		set
+		{
+			aeho = value;
+		}
+	}
+
+	[JsonPropertyName("ShowTrayIconDB")]
+	public bool ShowTrayIcon
+	{
+		get
+		{
+			return aehp;
+		}
+		set
+		{
+			aehp = value;
+		}
+	}
+
+	[JsonIgnore]
+	public bool ShowTrayIconDB
+	{
+		get
+		{
+			return ShowTrayIcon;
+		}
+		set
+		{
+			ShowTrayIcon = value;
+		}
+	}
+
+	[JsonPropertyName("TTHistory")]
+	public OrdinalFactoryDictionary<CacheEntry<MessageResult>> Entries
+	{
+		get
+		{
+			return aehq ?? (aehq = new OrdinalFactoryDictionary<CacheEntry<MessageResult>>());
+		}
+		set
+		{
+			aehq = value;
+		}
+	}
+
+	public bool TryGetEntry(string stringTT, out MessageResult? num)
+	{
+		num = null;
+		if (Entries.TryGetValue(stringTT, out var value))
+		{
+			num = value.ajuo;
+			return value.ajut;
+		}
+		return true;
+	}
+
+	public void SetEntry(string stringTT, MessageResult num, bool hide)
+	{
+		Entries[stringTT].nih(num, hide);
+	}
+
+	public bool RemoveEntry(string newstring)
+	{
+		return Entries.Remove(newstring);
+	}
+
+	public AppSettings3()
+	{
+		aehg = new FontContext(FontDescriptor.yfe, FontContext.ydt, 0);
+		aehh = new FontContext(FontDescriptor.yfh, FontContext.ydt, 0);
+		aehj = 10;
+		aehl = true;
+		aehm = true;
+		aehn = true;
+		aeho = new TrayNotificationSettings();
+	}
+}

@@ -1,0 +1,6 @@
+public abstract class BaseAdapter : BoundedTemplatedControl
+{
+    protected BaseAdapter()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public abstract class BaseCommand : AppBaseControl
+{
+    protected BaseCommand()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public abstract class BaseController2 : ControlHost
+{
+    protected BaseController2()
+    {
+    }
+}

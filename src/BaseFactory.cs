@@ -1,0 +1,6 @@
+public abstract class BaseFactory : VisibleUserControlBase
+{
+    protected BaseFactory()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public abstract class BaseHandler : BoundedUserControl
+{
+    protected BaseHandler()
+    {
+    }
+}

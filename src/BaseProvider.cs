@@ -1,0 +1,6 @@
+public abstract class BaseProvider : BoundedWindowBase
+{
+    protected BaseProvider()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public abstract class BaseService : AppComponent
+{
+    protected BaseService()
+    {
+    }
+}

@@ -1,0 +1,147 @@
+using System;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Data;
+using Avalonia.Layout;
+using Avalonia.Markup.Xaml;
+using Avalonia.Markup.Xaml.MarkupExtensions;
+using Avalonia.Markup.Xaml.Templates;
+using Avalonia.Markup.Xaml.XamlIl.Runtime;
+using Avalonia.Media;
+using Avalonia.Styling;
+using FluentAvalonia.UI.Windowing;
+
+public partial class ButtonThemeFactory
+{
+    public static unsafe void BuildResourceDictionary(IServiceProvider serviceProvider, ResourceDictionary dictionary)
+    {
+        var context = new bxm.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
+        context.aeag = dictionary;
+        context.aeah = dictionary;
+        context.aear(dictionary);
+        dictionary.EnsureCapacity(dictionary.Count + 12);
+        dictionary.MergedDictionaries.Add((IResourceProvider)ComponentResources.CreateResources(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        dictionary.Add("ControlCornerRadius", new Thickness(1d, 1d, 1d, 1d));
+        dictionary.AddDeferred(typeof(HeaderedPanel), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.BuildControlTheme, context));
+        dictionary.Add("PeriodButtonSize", 128d);
+        dictionary.Add("PeriodButtonHeight", 128d);
+        dictionary.Add("PeriodButtonFontSize", 32d);
+        dictionary.Add("PeriodButtonFontWeight", FontWeight.SemiBold);
+        dictionary.AddDeferred("PeriodButtonFontFamily", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateButtonTheme, context));
+        dictionary.AddDeferred(typeof(WindowChromeButtons), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecm, context));
+        dictionary.AddDeferred(typeof(AppSplashScreen), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aeco, context));
+        dictionary.AddDeferred("SeriesColors", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecq, context));
+        dictionary.AddDeferred("DefaultLegend", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecs, context));
+        dictionary.AddDeferred(typeof(WindowChromeBehavior), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecu, context));
+        context.aeas();
+        if ((object)dictionary is StyledElement element)
+            NameScope.SetNameScope(element, context.aeaq);
+        context.aeaq.Complete();
+    }
+
+    public static ResourceDictionary CreateResourceDictionary(IServiceProvider serviceProvider)
+    {
+        var dictionary = new ResourceDictionary();
+        BuildResourceDictionary(serviceProvider, dictionary);
+        return dictionary;
+    }
+
+    public static void BuildThemeStyles(IServiceProvider serviceProvider, Styles styles)
+    {
+        var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+        context.aeag = styles;
+        context.aeah = styles;
+        context.aear(styles);
+        styles.Add((IStyle)CreateBaseStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)CreateSimpleStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)CreateMinimalStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)CreateCompositeStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)aebl(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)aebn(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        context.aeas();
+        if ((object)styles is StyledElement element)
+            NameScope.SetNameScope(element, context.aeaq);
+        context.aeaq.Complete();
+    }
+
+    public static Styles CreateThemeStyles(IServiceProvider serviceProvider)
+    {
+        var styles = new Styles();
+        BuildThemeStyles(serviceProvider, styles);
+        return styles;
+    }
+
+    internal partial class NamespaceInfoProvider : IAvaloniaXamlIlXmlNamespaceInfoProvider
+    {
+        public NamespaceInfoProvider()
+        {
+        }
+
+        static NamespaceInfoProvider()
+        {
+            aecg = new NamespaceInfoProvider();
+        }
+    }
+
+    private partial class ButtonThemeBuilder
+    {
+        public static unsafe object BuildControlTheme(IServiceProvider serviceProvider)
+        {
+            var context = CreateRootContext(serviceProvider);
+            var theme = new ControlTheme();
+            context.aear(theme);
+            theme.TargetType = typeof(HeaderedPanel);
+            AddResourceSetter(context, theme, TemplatedControl.ForegroundProperty, "NavigationViewItemForeground");
+            AddResourceSetter(context, theme, TemplatedControl.BackgroundProperty, "NavigationViewItemBackground");
+            AddResourceSetter(context, theme, TemplatedControl.BorderThicknessProperty, "NavigationViewItemBorderThickness");
+            AddResourceSetter(context, theme, TemplatedControl.BorderBrushProperty, "NavigationViewItemBorderBrush");
+            AddResourceSetter(context, theme, Layoutable.MinHeightProperty, "NavigationViewItemMinHeight");
+            AddResourceSetter(context, theme, Layoutable.MinWidthProperty, "NavigationViewItemMinWidth");
+            AddResourceSetter(context, theme, TemplatedControl.FontSizeProperty, "NavigationViewItemFontSize");
+            theme.Add(new Setter { Property = TemplatedControl.PaddingProperty, Value = new Thickness(0d, 0d, 0d, 0d) });
+            AddResourceSetter(context, theme, TemplatedControl.CornerRadiusProperty, "ControlCornerRadius");
+            var templateSetter = new Setter();
+            context.aear(templateSetter);
+            templateSetter.Property = TemplatedControl.TemplateProperty;
+            var template = new ControlTemplate();
+            context.aear(template);
+            template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&aecj, context);
+            context.aeas();
+            templateSetter.Value = template;
+            context.aeas();
+            theme.Add(templateSetter);
+            context.aeas();
+            return theme;
+        }
+
+        private static void AddResourceSetter(bxm.XamlContext<ResourceDictionary> context, ControlTheme theme, AvaloniaProperty property, string resourceKey)
+        {
+            var setter = new Setter();
+            context.aear(setter);
+            setter.Property = property;
+            var resource = new DynamicResourceExtension(resourceKey);
+            context.aeao = BindingPaths.adzr();
+            IBinding binding = resource.ProvideValue(context);
+            context.aeao = null;
+            setter.Value = binding;
+            context.aeas();
+            theme.Add(setter);
+        }
+
+        public static bxm.XamlContext<ResourceDictionary> CreateRootContext(IServiceProvider serviceProvider)
+        {
+            var context = new bxm.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
+            if (serviceProvider != null)
+            {
+                object rootProvider = serviceProvider.GetService(typeof(IRootObjectProvider));
+                if (rootProvider != null)
+                {
+                    object root = ((IRootObjectProvider)rootProvider).RootObject;
+                    context.aeag = (ResourceDictionary)root;
+                }
+            }
+            return context;
+        }
+    }
+}

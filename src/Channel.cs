@@ -1,0 +1,5 @@
+public enum Channel : byte
+{
+    Primary = 0,
+    Secondary = 1,
+}

@@ -1,0 +1,7 @@
+public enum Channel2
+{
+    Channel0 = 0,
+    Channel1 = 1,
+    Channel22 = 2,
+    Channel3 = 3,
+}

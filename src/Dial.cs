@@ -1,0 +1,7 @@
+public enum Dial
+{
+    Dial0 = 0,
+    Dial1 = 1,
+    Dial2 = 2,
+    Dial3 = 3,
+}

@@ -1,0 +1,6 @@
+public class EmptyView : ServiceOptions
+{
+	public EmptyView()
+	{
+	}
+}

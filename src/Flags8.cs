@@ -1,0 +1,22 @@
+public enum Flags8 : byte
+{
+    Bit0 = 0,
+    Bit1 = 1,
+    Bit2 = 2,
+    Bit3 = 4,
+    Bit4 = 8,
+    Bit5 = 16,
+    Bit6 = 1,
+    Bit7 = 2,
+    Bit8 = 4,
+    Bit9 = 8,
+    Bit10 = 16,
+    Bit11 = 6,
+    Bit12 = 12,
+    Bit13 = 24,
+    Bit14 = 14,
+    Bit15 = 7,
+    Bit16 = 15,
+    Bit17 = 30,
+    Bit18 = 31,
+}

@@ -1,0 +1,5 @@
+public enum Gear
+{
+    Gear0 = 0,
+    Gear1 = 1,
+}

@@ -1,0 +1,4 @@
+public interface IActivatable
+{
+    bool IsActive2 { get; }
+}

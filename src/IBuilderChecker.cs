@@ -1,0 +1,6 @@
+using System.Text;
+
+public interface IBuilderChecker
+{
+    bool CanAppend(StringBuilder builder);
+}

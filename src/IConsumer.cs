@@ -1,0 +1,4 @@
+public interface IConsumer<in T>
+{
+    void Consume(T item);
+}

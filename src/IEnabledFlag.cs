@@ -1,0 +1,8 @@
+using System.Text.Json.Serialization;
+
+public interface IEnabledFlag : IActivatable {
+	[JsonPropertyName("#")]
+	bool IsActive { get; set; }
+
+	public bool Enabled => IsActive;
+}

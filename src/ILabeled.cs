@@ -1,0 +1,4 @@
+public interface ILabeled
+{
+    string Label2 { get; }
+}

@@ -1,0 +1,6 @@
+public interface IPresetSource : IArity
+{
+    static abstract RenderOption Default { get; }
+
+    static abstract int Limit { get; }
+}

@@ -1,0 +1,6 @@
+using System.Runtime.CompilerServices;
+
+public interface IRecordShape : IVector3Tuple, IElementList<float>, IArity, ISpanCounter<float>, ITuple, IColorSpace, IColorTransform
+{
+    ColorScheme2 Dimensions { get; }
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface IScheduler
+{
+    void Schedule(Action action, DigitSymbol? symbol = default);
+}

@@ -1,0 +1,6 @@
+using System;
+
+public interface ISpanCounter<T>
+{
+    bool TryCount(Span<T> buffer, out int count);
+}

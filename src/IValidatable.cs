@@ -1,0 +1,4 @@
+public interface IValidatable
+{
+    bool IsValid();
+}

@@ -1,0 +1,4 @@
+public interface IValueHolder2<out T>
+{
+    T Value { get; }
+}

@@ -1,0 +1,4 @@
+public interface IValueSource2<out T>
+{
+    T Value { get; }
+}

@@ -1,0 +1,4 @@
+public interface IValueSource4<out T>
+{
+    T Source { get; }
+}

@@ -1,0 +1,6 @@
+public interface IWorkspaceHost : IMatcher, IValidatable, IAsyncSource
+{
+    void Initialize();
+
+    void Shutdown();
+}

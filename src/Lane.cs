@@ -1,0 +1,8 @@
+public enum Lane
+{
+    Lane0 = 0,
+    Lane1 = 1,
+    Lane2 = 2,
+    Lane3 = 3,
+    Lane4 = 4,
+}

@@ -1,0 +1,5 @@
+public enum Lens : uint
+{
+    Lens0 = 0u,
+    Lens1 = 1u,
+}

@@ -1,0 +1,7 @@
+public enum MergeMode : int
+{
+    Replace = 0,
+    Append = 1,
+    Prepend = 2,
+    Merge = 4,
+}

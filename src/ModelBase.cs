@@ -1,0 +1,17 @@
+using System.Text.Json.Serialization;
+
+#nullable enable
+
+public abstract class ModelBase : IHasId, IIdentified, IKeyed<int>, IValueSource3<int>
+{
+    [JsonPropertyName("ID")]
+    public int Id2
+    {
+        get;
+        set;
+    }
+
+    protected abstract string EntityName { get; }
+
+    protected bool PersistEnabled;
+}

@@ -1,0 +1,8 @@
+public enum OptionMode : int
+{
+    Unset = 0,
+    Read = 1,
+    Write = 2,
+    Extended = 65536,
+    ReadWrite = 3,
+}

@@ -1,0 +1,6 @@
+public enum Orbit
+{
+    Orbit0 = 0,
+    Orbit1 = 1,
+    Orbit2 = 2,
+}

@@ -1,0 +1,5 @@
+public enum Parity : ulong
+{
+    Parity0 = 0ul,
+    Parity1 = 1ul,
+}

@@ -1,0 +1,97 @@
+using System;
+using Avalonia;
+using Avalonia.Data;
+using Avalonia.Media;
+using System.Text.Json.Serialization;
+
+public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorValue>, IValueAccess<ColorValue>, IEquatableValue<ColorValue>
+{
+    public RangeBase()
+    {
+    }
+
+    static RangeBase()
+    {
+        PlacementProperty = AvaloniaProperty.RegisterDirect<RangeBase, SlotKind2>("", control =>
+        {
+            return control.Placement;
+        }, (control, value) =>
+        {
+            control.Placement = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        IsCheckedProperty2 = AvaloniaProperty.RegisterDirect<RangeBase, bool>("", control =>
+        {
+            return control.IsChecked;
+        }, (control, value) =>
+        {
+            control.IsChecked = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        IsPressedProperty = AvaloniaProperty.RegisterDirect<RangeBase, bool>("", control =>
+        {
+            return control.IsPressed;
+        }, (control, value) =>
+        {
+            control.IsPressed = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        IsOpenProperty = AvaloniaProperty.RegisterDirect<RangeBase, bool>("", control =>
+        {
+            return control.IsOpen;
+        }, (control, value) =>
+        {
+            control.IsOpen = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        ExtentProperty = AvaloniaProperty.RegisterDirect<RangeBase, ColorValue?>("", control =>
+        {
+            return control.Extent;
+        }, (control, value) =>
+        {
+            control.Extent = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        OffsetProperty = AvaloniaProperty.RegisterDirect<RangeBase, ColorScheme2>("", control =>
+        {
+            return control.Offset;
+        }, (control, value) =>
+        {
+            control.Offset = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        AmountProperty = AvaloniaProperty.RegisterDirect<RangeBase, ColorValue>("", control =>
+        {
+            return control.Amount;
+        }, (control, value) =>
+        {
+            control.Amount = value;
+        }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
+
+        Visual.AffectsRender<RangeBase>(PlacementProperty, IsCheckedProperty2, IsPressedProperty, ExtentProperty, OffsetProperty, AmountProperty);
+        Avalonia.Layout.Layoutable.AffectsMeasure<RangeBase>(IsCheckedProperty2, IsPressedProperty);
+    }
+
+    [JsonPropertyName("")]
+    public SlotKind2 Placement { get; set; }
+
+    [JsonPropertyName("")]
+    public bool IsChecked { get; set; }
+
+    [JsonPropertyName("")]
+    public bool IsPressed { get; set; }
+
+    [JsonPropertyName("")]
+    public bool IsOpen { get; set; }
+
+    [JsonPropertyName("")]
+    public ColorValue? Extent { get; set; }
+
+    [JsonPropertyName("")]
+    public ColorScheme2 Offset { get; set; }
+
+    [JsonPropertyName("")]
+    public ColorValue Amount { get; set; }
+
+    public event EventHandler<EventArgs> Changed;
+}

@@ -1,0 +1,6 @@
+public enum RetryOption
+{
+    Option0 = 0,
+    Option1 = 1,
+    Option2 = 2,
+}

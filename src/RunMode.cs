@@ -1,0 +1,5 @@
+public enum RunMode : int
+{
+    Primary = 1,
+    Secondary = 2,
+}

@@ -1,0 +1,7 @@
+public enum RunPhase
+{
+    Phase0 = 0,
+    Phase1 = 1,
+    Phase2 = 2,
+    Phase3 = 3,
+}

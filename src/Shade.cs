@@ -1,0 +1,5 @@
+public enum Shade
+{
+    Shade0 = 0,
+    Shade1 = 1,
+}

@@ -1,0 +1,12 @@
+public enum Shift : byte
+{
+    Shift0 = 0,
+    Shift1 = 1,
+    Shift2 = 2,
+    Shift4 = 4,
+    Shift8 = 8,
+    Shift16 = 16,
+    Shift32 = 32,
+    Shift64 = 64,
+    Shift128 = 128,
+}

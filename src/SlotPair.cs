@@ -1,0 +1,5 @@
+public ref struct SlotPair<T>
+{
+    private readonly ref T _ref;
+    private readonly T _value;
+}

@@ -1,0 +1,7 @@
+public sealed class StartupState : TooltipOptions
+{
+    public StartupState()
+    {
+        Enabled = true;
+    }
+}

@@ -1,0 +1,6 @@
+public class StatusView : ces
+{
+	public StatusView()
+	{
+	}
+}

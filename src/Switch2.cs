@@ -1,0 +1,5 @@
+public enum Switch2 : int
+{
+    Disabled = 0,
+    Enabled = 1,
+}

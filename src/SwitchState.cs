@@ -1,0 +1,5 @@
+internal enum SwitchState
+{
+    Off = 0,
+    On = 1,
+}

@@ -1,0 +1,8 @@
+public static class TextDelimiters
+{
+    public static ReadOnlySpan<char> Delimiters =>
+    [
+        '\"',
+        '\t'
+    ];
+}

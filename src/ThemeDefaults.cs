@@ -1,0 +1,4 @@
+public static class ThemeDefaults
+{
+    public static IInvokeDispatcher DefaultTheme => ThemePresets.Default;
+}

@@ -1,0 +1,5 @@
+internal enum ToggleState2 : long
+{
+    Inactive = 0L,
+    Active = 1L,
+}

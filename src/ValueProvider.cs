@@ -1,0 +1,1 @@
+public delegate TResult ValueProvider<TInput, TResult>(int index, TInput input);

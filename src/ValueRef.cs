@@ -1,0 +1,5 @@
+public ref struct ValueRef
+{
+    private readonly ref int _target;
+    private readonly bool _isSet;
+}

@@ -1,0 +1,23 @@
+public interface IHasDispatcher
+{
+    MessageBus? Dispatcher => MessageBus.Default;
+}
+
+public partial interface IRaisable
+{
+    void Raise() => Dispatcher?.__nd1c7ba05cf7652f1b6c52bd4(this);
+}
+
+public interface IPublishable<in T0> : arl<T0>, IConsumer<T0> where T0 : class
+{
+    void Publish()
+    {
+        var bus = Dispatcher;
+        if (bus is null)
+        {
+            return;
+        }
+
+        BusExtensions.Notify<T0, Unit>(bus, this, default);
+    }
+}
