@@ -15,9 +15,9 @@ using System.Linq;
 /// <summary>
 /// Icon button theme for Avalonia
 /// </summary>
-public class ButtonThemeFactory
+public partial class ButtonThemeFactory
 {
-    private class ButtonThemeBuilder
+    private partial class ButtonThemeBuilder
     {
         public static object CreateButtonTheme(IServiceProvider serviceProvider)
         {

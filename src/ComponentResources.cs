@@ -3,7 +3,7 @@ using System.Linq;
 
 public partial class ComponentResources
 {
-    private class DeferredFactories
+    private partial class DeferredFactories
     {
         #region S
         public static XamlScopes.ResourceScope<Avalonia.Controls.ResourceDictionary> CreateResourceDictionary(System.IServiceProvider serviceProvider)

@@ -1,7 +1,7 @@
 using System;
 using Infragistics.Win;
 
-internal class DayListHost : TooltipHostForm
+internal partial class DayListHost : TooltipHostForm
 {
 	[Serializable]
 	private sealed class WeekdayItemFactory

@@ -8,7 +8,7 @@ using Avalonia.Data.Converters;
 using Avalonia.Layout;
 using Avalonia.Markup.Xaml.MarkupExtensions;
 
-public class ButtonThemeFactory
+public partial class ButtonThemeFactory
 {
     private class DataValidationTemplateBuilder
     {

@@ -17,8 +17,6 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 #pragma warning disable CA1416
 #nullable disable
 
-namespace QuaraRa.Bioquímicos
-{
   internal abstract partial class ChartExporter : HostedControlView<ChartView2>, IAxisPresenter, IChartHoverHandler
   {
 
@@ -275,4 +273,3 @@ namespace QuaraRa.Bioquímicos
       }
     }
   }
-}
