@@ -7,6 +7,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using Infragistics.Win.UltraWinEditors;
 using Janus.Windows.GridEX;
+using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
 
 internal partial class DateRangeDialog : TooltipHostForm
 {

@@ -11,6 +11,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Appearance = Infragistics.Win.Appearance;
 using Color = System.Drawing.Color;
+using TimeZoneInfo = System.TimeZoneInfo;
 
 /// <summary>
 ///     Диалоговое окно добавления/редактирования заметки.

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
 using Janus.Windows.GridEX;
+using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
 
 internal sealed class SummaryView : ProfileGridPanel {
 

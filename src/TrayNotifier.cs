@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 using Command = DevComponents.DotNetBar.Command;
+using TaskDialog = DevComponents.DotNetBar.TaskDialog;
 
 #nullable disable
 

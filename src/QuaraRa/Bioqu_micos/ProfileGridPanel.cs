@@ -15,6 +15,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
 
 namespace QuaraRa.Bioquímicos
 {

@@ -1,0 +1,389 @@
+// Stand-in for the DevComponents DotNetBar items (BaseItem, ButtonItem, LabelItem, ItemContainer, DockContainerItem, ...): each item shows as a WinForms ToolStrip item.
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    /// <summary>The sub-items of an item or the items of an item control; tells its owner when it changes.</summary>
+    public class SubItemsCollection : Collection<BaseItem>
+    {
+        private readonly Action changed;
+        private readonly BaseItem parent;
+        internal SubItemsCollection(BaseItem parent, Action changed) { this.parent = parent; this.changed = changed; }
+        public void AddRange(BaseItem[] items) { foreach (var i in items) Items.Add(Attach(i)); changed?.Invoke(); }
+        private BaseItem Attach(BaseItem item) { if (item != null) item.Parent = parent; return item; }
+        protected override void InsertItem(int index, BaseItem item) { base.InsertItem(index, Attach(item)); changed?.Invoke(); }
+        protected override void SetItem(int index, BaseItem item) { base.SetItem(index, Attach(item)); changed?.Invoke(); }
+        protected override void RemoveItem(int index) { base.RemoveItem(index); changed?.Invoke(); }
+        protected override void ClearItems() { base.ClearItems(); changed?.Invoke(); }
+    }
+
+    public class BaseItem : Component
+    {
+        private string text = string.Empty, tooltip = string.Empty;
+        private bool enabled = true, visible = true;
+        private Image image;
+        internal ToolStripItem view;
+        internal bool viewInMenu;
+
+        public BaseItem() { SubItems = new SubItemsCollection(this, OnSubItemsChanged); }
+
+        public string Name { get; set; } = string.Empty;
+        public object Tag { get; set; }
+        public bool BeginGroup { get; set; }
+        public bool ThemeAware { get; set; }
+        public bool Stretch { get; set; }
+        public bool GlobalItem { get; set; }
+        public BaseItem Parent { get; internal set; }
+        public SubItemsCollection SubItems { get; }
+        public string Text { get => text; set { text = value ?? string.Empty; UpdateView(); } }
+        public string Tooltip { get => tooltip; set { tooltip = value ?? string.Empty; UpdateView(); } }
+        public bool Enabled { get => enabled; set { enabled = value; UpdateView(); } }
+        public bool Visible { get => visible; set { visible = value; UpdateView(); } }
+        public Image Image { get => image; set { image = value; UpdateView(); } }
+        public Rectangle DisplayRectangle => view?.Bounds ?? Rectangle.Empty;
+        private Size size;
+        public Size Size
+        {
+            get => view?.Size ?? size;
+            set { size = value; UpdateView(); }
+        }
+
+        public event EventHandler Click;
+        public event EventHandler DoubleClick;
+        public event EventHandler MouseEnter;
+        public event MouseEventHandler MouseDown;
+
+        public void Focus() => view?.Select();
+        public void RaiseClick() => OnClick();
+
+        protected virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
+        protected virtual void OnSubItemsChanged() { view = null; (Parent ?? (BaseItem)null)?.OnSubItemsChanged(); ItemHost.Refresh(this); }
+
+        /// <summary>The ToolStrip item that shows this item (inMenu: in a drop-down).</summary>
+        internal virtual ToolStripItem GetView(bool inMenu)
+        {
+            if (view == null || viewInMenu != inMenu)
+            {
+                view = CreateView(inMenu);
+                viewInMenu = inMenu;
+                view.Click += (s, e) => OnClick();
+                view.DoubleClickEnabled = true;
+                view.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
+                view.MouseEnter += (s, e) => MouseEnter?.Invoke(this, e);
+                view.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
+                view.Tag = this;
+            }
+            UpdateView();
+            return view;
+        }
+
+        protected virtual ToolStripItem CreateView(bool inMenu) => new ToolStripLabel();
+
+        protected virtual void UpdateView()
+        {
+            if (view == null) return;
+            view.Name = Name;
+            view.Text = text;
+            view.ToolTipText = tooltip;
+            view.Enabled = enabled;
+            view.Visible = visible;
+            view.Image = image;
+            if (!size.IsEmpty) { view.AutoSize = false; view.Size = size; }
+        }
+
+        internal ToolStripItem CurrentView => view;
+    }
+
+    public class PopupItem : BaseItem
+    {
+        public int PopupWidth { get; set; }
+        public event EventHandler<PopupOpenEventArgs> PopupOpen;
+
+        /// <summary>Shows the sub-items as a drop-down menu at a screen point.</summary>
+        public void Popup(Point screenPoint)
+        {
+            var menu = new ContextMenuStrip();
+            var args = new PopupOpenEventArgs();
+            PopupOpen?.Invoke(this, args);
+            if (args.Cancel) return;
+            foreach (var item in SubItems) ItemHost.AddTo(menu.Items, item, true);
+            menu.Closed += (s, e) => menu.BeginInvoke(new Action(() => { menu.Items.Clear(); menu.Dispose(); }));
+            menu.Show(screenPoint);
+        }
+
+        internal void RaisePopupOpen(PopupOpenEventArgs e) => PopupOpen?.Invoke(this, e);
+
+        protected override ToolStripItem CreateView(bool inMenu)
+        {
+            var item = new ToolStripMenuItem();
+            item.DropDownOpening += (s, e) =>
+            {
+                var args = new PopupOpenEventArgs();
+                PopupOpen?.Invoke(this, args);
+                ItemHost.Fill(item.DropDownItems, SubItems, true);
+            };
+            return item;
+        }
+    }
+
+    public class ButtonItem : PopupItem
+    {
+        private bool isChecked;
+
+        public ButtonItem() { }
+        public ButtonItem(string name) { Name = name; }
+        public ButtonItem(string name, string text) { Name = name; Text = text; }
+
+        public bool Checked
+        {
+            get => isChecked;
+            set
+            {
+                if (isChecked == value) return;
+                isChecked = value;
+                if (value && !string.IsNullOrEmpty(OptionGroup) && Parent != null)
+                    foreach (var other in Parent.SubItems.OfType<ButtonItem>())
+                        if (other != this && other.OptionGroup == OptionGroup) other.Checked = false;
+                UpdateView();
+            }
+        }
+        public bool AutoCheckOnClick { get; set; }
+        public bool AutoExpandOnClick { get; set; }
+        public string OptionGroup { get; set; } = string.Empty;
+        public eButtonStyle ButtonStyle { get; set; }
+        public eImagePosition ImagePosition { get; set; }
+        public int ImagePaddingHorizontal { get; set; }
+        public Command Command { get; set; }
+        public List<eShortcut> Shortcuts { get; } = new List<eShortcut>();
+
+        protected override void OnClick()
+        {
+            if (AutoCheckOnClick) Checked = string.IsNullOrEmpty(OptionGroup) ? !Checked : true;
+            base.OnClick();
+            Command?.Execute(this);
+        }
+
+        protected override ToolStripItem CreateView(bool inMenu)
+        {
+            if (inMenu || SubItems.Count > 0) return base.CreateView(inMenu);
+            return new ToolStripButton();
+        }
+
+        protected override void UpdateView()
+        {
+            base.UpdateView();
+            if (view is ToolStripButton b) b.Checked = isChecked;
+            if (view is ToolStripMenuItem m)
+            {
+                m.Checked = isChecked;
+                m.ShortcutKeys = Shortcuts.Aggregate(Keys.None, (k, s) => k != Keys.None ? k : s switch
+                {
+                    eShortcut.CtrlC => Keys.Control | Keys.C,
+                    eShortcut.CtrlO => Keys.Control | Keys.O,
+                    eShortcut.CtrlS => Keys.Control | Keys.S,
+                    eShortcut.CtrlV => Keys.Control | Keys.V,
+                    _ => Keys.None
+                });
+            }
+            if (view != null)
+                view.TextImageRelation = ImagePosition == eImagePosition.Top ? TextImageRelation.ImageAboveText : TextImageRelation.ImageBeforeText;
+        }
+    }
+
+    public class LabelItem : BaseItem
+    {
+        public Color BackColor { get; set; } = Color.Empty;
+        public Color ForeColor { get; set; } = Color.Empty;
+        public eBorderType BorderType { get; set; }
+        public eBorderSide BorderSide { get; set; }
+        public Color SingleLineColor { get; set; }
+        public int Width { get; set; }
+        public int Height { get; set; }
+        public int PaddingTop { get; set; }
+        public int PaddingBottom { get; set; }
+        public int PaddingLeft { get; set; }
+        public int PaddingRight { get; set; }
+        public Font Font { get; set; }
+        public eItemAlignment ItemAlignment { get; set; }
+        public StringAlignment TextAlignment { get; set; }
+
+        protected override void UpdateView()
+        {
+            base.UpdateView();
+            if (view == null) return;
+            if (!BackColor.IsEmpty) view.BackColor = BackColor;
+            if (!ForeColor.IsEmpty) view.ForeColor = ForeColor;
+            if (Font != null) view.Font = Font;
+            view.Padding = new Padding(PaddingLeft, PaddingTop, PaddingRight, PaddingBottom);
+            if (Width > 0 || Height > 0) { view.AutoSize = false; view.Size = new Size(Width > 0 ? Width : view.Width, Height > 0 ? Height : view.Height); }
+            view.Alignment = ItemAlignment == eItemAlignment.Far ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+        }
+    }
+
+    public class TextBoxItem : BaseItem
+    {
+        public int TextBoxWidth { get; set; } = 64;
+        public string WatermarkText { get; set; } = string.Empty;
+        public Color WatermarkColor { get; set; }
+        public event EventHandler TextChanged;
+
+        protected override ToolStripItem CreateView(bool inMenu)
+        {
+            var box = new ToolStripTextBox();
+            box.TextChanged += (s, e) => { if (box.Text != Text) { Text = box.Text; TextChanged?.Invoke(this, e); } };
+            return box;
+        }
+
+        protected override void UpdateView()
+        {
+            base.UpdateView();
+            if (view is ToolStripTextBox box) { box.Width = TextBoxWidth; box.TextBox.PlaceholderText = WatermarkText; }
+        }
+    }
+
+    /// <summary>Groups items; in a bar its sub-items show in its place.</summary>
+    public class ItemContainer : BaseItem
+    {
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public ElementStyle TitleStyle { get; } = new ElementStyle();
+        public int ItemSpacing { get; set; }
+        public eOrientation LayoutOrientation { get; set; }
+        public bool MultiLine { get; set; }
+        public bool ResizeItemsToFit { get; set; }
+    }
+
+    public class ControlContainerItem : BaseItem
+    {
+        public Control Control { get; set; }
+        public bool AllowItemResize { get; set; }
+        public eMenuVisibility MenuVisibility { get; set; }
+        protected override ToolStripItem CreateView(bool inMenu) => new ToolStripControlHost(Control ?? new Control());
+    }
+
+    public class ComboBoxItem : BaseItem
+    {
+        public int ComboWidth { get; set; } = 100;
+        /// <summary>Text shown in front of the combo box.</summary>
+        public string Caption { get; set; } = string.Empty;
+        public ComboBoxStyle DropDownStyle { get => ComboBox.DropDownStyle; set => ComboBox.DropDownStyle = value; }
+        public int ItemHeight { get => ComboBox.ItemHeight; set => ComboBox.ItemHeight = value; }
+        public string WatermarkText { get; set; } = string.Empty;
+        public int DropDownWidth { get; set; }
+        public int DropDownHeight { get; set; }
+        public ComboBox.ObjectCollection Items => ComboBox.Items;
+        public int SelectedIndex { get => ComboBox.SelectedIndex; set => ComboBox.SelectedIndex = value; }
+        public object SelectedItem { get => ComboBox.SelectedItem; set => ComboBox.SelectedItem = value; }
+        public event EventHandler SelectedIndexChanged;
+        private ToolStripComboBox host;
+        internal ComboBox ComboBox => (host ??= CreateHost()).ComboBox;
+        private ToolStripComboBox CreateHost()
+        {
+            var h = new ToolStripComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+            h.ComboBox.DisplayMember = "Text";
+            h.SelectedIndexChanged += (s, e) => SelectedIndexChanged?.Invoke(this, e);
+            return h;
+        }
+        protected override ToolStripItem CreateView(bool inMenu) { host ??= CreateHost(); return host; }
+        protected override void UpdateView()
+        {
+            base.UpdateView();
+            if (host == null) return;
+            host.Width = ComboWidth;
+            if (DropDownWidth > 0) host.DropDownWidth = DropDownWidth;
+            if (DropDownHeight > 0) host.DropDownHeight = DropDownHeight;
+        }
+    }
+
+    /// <summary>A tab of a document/dock bar; its Control is the page shown.</summary>
+    public class DockContainerItem : BaseItem
+    {
+        public DockContainerItem() { }
+        public DockContainerItem(string name, string text) { Name = name; Text = text; }
+        private Control control;
+        public Control Control
+        {
+            get => control;
+            set { control = value; if (value is PanelDockContainer p) p.DockContainerItem = this; }
+        }
+        public int Id { get; } = System.Threading.Interlocked.Increment(ref lastId);
+        private static int lastId;
+    }
+
+    /// <summary>A tab of the stand-in TabControl.</summary>
+    public class TabItem : BaseItem
+    {
+        public TabItem() { }
+        public TabItem(IContainer container) { container?.Add(this); }
+        public Control AttachedControl { get; set; }
+    }
+
+    public class SuperTabItem : BaseItem
+    {
+        public Control AttachedControl { get; set; }
+    }
+
+    public class GalleryGroup : Component
+    {
+        public string Name { get; set; } = string.Empty;
+        public string Text { get; set; } = string.Empty;
+        public int DisplayOrder { get; set; }
+    }
+
+    /// <summary>A command shared by buttons and task dialogs; Executed runs when one of them is clicked.</summary>
+    public class Command : Component
+    {
+        public Command() { }
+        public Command(EventHandler executed) { Executed += executed; }
+        public string Name { get; set; } = string.Empty;
+        public string Text { get; set; } = string.Empty;
+        public Image Image { get; set; }
+        public event EventHandler Executed;
+        public void Execute(object sender = null) => Executed?.Invoke(sender ?? this, EventArgs.Empty);
+    }
+
+    public class PopupOpenEventArgs : EventArgs
+    {
+        public bool Cancel { get; set; }
+    }
+
+    /// <summary>Puts items into ToolStrip item collections and refreshes the strips that show them.</summary>
+    internal static class ItemHost
+    {
+        internal static void Fill(ToolStripItemCollection target, IEnumerable<BaseItem> items, bool inMenu)
+        {
+            target.Clear();
+            foreach (var item in items.ToList()) AddTo(target, item, inMenu);
+        }
+
+        internal static void AddTo(ToolStripItemCollection target, BaseItem item, bool inMenu)
+        {
+            if (item.BeginGroup && target.Count > 0) target.Add(new ToolStripSeparator());
+            if (item is ItemContainer container)
+            {
+                if (!container.Visible) return;
+                foreach (var sub in container.SubItems.ToList()) AddTo(target, sub, inMenu);
+                return;
+            }
+            if (item is DockContainerItem) return;
+            if (item is ComboBoxItem combo && !string.IsNullOrEmpty(combo.Caption)) target.Add(new ToolStripLabel(combo.Caption));
+            var view = item.GetView(inMenu);
+            target.Add(view);
+            if (view is ToolStripMenuItem menu && item.SubItems.Count > 0)
+                Fill(menu.DropDownItems, item.SubItems, true);
+        }
+
+        internal static void Refresh(BaseItem item)
+        {
+            var root = item;
+            while (root.Parent != null) root = root.Parent;
+            foreach (var control in ItemControl.Live)
+                if (control.Items.Contains(root)) control.RecalcLayout();
+        }
+    }
+}
