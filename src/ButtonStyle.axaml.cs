@@ -186,22 +186,22 @@ public partial class ButtonThemeFactory
             {
                 new Setter
                 {
-                    Property = AdornerClipBase.IsClippedProperty,
+                    Property = AdornerClipBase.visible,
                     Value = false
                 },
                 new Setter
                 {
-                    Property = TipAdornerHost.IsTipEnabledProperty,
+                    Property = TipAdornerHost.holding,
                     Value = true
                 },
                 new Setter
                 {
-                    Property = TipAdornerHost.GlyphProperty,
+                    Property = TipAdornerHost.placement,
                     Value = BoxGlyph.Circle
                 },
                 new Setter
                 {
-                    Property = TipAdornerHost.GlyphOffsetProperty,
+                    Property = TipAdornerHost.offsetX,
                     Value = 5d
                 },
             },
@@ -213,7 +213,7 @@ public partial class ButtonThemeFactory
                     {
                         new Setter
                         {
-                            Property = TipAdornerHost.IconTemplateProperty,
+                            Property = TipAdornerHost.holder,
                             Value = new Template
                             {
                                 Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(
@@ -229,7 +229,7 @@ public partial class ButtonThemeFactory
                     {
                         new Setter
                         {
-                            Property = TipAdornerHost.IconTemplateProperty,
+                            Property = TipAdornerHost.holder,
                             Value = new Template
                             {
                                 Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>(

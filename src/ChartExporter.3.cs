@@ -94,7 +94,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         axis.CrosshairSnapEnabled = false;
 
         // Clear the crosshair in advance until it becomes active
-        axis.ClearCrosshair(ChartKind.CoreChart);
+        axis.ClearCrosshair(chartControl.CoreChart);
     }
 
     /// <summary>

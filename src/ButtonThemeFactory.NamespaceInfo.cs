@@ -1,0 +1,11 @@
+using Avalonia.Markup.Xaml.XamlIl.Runtime;
+
+public partial class ButtonThemeFactory
+{
+    internal partial class NamespaceInfoProvider
+    {
+        public static readonly NamespaceInfoProvider aecg;
+
+        public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => bxm.XmlNamespaces;
+    }
+}

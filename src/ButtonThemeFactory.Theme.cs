@@ -1,0 +1,149 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Presenters;
+using Avalonia.Controls.Primitives;
+using Avalonia.Controls.Templates;
+using Avalonia.Data;
+using Avalonia.Layout;
+using Avalonia.Markup.Xaml.MarkupExtensions;
+using Avalonia.Markup.Xaml.Templates;
+using Avalonia.Styling;
+using FluentAvalonia.UI.Windowing;
+using LiveChartsCore.SkiaSharpView.SKCharts;
+
+public partial class ButtonThemeFactory
+{
+    /// <summary>Styles of the controls' text elements (paxt/UI/ButtonThemeFactory.xaml).</summary>
+    public static void AddControlStyles(IServiceProvider serviceProvider, Styles styles)
+    {
+        AvaloniaProperty[] fontProperties = { TextBlock.FontSizeProperty, TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty };
+        Style Styled(Func<Selector, Selector> selector, params AvaloniaProperty[] properties)
+        {
+            var style = new Style(selector);
+            foreach (AvaloniaProperty property in properties)
+            {
+                style.Setters.Add(new Setter(property, new DynamicResourceExtension(Strings.Lookup(""))));
+            }
+            return style;
+        }
+
+        styles.Add(Styled(x => x.OfType<Control>().Class(Strings.Lookup("")), Layoutable.WidthProperty, Layoutable.HeightProperty));
+        var iconBorder = Styled(x => x.OfType<PathIcon>().Class(Strings.Lookup("")).Template().OfType<Border>(), Border.CornerRadiusProperty);
+        iconBorder.Setters.Add(new Setter(Border.BorderThicknessProperty, new Thickness(1d)));
+        styles.Add(iconBorder);
+        styles.Add(Styled(x => x.OfType<TextBlock>(), [Layoutable.MarginProperty, .. fontProperties, TextBlock.TextDecorationsProperty]));
+        styles.Add(Styled(x => x.OfType<TextBlock>().Class(Strings.Lookup("")), [.. fontProperties, TextBlock.TextDecorationsProperty]));
+        styles.Add(Styled(x => x.Is<Avalonia.Controls.Documents.Inline>().Class(Strings.Lookup("")), TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty, Avalonia.Controls.Documents.Inline.TextDecorationsProperty));
+        styles.Add(Styled(x => x.OfType<TextBox>().Class(Strings.Lookup("")), fontProperties));
+    }
+
+    private static Styles Combine(params Styles[] parts)
+    {
+        var styles = new Styles();
+        styles.AddRange(parts);
+        return styles;
+    }
+
+    public static object CreateBaseStyles(IServiceProvider serviceProvider) => BuildControlStyles(serviceProvider);
+
+    public static object CreateSimpleStyles(IServiceProvider serviceProvider) =>
+        Combine(BuildToolTipOffsetStyles(serviceProvider), BuildHyperlinkStyles(serviceProvider));
+
+    public static object CreateMinimalStyles(IServiceProvider serviceProvider) =>
+        Combine(BuildSpinnerStyles(serviceProvider), BuildImageViewStyles(serviceProvider));
+
+    public static object CreateCompositeStyles(IServiceProvider serviceProvider) =>
+        Combine(BuildRangeStyles(serviceProvider), BuildTipAdornerStyles(serviceProvider));
+
+    public static object aebl(IServiceProvider serviceProvider) => BuildToolTipEffectStyles(serviceProvider);
+
+    public static object aebn(IServiceProvider serviceProvider) => CreateTabTransitionStyles(serviceProvider);
+
+    private partial class ButtonThemeBuilder
+    {
+        /// <summary>Template of <see cref="HeaderedPanel"/>: a border with the header above the content.</summary>
+        public static object aecj(IServiceProvider serviceProvider)
+        {
+            INameScope nameScope = serviceProvider?.GetService(typeof(INameScope)) as INameScope ?? new NameScope();
+            var header = new ContentPresenter { Name = "PART_Header" };
+            header[!ContentPresenter.ContentProperty] = new TemplateBinding(HeaderedContentControl.HeaderProperty);
+            header[!ContentPresenter.ContentTemplateProperty] = new TemplateBinding(HeaderedContentControl.HeaderTemplateProperty);
+            DockPanel.SetDock(header, Dock.Top);
+            var content = new ContentPresenter { Name = "PART_Content" };
+            content[!ContentPresenter.ContentProperty] = new TemplateBinding(ContentControl.ContentProperty);
+            content[!ContentPresenter.ContentTemplateProperty] = new TemplateBinding(ContentControl.ContentTemplateProperty);
+            content[!ContentPresenter.PaddingProperty] = new TemplateBinding(HeaderedPanel.PaddingProperty);
+            var border = new Border { Name = "PART_Border", Child = new DockPanel { Children = { header, content } } };
+            border[!Border.BackgroundProperty] = new TemplateBinding(TemplatedControl.BackgroundProperty);
+            border[!Border.BorderBrushProperty] = new TemplateBinding(TemplatedControl.BorderBrushProperty);
+            border[!Border.BorderThicknessProperty] = new TemplateBinding(TemplatedControl.BorderThicknessProperty);
+            border[!Border.CornerRadiusProperty] = new TemplateBinding(TemplatedControl.CornerRadiusProperty);
+            nameScope.Register(border.Name, border);
+            nameScope.Register(header.Name, header);
+            nameScope.Register(content.Name, content);
+            return border;
+        }
+
+        /// <summary>Theme of <see cref="WindowChromeButtons"/>: minimize, maximize and close buttons in a row.</summary>
+        public static object aecm(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeButtons))
+        {
+            Setters =
+            {
+                new Setter(TemplatedControl.TemplateProperty, new FuncControlTemplate<WindowChromeButtons>((_, scope) =>
+                {
+                    var row = new StackPanel { Orientation = Orientation.Horizontal };
+                    foreach (string glyph in new[] { "\uE921", "\uE922", "\uE8BB" })
+                    {
+                        var button = new Button { Name = Strings.Lookup(""), Content = glyph };
+                        scope.Register(button.Name, button);
+                        row.Children.Add(button);
+                    }
+                    return row;
+                })),
+            },
+        };
+
+        /// <summary>Theme of <see cref="AppSplashScreen"/>: its content on the window background.</summary>
+        public static object aeco(IServiceProvider serviceProvider) => new ControlTheme(typeof(AppSplashScreen))
+        {
+            Setters =
+            {
+                new Setter(TemplatedControl.TemplateProperty, new FuncControlTemplate<AppSplashScreen>((_, scope) =>
+                {
+                    var presenter = new ContentPresenter { Name = "PART_ContentPresenter" };
+                    presenter[!ContentPresenter.ContentProperty] = new TemplateBinding(ContentControl.ContentProperty);
+                    var border = new Border { Child = presenter };
+                    border[!Border.BackgroundProperty] = new TemplateBinding(TemplatedControl.BackgroundProperty);
+                    scope.Register(presenter.Name, presenter);
+                    return border;
+                })),
+            },
+        };
+
+        /// <summary>Colours of the chart series.</summary>
+        public static object aecq(IServiceProvider serviceProvider) => LiveChartsCore.Themes.ColorPalletes.FluentDesign;
+
+        /// <summary>Legend of the charts.</summary>
+        public static object aecs(IServiceProvider serviceProvider) => new SKDefaultLegend();
+
+        /// <summary>Theme of <see cref="WindowChromeBehavior"/>: the window content under a title row with the window buttons.</summary>
+        public static object aecu(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeBehavior))
+        {
+            Setters =
+            {
+                new Setter(TemplatedControl.TemplateProperty, new FuncControlTemplate<WindowChromeBehavior>((_, scope) =>
+                {
+                    var buttons = new WindowChromeButtons { HorizontalAlignment = HorizontalAlignment.Right };
+                    DockPanel.SetDock(buttons, Dock.Top);
+                    var presenter = new ContentPresenter { Name = "PART_ContentPresenter" };
+                    presenter[!ContentPresenter.ContentProperty] = new TemplateBinding(ContentControl.ContentProperty);
+                    presenter[!ContentPresenter.ContentTemplateProperty] = new TemplateBinding(ContentControl.ContentTemplateProperty);
+                    scope.Register(presenter.Name, presenter);
+                    var border = new Border { Child = new VisualLayerManager { Child = new DockPanel { Children = { buttons, presenter } } } };
+                    border[!Border.BackgroundProperty] = new TemplateBinding(TemplatedControl.BackgroundProperty);
+                    return border;
+                })),
+            },
+        };
+    }
+}

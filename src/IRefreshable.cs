@@ -1,0 +1,4 @@
+public interface IRefreshable
+{
+    void Refresh();
+}

@@ -1,0 +1,20 @@
+using LiveChartsCore;
+
+namespace QuaraRa.Bioquímicos.Gráficos
+{
+    /// <summary>
+    /// Selectors of the series a chart legend lists, with their cached delegates.
+    /// </summary>
+    internal sealed class LegendSelectors
+    {
+        public static readonly LegendSelectors jap = new LegendSelectors();
+
+        public static Func<ISeries, bool> jar;
+
+        public static Func<ISeries, string> jas;
+
+        internal bool IsSeriesVisible(ISeries series) => series.IsVisible && series.IsVisibleAtLegend;
+
+        internal string GetSeriesName(ISeries series) => series.Name ?? string.Empty;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// How a curve is scaled into its area.
+/// </summary>
+public enum ScaleKind
+{
+    Fixed,
+    Auto,
+}
