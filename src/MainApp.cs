@@ -91,6 +91,7 @@ public sealed partial class MainApp : TranslationBase
     protected override void Initialize(ConfigWrapper config)
     {
         AppSettings2.Register(new AppInstance());
+        BuildAvaloniaApp().SetupWithoutStarting();
         base.Initialize(config);
     }
 
@@ -110,7 +111,7 @@ public sealed partial class MainApp : TranslationBase
         ValueRef step = CliApplication.BeginStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return AppBuilder.Configure<ThemedWindow>();
+            return s_startup.PlatformOptions.Build(AppBuilder.Configure<ThemedWindow>());
         }
         finally
         {
