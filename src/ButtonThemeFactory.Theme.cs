@@ -37,27 +37,47 @@ public partial class ButtonThemeFactory
         styles.Add(Styled(x => x.OfType<TextBox>().Class(Strings.Lookup("")), fontProperties));
     }
 
-    private static Styles Combine(params Styles[] parts)
+    private static Styles Build(IServiceProvider serviceProvider, Action<IServiceProvider, Styles> populate)
     {
         var styles = new Styles();
-        styles.AddRange(parts);
+        populate(serviceProvider, styles);
         return styles;
     }
 
-    public static object CreateBaseStyles(IServiceProvider serviceProvider) => BuildControlStyles(serviceProvider);
+    public static object CreateBaseStyles(IServiceProvider serviceProvider) => Build(serviceProvider, AddControlStyles);
 
-    public static object CreateSimpleStyles(IServiceProvider serviceProvider) =>
-        Combine(BuildToolTipOffsetStyles(serviceProvider), BuildHyperlinkStyles(serviceProvider));
+    public static object CreateSimpleStyles(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddSimpleStyles(services, styles));
 
-    public static object CreateMinimalStyles(IServiceProvider serviceProvider) =>
-        Combine(BuildSpinnerStyles(serviceProvider), BuildImageViewStyles(serviceProvider));
+    public static object CreateMinimalStyles(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddMinimalStyles(services, styles));
 
-    public static object CreateCompositeStyles(IServiceProvider serviceProvider) =>
-        Combine(BuildRangeStyles(serviceProvider), BuildTipAdornerStyles(serviceProvider));
+    public static object CreateCompositeStyles(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddCompositeStyles(services, styles));
 
-    public static object aebl(IServiceProvider serviceProvider) => BuildToolTipEffectStyles(serviceProvider);
+    public static object aebl(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddEffectStyles(services, styles));
 
     public static object aebn(IServiceProvider serviceProvider) => CreateTabTransitionStyles(serviceProvider);
+
+    // The control styles of ButtonStyle.axaml.cs, added by ButtonThemeFactory.StyleSets.cs once that file is in the build.
+    static partial void AddSimpleStyles(IServiceProvider serviceProvider, Styles styles);
+
+    static partial void AddMinimalStyles(IServiceProvider serviceProvider, Styles styles);
+
+    static partial void AddCompositeStyles(IServiceProvider serviceProvider, Styles styles);
+
+    static partial void AddEffectStyles(IServiceProvider serviceProvider, Styles styles);
+
+    private partial class StylesLoader
+    {
+        /// <summary>Context of a template built in code: it registers names in the template's name scope.</summary>
+        public static bxm.XamlContext<Styles> CreateStyles(IServiceProvider serviceProvider)
+        {
+            var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+            if (serviceProvider?.GetService(typeof(INameScope)) is INameScope nameScope)
+            {
+                context.aeaq = nameScope;
+            }
+            return context;
+        }
+    }
 
     private partial class ButtonThemeBuilder
     {
