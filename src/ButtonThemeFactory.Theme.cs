@@ -13,28 +13,39 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
 public partial class ButtonThemeFactory
 {
-    /// <summary>Styles of the controls' text elements (paxt/UI/ButtonThemeFactory.xaml).</summary>
+    /// <summary>Styles of the controls' text elements (paxt/UI/ButtonThemeFactory.xaml). A rule whose class name the strings table does not give is left out.</summary>
     public static void AddControlStyles(IServiceProvider serviceProvider, Styles styles)
     {
         AvaloniaProperty[] fontProperties = { TextBlock.FontSizeProperty, TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty };
-        Style Styled(Func<Selector, Selector> selector, params AvaloniaProperty[] properties)
+        void Add(Func<Selector, Selector> selector, AvaloniaProperty[] properties, params Setter[] setters)
         {
             var style = new Style(selector);
             foreach (AvaloniaProperty property in properties)
             {
                 style.Setters.Add(new Setter(property, new DynamicResourceExtension(Strings.Lookup(""))));
             }
-            return style;
+            foreach (Setter setter in setters)
+            {
+                style.Setters.Add(setter);
+            }
+            styles.Add(style);
         }
 
-        styles.Add(Styled(x => x.OfType<Control>().Class(Strings.Lookup("")), Layoutable.WidthProperty, Layoutable.HeightProperty));
-        var iconBorder = Styled(x => x.OfType<PathIcon>().Class(Strings.Lookup("")).Template().OfType<Border>(), Border.CornerRadiusProperty);
-        iconBorder.Setters.Add(new Setter(Border.BorderThicknessProperty, new Thickness(1d)));
-        styles.Add(iconBorder);
-        styles.Add(Styled(x => x.OfType<TextBlock>(), [Layoutable.MarginProperty, .. fontProperties, TextBlock.TextDecorationsProperty]));
-        styles.Add(Styled(x => x.OfType<TextBlock>().Class(Strings.Lookup("")), [.. fontProperties, TextBlock.TextDecorationsProperty]));
-        styles.Add(Styled(x => x.Is<Avalonia.Controls.Documents.Inline>().Class(Strings.Lookup("")), TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty, Avalonia.Controls.Documents.Inline.TextDecorationsProperty));
-        styles.Add(Styled(x => x.OfType<TextBox>().Class(Strings.Lookup("")), fontProperties));
+        void AddClassed(Func<Selector, string, Selector> selector, AvaloniaProperty[] properties, params Setter[] setters)
+        {
+            string className = Strings.Lookup("");
+            if (!string.IsNullOrEmpty(className))
+            {
+                Add(x => selector(x, className), properties, setters);
+            }
+        }
+
+        AddClassed((x, c) => x.OfType<Control>().Class(c), [Layoutable.WidthProperty, Layoutable.HeightProperty]);
+        AddClassed((x, c) => x.OfType<PathIcon>().Class(c).Template().OfType<Border>(), [Border.CornerRadiusProperty], new Setter(Border.BorderThicknessProperty, new Thickness(1d)));
+        Add(x => x.OfType<TextBlock>(), [Layoutable.MarginProperty, .. fontProperties, TextBlock.TextDecorationsProperty]);
+        AddClassed((x, c) => x.OfType<TextBlock>().Class(c), [.. fontProperties, TextBlock.TextDecorationsProperty]);
+        AddClassed((x, c) => x.Is<Avalonia.Controls.Documents.Inline>().Class(c), [TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty, Avalonia.Controls.Documents.Inline.TextDecorationsProperty]);
+        AddClassed((x, c) => x.OfType<TextBox>().Class(c), fontProperties);
     }
 
     private static Styles Build(IServiceProvider serviceProvider, Action<IServiceProvider, Styles> populate)
