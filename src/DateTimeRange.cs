@@ -209,6 +209,16 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// </summary>
 	public DateTime SecondPoint => this.End;
 	DateTime IPairFactory<DateTimeRange, DateTime, DateTime>.SerializableItem2 => this.End;
+	static DateTimeRange IPairFactory<DateTimeRange, DateOnly, DateOnly>.CreatePair(DateOnly first, DateOnly second) => BetweenDates(first, second);
+	DateOnly IPairFactory<DateTimeRange, DateOnly, DateOnly>.SerializableItem1 => this.StartDate;
+	DateOnly IPairFactory<DateTimeRange, DateOnly, DateOnly>.SerializableItem2 => this.EndDate;
+	static DateTimeRange IDefaultable<DateTimeRange>.Default => GetEmpty();
+	static DateTimeRange IOperationFactory<DateTime, DateTimeRange>.Create(DateTime value) => FromPoint(value);
+	static DateTimeRange IOperationFactory<DateOnly, DateTimeRange>.Create(DateOnly value) => FromDateOnlyPoint(value);
+	static DateTimeRange IOperationFactory<(DateTime, DateTime), DateTimeRange>.Create((DateTime, DateTime) value) => FromDateTimeTuple(value);
+	static DateTimeRange IOperationFactory<(DateOnly, DateOnly), DateTimeRange>.Create((DateOnly, DateOnly) value) => FromDateOnlyTuple(value);
+	static bool ISpanParser<DateTimeRange, DateTime>.TryParse(ReadOnlySpan<DateTime> span, out DateTimeRange result) => TryCreateFromSpan(span, out result);
+	static bool ISpanParser<DateTimeRange, DateOnly>.TryParse(ReadOnlySpan<DateOnly> span, out DateTimeRange result) => TryCreateFromDateOnlySpan(span, out result);
 
 
 	/// <summary>

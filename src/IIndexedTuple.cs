@@ -12,7 +12,7 @@ public interface IIndexedTuple : IPointerHolder, IAddressable<nint>, ITupleSeque
 
 	unsafe nint IBoundedRange<nint>.End => (nint)this.Ptr + (nint)Length;
 
-	bool ISpanCounter<nint>.TryWriteBounds (Span<nint> destination, out int written) {
+	bool ISpanCounter<nint>.TryCopyTo (Span<nint> destination, out int written) {
 		written = 0;
 		if (destination.Length < 2)  return false;
 

@@ -2,5 +2,5 @@ using System;
 
 public interface ISpanCounter<T>
 {
-    bool TryCount(Span<T> buffer, out int count);
+    bool TryCopyTo(Span<T> buffer, out int count);
 }

@@ -38,7 +38,7 @@ public enum LogicGate : byte
 
 public interface IArity
 {
-    abstract static int Arity2 { get; }
+    abstract static int Arity { get; }
 }
 
 public interface IOperationFactory<in T0, out T1> where T0 : allows ref struct where T1 : IOperationFactory<T0, T1>

@@ -631,7 +631,7 @@ public interface IAccessible
 
 public interface IBuffer<T> : IAppendable<T>, IReadOnlyCollection<T>, IEnumerable<T>, System.Collections.IEnumerable, ISearchable<T>, IRange<T>, IMovable<T>, IFactory<T>, IResettable<T>, IReadOnlyList<T>
 {
-    int Length { get; }
+    int Position { get; }
 }
 
 public static class Hooks

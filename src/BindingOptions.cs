@@ -1,0 +1,40 @@
+/// <summary>
+/// Необязательное значение: либо задано (<see cref="HasValue"/>), либо нет (<c>default</c>).
+/// </summary>
+public readonly struct BindingOptions<T>
+{
+    private readonly T value;
+    private readonly bool hasValue;
+
+    public BindingOptions(T value)
+    {
+        this.value = value;
+        hasValue = true;
+    }
+
+    public bool HasValue => hasValue;
+
+    public T Value => value;
+
+    /// <summary>
+    /// Заданное значение (в том числе <c>null</c>).
+    /// </summary>
+    public static BindingOptions<T> From(T value) => new(value);
+
+    /// <summary>
+    /// Значение, заданное только если оно не <c>null</c>.
+    /// </summary>
+    public static BindingOptions<T> vfw(T value) => value is null ? default : new(value);
+
+    /// <summary>
+    /// Возвращает значение, если оно задано.
+    /// </summary>
+    public bool vft(out T result)
+    {
+        result = value;
+        return hasValue;
+    }
+
+    /// <inheritdoc cref="vft"/>
+    public bool __n794509fe35b54449e66e7524(out T result) => vft(out result);
+}

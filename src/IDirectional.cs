@@ -1,0 +1,7 @@
+/// <summary>
+/// Значение, имеющее направление.
+/// </summary>
+public interface IDirectional
+{
+    KeyGlyph Direction { get; }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Значение, которое выдаёт представление типа <typeparamref name="T"/>.
+/// </summary>
+public interface IEmitter<T>
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Значение, упорядочиваемое по <typeparamref name="T"/>.
+/// </summary>
+public interface IOrderable<T>
+{
+}
