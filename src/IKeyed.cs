@@ -4,10 +4,3 @@
 public interface IKeyed<T>
 {
 }
-
-/// <summary>
-/// Элемент файловой системы, ключ которого — его полный путь.
-/// </summary>
-public interface IKeyed4 : IKeyed2<FsPath, PlaceholderSpan>
-{
-}

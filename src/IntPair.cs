@@ -6,9 +6,9 @@ public readonly struct IntPair(int x, int y) : IPositionSource<int>, IBoundedSou
     private readonly int horizontal = x;
     private readonly int vertical = y;
 
-    int IPositionSource<int>.__nb77215a7173a12b54f0195ea => horizontal;
+    int IPositionSource<int>.X => horizontal;
 
-    int IPositionSource<int>.__n69d935553ce0668eee8af91d => vertical;
+    int IPositionSource<int>.Y => vertical;
 
     public static System.Drawing.Point ToPoint(IntPair pair) => new System.Drawing.Point(pair.horizontal, pair.vertical);
 

@@ -1,0 +1,9 @@
+using System.Diagnostics;
+
+public static class ArrayAccess
+{
+    /// <summary>
+    /// Сообщает (в отладке) о значении, для которого в выборе нет ветви.
+    /// </summary>
+    public static void kjf<T>(T value) => Debug.Fail($"Unexpected value: {value}");
+}
