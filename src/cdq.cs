@@ -1,0 +1,57 @@
+/// <summary>
+/// История переходов с ограничением длины (<see cref="ItemLimit"/>): запись, шаги назад и вперёд, переход к записи.
+/// </summary>
+public abstract class cdq<T> : NavigationList<T>
+{
+    protected cdq(T item) : base(item)
+    {
+    }
+
+    /// <summary>
+    /// Наибольшее число записей в истории.
+    /// </summary>
+    protected abstract int ItemLimit { get; }
+
+    /// <summary>
+    /// Индекс текущей записи.
+    /// </summary>
+    public int Index => Index2;
+
+    /// <summary>
+    /// Добавляет запись после текущей (отбрасывая записи впереди) или, при <paramref name="replace"/>, заменяет текущую.
+    /// </summary>
+    protected void afcm(T item, bool replace)
+    {
+        if (replace && Index2 >= 0 && Index2 < Count)
+        {
+            this[Index2] = item;
+            return;
+        }
+
+        HistoryLimit = ItemLimit;
+        Add(item);
+    }
+
+    /// <summary>
+    /// Шаг по истории на <paramref name="steps"/> записей в направлении <paramref name="direction"/>.
+    /// </summary>
+    public T Step(KeyGlyph direction, int steps) => Move(direction, steps);
+
+    /// <summary>
+    /// Переход к записи с индексом <paramref name="index"/>.
+    /// </summary>
+    public T GoTo(int index) => MoveTo(index);
+
+    /// <summary>
+    /// Оставляет в истории только текущую запись.
+    /// </summary>
+    public void Reset()
+    {
+        if (Count == 0)
+            return;
+
+        T current = Current;
+        Clear();
+        Add(current);
+    }
+}
