@@ -139,6 +139,14 @@ public enum Tier
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
     Three = 3,
     ThreeAlias = 3,
+    Exclusive = Zero,
+    End = Zero,
+    Inclusive = One,
+    Shared = Two,
+    None = Zero,
+    Normal = One,
+    Standard = Two,
+    Throw = Three,
 }
 
 public enum Level
@@ -285,6 +293,12 @@ public enum Priority7
     Two = 2,
     TwoAlias = 2,
     Three = 3,
+    Unspecified = Zero,
+    Both = ZeroAlias,
+    All = Zero,
+    Windows = One,
+    Unix = Two,
+    Default = Three,
 }
 
 internal enum Quadrant2

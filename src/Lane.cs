@@ -5,4 +5,8 @@ public enum Lane
     Lane2 = 2,
     Lane3 = 3,
     Lane4 = 4,
+    Default = Lane0,
+    Missing = Lane1,
+    Denied = Lane2,
+    Errors = Lane3,
 }

@@ -5,4 +5,8 @@ public enum OptionMode : int
     Write = 2,
     Extended = 65536,
     ReadWrite = 3,
+    None = Unset,
+    ReplaceSeparators = Read,
+    Normalize = Write,
+    PopRoot = Extended,
 }

@@ -6,4 +6,10 @@ public enum Tone
     Tone3 = 3,
     Tone4 = 4,
     Tone5 = 5,
+    Standard = Tone0,
+    Alternate = Tone1,
+    LengthSeeded = Tone2,
+    MaxSeed = Tone3,
+    CustomSeed = Tone4,
+    AlternateLengthSeeded = Tone5,
 }

@@ -8,4 +8,7 @@ public enum Weight2 : int
     Sixteen = 16,
     TwentyFour = 24,
     ThirtyTwo = 32,
+    KeepEmpty = One,
+    Reverse = Two,
+    Inclusive = Four,
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the exceptions that carry an enum code of their own.
+/// </summary>
+public interface IEnumHolder
+{
+}
