@@ -5,5 +5,6 @@ public enum AccessMask
     Write = 2,
     Delete = 4,
     Admin = 8,
-    ReadWriteDelete = 7,
+    ReadWriteExecute = 7,
+    All = 15,
 }

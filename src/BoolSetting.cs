@@ -8,6 +8,8 @@ public class BoolSetting : TieredSetting<bool>, IDefaultable<BoolSetting>
         return empty;
     }
 
+    public static BoolSetting Default => EmptyFactory();
+
     public BoolSetting(ushort type, string actionType, string actionId, string description, 
         LabeledValue<bool> baseValue, 
         LabeledValue<bool> standardValue, 

@@ -1,8 +1,8 @@
 public enum Cadence
 {
-    Cadence0 = 0,
-    Cadence1 = 1,
-    Cadence2 = 2,
-    Cadence3 = 3,
+    Raw = 0,
+    RawGrouped = 1,
+    ShortGrouped = 2,
+    Grouped = 3,
     Cadence4 = 4,
 }

@@ -18,4 +18,6 @@ public class ComparableSetting<T0> : TieredSetting<T0>, ILabeled
         get;
         init;
     }
+
+    string ILabeled.Label2 => Key2;
 }

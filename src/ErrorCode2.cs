@@ -25,6 +25,8 @@ public enum ErrorCode2 : int
     Rejected = 40001,
     [Message("")]
     Expired = 40002,
+    ActivationRequired = 40003,
+    RegistrationRequired = 40004,
     [Message("")]
     Unsupported = 50001,
     [Message("")]

@@ -1,7 +1,10 @@
 public enum Priority : int
 {
+    None = -1,
     Low = 0,
-    Medium = 1,
+    Default = Low,
+    Normal = 1,
     High = 2,
-    Critical = 3,
+    Required = 3,
+    aize = 4,
 }

@@ -1,8 +1,8 @@
 public enum Rank : short
 {
-    Rank1 = 1,
-    Rank2 = 2,
-    Rank3 = 3,
+    Bool = 1,
+    Number = 2,
+    Info = 3,
     Rank4 = 4,
     Rank5 = 5,
 }

@@ -422,11 +422,11 @@ public enum StatusCode3 : int
 
 public enum Priority5 : byte
 {
-    Priority0 = 0,
-    Priority7 = 7,
+    None = 0,
+    Counted = 7,
     Priority8 = 8,
-    Priority11 = 11,
-    Priority14 = 14,
+    Dated = 11,
+    Metered = 14,
     Priority15 = 15,
 }
 
@@ -570,11 +570,11 @@ public interface ITimestamped2
 
 public enum Digit : byte
 {
-    Digit0 = 0,
+    None = 0,
     Digit0Alias = 0,
-    Digit1 = 1,
-    Digit2 = 2,
-    Digit3 = 3,
+    Standard = 1,
+    Pro = 2,
+    Enterprise = 3,
     Digit4 = 4,
     Digit5 = 5,
     Digit6 = 6,

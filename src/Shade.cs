@@ -1,5 +1,5 @@
 public enum Shade
 {
-    Shade0 = 0,
+    None = 0,
     Shade1 = 1,
 }

@@ -1,7 +1,7 @@
 public enum Shift : byte
 {
-    Shift0 = 0,
-    Shift1 = 1,
+    None = 0,
+    HasExtraByte = 1,
     Shift2 = 2,
     Shift4 = 4,
     Shift8 = 8,

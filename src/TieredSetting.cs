@@ -64,4 +64,6 @@ public class TieredSetting<T0> : ProductRule, IValueSelector<T0>, IDisplayable, 
 
     [JsonPropertyName("")]
     public Func<IValueSelector<T0>, object, T0> ValueFactory { get; set; }
+
+    Func<IValueSelector<T0>, object, T0> IValueSelector<T0>.Selector => ValueFactory;
 }

@@ -1,17 +1,17 @@
 public enum TokenKind
 {
     [Border(Text = "")]
-    Token0 = 0,
+    Valid = 0,
     [Border(Text = "")]
-    Token1 = 1,
+    Empty = 1,
     [Border(Text = "")]
-    Token2 = 2,
+    TooShort = 2,
     [Border(Text = "")]
-    Token3 = 3,
+    Invalid = 3,
     [Border(Text = "")]
-    Token4 = 4,
+    WrongKind = 4,
     [Border(Text = "")]
-    Token5 = 5,
+    WrongVersion = 5,
     [Border(Text = "")]
-    Token6 = 6,
+    Expired = 6,
 }

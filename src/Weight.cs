@@ -3,6 +3,6 @@ public enum Weight : short
     Weight0 = 0,
     Weight1 = 1,
     Weight2 = 2,
-    Weight4 = 4,
+    High = 4,
     Weight8 = 8,
 }
