@@ -1,0 +1,7 @@
+public interface IIdentified
+{
+}
+
+public interface IIdentified2<T>
+{
+}

@@ -1,0 +1,3 @@
+public enum Priority2
+{
+}
