@@ -25,7 +25,7 @@ public static partial class SqlFragments {
     }
     public static string FormatDecimal(decimal value, bool zeroAsNull = false, int decimals = 2) {
         if (!zeroAsNull || !(System.Math.Abs(value) <= decimal.Zero)) {
-            return DateFormatter.FormatNumber(System.Math.Round(value, decimals), decimals, null);
+            return DateFormatter.FormattedString(System.Math.Round(value, decimals), decimals, null);
         }
         return Strings.Lookup("");
     }
@@ -39,17 +39,17 @@ public static partial class SqlFragments {
         return FormatInteger<long>((long)span.TotalMilliseconds, zeroAsNull);
     }
     public static string FormatDateTime(System.DateTime value, SuffixLevel level = SuffixLevel.Seconds) {
-        return DateFormatter.FormatDate(value, level, null, true);
+        return DateFormatter.ToLongDateFormattedString(value, level, null, true);
     }
     public static string FormatDateRange(DateTimeRange range, ColumnName column, SuffixLevel level = SuffixLevel.None, bool skipOpenBounds = true) {
         if (range.IsEmpty) {
-            return $"{column}{Strings.Lookup("")}{DateFormatter.FormatDate(range.FirstPoint, level, null, true)}";
+            return $"{column}{Strings.Lookup("")}{DateFormatter.ToLongDateFormattedString(range.FirstPoint, level, null, true)}";
         }
         string from = !skipOpenBounds || range.FirstPoint != System.DateTime.MinValue
-            ? $"{column}{Strings.Lookup("")}{DateFormatter.FormatDate(range.FirstPoint, level, null, true)}"
+            ? $"{column}{Strings.Lookup("")}{DateFormatter.ToLongDateFormattedString(range.FirstPoint, level, null, true)}"
             : null;
         string to = !skipOpenBounds || range.SecondPoint != System.DateTime.MaxValue
-            ? $"{column}{Strings.Lookup("")}{DateFormatter.FormatDate(range.SecondPoint, level, null, true)}"
+            ? $"{column}{Strings.Lookup("")}{DateFormatter.ToLongDateFormattedString(range.SecondPoint, level, null, true)}"
             : null;
         if (from != null && to != null) {
             return $"({from} {Strings.Lookup("")} {to})";

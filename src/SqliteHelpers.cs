@@ -148,7 +148,7 @@ public static class SqliteHelpers {
     }
 
     public static string FormatDate(System.DateTime value, SuffixLevel level = SuffixLevel.None) =>
-        DateFormatter.FormatDate(value, level, null, true);
+        DateFormatter.ToLongDateFormattedString(value, level, null, true);
 
     public static string FormatBytes(byte[] bytes, bool nullWhenEmpty = true) {
         if (!ArrayHelpers.IsNullOrEmpty<byte>(bytes)) {
