@@ -1,9 +1,9 @@
 public enum Gauge
 {
-    Gauge0 = 0,
-    Gauge1 = 1,
-    Gauge2 = 2,
-    Gauge3 = 3,
+    Select = 0,
+    Insert = 1,
+    Update = 2,
+    Delete = 3,
     Gauge4 = 4,
     Gauge5 = 5,
     Gauge6 = 6,

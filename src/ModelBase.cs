@@ -11,6 +11,8 @@ public abstract class ModelBase : IHasId, IIdentified, IKeyed<int>, IValueSource
         set;
     }
 
+    int IHasId.Id { get => Id2; set => Id2 = value; }
+
     protected abstract string EntityName { get; }
 
     protected bool PersistEnabled;

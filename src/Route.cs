@@ -1,6 +1,6 @@
 public enum Route
 {
-    Route0 = 0,
-    Route1 = 1,
-    Route2 = 2,
+    Default = 0,
+    First = 1,
+    Second = 2,
 }
