@@ -165,13 +165,13 @@ public class Activity : PaintedSeries, IEntity2<Activity>, IDisplayable2<string>
 
     private ToggleState2 flagsValue;
 
-    internal bool IsCustomised => (Flags & ToggleState2.ceq) != 0;
+    internal bool IsCustomised => (Flags & ToggleState2.Active) != 0;
 
     public string Title => IsCustomised ? Name + " ‼" : Name;
 
     public string FullTitle => Title + (IsCustomised ? Strings.Lookup("") : "");
 
-    internal string RenderSummary(DateTimeRange range, DiaryEntry entry) => TextFormatter.die(this, range, entry);
+    internal string RenderSummary(DateTimeRange range, DiaryEntry entry) => TextFormatter.FormatEntrySummary(this, range, entry);
 
     internal IEnumerable<DateTimeRange> EnumerateOccurrences(DateTime start, DateTimeRange range, TimeSpan step,
                                                              bool includeBoundary = true)
@@ -186,7 +186,7 @@ public class Activity : PaintedSeries, IEntity2<Activity>, IDisplayable2<string>
         {
             foreach (PageBand band in Criteria)
             {
-                double value = band.Page.eou(moment, start);
+                double value = band.Page.GetScore(moment, start);
                 inside = band.Band.Contains(value) ^ band.HasPositiveRange;
                 if (!inside) break;
             }

@@ -5,6 +5,8 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 {
     private int id;
 
+    private DiaryEntry ihj;
+
     private Cycle2 kind;
 
     private DateTime timestamp;
@@ -16,6 +18,8 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
     private string text;
 
     public int Id { get => id; private set => id = value; }
+
+    int IValueSource3<int>.Value => Id;
 
     internal DiaryEntry Entry { get => ihj; private set => ihj = value; }
 
@@ -99,7 +103,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
                 record => new()
                 {
                     Id = id,
-                    Entry = DiaryEntry.fsx[LegacyDataImporter.ToIntOrDefault(record[Strings.Lookup("")], 0)],
+                    Entry = DiaryEntry.Entries[LegacyDataImporter.ToIntOrDefault(record[Strings.Lookup("")], 0)],
                     Kind = Cycle2.Registry[LegacyDataImporter.ToIntOrDefault(record[Strings.Lookup("")], 0)],
                     Timestamp = ValueConversions.ToDateTime(record[Strings.Lookup("")], default),
                     Low = ValueConversions.ToLongFromNumeric(record[Strings.Lookup("")], 0L),

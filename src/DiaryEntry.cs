@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
+using Image = System.Drawing.Image;
 
 public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed<int>, IValueSource3<int>, ITimestamped, IDateSource
 {

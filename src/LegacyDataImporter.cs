@@ -66,6 +66,8 @@ public static partial class LegacyDataImporter {
     /// <summary>
     /// Путь к файлу базы данных приложения.
     /// </summary>
+    private static FileEntry databaseFile;
+
     private static FileEntry DatabaseFile {
         get {
             return databaseFile ?? (databaseFile = FileEntry.FromPathValue(FsPath.JoinStringPart(AppSettings2.App.DataFolder.EntryValue, "data.db")));

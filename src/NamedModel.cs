@@ -30,6 +30,14 @@ public abstract class NamedModel : ModelBase, INamedAlias, INamedKey, IDefaultab
         }
     }
 
+    string INamedKey.Key3 => Name;
+
+    string INamedAlias.Alias => Name;
+
+    string ILabeledItem.Label => Label4;
+
+    string ILabeledAlias.LabelAlias => Label4;
+
     public override string ToString() => nameValue;
 
     protected string nameValue;

@@ -34,6 +34,10 @@ internal class TreeItem : IValueSource3<int>, INamedKey, IDefaultable2, IEquatab
         init => name = value;
     }
 
+    int IValueSource3<int>.Value => Id;
+
+    string INamedKey.Key3 => Name;
+
     internal static TreeItem FromRecord(IDataRecord record)
     {
         return new TreeItem((int)ValueConversions.ToLong(record["ID"], 0L), record["Folder"]?.ToString() ?? "");

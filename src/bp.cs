@@ -93,7 +93,7 @@ public interface IHasId : IIdentified, IKeyed<int>, IValueSource3<int> {
     public new int Id { get; set; }
 
     [SpecialName]
-    int IValueSource3<int>.GetIdValue() {
-        return Id;
+    int IValueSource3<int>.Value {
+        get { return Id; }
     }
 }
