@@ -3,15 +3,24 @@ public enum Level4 : int
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Empty = 0,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Low = 1,
+    Internal = 1,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Medium = 2,
+    Custom = 2,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    High = 3,
+    Partial = 3,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Maximum = 6,
+    HemoGlobins = 6,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Mid = 4,
+    Alkaline = 4,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Peak = 5,
+    Fictive = 5,
+    DSwitch = Custom,
+    Regular = Custom,
+    Sinusodial = Partial,
+    Cyclic = Partial,
+    MAI = 7,
+    WBTB = 8,
+    Periodic = 9,
+    CyclicShared = 10,
+    eln = 11,
 }

@@ -122,7 +122,7 @@ internal class RecurrenceRule
                     }
                     else
                     {
-                        result = DurationUnit.None;
+                        result = DurationUnit.Zero;
                     }
                 }
             }

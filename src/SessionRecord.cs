@@ -31,6 +31,8 @@ public class SessionRecord : ILoadable, IDefaultable<SessionRecord> {
 	public static SessionRecord GetInstance() {
 		return defaultInstance;
 	}
+
+	static SessionRecord IDefaultable<SessionRecord>.Default => GetInstance();
 	public override bool HasValidSubject {
 get {
 			return StringExtensions.HasValue(Subject);

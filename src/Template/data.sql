@@ -14,7 +14,8 @@ CREATE TABLE Holidays (ID INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Day INTE
 CREATE TABLE CustomDays (ID INTEGER PRIMARY KEY AUTOINCREMENT, Name TEXT, Day INTEGER, WeekDay INTEGER, Week INTEGER, Month INTEGER, Year INTEGER, Subject TEXT, Text TEXT);
 CREATE TABLE Tips (ID INTEGER PRIMARY KEY AUTOINCREMENT, Key TEXT, ItemIndex INTEGER, Title TEXT, Text TEXT);
 CREATE TABLE Journal (ID INTEGER PRIMARY KEY AUTOINCREMENT, Date TEXT, ProfileID INTEGER, CycleID INTEGER, ValueReal REAL, ValuePrediction REAL, Text TEXT);
--- The cycles a first start needs (Cycle2.Registry[1] is the fallback selection): the three classic biorhythms, Period in seconds.
-INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (1, 'Physical', 0, 1987200, '', -65536);
-INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (2, 'Emotional', 0, 2419200, '', -16744448);
-INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (3, 'Intellectual', 0, 2851200, '', -16776961);
+-- The cycles a first start needs (Cycle2.Registry[1] is the fallback selection): the three classic biorhythms,
+-- built in (Type = Level4.Internal), Period in seconds.
+INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (1, 'Physical', 1, 1987200, '', -65536);
+INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (2, 'Emotional', 1, 2419200, '', -16744448);
+INSERT INTO Cycles (ID, Name, Type, Period, Description, Color) VALUES (3, 'Intellectual', 1, 2851200, '', -16776961);
