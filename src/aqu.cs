@@ -561,6 +561,8 @@ public partial struct ValueWithError<T0> : IEquatableValue<T0>,
 
 	public string Message { get; }
 
+	public string Text => this.error.Text;
+
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	public bool Equals(ValueWithError<T0> other)
 	{
@@ -713,6 +715,12 @@ public struct ErrorInfo : IComposable,
 	{
 		return new ErrorInfo(p.Item1, p.Item2);
 	}
+
+	static ErrorInfo IDefaultable<ErrorInfo>.Default => Empty;
+
+	static ErrorInfo IOperationFactory<string, ErrorInfo>.Create(string c) => FromCode(c);
+
+	static ErrorInfo IOperationFactory<(string, string), ErrorInfo>.Create((string, string) p) => FromTuple(p);
 }
 
 public abstract class DisplayableBase : IDisplayable
