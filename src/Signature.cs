@@ -4,7 +4,7 @@ public enum Signature
     Signature1 = 2555943,
     Signature2 = 2621481,
     Signature3 = 3932222,
-    Signature4 = 5963869,
+    SquareBrackets = 5963869,
     Signature5 = 8061053,
     Signature6 = 11206843,
     Signature7 = 538451993,
