@@ -1,0 +1,6 @@
+/// <summary>
+/// Item that the program shows as text.
+/// </summary>
+public interface IDisplayable
+{
+}
