@@ -23,7 +23,7 @@ public class Activity : PaintedSeries, IEntity2<Activity>, IDisplayable2<string>
         nameValue = Strings.Lookup("");
         labelValue = Strings.Lookup("");
         criteriaValue.Add(new PageBand(new Cycle2(DateTimeHelpers.FourWeeks, Strings.Lookup(""), Level4.eln, 0),
-                                       new Interval<double>(0, 100), 0, Toggle3.hmn));
+                                       new Interval<double>(0, 100), 0, Toggle3.Off));
         Id2 = 0;
         isEnabledValue = true;
         PersistEnabled = true;
@@ -70,7 +70,7 @@ public class Activity : PaintedSeries, IEntity2<Activity>, IDisplayable2<string>
                                 ]),
                             [
                                 ObjectValue.FromInt32(Id2), ObjectValue.FromInt32(band.Page.Id2),
-                                ObjectValue.FromDouble(band.Band.alas), ObjectValue.FromDouble(band.Band.alat),
+                                ObjectValue.FromDouble(band.Band.Min), ObjectValue.FromDouble(band.Band.Max),
                                 ObjectValue.FromInt64((long) band.Flags)
                             ])));
         }

@@ -41,7 +41,7 @@ internal class ActivityCollection : IdKeyedCollection<Activity>
                             ]),
                         [
                             ObjectValue.FromInt32(id), ObjectValue.FromInt32(band.Page.Id2),
-                            ObjectValue.FromDouble(band.Band.alas), ObjectValue.FromDouble(band.Band.alat),
+                            ObjectValue.FromDouble(band.Band.Min), ObjectValue.FromDouble(band.Band.Max),
                             ObjectValue.FromInt64((long) band.Flags)
                         ])));
         }

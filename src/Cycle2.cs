@@ -176,7 +176,7 @@ public sealed partial class Cycle2 : PaintedSeries, IEntity2<Cycle2>, IHasId, II
     /// <summary>
     /// Gets the text built from <see cref="Tags"/>.
     /// </summary>
-    public string TagText => __TagText ??= TextFormatter.Join(Tags, true);
+    public string TagText => __TagText ??= TextFormatter.JoinList(Tags, true);
 
     /// <summary>
     /// Gets and sets the tag texts.
@@ -198,7 +198,7 @@ public sealed partial class Cycle2 : PaintedSeries, IEntity2<Cycle2>, IHasId, II
     /// </summary>
     public string LabelText
     {
-        get => __LabelText ??= TextFormatter.Join(Labels, true);
+        get => __LabelText ??= TextFormatter.JoinList(Labels, true);
         private set => __LabelText = value;
     }
 
@@ -336,7 +336,7 @@ public sealed partial class Cycle2 : PaintedSeries, IEntity2<Cycle2>, IHasId, II
     {
         get
         {
-            string label = StringExtensions.IsEmpty(Label4) ? string.Empty : TextFormatter.Capitalize(Label4) + ".";
+            string label = StringExtensions.IsEmpty(Label4) ? string.Empty : StringExtensions.Capitalize(Label4) + ".";
             string fixedText = IsFixed ? Strings.Lookup("") : Strings.Lookup("");
             string detail = Kind switch
             {

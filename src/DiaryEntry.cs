@@ -294,53 +294,53 @@ public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed
       }
       if (key <= 120)
       {
-        return IconItem.Capricorn;
+        return IconItem.TwelfthSign;
       }
       if (key <= 219)
       {
-        return IconItem.Aquarius;
+        return IconItem.FirstSign;
       }
       if (key <= 320)
       {
-        return IconItem.Pisces;
+        return IconItem.SecondSign;
       }
       if (key <= 420)
       {
-        return IconItem.Aries;
+        return IconItem.ThirdSign;
       }
       if (key <= 521)
       {
-        return IconItem.Taurus;
+        return IconItem.FourthSign;
       }
       if (key <= 621)
       {
-        return IconItem.Gemini;
+        return IconItem.FifthSign;
       }
       if (key <= 722)
       {
-        return IconItem.Cancer;
+        return IconItem.SixthSign;
       }
       if (key <= 821)
       {
-        return IconItem.Leo;
+        return IconItem.SeventhSign;
       }
       if (key <= 923)
       {
-        return IconItem.Virgo;
+        return IconItem.EighthSign;
       }
       if (key <= 1023)
       {
-        return IconItem.Libra;
+        return IconItem.NinthSign;
       }
       if (key <= 1122)
       {
-        return IconItem.Scorpio;
+        return IconItem.TenthSign;
       }
       if (key <= 1222)
       {
-        return IconItem.Sagittarius;
+        return IconItem.EleventhSign;
       }
-      return IconItem.Capricorn;
+      return IconItem.TwelfthSign;
     }
   }
 
@@ -352,7 +352,7 @@ public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed
       string numerologyLines = "";
       if (AppSettings2.AppSettings.ShowZodiac)
       {
-        zodiacLine = Strings.Lookup("") + this.ZodiacSign.Title + "\r\n";
+        zodiacLine = Strings.Lookup("") + this.ZodiacSign.Key + "\r\n";
       }
       if (AppSettings2.AppSettings.ShowNumerology)
       {
@@ -374,7 +374,7 @@ public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed
       string numerologyLines = "";
       if (AppSettings2.AppSettings.ShowZodiac)
       {
-        zodiacLine = Strings.Lookup("") + this.ZodiacSign.Title + "\r\n";
+        zodiacLine = Strings.Lookup("") + this.ZodiacSign.Key + "\r\n";
       }
       if (AppSettings2.AppSettings.ShowNumerology)
       {

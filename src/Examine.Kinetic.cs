@@ -31,7 +31,7 @@ internal class PageBand : ModelBase, IBoundedRange<double>, IDoubleTuple<double>
 
     internal Toggle3 Flags => _flags;
 
-    public bool HasPositiveRange => (Flags & Toggle3.TwoSided) != 0;
+    public bool HasPositiveRange => (Flags & Toggle3.On) != 0;
 
     public override string ToString() => Page.Name + " " + (HasPositiveRange ? NegativeRange.Format(Strings.Lookup(""), null, Strings.Lookup(""), null, "[", "]") + "+" + PositiveRange.Format(Strings.Lookup(""), null, Strings.Lookup(""), null, "[", "]") : Band.Format(Strings.Lookup(""), null, Strings.Lookup(""), null, "[", "]"));
 }
