@@ -1,0 +1,6 @@
+/// <summary>
+/// Значение, идентифицируемое ключом типа <typeparamref name="T"/>.
+/// </summary>
+public interface IKeyed<T>
+{
+}
