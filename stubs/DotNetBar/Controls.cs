@@ -110,10 +110,24 @@ namespace DevComponents.DotNetBar
         public event DockTabChangeEventHandler DockTabChange;
         internal DotNetBarManager Manager { get; set; }
 
+        private TabPage raisedTab;
+
         public int SelectedDockTab
         {
             get => tabs?.SelectedIndex ?? -1;
-            set { if (tabs != null && value >= 0 && value < tabs.TabCount) tabs.SelectedIndex = value; }
+            set
+            {
+                if (tabs == null || value < 0 || value >= tabs.TabCount) return;
+                tabs.SelectedIndex = value;
+                RaiseDockTabChange();
+            }
+        }
+
+        private void RaiseDockTabChange()
+        {
+            if (tabs.SelectedTab == raisedTab) return;
+            raisedTab = tabs.SelectedTab;
+            DockTabChange?.Invoke(this, new DockTabChangeEventArgs(raisedTab?.Tag as DockContainerItem));
         }
 
         public override void RecalcLayout()
@@ -123,11 +137,7 @@ namespace DevComponents.DotNetBar
             if (tabs == null)
             {
                 tabs = new TabStrip { Dock = DockStyle.Fill };
-                tabs.SelectedIndexChanged += (s, e) =>
-                {
-                    var item = tabs.SelectedTab?.Tag as DockContainerItem;
-                    DockTabChange?.Invoke(this, new DockTabChangeEventArgs(item));
-                };
+                tabs.SelectedIndexChanged += (s, e) => RaiseDockTabChange();
                 tabs.MouseUp += OnTabMouseUp;
                 Controls.Add(tabs);
                 tabs.BringToFront();

@@ -8,7 +8,7 @@ namespace HtmlRenderer.WinForms
 {
     public static class HtmlRender
     {
-        private static readonly Font DefaultFont = new Font("Segoe UI", 9f);
+        private static Font DefaultFont => Control.DefaultFont;
 
         internal static string ToPlainText(string html)
         {
