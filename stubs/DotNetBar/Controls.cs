@@ -67,6 +67,97 @@ namespace DevComponents.DotNetBar
 
     public class RibbonBar : ItemControl { }
 
+    /// <summary>The page of a ribbon tab.</summary>
+    public class RibbonPanel : Panel { }
+
+    /// <summary>The ribbon: RibbonTabItems on a strip, the checked tab's panel below it.</summary>
+    public class RibbonControl : ItemControl
+    {
+        public RibbonControl() { Strip.Dock = DockStyle.Top; Height = 120; }
+        public RibbonPanel SelectedPanel { get; private set; }
+        public bool TabGroupsVisible { get; set; }
+        /// <summary>The title of the form the ribbon is on.</summary>
+        public string TitleText { get => FindForm()?.Text ?? string.Empty; set { var form = FindForm(); if (form != null) form.Text = value; } }
+
+        public override void RecalcLayout()
+        {
+            foreach (var tab in Items.OfType<RibbonTabItem>()) tab.Owner = this;
+            base.RecalcLayout();
+            var current = Items.OfType<RibbonTabItem>().FirstOrDefault(t => t.Checked) ?? Items.OfType<RibbonTabItem>().FirstOrDefault();
+            if (current != null && current.Panel != SelectedPanel) Select(current);
+        }
+
+        internal void Select(RibbonTabItem tab)
+        {
+            foreach (var other in Items.OfType<RibbonTabItem>())
+                if (other != tab && other.Checked) other.Checked = false;
+            foreach (var panel in Controls.OfType<RibbonPanel>()) panel.Visible = panel == tab.Panel;
+            SelectedPanel = tab.Panel;
+            if (tab.Panel != null)
+            {
+                if (tab.Panel.Parent != this) Controls.Add(tab.Panel);
+                tab.Panel.Dock = DockStyle.Fill;
+                tab.Panel.BringToFront();
+            }
+        }
+    }
+
+    /// <summary>Tabs (SuperTabItems) on a strip over their pages.</summary>
+    public class SuperTabControl : Control
+    {
+        private readonly ItemControl strip = new ItemControl { Dock = DockStyle.Top };
+        private int selectedIndex = -1;
+
+        public SuperTabControl()
+        {
+            Controls.Add(strip);
+            Size = new Size(200, 100);
+        }
+
+        public ItemControl TabStrip => strip;
+        public SubItemsCollection Tabs => strip.Items;
+        public event EventHandler SelectedTabChanged;
+
+        /// <summary>Adds a tab with a new page.</summary>
+        public SuperTabItem CreateTab(string text)
+        {
+            var panel = new Panel { Dock = DockStyle.Fill, Visible = false };
+            var tab = new SuperTabItem { Text = text, AttachedControl = panel };
+            tab.Click += (s, e) => SelectedTab = (BaseItem)s;
+            Controls.Add(panel);
+            panel.BringToFront();
+            Tabs.Add(tab);
+            if (selectedIndex < 0) SelectedTabIndex = 0;
+            return tab;
+        }
+
+        public int SelectedTabIndex
+        {
+            get => selectedIndex;
+            set
+            {
+                if (value < -1 || value >= Tabs.Count) return;
+                selectedIndex = value;
+                var tabs = Tabs.OfType<SuperTabItem>().ToList();
+                foreach (var page in Controls.OfType<Control>().Where(c => c != strip))
+                    if (!tabs.Any(t => t.AttachedControl == page)) page.Visible = false;
+                for (int i = 0; i < Tabs.Count; i++)
+                {
+                    if (!(Tabs[i] is SuperTabItem tab)) continue;
+                    tab.Selected = i == value;
+                    if (tab.AttachedControl != null) { tab.AttachedControl.Visible = i == value; if (i == value) tab.AttachedControl.BringToFront(); }
+                }
+                SelectedTabChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        public BaseItem SelectedTab
+        {
+            get => selectedIndex >= 0 && selectedIndex < Tabs.Count ? Tabs[selectedIndex] : null;
+            set => SelectedTabIndex = value == null ? -1 : Tabs.IndexOf(value);
+        }
+    }
+
     public class ItemPanel : ItemControl { }
 
     /// <summary>A tool/status bar, or (LayoutType DockContainer) a document bar whose DockContainerItems show as tabs.</summary>
@@ -100,6 +191,8 @@ namespace DevComponents.DotNetBar
         public bool RoundCorners { get; set; }
         public Color SingleLineColor { get; set; }
         public bool Stretch { get; set; }
+        /// <summary>The caption shown first on the bar.</summary>
+        public LabelItem CaptionItem { get; } = new LabelItem();
         public int DockLine { get; set; }
         public bool SaveLayoutChanges { get; set; }
         public bool WrapItemsDock { get => Strip.LayoutStyle == ToolStripLayoutStyle.Flow; set => Strip.LayoutStyle = value ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.HorizontalStackWithOverflow; }
@@ -133,7 +226,13 @@ namespace DevComponents.DotNetBar
         public override void RecalcLayout()
         {
             var docks = Items.OfType<DockContainerItem>().ToList();
-            if (docks.Count == 0 && tabs == null) { base.RecalcLayout(); return; }
+            if (docks.Count == 0 && tabs == null)
+            {
+                base.RecalcLayout();
+                var caption = CaptionItem.GetView(false);
+                if (!Strip.Items.Contains(caption)) Strip.Items.Insert(0, caption);
+                return;
+            }
             if (tabs == null)
             {
                 tabs = new TabStrip { Dock = DockStyle.Fill };

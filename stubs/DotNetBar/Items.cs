@@ -151,8 +151,11 @@ namespace DevComponents.DotNetBar
                     foreach (var other in Parent.SubItems.OfType<ButtonItem>())
                         if (other != this && other.OptionGroup == OptionGroup) other.Checked = false;
                 UpdateView();
+                OnCheckedChanged();
             }
         }
+
+        internal virtual void OnCheckedChanged() { }
         public bool AutoCheckOnClick { get; set; }
         public bool AutoExpandOnClick { get; set; }
         public string OptionGroup { get; set; } = string.Empty;
@@ -323,9 +326,64 @@ namespace DevComponents.DotNetBar
         public Control AttachedControl { get; set; }
     }
 
+    /// <summary>A tab of a SuperTabControl; AttachedControl is its page.</summary>
     public class SuperTabItem : BaseItem
     {
+        private bool selected;
         public Control AttachedControl { get; set; }
+        internal bool Selected { get => selected; set { selected = value; UpdateView(); } }
+        protected override ToolStripItem CreateView(bool inMenu) => new ToolStripButton();
+        protected override void UpdateView()
+        {
+            base.UpdateView();
+            if (view is ToolStripButton b) b.Checked = selected;
+        }
+    }
+
+    /// <summary>A gallery of items (shown in place in a bar), its groups and its popup items.</summary>
+    public class GalleryContainer : ItemContainer
+    {
+        private readonly Dictionary<BaseItem, GalleryGroup> groups = new Dictionary<BaseItem, GalleryGroup>();
+        public GalleryContainer() { PopupGalleryItems = new SubItemsCollection(this, () => ItemHost.Refresh(this)); }
+        public List<GalleryGroup> GalleryGroups { get; } = new List<GalleryGroup>();
+        public SubItemsCollection PopupGalleryItems { get; }
+        public void SetGalleryGroup(BaseItem item, GalleryGroup group) { if (item != null) groups[item] = group; }
+        /// <summary>Scrolls until the item shows, and selects it.</summary>
+        public void EnsureVisible(BaseItem item)
+        {
+            for (int i = 0; i < SubItems.Count && item != null && !item.Visible; i++) ScrollUp();
+            item?.Focus();
+        }
+        /// <summary>Hides the first shown item (while more remain).</summary>
+        public void ScrollDown()
+        {
+            var shown = SubItems.Where(i => i.Visible).ToList();
+            if (shown.Count > 1) shown[0].Visible = false;
+        }
+        /// <summary>Shows again the last item hidden by scrolling.</summary>
+        public void ScrollUp()
+        {
+            var hidden = SubItems.TakeWhile(i => !i.Visible).LastOrDefault();
+            if (hidden != null) hidden.Visible = true;
+        }
+        /// <summary>The bounds the shown items take in their bar.</summary>
+        public new Rectangle DisplayRectangle
+        {
+            get
+            {
+                var views = SubItems.Select(i => i.CurrentView).Where(v => v != null && v.Visible).ToList();
+                return views.Count == 0 ? Rectangle.Empty : views.Select(v => v.Bounds).Aggregate(Rectangle.Union);
+            }
+        }
+    }
+
+    /// <summary>A ribbon tab: checking it shows its Panel in the RibbonControl.</summary>
+    public class RibbonTabItem : ButtonItem
+    {
+        public RibbonPanel Panel { get; set; }
+        internal RibbonControl Owner { get; set; }
+        internal override void OnCheckedChanged() { if (Checked) Owner?.Select(this); }
+        protected override void OnClick() { Checked = true; base.OnClick(); }
     }
 
     public class GalleryGroup : Component
@@ -368,6 +426,8 @@ namespace DevComponents.DotNetBar
             {
                 if (!container.Visible) return;
                 foreach (var sub in container.SubItems.ToList()) AddTo(target, sub, inMenu);
+                if (container is GalleryContainer gallery)
+                    foreach (var sub in gallery.PopupGalleryItems.ToList()) AddTo(target, sub, inMenu);
                 return;
             }
             if (item is DockContainerItem) return;
