@@ -102,19 +102,35 @@ namespace DevComponents.DotNetBar
 
     public class PopupItem : BaseItem
     {
+        private ContextMenuStrip popup;
         public int PopupWidth { get; set; }
         public event EventHandler<PopupOpenEventArgs> PopupOpen;
+        public event EventHandler PopupClose;
 
         /// <summary>Shows the sub-items as a drop-down menu at a screen point.</summary>
         public void Popup(Point screenPoint)
         {
-            var menu = new ContextMenuStrip();
+            ClosePopup();
             var args = new PopupOpenEventArgs();
             PopupOpen?.Invoke(this, args);
             if (args.Cancel) return;
+            var menu = popup = new ContextMenuStrip();
+            if (PopupWidth > 0) menu.MinimumSize = new Size(PopupWidth, 0);
             foreach (var item in SubItems) ItemHost.AddTo(menu.Items, item, true);
-            menu.Closed += (s, e) => menu.BeginInvoke(new Action(() => { menu.Items.Clear(); menu.Dispose(); }));
+            menu.Closed += (s, e) =>
+            {
+                if (popup == menu) popup = null;
+                PopupClose?.Invoke(this, EventArgs.Empty);
+                menu.BeginInvoke(new Action(() => { menu.Items.Clear(); menu.Dispose(); }));
+            };
             menu.Show(screenPoint);
+        }
+
+        /// <summary>Closes the drop-down of this item.</summary>
+        public void ClosePopup()
+        {
+            popup?.Close();
+            if (view is ToolStripDropDownItem d && d.DropDown.Visible) d.HideDropDown();
         }
 
         internal void RaisePopupOpen(PopupOpenEventArgs e) => PopupOpen?.Invoke(this, e);
@@ -128,6 +144,7 @@ namespace DevComponents.DotNetBar
                 PopupOpen?.Invoke(this, args);
                 ItemHost.Fill(item.DropDownItems, SubItems, true);
             };
+            item.DropDownClosed += (s, e) => PopupClose?.Invoke(this, EventArgs.Empty);
             return item;
         }
     }

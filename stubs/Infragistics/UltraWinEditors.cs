@@ -139,7 +139,7 @@ namespace Infragistics.Win.UltraWinEditors
             SetInner(combo);
             combo.SelectedIndexChanged += (s, e) => { if (syncing) return; SelectionChanged?.Invoke(this, e); ValueChanged?.Invoke(this, e); };
             combo.TextChanged += (s, e) => { if (!syncing) OnTextChanged(e); };
-            combo.DropDown += (s, e) => { var args = new CancelEventArgs(); BeforeDropDown?.Invoke(this, args); if (args.Cancel) combo.DroppedDown = false; };
+            combo.DropDown += (s, e) => { var args = new CancelEventArgs { Cancel = ReadOnly }; if (!ReadOnly) BeforeDropDown?.Invoke(this, args); if (args.Cancel) combo.BeginInvoke(new Action(() => combo.DroppedDown = false)); };
             combo.DropDownClosed += (s, e) => AfterCloseUp?.Invoke(this, e);
             combo.Enter += (s, e) => AfterEnterEditMode?.Invoke(this, e);
             combo.MouseEnter += (s, e) => MouseEnterElement?.Invoke(this, new UIElementEventArgs());
@@ -166,6 +166,8 @@ namespace Infragistics.Win.UltraWinEditors
         }
         public override string Text { get => combo.Text; set => combo.Text = value; }
         public int SelectionLength { get => combo.SelectionLength; set => combo.SelectionLength = value; }
+        /// <summary>A read-only combo shows its text but does not drop down.</summary>
+        public bool ReadOnly { get; set; }
         /// <summary>Shown while nothing is selected.</summary>
         public string NullText { get; set; } = string.Empty;
         public event EventHandler ValueChanged;

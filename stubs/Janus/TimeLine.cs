@@ -64,7 +64,14 @@ namespace Janus.Windows.TimeLine
 
     public class TimeLineItem
     {
-        internal TimeLineItem(object dataRow) { DataRow = dataRow; }
+        internal TimeLineItem(TimeLine owner, object dataRow) { Owner = owner; DataRow = dataRow; }
+        internal TimeLine Owner { get; }
+        /// <summary>The value of the field with this key (or of the data member of that name) in the item's row.</summary>
+        public object GetValue(string fieldKey)
+        {
+            var field = Owner.Fields.FirstOrDefault(f => f.Key == fieldKey);
+            return TimeLine.ValueOf(DataRow, field?.DataMember ?? fieldKey);
+        }
         /// <summary>The row of the data source (a DataRowView for tables).</summary>
         public object DataRow { get; }
         public DateTime StartTime { get; set; }
@@ -162,7 +169,7 @@ namespace Janus.Windows.TimeLine
             };
             foreach (var row in rows)
             {
-                var item = new TimeLineItem(row)
+                var item = new TimeLineItem(this, row)
                 {
                     StartTime = ValueOf(row, StartTimeMember) is DateTime s ? s : DateTime.MinValue,
                     Text = ValueOf(row, TextMember)?.ToString() ?? string.Empty
@@ -195,7 +202,7 @@ namespace Janus.Windows.TimeLine
             }
         }
 
-        private static object ValueOf(object row, string member)
+        internal static object ValueOf(object row, string member)
         {
             if (string.IsNullOrEmpty(member) || row == null) return null;
             if (row is DataRowView view) { var v = view.Row.Table.Columns.Contains(member) ? view[member] : null; return v is DBNull ? null : v; }
