@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Control = System.Windows.Forms.Control;
 
 internal struct DockItemContent {
 

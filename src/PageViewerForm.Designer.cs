@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 internal partial class PageViewerForm : Form
 {

@@ -2,6 +2,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using HtmlRenderer.WinForms;
+using ComboBox = System.Windows.Forms.ComboBox;
+using Control = System.Windows.Forms.Control;
+using Image = System.Drawing.Image;
 
 public class StyledComboBox : ComboBox
 {
