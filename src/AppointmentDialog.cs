@@ -4,6 +4,9 @@ using System.Drawing;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Button = System.Windows.Forms.Button;
+using Image = System.Drawing.Image;
+using Label = System.Windows.Forms.Label;
 
 internal partial class AppointmentDialog : TooltipHostForm
 {

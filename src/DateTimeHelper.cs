@@ -6,6 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 static class DateTimeHelper {
   /// <summary> Ссылка на диалоговый компонент</summary>

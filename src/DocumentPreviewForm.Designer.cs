@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using Button = System.Windows.Forms.Button;
+using Image = System.Drawing.Image;
 
 partial class DocumentPreviewForm
 {

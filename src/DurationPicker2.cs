@@ -10,6 +10,7 @@ using Infragistics.Win.UltraWinEditors;
 using DevComponents.DotNetBar;
 using Infragistics.Win;
 using System.Text.Json.Serialization;
+using Control = System.Windows.Forms.Control;
 
 internal partial class DurationPicker2 : ActivatableView
 {

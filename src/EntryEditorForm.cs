@@ -12,6 +12,9 @@ using Infragistics.Win.UltraWinEditors;
 using Appearance = Infragistics.Win.Appearance;
 using Color = System.Drawing.Color;
 using TimeZoneInfo = System.TimeZoneInfo;
+using Image = System.Drawing.Image;
+using Label = System.Windows.Forms.Label;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
 /// <summary>
 ///     Диалоговое окно добавления/редактирования заметки.

@@ -5,6 +5,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Control = System.Windows.Forms.Control;
+using Image = System.Drawing.Image;
+using Panel = System.Windows.Forms.Panel;
 
 internal class EntryListPanel : ActivatableView
 {

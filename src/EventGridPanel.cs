@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using Janus.Windows.GridEX;
+using Image = System.Drawing.Image;
 
 internal class EventGridPanel : GridExportBase
 {

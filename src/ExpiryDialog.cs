@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
+using Label = System.Windows.Forms.Label;
 
 internal class ExpiryDialog : TooltipHostForm
 {

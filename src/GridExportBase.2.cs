@@ -3,6 +3,7 @@ using System;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 #nullable disable   /// This library has very bad nullable handling
 

@@ -6,6 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
+using Label = System.Windows.Forms.Label;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
+using TextBox = System.Windows.Forms.TextBox;
+using TreeView = System.Windows.Forms.TreeView;
 
 internal class IconSetEditor : TooltipHostForm
 {

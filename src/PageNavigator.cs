@@ -7,6 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinEditors;
+using Image = System.Drawing.Image;
+using TreeView = System.Windows.Forms.TreeView;
 
 internal class PageNavigator : ActivatableView
 {

@@ -6,6 +6,10 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Rendering;
+using Button = System.Windows.Forms.Button;
+using Image = System.Drawing.Image;
+using Label = System.Windows.Forms.Label;
+using Panel = System.Windows.Forms.Panel;
 
 internal partial class PageViewerForm : Form
 {

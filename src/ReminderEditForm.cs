@@ -9,6 +9,8 @@ using DevComponents.DotNetBar.Controls;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Color = System.Drawing.Color;
+using ComboBox = System.Windows.Forms.ComboBox;
+using Label = System.Windows.Forms.Label;
 
 internal class ReminderEditForm : TooltipHostForm
 {

@@ -14,6 +14,7 @@ using DevComponents.DotNetBar;
 
 using Janus.Windows.GridEX;
 using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
+using Image = System.Drawing.Image;
 
 internal sealed class SummaryView : ProfileGridPanel {
 

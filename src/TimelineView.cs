@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
 using Janus.Windows.TimeLine;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 internal partial class TimelineView : ExportableView
 {

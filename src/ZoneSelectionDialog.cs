@@ -8,6 +8,11 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using Infragistics.Win.UltraWinEditors;
 using Janus.Windows.GridEX;
+using ComboBox = System.Windows.Forms.ComboBox;
+using Label = System.Windows.Forms.Label;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
+using Panel = System.Windows.Forms.Panel;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 public partial class ZoneSelectionDialog : TooltipHostForm
 {

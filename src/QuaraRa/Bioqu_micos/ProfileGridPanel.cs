@@ -16,6 +16,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
+using Image = System.Drawing.Image;
 
 namespace QuaraRa.Bioquímicos
 {
