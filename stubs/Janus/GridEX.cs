@@ -66,17 +66,21 @@ namespace Janus.Windows.GridEX
     {
         internal GridEXColumn(GridEXTable table, string key) { Table = table; Key = key; Caption = key; DataMember = key; }
         internal GridEXTable Table { get; }
+        private string caption, formatString = string.Empty, headerToolTip;
+        private int width = 100;
+        private bool visible = true;
+        private EditType editType;
         public string Key { get; set; }
-        public string Caption { get; set; }
+        public string Caption { get => caption; set { caption = value; Table.ColumnChanged(this); } }
         public string DataMember { get; set; }
         public ColumnType ColumnType { get; set; }
-        public EditType EditType { get; set; }
+        public EditType EditType { get => editType; set { editType = value; Table.ColumnChanged(this); } }
         public FilterEditType FilterEditType { get; set; }
         public FilterRowButtonStyle FilterRowButtonStyle { get; set; }
-        public string FormatString { get; set; } = string.Empty;
-        public string HeaderToolTip { get; set; }
-        public int Width { get; set; } = 100;
-        public bool Visible { get; set; } = true;
+        public string FormatString { get => formatString; set { formatString = value ?? string.Empty; Table.ColumnChanged(this); } }
+        public string HeaderToolTip { get => headerToolTip; set { headerToolTip = value; Table.ColumnChanged(this); } }
+        public int Width { get => width; set { width = value; Table.ColumnChanged(this); } }
+        public bool Visible { get => visible; set { visible = value; Table.ColumnChanged(this); } }
         public bool AllowGroup { get; set; } = true;
         public int Index => Table.Columns.IndexOf(this);
         /// <summary>The shown position of the column.</summary>
@@ -132,10 +136,12 @@ namespace Janus.Windows.GridEX
         public GridEXColumnCollection Columns { get; }
         public NotifyingList<GridEXGroup> Groups { get; }
         public NotifyingList<GridEXSortKey> SortKeys { get; }
-        public GroupMode GroupMode { get; set; }
+        private GroupMode groupMode;
+        public GroupMode GroupMode { get => groupMode; set { if (groupMode == value) return; groupMode = value; Changed(); } }
         public InheritableBoolean AllowAddNew { get => grid.View.AllowUserToAddRows ? InheritableBoolean.True : InheritableBoolean.False; set => grid.View.AllowUserToAddRows = false; }
         public int RowHeight { get => grid.View.RowTemplate.Height; set { if (value > 0) grid.View.RowTemplate.Height = value; grid.Refetch(); } }
         internal void Changed() => grid.Refetch();
+        internal void ColumnChanged(GridEXColumn column) => grid.SyncColumn(column);
     }
 
     public class NotifyingList<T> : Collection<T>
@@ -157,6 +163,7 @@ namespace Janus.Windows.GridEX
         }
         internal GridEX Grid { get; }
         internal DataGridViewRow ViewRow { get; set; }
+        internal bool Formatted { get; set; }
         public RowType RowType { get; }
         /// <summary>The bound item (a DataRowView for tables and views).</summary>
         public object DataRow { get; }
@@ -295,6 +302,8 @@ namespace Janus.Windows.GridEX
                 EditMode = DataGridViewEditMode.EditOnKeystrokeOrF2
             };
             View.CellFormatting += OnCellFormatting;
+            View.RowPrePaint += (s, e) => { if (e.RowIndex >= 0 && e.RowIndex < View.Rows.Count) Format(View.Rows[e.RowIndex].Tag as GridEXRow); };
+            View.CellClick += OnCellClick;
             View.CellPainting += OnCellPainting;
             View.CellToolTipTextNeeded += (s, e) => { var cell = CellAt(e.RowIndex, e.ColumnIndex); if (cell?.ToolTipText != null) e.ToolTipText = cell.ToolTipText; };
             View.CellBeginEdit += OnCellBeginEdit;
@@ -332,7 +341,8 @@ namespace Janus.Windows.GridEX
         public GridLines GridLines { get; set; }
         public GridLineStyle GridLineStyle { get; set; }
         public bool GroupByBoxVisible { get; set; }
-        public GroupTotals GroupTotals { get; set; }
+        private GroupTotals groupTotals;
+        public GroupTotals GroupTotals { get => groupTotals; set { if (groupTotals == value) return; groupTotals = value; Refetch(); } }
         public bool RecordNavigator { get; set; }
         public InheritableBoolean RowHeaders { get => View.RowHeadersVisible ? InheritableBoolean.True : InheritableBoolean.False; set => View.RowHeadersVisible = value == InheritableBoolean.True; }
         public SelectionMode SelectionMode
@@ -340,7 +350,8 @@ namespace Janus.Windows.GridEX
             get => View.MultiSelect ? SelectionMode.MultipleSelection : SelectionMode.Single;
             set => View.MultiSelect = value == SelectionMode.MultipleSelection;
         }
-        public InheritableBoolean TotalRow { get; set; }
+        private InheritableBoolean totalRow;
+        public InheritableBoolean TotalRow { get => totalRow; set { if (totalRow == value) return; totalRow = value; Refetch(); } }
         public TotalRowPosition TotalRowPosition { get; set; }
         public UpdateMode UpdateMode { get; set; }
         public VisualStyle VisualStyle { get; set; }
@@ -445,9 +456,46 @@ namespace Janus.Windows.GridEX
                     if (row.RowType != RowType.Record) row.ViewRow.ReadOnly = true;
                     if (row.Parent != null && RootTable.GroupMode == GroupMode.Collapsed && row.RowType == RowType.Record) row.ViewRow.Visible = false;
                 }
-                foreach (var row in rows) FormattingRow?.Invoke(this, new RowLoadEventArgs(row));
             }
             View.ResumeLayout();
+        }
+
+        /// <summary>Lets the FormattingRow handlers format the row before it shows.</summary>
+        private void Format(GridEXRow row)
+        {
+            if (row == null || row.Formatted) return;
+            row.Formatted = true;
+            FormattingRow?.Invoke(this, new RowLoadEventArgs(row));
+        }
+
+        /// <summary>Formats the rows again and repaints.</summary>
+        public override void Refresh()
+        {
+            foreach (var row in rows) row.Formatted = false;
+            base.Refresh();
+        }
+
+        internal void SyncColumn(GridEXColumn column)
+        {
+            if (View == null || !View.Columns.Contains(column.Key ?? string.Empty)) return;
+            var c = View.Columns[column.Key];
+            if (c.Tag != column) return;
+            c.HeaderText = column.Caption;
+            c.Width = Math.Max(c.MinimumWidth, column.Width);
+            c.Visible = column.Visible;
+            c.ReadOnly = column.EditType == EditType.NoEdit;
+            c.ToolTipText = column.HeaderToolTip ?? string.Empty;
+            View.InvalidateColumn(c.Index);
+        }
+
+        /// <summary>A click on a group header shows or hides the group's rows.</summary>
+        private void OnCellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || !(View.Rows[e.RowIndex].Tag is GridEXRow header) || header.RowType != RowType.GroupHeader) return;
+            var members = rows.Where(r => r.Parent == header).ToList();
+            bool show = members.Any(r => !r.ViewRow.Visible);
+            View.CurrentCell = null;
+            foreach (var r in members) r.ViewRow.Visible = show;
         }
 
         private static int CompareValues(object a, object b)
