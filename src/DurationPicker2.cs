@@ -428,7 +428,7 @@ internal partial class DurationPicker2 : ActivatableView
 		this.days182Item = new ButtonItem();
 		this.days365Item = new ButtonItem();
 		this.hiddenItem = new ButtonItem();
-		this.durationSlider = new Slider();
+		this.durationSlider = new DevComponents.DotNetBar.Controls.Slider();
 		this.durationSlider.ValueChanged += new EventHandler(delegate(object sender, EventArgs e)
 		{
 			if (!this.isUpdating)

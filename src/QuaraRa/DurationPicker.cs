@@ -6,6 +6,8 @@ using System.Drawing;
 
 namespace QuaraRa
 {
+	using Slider = DevComponents.DotNetBar.Controls.Slider;
+
 	internal partial class DurationPicker
 		: ActivatableView
 	{

@@ -662,6 +662,29 @@ namespace DevComponents.DotNetBar.Controls
     }
 
     public class ComboBoxEx : ComboBox { }
+
+    /// <summary>A track bar with an optional label (its Text) on the left; Value is an int.</summary>
+    public class Slider : UserControl
+    {
+        private readonly TrackBar track = new TrackBar { Dock = DockStyle.Fill, TickStyle = TickStyle.None, AutoSize = false };
+        private readonly Label label = new Label { Dock = DockStyle.Left, AutoSize = true, TextAlign = ContentAlignment.MiddleLeft };
+
+        public Slider()
+        {
+            Controls.Add(track);
+            Controls.Add(label);
+            track.ValueChanged += (s, e) => ValueChanged?.Invoke(this, e);
+            Size = new Size(120, 23);
+        }
+
+        public ElementStyle BackgroundStyle { get; } = new ElementStyle();
+        public bool LabelVisible { get => label.Visible; set => label.Visible = value; }
+        public override string Text { get => label.Text; set => label.Text = value; }
+        public int Minimum { get => track.Minimum; set => track.Minimum = value; }
+        public int Maximum { get => track.Maximum; set => track.Maximum = value; }
+        public int Value { get => track.Value; set => track.Value = Math.Max(track.Minimum, Math.Min(track.Maximum, value)); }
+        public event EventHandler ValueChanged;
+    }
 }
 
 namespace DevComponents.DotNetBar.Rendering
