@@ -12,16 +12,13 @@ namespace DevComponents.DotNetBar
     /// <summary>A control that shows BaseItems on a ToolStrip.</summary>
     public class ItemControl : Control
     {
-        internal static readonly HashSet<ItemControl> Live = new HashSet<ItemControl>();
         private readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = true };
         private int updating;
-        private readonly BaseItem root = new BaseItem();
-
         public ItemControl()
         {
+            var root = new BaseItem { HostControl = this };
             Items = new SubItemsCollection(root, RecalcLayout);
             Controls.Add(strip);
-            Live.Add(this);
             Height = 25;
         }
 
@@ -58,11 +55,6 @@ namespace DevComponents.DotNetBar
 
         protected override void OnBackColorChanged(EventArgs e) { base.OnBackColorChanged(e); strip.BackColor = BackColor; }
 
-        protected override void Dispose(bool disposing)
-        {
-            Live.Remove(this);
-            base.Dispose(disposing);
-        }
     }
 
     public class RibbonBar : ItemControl { }

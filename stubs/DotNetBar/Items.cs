@@ -16,7 +16,7 @@ namespace DevComponents.DotNetBar
         private readonly BaseItem parent;
         internal SubItemsCollection(BaseItem parent, Action changed) { this.parent = parent; this.changed = changed; }
         public void AddRange(BaseItem[] items) { foreach (var i in items) Items.Add(Attach(i)); changed?.Invoke(); }
-        private BaseItem Attach(BaseItem item) { if (item != null) item.Parent = parent; return item; }
+        private BaseItem Attach(BaseItem item) { if (item != null) { item.Parent = parent; item.Collection = this; } return item; }
         protected override void InsertItem(int index, BaseItem item) { base.InsertItem(index, Attach(item)); changed?.Invoke(); }
         protected override void SetItem(int index, BaseItem item) { base.SetItem(index, Attach(item)); changed?.Invoke(); }
         protected override void RemoveItem(int index) { base.RemoveItem(index); changed?.Invoke(); }
@@ -40,6 +40,8 @@ namespace DevComponents.DotNetBar
         public bool Stretch { get; set; }
         public bool GlobalItem { get; set; }
         public BaseItem Parent { get; internal set; }
+        internal SubItemsCollection Collection { get; set; }
+        internal ItemControl HostControl { get; set; }
         public SubItemsCollection SubItems { get; }
         public string Text { get => text; set { text = value ?? string.Empty; UpdateView(); } }
         public string Tooltip { get => tooltip; set { tooltip = value ?? string.Empty; UpdateView(); } }
@@ -63,7 +65,7 @@ namespace DevComponents.DotNetBar
         public void RaiseClick() => OnClick();
 
         protected virtual void OnClick() => Click?.Invoke(this, EventArgs.Empty);
-        protected virtual void OnSubItemsChanged() { view = null; (Parent ?? (BaseItem)null)?.OnSubItemsChanged(); ItemHost.Refresh(this); }
+        protected virtual void OnSubItemsChanged() { view = null; ItemHost.Refresh(this); }
 
         /// <summary>The ToolStrip item that shows this item (inMenu: in a drop-down).</summary>
         internal virtual ToolStripItem GetView(bool inMenu)
@@ -164,8 +166,8 @@ namespace DevComponents.DotNetBar
             {
                 if (isChecked == value) return;
                 isChecked = value;
-                if (value && !string.IsNullOrEmpty(OptionGroup) && Parent != null)
-                    foreach (var other in Parent.SubItems.OfType<ButtonItem>())
+                if (value && !string.IsNullOrEmpty(OptionGroup) && Collection != null)
+                    foreach (var other in Collection.OfType<ButtonItem>())
                         if (other != this && other.OptionGroup == OptionGroup) other.Checked = false;
                 UpdateView();
                 OnCheckedChanged();
@@ -455,12 +457,11 @@ namespace DevComponents.DotNetBar
                 Fill(menu.DropDownItems, item.SubItems, true);
         }
 
+        /// <summary>Rebuilds the control that shows the item.</summary>
         internal static void Refresh(BaseItem item)
         {
-            var root = item;
-            while (root.Parent != null) root = root.Parent;
-            foreach (var control in ItemControl.Live)
-                if (control.Items.Contains(root)) control.RecalcLayout();
+            for (var i = item; i != null; i = i.Parent)
+                if (i.HostControl != null) { i.HostControl.RecalcLayout(); return; }
         }
     }
 }
