@@ -308,6 +308,7 @@ namespace Janus.Windows.GridEX
             View.CellToolTipTextNeeded += (s, e) => { var cell = CellAt(e.RowIndex, e.ColumnIndex); if (cell?.ToolTipText != null) e.ToolTipText = cell.ToolTipText; };
             View.CellBeginEdit += OnCellBeginEdit;
             View.CellParsing += OnCellParsing;
+            View.CurrentCellDirtyStateChanged += (s, e) => { if (View.IsCurrentCellDirty && View.CurrentCell is DataGridViewCheckBoxCell) View.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             View.CurrentCellChanged += (s, e) => CurrentCellChanged?.Invoke(this, e);
             View.MouseDown += (s, e) => OnMouseDown(e);
             View.MouseUp += (s, e) => OnMouseUp(e);
@@ -570,7 +571,7 @@ namespace Janus.Windows.GridEX
                 try { cell.Value = args.Value; } catch (Exception) { }
             }
             cell.Text = null;
-            e.Value = cell.Text;
+            e.Value = cell.Column.ColumnType == ColumnType.CheckBox ? (object)(cell.Value is bool b && b) : cell.Text;
             e.ParsingApplied = true;
         }
 
