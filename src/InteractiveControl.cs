@@ -20,8 +20,8 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
             Cursor = new(cursorType.Value);
 
         Focusable = IsTabStop = true;
-        RenderOptions.SetEdgeMode(this, EdgeMode.Aliased);
-        RenderOptions.SetBitmapInterpolationMode(this, BitmapInterpolationMode.HighQuality);
+        Avalonia.Media.RenderOptions.SetEdgeMode(this, EdgeMode.Aliased);
+        Avalonia.Media.RenderOptions.SetBitmapInterpolationMode(this, BitmapInterpolationMode.HighQuality);
     }
 
     static InteractiveControl()
