@@ -2,7 +2,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// WinForms control that hosts content of another UI framework: it carries the content's data context and the size the content asks for.
+/// WinForms control that hosts content of another UI framework and takes the size the content asks for
+/// (the content's data context goes through <see cref="System.Windows.Forms.Control.DataContext"/>).
 /// </summary>
 public abstract class HostControlBase : System.Windows.Forms.Control
 {
@@ -12,8 +13,6 @@ public abstract class HostControlBase : System.Windows.Forms.Control
     {
         SetStyle(ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
     }
-
-    public virtual object DataContext { get; set; }
 
     /// <summary>The size the hosted content asks for; the control takes it unless it is docked or anchored to fill.</summary>
     public Size ContentSize
