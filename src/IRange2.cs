@@ -2,7 +2,7 @@ using System.Numerics;
 
 public interface IRange2<T> where T : struct, INumber<T>
 {
-    T Minimum { get; }
+    T Width { get; }
 
-    T Maximum { get; }
+    T Height { get; }
 }

@@ -21,6 +21,10 @@ public readonly struct IntRectangle(int left, int top, int right, int bottom)
 
     public int Top => topEdge;
 
+    int IPositionSource<int>.X => leftEdge;
+
+    int IPositionSource<int>.Y => topEdge;
+
     public int Height => bottomEdge - topEdge;
 
     public int Width => rightEdge - leftEdge;

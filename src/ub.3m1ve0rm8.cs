@@ -104,12 +104,18 @@ public class NavigationList<T0> : IIndexedCursor<T0>, IChainCursor<T0>, IAppenda
 		}
 	}
 	
-	[SpecialName]
-	bool ICursor<T0>.HasCurrent()
+	bool ICursor<T0>.HasCurrent
 	{
-		int current = Index2;
-		return current >= 0 && items.Count > current;
+		get
+		{
+			int current = Index2;
+			return current >= 0 && items.Count > current;
+		}
 	}
+
+	T0 IChainCursor<T0>.Head => First;
+
+	int IIndexedCursor<T0>.Index => Index2;
 	
 	public Pip? Position
 	{
