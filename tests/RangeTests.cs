@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 public class RangeTests
@@ -31,5 +32,35 @@ public class RangeTests
         Assert.Empty(Take(IndexRange<int>.StartingAt(7, null)));
         Assert.Equal(-1, Segments.IndexOfInRange("c:", IndexRange<int>.FromStart(1)));
         Assert.Equal(3, Segments.IndexOfInRange("docs", IndexRange<int>.FromStart(1)));
+    }
+
+    [Fact]
+    public void IntervalContainsBothBoundsWhateverTheOrderGiven()
+    {
+        var band = new Interval<double>(40, -20);
+
+        Assert.Equal(-20, band.Min);
+        Assert.True(band.Contains(-20));
+        Assert.True(band.Contains(40));
+        Assert.False(band.Contains(40.01));
+        Assert.Equal("[-20 - 40]", band.Format("0", null, " - ", CultureInfo.InvariantCulture, "[", "]"));
+        Assert.Equal(new Interval<double>(-40, 80), Interval<double>.Multiply(band, 2));
+    }
+
+    [Fact]
+    public void RescaleMapsAFractionOntoTheInterval()
+    {
+        Assert.Equal(50f, RangeMath.Rescale(0.5f, UnitRanges.Percent));
+        Assert.Equal(0f, RangeMath.Rescale(0f, new Interval<float>(0f, 360f)));
+        Assert.Equal(0.25f, RangeMath.Rescale(0.25f, RangeMath.UnitInterval));
+    }
+
+    [Fact]
+    public void ValueAndUnitParseOnlyWithBothParts()
+    {
+        Assert.True(NumericPairParser.uzo<double, byte>("12.5;3", ';', out double value, out byte unit, CultureInfo.InvariantCulture));
+        Assert.Equal((12.5, (byte)3), (value, unit));
+        Assert.False(NumericPairParser.uzo<double, byte>("12.5", ';', out _, out _, CultureInfo.InvariantCulture));
+        Assert.Throws<System.FormatException>(() => NumericPairParser.uzn<double, byte>("x;3", ';', CultureInfo.InvariantCulture));
     }
 }
