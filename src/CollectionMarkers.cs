@@ -27,10 +27,13 @@ public interface IHasThird<T>
 }
 
 /// <summary>
-/// Операции над связанным узлом.
+/// Связанный узел: следующий узел цепочки — его значение (по нему цепочка перебирается).
 /// </summary>
-public interface ILinkNodeOps<T>
+public interface ILinkNodeOps<T> : IValueHolder2<T>
 {
+    T Next { get; }
+
+    T IValueHolder2<T>.Value => Next;
 }
 
 /// <summary>

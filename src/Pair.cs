@@ -109,6 +109,10 @@ public struct Pair<T> :
         return new Pair<T>(tuple.Item1, tuple.Item2);
     }
 
+    static Pair<T> IDefaultable<Pair<T>>.Default => GetEmpty();
+
+    static Pair<T> IOperationFactory<(T, T), Pair<T>>.Create((T, T) tuple) => FromTuple(tuple);
+
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static (T, T) ToTuple(Pair<T> pair)
     {

@@ -88,6 +88,10 @@ public struct Triple<T> :
         return new Triple<T>(tuple.Item1, tuple.Item2, tuple.Item3);
     }
 
+    static Triple<T> IDefaultable<Triple<T>>.Default => GetEmpty();
+
+    static Triple<T> IOperationFactory<(T, T, T), Triple<T>>.Create((T, T, T) tuple) => FromTuple(tuple);
+
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static (T, T, T) ToTuple(Triple<T> triple)
     {
