@@ -23,7 +23,7 @@ public interface IPairedTuple<TSelf, T> : IElementList<T>, IArity, ISpanCounter<
     /// <summary>
     /// Null means the pair has no element names.
     /// </summary>
-    public static virtual string[] ElementNames => null;
+    public static virtual string[] ComponentNames => null;
 }
 
 /// <summary>
