@@ -7,8 +7,8 @@ public class BoundedContentControl : ContentControl, ITopLevelHost<TopLevel>, IB
 
     ref ControlStateStore IControlState.UiControlState => ref uiControlState;
 
-    double IPositionSource<double>.X => Bounds.X;
-    double IPositionSource<double>.Y => Bounds.Y;
+    public double BoundsX => Bounds.X;
+    public double BoundsY => Bounds.Y;
 }
 
 public abstract class BoundedControlBase : Control, ITopLevelHost<TopLevel>, IBoundsProvider, IExtentSource<double>, IOffsetSource<double>, IBoundedSource<double>, IRange2<double>, IPositionSource<double>, IPair<double>
@@ -17,8 +17,8 @@ public abstract class BoundedControlBase : Control, ITopLevelHost<TopLevel>, IBo
 
     ref ControlStateStore IControlState.UiControlState => ref uiControlState;
 
-    double IPositionSource<double>.X => Bounds.X;
-    double IPositionSource<double>.Y => Bounds.Y;
+    public double BoundsX => Bounds.X;
+    public double BoundsY => Bounds.Y;
 }
 
 public abstract class AppBaseControl : VisibleUserControlBase
@@ -31,8 +31,8 @@ public abstract class BoundedTemplatedControl : TemplatedControl, ITopLevelHost<
 
     ref ControlStateStore IControlState.UiControlState => ref uiControlState;
 
-    double IPositionSource<double>.X => Bounds.X;
-    double IPositionSource<double>.Y => Bounds.Y;
+    public double BoundsX => Bounds.X;
+    public double BoundsY => Bounds.Y;
 }
 
 public abstract class BoundedUserControl : UserControl, ITopLevelHost<TopLevel>, IBoundsProvider, IExtentSource<double>, IOffsetSource<double>, IBoundedSource<double>, IRange2<double>, IPositionSource<double>, IPair<double>
@@ -41,8 +41,8 @@ public abstract class BoundedUserControl : UserControl, ITopLevelHost<TopLevel>,
 
     ref ControlStateStore IControlState.UiControlState => ref uiControlState;
 
-    double IPositionSource<double>.X => Bounds.X;
-    double IPositionSource<double>.Y => Bounds.Y;
+    public double BoundsX => Bounds.X;
+    public double BoundsY => Bounds.Y;
 }
 
 public abstract class VisibleUserControlBase : BoundedUserControl, IActivatable, IEnabledFlag, IRefreshable, IInteractive, IToggleable2, IDialogItem
@@ -65,8 +65,8 @@ public abstract class BoundedWindowBase : Window, IExtentSource<double>, IOffset
     void IRefreshable.Refresh() => InvalidateVisual();
 
     double IPositionSource<double>.X => Bounds.X;
-    int IPositionSource<int>.X => Position.X;
+    public int PositionX => Position.X;
 
     double IPositionSource<double>.Y => Bounds.Y;
-    int IPositionSource<int>.Y => Position.Y;
+    public int PositionY => Position.Y;
 }

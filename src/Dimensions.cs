@@ -13,8 +13,8 @@ public partial struct Dimensions<T>
 	/// </summary>
 	public bool Equals(RegionOffset offset)
 	{
-		(int width, int height) = offset.SplitHighLow();
-		return Width == T.CreateTruncating(width) && Height == T.CreateTruncating(height);
+		uint packed = (uint)offset;
+		return Width == T.CreateTruncating(packed >> 16) && Height == T.CreateTruncating(packed & 0xFFFF);
 	}
 
 	int ITuple.Length => 2;
