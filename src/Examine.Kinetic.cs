@@ -21,9 +21,9 @@ internal class PageBand : ModelBase, IBoundedRange<double>, IDoubleTuple<double>
 
     internal Interval<double> Band => _band;
 
-    double IBoundedRange<double>.Lower => Band.Min;
+    double IBoundedRange<double>.Start => Band.Min;
 
-    double IBoundedRange<double>.Upper => Band.Max;
+    double IBoundedRange<double>.End => Band.Max;
 
     internal Interval<double> NegativeRange => new Interval<double>(-100d, Band.Min);
 

@@ -16,6 +16,8 @@ public partial struct FsPath {
       /// <summary> Offset of the component. </summary>
       public short StartIndex => start;
       public short EndIndex => end;
+      short IBoundedRange<short>.Start => start;
+      short IBoundedRange<short>.End => end;
 
       object ITuple.this[int index] {
          get {

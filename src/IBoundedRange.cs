@@ -1,30 +1,19 @@
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Диапазон с двумя границами. Реализация задаёт либо <see cref="Start"/>/<see cref="End"/>,
-/// либо <see cref="Lower"/>/<see cref="Upper"/>: вторая пара выводится из первой.
+/// Диапазон с двумя границами: <see cref="Start"/> и <see cref="End"/>.
 /// </summary>
 public interface IBoundedRange<T> : ITuplePair<T, T>, IRange<T>
 {
     /// <summary>
     /// Начало диапазона.
     /// </summary>
-    T Start => Lower;
+    T Start { get; }
 
     /// <summary>
     /// Конец диапазона.
     /// </summary>
-    T End => Upper;
-
-    /// <summary>
-    /// Нижняя граница диапазона.
-    /// </summary>
-    T Lower => Start;
-
-    /// <summary>
-    /// Верхняя граница диапазона.
-    /// </summary>
-    T Upper => End;
+    T End { get; }
 
     T ITuplePair<T, T>.Item1 => Start;
 
