@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
+using QuaraRa.Shared;
 
 public partial class AppSettings3 : ConfigBase
 {

@@ -25,10 +25,3 @@ public sealed class bqz<TValue, TSource>(TSource source, string propertyName, TV
     : ChangeMessage<TValue, TSource>(source, propertyName, value, oldValue)
 {
 }
-
-/// <summary>A change (of kind <see cref="EnumValueHolder{T0,T1}.Mode"/>) of an item in a collection.</summary>
-public class ChangeArgs<T>(NavigationItemKind mode, T item, object collection)
-    : EnumValueHolder<NavigationItemKind, T>(mode, item)
-{
-    public object Collection { get; } = collection;
-}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Frozen;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -85,7 +86,8 @@ public static class FlagHelper
         foreach (FieldInfo field in EnumInfo<TEnum>.Fields)
         {
             var value = (TEnum)field.GetValue(null)!;
-            if (!map.ContainsKey(value) && field.GetCustomAttribute<TAttribute>(false) is { } attribute)
+            // A member may carry several (AllowMultiple): the first one counts.
+            if (!map.ContainsKey(value) && field.GetCustomAttributes<TAttribute>(false).FirstOrDefault() is { } attribute)
                 map.Add(value, selector(attribute));
         }
         return map.ToFrozenDictionary();

@@ -2,6 +2,7 @@ using Avalonia.Controls;
 using Avalonia.Media;
 using System;
 using System.Runtime.CompilerServices;
+using QuaraRa.Shared;
 
 /// <summary>
 /// 文本样式转换工具
