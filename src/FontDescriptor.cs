@@ -1,0 +1,48 @@
+using System;
+using System.Drawing;
+
+/// <summary>
+/// A font family given by name; the default one has no name and stands for the system's font.
+/// </summary>
+public readonly struct FontDescriptor : IEquatable<FontDescriptor>
+{
+    public static readonly FontDescriptor Default = default;
+
+    private readonly string name;
+
+    private FontDescriptor(string name) => this.name = string.IsNullOrWhiteSpace(name) ? null : name.Trim();
+
+    /// <summary>The system's user-interface font.</summary>
+    public static FontDescriptor yfk => FromName(SystemFonts.MessageBoxFont?.FontFamily.Name);
+
+    /// <summary>The system's monospaced font.</summary>
+    public static FontDescriptor yfn => FromName(FontFamily.GenericMonospace.Name);
+
+    /// <summary>The system's user-interface font, for the primary texts.</summary>
+    public static FontDescriptor yfe => yfk;
+
+    /// <summary>The system's user-interface font, for the secondary texts.</summary>
+    public static FontDescriptor yfh => yfk;
+
+    public string Name => name ?? "";
+
+    public string allp => Name;
+
+    public bool HasName => name != null;
+
+    public bool allq => HasName;
+
+    public static FontDescriptor FromName(string name) => new(name);
+
+    public static FontDescriptor yfz(string name) => new(name);
+
+    public static string GetFamilyName(FontDescriptor descriptor) => descriptor.Name;
+
+    public bool Equals(FontDescriptor other) => string.Equals(Name, other.Name, StringComparison.OrdinalIgnoreCase);
+
+    public override bool Equals(object obj) => obj is FontDescriptor other && Equals(other);
+
+    public override int GetHashCode() => StringComparer.OrdinalIgnoreCase.GetHashCode(Name);
+
+    public override string ToString() => Name;
+}
