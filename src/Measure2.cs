@@ -42,6 +42,7 @@ public class Measure2 :
         => unitInfo ??= EnumAttributes.GetAttributeOrDefault(Id, null);
     public string Name
        => UnitInfo.Name;
+    string INamedKey.Key3 => Name;
     public string Prefix
         => prefix ??= UnitInfo.Prefix;
 

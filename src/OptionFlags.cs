@@ -95,4 +95,5 @@ public enum OptionFlags : ulong
     Option41 = 17592186175560ul,
     [Border("", "", "", '\u200B', "", "", "", ByteKind.None, Caption = "Gravitational Force Tensor")]
     Option42 = 17592186241097ul,
+    Percent = 0ul,
 }

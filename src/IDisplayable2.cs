@@ -1,0 +1,14 @@
+/// <summary>
+/// An item that shows a value of type T and a label for it.
+/// </summary>
+public interface IDisplayable2<T>
+{
+    /// <summary>The value the item shows.</summary>
+    T DisplayValue => __n6d0f473c3786d65e80e061ac;
+
+    /// <summary>The value the item stands for; items that hold none show the default of T.</summary>
+    T __n6d0f473c3786d65e80e061ac => default;
+
+    /// <summary>The text the item is shown with.</summary>
+    string DisplayLabel() => DisplayValue?.ToString() ?? "";
+}
