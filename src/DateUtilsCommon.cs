@@ -2,6 +2,8 @@ using System.Text.Json.Serialization;
 
 public interface ITimestamped : IDateSource
 {
+    DateTime Timestamp => this is IStamped stamped ? stamped.Stamp : Date;
+
     DateTime GetTimestamp() => Timestamp;
 }
 

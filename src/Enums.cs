@@ -293,12 +293,12 @@ public enum Priority7
     Two = 2,
     TwoAlias = 2,
     Three = 3,
-    Unspecified = Zero,
-    Both = ZeroAlias,
-    All = Zero,
+    Default = Zero,
     Windows = One,
     Unix = Two,
-    Default = Three,
+    Both = Three,
+    All = Three,
+    Unspecified = Three,
 }
 
 internal enum Quadrant2

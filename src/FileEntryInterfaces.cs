@@ -33,3 +33,10 @@ public interface IEntrySource
 public interface IPathProvider
 {
 }
+
+/// <summary>
+/// An entry that can be a link to another entry or name one (file-system entries, NamedValue).
+/// </summary>
+public interface ILinkableEntry
+{
+}

@@ -22,7 +22,7 @@ public partial struct FsPath {
          }
       }
 
-      public ref PathSegment CurrentRef => ref Unsafe.AsRef(in Segment);
+      public ref PathSegment CurrentRef => ref Unsafe.Add(ref Unsafe.AsRef(in Segment), position - 1);
 
       [MethodImpl(MethodImplOptions.AggressiveInlining)]
       public void Release() {

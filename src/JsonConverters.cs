@@ -11,6 +11,8 @@ public interface IAppendableValue<T> : IParsable<T>, IBuilderChecker where T : I
    public static virtual bool IsTypeOf(Type type) => typeof(T) == type;
 
    public bool AppendTo(StringBuilder builder) => builder.AppendIfNotEmpty(ToString());
+
+   bool IBuilderChecker.CanAppend(StringBuilder builder) => AppendTo(builder);
 }
 
 public sealed partial class AppendableJsonConverter<T> : JsonConverter<T> where T : IAppendableValue<T>

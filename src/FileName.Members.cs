@@ -1,0 +1,4 @@
+public partial struct FileName {
+    /// <summary>The empty file name.</summary>
+    public static FileName Default => EmptyValue;
+}
