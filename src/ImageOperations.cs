@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Numerics;
 using System.Runtime.CompilerServices;
+using Image = System.Drawing.Image;
 
 #pragma warning disable CA1416
 /// <summary>Provides some <see cref="System.Drawing"/> extension methods.</summary>

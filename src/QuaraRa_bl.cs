@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.Numerics;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Image = System.Drawing.Image;
 
 
 [StructLayout(LayoutKind.Sequential, Pack = 1)]

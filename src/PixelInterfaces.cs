@@ -1,0 +1,34 @@
+/// <summary>
+/// A pixel type that converts to and from colours whose channels are of type TChannel.
+/// </summary>
+public interface IPixelConverter<TSelf, TChannel> where TSelf : struct, IPixelConverter<TSelf, TChannel>
+{
+}
+
+/// <summary>
+/// A pixel type whose channels have the value range of TChannel.
+/// </summary>
+public interface IChannelBounds<TChannel>
+{
+}
+
+/// <summary>
+/// An image view that starts at a pointer of type T.
+/// </summary>
+public interface IPointerSource<T>
+{
+}
+
+/// <summary>
+/// A pixel type of fixed size (RawGrid).
+/// </summary>
+public interface IMeasurable
+{
+}
+
+/// <summary>
+/// A pixel type whose channels are reached by reference.
+/// </summary>
+public interface IRefAccessor<TChannel>
+{
+}
