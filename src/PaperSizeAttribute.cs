@@ -1,5 +1,6 @@
 using System;
 using System.Text.Json.Serialization;
+using QuaraRa.Shared;
 
 public sealed class PaperSizeAttribute : Attribute, INamedKey, IDefaultable2, IRange2<int>, IEquatable<PaperSizeAttribute> {
     private readonly string displayName = "";

@@ -1,0 +1,4 @@
+internal partial class DurationEditor
+{
+    internal delegate void DurationChangedHandler(System.TimeSpan duration);
+}

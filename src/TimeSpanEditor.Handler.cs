@@ -1,0 +1,4 @@
+internal partial class TimeSpanEditor
+{
+    internal delegate void SpanChangedHandler(System.TimeSpan span);
+}
