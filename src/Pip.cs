@@ -26,4 +26,14 @@ public enum Pip : byte
     Pip3 = 3,
     [Border("", "", "", '\u200B', "", "", "", default)]
     Pip3b = 3,
+    None = Pip0,
+    No = Pip0b,
+    Middle = Pip0,
+    Start = Pip1,
+    First = Pip1b,
+    FirstLetter = Pip1c,
+    End = Pip2,
+    Second = Pip2b,
+    Both = Pip3,
+    Only = Pip3b,
 }
