@@ -8,4 +8,5 @@ public enum Choice
     Choice16 = 16,
     Choice7 = 7,
     Choice31 = 31,
+    Combined = Choice7,
 }

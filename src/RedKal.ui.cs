@@ -194,6 +194,8 @@ public enum SelectionMode : int
     First = 0,
     Second = 1,
     Third = 2,
+    None = First,
+    Single = Second,
 }
 
 public enum SlotIndex : int

@@ -1,4 +1,4 @@
-public ref struct ValueRef
+public ref partial struct ValueRef
 {
     private readonly ref int _target;
     private readonly bool _isSet;

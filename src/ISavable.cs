@@ -1,0 +1,5 @@
+/// <summary>Something that saves itself.</summary>
+public interface ISavable
+{
+    bool SaveSettings();
+}

@@ -1,0 +1,5 @@
+/// <summary>A settings model that can be saved.</summary>
+public interface ISettingsModel
+{
+    bool SaveSettings();
+}

@@ -1,0 +1,4 @@
+/// <summary>First section of <see cref="AppConfig"/>.</summary>
+public class SectionOneOptions
+{
+}

@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.CommandLine;
+using System.CommandLine.Builder;
+using System.CommandLine.Invocation;
+using System.CommandLine.Parsing;
+using System.ComponentModel;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
+
+/// <summary>
+/// Base of the windowed application: parses the command line into the [Config] properties, loads the settings,
+/// sets up logging and services, shows the main window and runs its message loop, and releases everything after.
+/// </summary>
+public abstract class SingletonHelper : CliApplication
+{
+    private readonly AppSettings startSettings;
+
+    /// <summary>The host that does the common work of the start (<see cref="ServiceHost"/>).</summary>
+    protected ServiceHost akgb;
+
+    /// <summary>Cached product information.</summary>
+    protected bct mii;
+
+    /// <summary>Cached version.</summary>
+    protected Version mij;
+
+    /// <summary>The main view.</summary>
+    protected bzd ammz;
+
+    /// <summary>The main window.</summary>
+    protected Form ancr;
+
+    private IHost host;
+
+    protected SingletonHelper(string[] args, AppSettings settings) : base(args)
+    {
+        startSettings = settings ?? new AppSettings();
+        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default), ThemePresets.Default);
+    }
+
+    /// <summary>Returns the instance kept in <paramref name="field"/>, creating it on first use.</summary>
+    public static T GetOrCreate<T>(ref T field, Func<T> create) where T : class
+    {
+        if (field is { } existing)
+            return existing;
+        T created = create();
+        return Interlocked.CompareExchange(ref field, created, null) ?? created;
+    }
+
+    /// <summary>The start settings this application was built with.</summary>
+    public AppSettings StartSettings => startSettings;
+
+    /// <summary>Start flags given with the option flags on the command line.</summary>
+    public BitFlags Flags => (BitFlags)OptionFlagsLow;
+
+    protected virtual string ApplicationName => ProductName;
+
+    public virtual bct ProductInfo => mii ??= new bct(ApplicationName, Version);
+
+    public override Version Version => mij ??= base.Version;
+
+    public virtual PersistentSettings CreateSettings() => Services;
+
+    public virtual ShutdownHandler CreateOptions() => new ShutdownHandler();
+
+    public virtual ShellContext GetDispatcher() => null;
+
+    protected virtual HighDpiMode? ResolvedHighDpiMode => null;
+
+    protected virtual void ConfigureCommands(RootCommand command)
+    {
+    }
+
+    protected virtual void ConfigureOptions(StorageLocation location) => OnOptionsParsed(location);
+
+    protected virtual void ConfigureLogging(ILoggingBuilder builder)
+    {
+    }
+
+    protected virtual void ConfigureLoggingProviders(ILoggingBuilder builder)
+    {
+    }
+
+    protected virtual void ConfigureServices(HostBuilderContext context, IServiceCollection services)
+    {
+    }
+
+    protected virtual void Initialize(cig config)
+    {
+    }
+
+    protected virtual bool CanStart(vr request) => true;
+
+    protected virtual bzd CreateMainWindow(vp context) => new bzd(CreateMainWindow(context.Services));
+
+    protected virtual Form CreateMainWindow(IServiceProvider provider) => null;
+
+    internal Form CreateMainForm(IServiceProvider provider) => CreateMainWindow(provider);
+
+    internal HighDpiMode? HighDpiModeToUse => ResolvedHighDpiMode;
+
+    protected virtual bzd ResolveView(ExitResult result, bzd view) => view;
+
+    protected internal virtual void __nd2dadc96361dd2818236a9fd(CancellationToken cancellationToken)
+    {
+    }
+
+    protected internal virtual void StartServices(CancellationToken cancellationToken)
+    {
+        __nd2dadc96361dd2818236a9fd(cancellationToken);
+    }
+
+    protected virtual void Boot()
+    {
+    }
+
+    protected virtual void OnStart()
+    {
+    }
+
+    protected virtual void OnClosing(CancelEventArgs args = null)
+    {
+    }
+
+    protected virtual void ReleaseResources()
+    {
+        host?.Dispose();
+        host = null;
+    }
+
+    /// <summary>Runs the application: parses the command line and, unless it only asked for help or failed, starts the program.</summary>
+    public int Run()
+    {
+        ValueRef step = BeginStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        try
+        {
+            akgb.App = this;
+            Dictionary<string, (PropertyInfo, ConfigAttribute)> properties = CollectConfigProperties();
+            var root = new RootCommand(ApplicationName);
+            ConfigureCommands(root);
+            root.SetHandler((InvocationContext context) => context.ExitCode = Start(context, properties));
+            Parser parser = new CommandLineBuilder(root).UseDefaults().Build();
+            int exitCode = parser.Invoke(CommandLineArguments);
+            Environment.ExitCode = exitCode;
+            return exitCode;
+        }
+        finally
+        {
+            step.End();
+        }
+    }
+
+    private int Start(InvocationContext context, Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
+    {
+        akgb.ApplyOptions(context.ParseResult, properties);
+        ConfigureOptions(PrimaryOptions);
+        var result = new ExitResult(context);
+
+        PersistentSettings settings = CreateSettings();
+        UseSettings(settings);
+        Initialize(new cig(startSettings, settings, context));
+        if (!CanStart(new vr(CommandLineArguments, startSettings)))
+            return 1;
+
+        host = new HostBuilder()
+            .ConfigureLogging(builder =>
+            {
+                ConfigureLogging(builder);
+                ConfigureLoggingProviders(builder);
+            })
+            .ConfigureServices(ConfigureServices)
+            .Build();
+        Logger = host.Services.GetService<ILoggerFactory>()?.CreateLogger(ApplicationName) ?? FallbackLogger;
+
+        Boot();
+        using var cancellation = new CancellationTokenSource();
+        if (startSettings.ajpa.ajpp)
+            StartServices(cancellation.Token);
+        OnStart();
+
+        ammz = ResolveView(result, CreateMainWindow(new vp(host.Services)));
+        ancr = ammz?.Window;
+        try
+        {
+            if (ancr != null)
+            {
+                ancr.FormClosing += (_, e) => OnClosing(e);
+                Application.Run(ancr);
+            }
+        }
+        finally
+        {
+            cancellation.Cancel();
+            CreateOptions()?.Shutdown();
+            ReleaseResources();
+        }
+        return result.ExitCode;
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Settings with layout (user), tooltip (roaming) and service (machine) parts.
+/// </summary>
+public abstract class abv : PersistentSettings
+{
+    /// <summary>The user part.</summary>
+    protected ServiceKind nfh => UserSettings;
+
+    /// <summary>The roaming part.</summary>
+    protected ConfigBase nfi => RoamingSettings;
+
+    /// <summary>The machine part.</summary>
+    protected ConfigurationValidator nfj => MachineSettings;
+
+    public abstract abw CreateLayoutOptions();
+
+    public abstract abx CreateTooltipOptions();
+
+    public abstract aby CreateServiceOptions();
+}

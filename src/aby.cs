@@ -1,0 +1,4 @@
+/// <summary>Service settings of the machine.</summary>
+public class aby : ConfigurationValidator
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>The application's theme.</summary>
+public class adv
+{
+}

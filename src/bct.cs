@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>Product information: the product's name and version.</summary>
+public sealed class bct
+{
+    public bct(string name, Version version)
+    {
+        Name = name;
+        Version = version;
+    }
+
+    public string Name { get; }
+
+    public Version Version { get; }
+
+    public override string ToString() => Name + " " + Version;
+}

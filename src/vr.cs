@@ -1,0 +1,13 @@
+/// <summary>A request to start the application: its arguments and start settings.</summary>
+public sealed class vr
+{
+    public vr(string[] arguments, AppSettings settings)
+    {
+        Arguments = arguments;
+        Settings = settings;
+    }
+
+    public string[] Arguments { get; }
+
+    public AppSettings Settings { get; }
+}
