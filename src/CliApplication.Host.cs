@@ -48,6 +48,9 @@ public abstract partial class CliApplication
 		Current = this;
 	}
 
+	/// <summary>The running application, as its nested helpers name it.</summary>
+	private static CliApplication Application => Current;
+
 	/// <summary>The running application.</summary>
 	public static CliApplication Current { get; protected set; }
 

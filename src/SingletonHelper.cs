@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Application = System.Windows.Forms.Application;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
@@ -68,7 +69,7 @@ public abstract class SingletonHelper : CliApplication
 
     public virtual ShutdownHandler CreateOptions() => new ShutdownHandler();
 
-    public virtual ShellContext GetDispatcher() => null;
+    public abstract ShellContext GetDispatcher();
 
     protected virtual HighDpiMode? ResolvedHighDpiMode => null;
 
@@ -189,7 +190,9 @@ public abstract class SingletonHelper : CliApplication
         {
             if (ancr != null)
             {
+                ancr.Shown += (_, _) => ViewHost.IsReady = true;
                 ancr.FormClosing += (_, e) => OnClosing(e);
+                ancr.FormClosed += (_, _) => ViewHost.IsReady = false;
                 Application.Run(ancr);
             }
         }

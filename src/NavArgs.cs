@@ -1,0 +1,4 @@
+/// <summary>What a navigation of the shell is about.</summary>
+public sealed class NavArgs
+{
+}

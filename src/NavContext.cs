@@ -1,0 +1,4 @@
+/// <summary>Where a navigation of the shell happens.</summary>
+public sealed class NavContext
+{
+}

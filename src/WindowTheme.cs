@@ -1,0 +1,5 @@
+/// <summary>The look of a ribbon window.</summary>
+public enum WindowTheme
+{
+    Office2007 = 0,
+}
