@@ -1,7 +1,7 @@
 /// <summary>The answer of an access check: whether the edition allows it, and the value the edition grants.</summary>
 public readonly struct Guard<T>
 {
-    public Guard(bool allowed, T value)
+    internal Guard(bool allowed, T value)
     {
         Allowed = allowed;
         akak = value;

@@ -1,10 +1,11 @@
-/// <summary>An edition of the product: its edition digit and whether it is a trial or registered.</summary>
+/// <summary>An edition of the product: its edition digit and whether it is a trial or registered.
+/// The program has no path that registers a product code, so the trial is the only edition it makes.</summary>
 public sealed class ProductLevel
 {
     /// <summary>The edition the program runs as while no valid product code is registered.</summary>
     public static readonly ProductLevel Trial = new ProductLevel(Digit.None, EditionTier.Trial);
 
-    public ProductLevel(Digit edition, EditionTier tier)
+    ProductLevel(Digit edition, EditionTier tier)
     {
         Edition = edition;
         Tier = tier;
