@@ -49,6 +49,7 @@ public abstract class VisibleUserControlBase : BoundedUserControl, IActivatable,
 {
     bool IInteractive.IsInteractive => true;
     bool IInteractive.IsShown => IsVisible;
+    bool IEnabledFlag.IsActive { get => IsEnabled; set => IsEnabled = value; }
 
     public virtual void Refresh() => InvalidateVisual();
 }
@@ -61,6 +62,7 @@ public abstract class BoundedWindowBase : Window, IExtentSource<double>, IOffset
 
     bool IInteractive.IsInteractive => true;
     bool IInteractive.IsShown => IsVisible;
+    bool IEnabledFlag.IsActive { get => IsEnabled; set => IsEnabled = value; }
 
     void IRefreshable.Refresh() => InvalidateVisual();
 

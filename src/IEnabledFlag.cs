@@ -5,4 +5,6 @@ public interface IEnabledFlag : IActivatable {
 	bool IsActive { get; set; }
 
 	public bool Enabled => IsActive;
+
+	bool IActivatable.IsActive2 => IsActive;
 }
