@@ -38,7 +38,7 @@ case "${1:-}" in
   start)
     shift
     publish src/App.csproj out/app
-    wine out/app/App.exe "$@"
+    wine out/app/QuaraRa.exe "$@"
     ;;
   *) echo "usage: bash run.sh test | start [args]" >&2; exit 2 ;;
 esac
