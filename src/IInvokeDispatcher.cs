@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Threading.Tasks;
 
-public interface IInvokeDispatcher : IScheduler, IDeferredRunner, ISynchronizeInvoke
+public partial interface IInvokeDispatcher : IScheduler, IDeferredRunner, ISynchronizeInvoke
 {
     Task RunOnDispatcherAsync(Action action, DigitSymbol? priority = default, CancellationToken cancellationToken = default);
 
