@@ -13,6 +13,8 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
 using Janus.Windows.GridEX;
+using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
+using Image = System.Drawing.Image;
 
 internal sealed class SummaryView : ProfileGridPanel {
 

@@ -15,6 +15,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
+using Image = System.Drawing.Image;
 
 namespace QuaraRa.Bioquímicos
 {
