@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// Joining items into text, and small span helpers.
 /// </summary>
-public static class StringJoiner
+public static partial class StringJoiner
 {
     /// <summary>The items (through <paramref name="format"/>, else their <c>ToString</c>) separated by <paramref name="separator"/>; empty for none.</summary>
     public static string Join<T>(IEnumerable<T> items, string separator, Func<T, string> format = null)
@@ -50,9 +50,4 @@ public static class StringJoiner
 
     /// <summary>Address of the first element; the span must be fixed (stack or pinned memory).</summary>
     public static unsafe IntPtr GetPointer<T>(Span<T> items) => (IntPtr)Unsafe.AsPointer(ref MemoryMarshal.GetReference(items));
-
-    /// <summary>Where two sequences first differ, by <paramref name="comparer"/>.</summary>
-    public static SequenceMismatch FindMismatch<T, TComparer>(ReadOnlySpan<T> left, ReadOnlySpan<T> right, TComparer comparer)
-        where TComparer : IFullComparer<T>
-        => ComparisonHelpers.FindFirstMismatch(comparer, ref MemoryMarshal.GetReference(left), left.Length, ref MemoryMarshal.GetReference(right), right.Length);
 }

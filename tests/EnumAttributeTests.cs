@@ -10,6 +10,14 @@ public class EnumAttributeTests
     }
 
     [Fact]
+    public void FileTypeMimeTypesAreReadBack()
+    {
+        Assert.Equal(new[] { "application/zip", "application/x-zip-compressed" },
+            FlagHelper.EnumInfo<FileType>.Attributes<StringListAttribute>.Values[FileType.zip].Items);
+        Assert.Null(FlagHelper.EnumInfo<FileType>.Attributes<StringListAttribute>.Values[FileType.msi]);
+    }
+
+    [Fact]
     public void MemberWithSeveralAttributesGivesItsFirstOne()
     {
         // LogicGate members carry three [BorderAttribute]s each; the first names them.
