@@ -25,10 +25,6 @@ public sealed class btg : MessageBus
         }
     }
 
-    /// <summary>Subscribes <paramref name="handler"/> to the messages of <typeparamref name="T0"/>.</summary>
-    public void addu<T0, T1>(arl<T0> handler, T1 message) where T0 : class
-        => Subscribe<arl<T0>, T0>(handler, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
-
     /// <summary>Hands <paramref name="message"/> to the subscribers of <paramref name="type"/> and its base types; how many got it.</summary>
     internal int Publish(object message, Type type)
     {
@@ -53,16 +49,6 @@ public sealed class btg : MessageBus
             handler.Invoke(sender, message);
         return receivers.Count;
     }
-}
-
-/// <summary>Receives messages of <typeparamref name="T0"/> from the bus.</summary>
-public interface arl<in T0> : IHasDispatcher where T0 : class
-{
-    void __nbed2295b6080acaa3d332d46(T0 value);
-}
-
-public partial interface IRaisable : IHasDispatcher
-{
 }
 
 /// <summary>What a <see cref="BusExtensions"/> call asks of the bus.</summary>
