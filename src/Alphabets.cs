@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// Character sets and character tests, and making <see cref="StringSegment"/>s of strings.
 /// </summary>
-public static class Alphabets
+public static partial class Alphabets
 {
     /// <summary>Digits of bases up to 36, letters in upper case.</summary>
     public static readonly char[] uwb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray();

@@ -393,6 +393,9 @@ public enum Quadrant : int
 public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum
 {
     private readonly T value;
+
+    public EnumBox(T value, object state = null, string message = null, System.Exception innerException = null)
+        : base(state, message, innerException) => this.value = value;
 }
 
 public enum Stage4 : int

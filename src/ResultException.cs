@@ -15,6 +15,7 @@ public class ResultException : EnumBox<ResultException.ResultCode> {
 		Collision = 4,
 		Empty = 2,
 		None = 0,
+		OutOfRange = 1,
 		Overflow = 3,
 		Timeout = 5,
 		Deadlock = 5,
