@@ -4,4 +4,6 @@ public enum Dial
     Dial1 = 1,
     Dial2 = 2,
     Dial3 = 3,
+    LengthDiffers = Dial1,
+    ElementDiffers = Dial2,
 }

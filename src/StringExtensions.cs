@@ -980,7 +980,7 @@ public static partial class StringExtensions
 
   public static string RemoveSpanChars(this string? value, ReadOnlySpan<char> removed)
   {
-    return RemoveCharsInRange(value, default(IndexRange<int>), removed);
+    return RemoveChars(value, removed);
   }
 
   public static string ReplaceAtIndex(this string value, int start, int end, ReadOnlySpan<char> replacement)
