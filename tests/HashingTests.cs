@@ -7,6 +7,18 @@ public class HashingTests
     private static readonly byte[] Check = Encoding.ASCII.GetBytes("123456789");
     private static readonly byte[] Abc = Encoding.ASCII.GetBytes("abc");
 
+    // File hashes: CRC-32 of a stream through HashHelper, written high byte first (its code asks for the reversal),
+    // the same as the in-memory hash; a size the algorithm fixes is used, an unknown code gives nothing.
+    [Fact]
+    public void Crc32OfStreamMatchesCheckValue()
+    {
+        byte[] hash = HashHelper.ComputeHashBytes(new System.IO.MemoryStream(Check), StatusCode2.Crc32);
+        Assert.Equal("cbf43926", Convert.ToHexStringLower(hash));
+        Assert.Equal(hash, Hashing2.ComputeHash(Check, StatusCode2.Crc32));
+        Assert.Equal("25f9e794323b453885f5181f1b624d0b", Convert.ToHexStringLower(HashHelper.ComputeHashBytes(new System.IO.MemoryStream(Check), StatusCode2.MD5)));
+        Assert.Empty(Hashing2.ComputeHash(Check, (StatusCode2)12345));
+    }
+
     // The 16-bit tones against the published check values of their CRC-16 variants.
     [Fact]
     public void Hash16TonesMatchTheirCrc16CheckValues()

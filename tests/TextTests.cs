@@ -1,0 +1,26 @@
+using Xunit;
+
+public class TextTests
+{
+    // Settings and templates split "name|format" and "key=value" texts at the first separator.
+    [Fact]
+    public void PartitionFirstSplitsAtFirstSeparator()
+    {
+        var (head, tail) = Text2.PartitionFirst(StringSegment.From("a=b=c"), "=");
+        Assert.Equal("a", head.ToString());
+        Assert.Equal("b=c", tail.ToString());
+        var (missingHead, missingTail) = Text2.PartitionFirst(StringSegment.From("abc"), "=", System.StringComparison.Ordinal, false);
+        Assert.Equal("", missingHead.ToString());
+        Assert.Equal("abc", missingTail.ToString());
+    }
+
+    // Placeholders "<...>" are found with or without their brackets; empty ones count only when asked for.
+    [Fact]
+    public void ExtractBetweenFindsPlaceholders()
+    {
+        StringSegment[] inner = Text2.ExtractBetween("x<ab>y<>z<c>", '<', '>');
+        Assert.Equal(new[] { "ab", "c" }, System.Array.ConvertAll(inner, s => s.ToString()));
+        StringSegment[] whole = Text2.ExtractBetween("x<ab>y<>z", '<', '>', Weight2.Inclusive);
+        Assert.Equal(new[] { "<ab>", "<>" }, System.Array.ConvertAll(whole, s => s.ToString()));
+    }
+}
