@@ -1,7 +1,7 @@
 /// <summary>
 /// Settings with layout (user), tooltip (roaming) and service (machine) parts.
 /// </summary>
-public abstract class abv : PersistentSettings
+public abstract partial class abv : PersistentSettings
 {
     /// <summary>The user part.</summary>
     protected ServiceKind nfh => UserSettings;
