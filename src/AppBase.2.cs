@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-public abstract partial class AppBase
+public abstract partial class AppBase : aab
 {
     private static AppBase pbv;
 
