@@ -1,4 +1,4 @@
 /// <summary>Base of settings objects of a view.</summary>
-public abstract class SettingsBase : SettingsBase2
+public abstract class SettingsBase
 {
 }

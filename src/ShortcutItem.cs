@@ -1,0 +1,4 @@
+/// <summary>A keyboard shortcut kept in the user interface settings.</summary>
+public class ShortcutItem
+{
+}
