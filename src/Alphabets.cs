@@ -11,6 +11,9 @@ public static class Alphabets
     /// <summary>Digits of bases up to 36, letters in lower case.</summary>
     public static readonly char[] uwc = "0123456789abcdefghijklmnopqrstuvwxyz".ToCharArray();
 
+    /// <summary>The characters of a product code: digits of base 36, letters in upper case.</summary>
+    public static char[] CodeChars => uwb;
+
     /// <summary>The character as compared when case is ignored.</summary>
     public static char FoldCase(char c) => char.ToLowerInvariant(c);
 
