@@ -203,6 +203,9 @@ public sealed class UserPreferences : SettingsProvider
 	/// <summary>Gets whether celebrities are enabled and available.</summary>
 	internal bool IsCelebritiesAvailable { get { return CelebritiesEnabled && Guard<bool>.ogu(AccessChecker.ofj(ProductCatalog.ProductDefinitions.FallbackSetting, default(Priority), default(AccessOptions), null)); } }
 
+	/// <summary>Gets whether the program runs under a registered product code.</summary>
+	internal bool IsRegistered => ActiveEdition.Current.IsRegistered;
+
 	/// <summary>Gets or sets the setting value for ChartDisplayMode.</summary>
 	[JsonPropertyName("ChartScalingTransitionIntervals")] public int ChartDisplayMode { get; set; } = 1;
 
