@@ -654,6 +654,10 @@ public partial struct BlockView<T0, T1> : IIndexedTuple, IPointerHolder, IPointe
         }
     }
 
+    int IRange2<int>.Width => right;
+
+    int IRange2<int>.Height => bottom;
+
     public unsafe ref Dimensions<int> Cursor
     {
         get
