@@ -27,7 +27,7 @@ public sealed class ColorSpaceView : Slider
     private RetryState cachedLumaAxis;
     private float cachedSecond;
     private float cachedThird;
-    private ColorModel hsl;
+    private SlotKind2 hsl;
 
     static ColorSpaceView()
     {

@@ -124,7 +124,7 @@ public class DateTimeFormatSettings : SerializerSettingsBase
 public class CultureSettings : SerializerSettingsBase
 {
     [JsonPropertyName("")]
-    public RegionKind Calendar { get; set; } = CliApplication.Current.Config.CurrentSettings.Region;
+    public Country Calendar { get; set; } = CliApplication.Current.Config.CurrentSettings.Region;
 
     [JsonPropertyName("")]
     public ByteKind NumberFormat { get; set; } = CliApplication.Current.Config.CurrentSettings.LanguageCode;

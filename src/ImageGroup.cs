@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Image = System.Drawing.Image;
 
 internal class ImageGroup<T0> : IEquatable<ImageGroup<T0>>
 {

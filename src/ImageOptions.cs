@@ -1,4 +1,5 @@
 using System.Drawing;
+using Image = System.Drawing.Image;
 using System.Drawing.Imaging;
 using System.Text.Json.Serialization;
 
