@@ -19,8 +19,8 @@ public enum RenderOption
     Gray16 = 0x00101004,
     Bgr24 = 0x00021808,
     Rgb888x = 0x00022009,
-    Bgra8888 = 0x0026200A,
-    Bgra8888A = 0x000E200B,
+    Bgra8888 = 0x000E200B,
+    Bgra8888A = 0x0026200A,
     Rgba64 = 0x0034400D,
     // Formats GDI+ has no number for; they keep its layout (alpha bits, bits per pixel in the second byte).
     Gray2 = 0x00010201,
