@@ -2,7 +2,7 @@
 /// Unit of a measured value. The number ranges give the kind (see <c>UnitUtilities</c>):
 /// below 32 unitless, 32-63 physical, 64-159 font-relative, 160-191 percentage, from 192 on frequency.
 /// </summary>
-public enum AspectMode
+public enum AspectMode : byte
 {
     None = 0,
     none = None,
