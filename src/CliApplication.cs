@@ -105,7 +105,7 @@ public abstract partial class CliApplication : BaseLogger, ILogger {
 		}
 
 		internal bool IsTraceLevelEnabled() {
-			return Current.LogLevelOverride.GetValueOrDefault() != LogLevel.None && Current.Services.UserSettings.Logging.ConsoleLevel < LogLevel.None;
+			return Current.LogLevelOverride.GetValueOrDefault() != LogLevel.None && Current.Services.UserSettings.Logging.ConsoleMinimumLevel < LogLevel.None;
 		}
 
 		internal bool IsNotOffLevel() {
@@ -117,7 +117,7 @@ public abstract partial class CliApplication : BaseLogger, ILogger {
 		}
 
 		internal bool IsFilteredLevelEnabled() {
-			return Current.LogLevelOverride.GetValueOrDefault() != LogLevel.None && Current.Services.UserSettings.Logging.FileLevel < LogLevel.None;
+			return Current.LogLevelOverride.GetValueOrDefault() != LogLevel.None && Current.Services.UserSettings.Logging.FileMinimumLevel < LogLevel.None;
 		}
 	}
 }

@@ -1,0 +1,13 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>A window message seen by the program's message filter.</summary>
+public sealed class WindowMessageArgs : EventArgs
+{
+    public WindowMessageArgs(Message message)
+    {
+        Message = message;
+    }
+
+    public Message Message { get; }
+}
