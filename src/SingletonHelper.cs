@@ -56,6 +56,9 @@ public abstract class SingletonHelper : CliApplication
     /// <summary>The start settings this application was built with.</summary>
     public AppSettings StartSettings => startSettings;
 
+    /// <summary>The main window, while it is shown.</summary>
+    public Form MainWindow => ancr;
+
     /// <summary>Start flags given with the option flags on the command line.</summary>
     public BitFlags Flags => (BitFlags)OptionFlagsLow;
 
