@@ -23,10 +23,12 @@ public class ServiceHost
     private readonly Dictionary<string, Option> options = new(StringComparer.OrdinalIgnoreCase);
     private Mutex instanceMutex;
 
+    private readonly ThemePresets presets;
+
     public ServiceHost(AppDescriptor descriptor, ThemePresets presets = null)
     {
         ajxk = descriptor;
-        Presets = presets ?? ThemePresets.Default;
+        this.presets = presets;
     }
 
     /// <summary>The application being run.</summary>
@@ -35,7 +37,8 @@ public class ServiceHost
     /// <summary>The application's description.</summary>
     public AppDescriptor ajxk { get; }
 
-    public ThemePresets Presets { get; }
+    /// <summary>The UI presets (created on the UI thread at first use, after WinForms is set up).</summary>
+    public ThemePresets Presets => presets ?? ThemePresets.Default;
 
     /// <summary>Product information of the application.</summary>
     public bct ajxs => new bct(ajxk.Name, ajxk.akmg);

@@ -41,7 +41,7 @@ public abstract class SingletonHelper : CliApplication
     protected SingletonHelper(string[] args, AppSettings settings) : base(args)
     {
         startSettings = settings ?? new AppSettings();
-        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default), ThemePresets.Default);
+        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default));
     }
 
     /// <summary>Returns the instance kept in <paramref name="field"/>, creating it on first use.</summary>
