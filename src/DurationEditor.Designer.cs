@@ -221,7 +221,7 @@ internal partial class DurationEditor : ActivatableView
 		base.Controls.Add(fsi);
 		base.Controls.Add(fsh);
 		Name = "DurationEditor";
-		amsv = new System.Drawing.Size(132, 24);
+		Size = new System.Drawing.Size(132, 24);
 		((System.ComponentModel.ISupportInitialize)fsh).EndInit();
 		((System.ComponentModel.ISupportInitialize)fsi).EndInit();
 		((System.ComponentModel.ISupportInitialize)fsj).EndInit();

@@ -23,7 +23,7 @@ internal partial class DurationPicker2 : ActivatableView
 		{
 			((TextEditorControlBase)this.durationCombo).Editor.ExitEditMode(true, false);
 			((PopupItem)this.presetsButton).Popup(this.PointToScreen(new Point(0, 22)));
-			AppInstance.PopupOpen = true;
+			AppInstance.IsPopupOpen = true;
 		});
 		int i = ((CollectionBase)((BaseItem)this.presetsButton).SubItems).Count - 1;
 		int num = 0;
@@ -36,7 +36,7 @@ internal partial class DurationPicker2 : ActivatableView
 					((BaseItem)(ButtonItem)((BaseItem)this.presetsButton).SubItems[num]).Click += new EventHandler(delegate(object sender, EventArgs e)
 					{
 						((Control)this.durationCombo).Text = ((BaseItem)(ButtonItem)sender).Text;
-						this.duration = TextFormatter.ParseDuration(((Control)this.durationCombo).Text);
+						this.duration = TextFormatter.ParseDurationCode(((Control)this.durationCombo).Text);
 						((PopupItem)this.presetsButton).ClosePopup();
 						this.UpdateSlider();
 						this.UpdateEditor();
@@ -76,7 +76,7 @@ internal partial class DurationPicker2 : ActivatableView
 	{
 		((TextEditorControlBase)this.durationCombo).Editor.ExitEditMode(true, false);
 		((PopupItem)this.presetsButton).Popup(this.PointToScreen(new Point(0, 22)));
-		AppInstance.PopupOpen = true;
+		AppInstance.IsPopupOpen = true;
 	}
 
 	private void ClearSelection()
@@ -104,7 +104,7 @@ internal partial class DurationPicker2 : ActivatableView
 	private void OnPresetClick(object sender, EventArgs e)
 	{
 		((Control)this.durationCombo).Text = ((BaseItem)(ButtonItem)sender).Text;
-		this.duration = TextFormatter.ParseDuration(((Control)this.durationCombo).Text);
+		this.duration = TextFormatter.ParseDurationCode(((Control)this.durationCombo).Text);
 		((PopupItem)this.presetsButton).ClosePopup();
 		this.UpdateSlider();
 		this.UpdateEditor();
@@ -377,7 +377,7 @@ internal partial class DurationPicker2 : ActivatableView
 
 	private void OnPopupClose(object sender, EventArgs e)
 	{
-		AppInstance.PopupOpen = false;
+		AppInstance.IsPopupOpen = false;
 	}
 
 	protected override void Dispose(bool disposing)
@@ -398,7 +398,7 @@ internal partial class DurationPicker2 : ActivatableView
 		this.presetsButton = new ButtonItem();
 		this.presetsButton.PopupClose += new EventHandler(delegate(object sender, EventArgs e)
 		{
-			AppInstance.PopupOpen = false;
+			AppInstance.IsPopupOpen = false;
 		});
 		this.minutesHeader = new LabelItem();
 		this.minutes5Item = new ButtonItem();
@@ -718,7 +718,7 @@ internal partial class DurationPicker2 : ActivatableView
 		this.durationEditor.BackColor = Color.FromArgb(204, 210, 224);
 		this.durationEditor.Location = new Point(0, 24);
 		this.durationEditor.Name = Strings.Lookup("");
-		this.durationEditor.ViewSize = new Size(132, 24);
+		this.durationEditor.Size = new Size(132, 24);
 		this.durationEditor.TabIndex = 5;
 		this.durationEditor.Duration = TimeSpan.Parse(Strings.Lookup(""));
 		this.AutoScaleMode = AutoScaleMode.None;
@@ -728,7 +728,7 @@ internal partial class DurationPicker2 : ActivatableView
 		base.Controls.Add(this.ribbonBar);
 		base.Controls.Add(this.durationCombo);
 		base.Name = Strings.Lookup("");
-		this.ViewSize = new Size(336, 161);
+		this.Size = new Size(336, 161);
 		((ISupportInitialize)this.durationCombo).EndInit();
 		base.ResumeLayout(false);
 	}

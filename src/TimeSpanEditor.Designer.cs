@@ -155,7 +155,7 @@ internal partial class TimeSpanEditor : ActivatableView
 		base.Controls.Add(frq);
 		base.Controls.Add(frp);
 		Name = "TimeSpanEditor";
-		amsv = new System.Drawing.Size(132, 20);
+		Size = new System.Drawing.Size(132, 20);
 		((System.ComponentModel.ISupportInitialize)frp).EndInit();
 		((System.ComponentModel.ISupportInitialize)frq).EndInit();
 		((System.ComponentModel.ISupportInitialize)frr).EndInit();

@@ -18,7 +18,7 @@ internal partial class ZoomControl : ActivatableView
         ((EditorButton)this.numProgress.ButtonsRight[0]).Click += (sender, e) =>
         {
             this.btnSpeed.Popup(this.PointToScreen(new System.Drawing.Point(0, 22)));
-            AppInstance.crf = true;
+            AppInstance.IsPopupOpen = true;
         };
 
         // Create a delegate for item click events
@@ -81,7 +81,7 @@ internal partial class ZoomControl : ActivatableView
     private void numProgress_EditorButtonClick(object sender, EditorButtonEventArgs e)
     {
         this.btnSpeed.Popup(this.PointToScreen(new System.Drawing.Point(0, 22)));
-        AppInstance.crf = true;
+        AppInstance.IsPopupOpen = true;
     }
 
     internal double Percentage => (Int32)this.numProgress.Value / 100.0;
@@ -187,7 +187,7 @@ internal partial class ZoomControl : ActivatableView
 
     private void ZoomControl_MouseLeave(object sender, EventArgs e)
     {
-        AppInstance.crf = false;
+        AppInstance.IsPopupOpen = false;
     }
 
     protected override void Dispose(bool disposing)
@@ -207,7 +207,7 @@ internal partial class ZoomControl : ActivatableView
         this.btnSpeed = new DevComponents.DotNetBar.ButtonItem();
         this.btnSpeed.PopupClose += (object sender, EventArgs e) =>
         {
-            AppInstance.crf = false;
+            AppInstance.IsPopupOpen = false;
         };
         this.buttonX33 = new DevComponents.DotNetBar.LabelItem();
         this.b42 = new DevComponents.DotNetBar.ButtonItem();
@@ -482,7 +482,7 @@ internal partial class ZoomControl : ActivatableView
         this.Controls.Add(this.numProgress);
         this.Controls.Add(this.ribbonBar3);
         this.Name = "frmAbout";
-        amsv = new System.Drawing.Size(200, 144);
+        Size = new System.Drawing.Size(200, 144);
         ((System.ComponentModel.ISupportInitialize)(this.numProgress)).EndInit();
         this.ResumeLayout(false);
         this.PerformLayout();

@@ -29,7 +29,7 @@ namespace QuaraRa
 				{
 					((ButtonItem)presetsButton.SubItems[i]).Click += (object sender, System.EventArgs e) => {
 						durationCombo.Text = ((ButtonItem)sender).Text;
-						duration = TextFormatter.ParseDuration(durationCombo.Text);
+						duration = TextFormatter.ParseDurationCode(durationCombo.Text);
 						presetsButton.ClosePopup();
 						UpdateSlider();
 
@@ -450,7 +450,7 @@ namespace QuaraRa
 			this.Controls.Add(this.ribbonBar);
 			this.Controls.Add(this.amountSlider);
 			this.Name = "s5";
-			this.PreferredViewSize = new System.Drawing.Size(379, 87);
+			this.Size = new System.Drawing.Size(379, 87);
 			((System.ComponentModel.ISupportInitialize)(this.durationCombo)).EndInit();
 			this.ResumeLayout(false);
 

@@ -57,7 +57,14 @@ namespace DevComponents.DotNetBar
 
     }
 
-    public class RibbonBar : ItemControl { }
+    public class RibbonBar : ItemControl
+    {
+        public bool AutoOverflowEnabled { get; set; }
+        public bool TitleVisible { get; set; } = true;
+        public ElementStyle BackgroundMouseOverStyle { get; } = new ElementStyle();
+        public ElementStyle TitleStyle { get; } = new ElementStyle();
+        public ElementStyle TitleStyleMouseOver { get; } = new ElementStyle();
+    }
 
     /// <summary>The page of a ribbon tab.</summary>
     public class RibbonPanel : Panel { }
