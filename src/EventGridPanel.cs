@@ -78,7 +78,7 @@ internal class EventGridPanel : GridExportBase
 		ApplyGridDefaults();
 	}
 
-	public override ItemKind ReportKind => (ItemKind)11;
+	public override ItemKind ViewKind => (ItemKind)11;
 
 	protected override void PopulateGrid()
 	{

@@ -567,6 +567,7 @@ public enum ByteMask : byte
     Flag170 = 170,
     Flag238 = 238,
     Flag255 = 255,
+    All = Flag255,
 }
 
 public interface ITimestamped2

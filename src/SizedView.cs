@@ -10,7 +10,7 @@ internal class SizedView : ChartExporter
 	{
 	}
 
-	public override ItemKind DisplayMode
+	public override ItemKind ViewKind
 	{
 		get
 		{

@@ -103,7 +103,7 @@ internal partial class TimelineView : ExportableView
 		}
 	}
 
-	public override ItemKind PanelKind => ItemKind.Timeline;
+	public override ItemKind ViewKind => ItemKind.Timeline;
 
 	protected override void ReloadTimeline()
 	{

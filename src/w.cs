@@ -8,6 +8,8 @@ using System.IO.Compression;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
+using Control = System.Windows.Forms.Control;
 
 abstract partial class HostedControlView<T> : ExportableView where T : Avalonia.Controls.Control, new()
 {
@@ -96,13 +98,13 @@ abstract partial class ExportableView : ActivatableView
         return null;
     }
 
-    internal bool IsAvailable => this.ViewState != ItemKind.None;
+    internal bool IsAvailable => this.ViewKind != ItemKind.None;
 
-    internal bool CanPrint => this.Session.Config.ExtendedViewsEnabled && (this.ViewState is ItemKind.Table || this.ViewState is ItemKind.TableComparison || this.ViewState is ItemKind.Report || this.ViewState is ItemKind.ReportComparison || this.ViewState is ItemKind.Chart || this.ViewState is ItemKind.ChartComparison);
+    internal bool CanPrint => this.Session.Config.ExtendedViewsEnabled && (this.ViewKind is ItemKind.Table || this.ViewKind is ItemKind.TableComparison || this.ViewKind is ItemKind.Report || this.ViewKind is ItemKind.ReportComparison || this.ViewKind is ItemKind.Chart || this.ViewKind is ItemKind.ChartComparison);
 
-    internal bool IsLimited => FlagHelper.IsSet(this.Capabilities, Grade2.Blocks) || (this.ViewState is ItemKind.Table || this.ViewState is ItemKind.TableComparison || this.ViewState is ItemKind.Report || this.ViewState is ItemKind.ReportComparison || this.ViewState is ItemKind.None);
+    internal bool IsLimited => FlagHelper.IsSet(this.Capabilities, Grade2.Blocks) || (this.ViewKind is ItemKind.Table || this.ViewKind is ItemKind.TableComparison || this.ViewKind is ItemKind.Report || this.ViewKind is ItemKind.ReportComparison || this.ViewKind is ItemKind.None);
 
-    internal bool CanExportData => this.Session.Config.DataExportEnabled && (this.ViewState is ItemKind.Table || this.ViewState is ItemKind.TableComparison);
+    internal bool CanExportData => this.Session.Config.DataExportEnabled && (this.ViewKind is ItemKind.Table || this.ViewKind is ItemKind.TableComparison);
 
     internal event EventHandler<ScopeStamp> ValueChanged;
 
@@ -255,12 +257,12 @@ abstract partial class ExportableView : ActivatableView
 
     public string StateText
     {
-        get => EnumAttributes.GetDisplayName(this.ViewState, null) + Strings.Lookup("");
+        get => EnumAttributes.GetDisplayName(this.ViewKind, null) + Strings.Lookup("");
     }
 
     public virtual string DisplayTitle
     {
-        get => Strings.Lookup("") + EnumAttributes.GetDisplayName(this.ViewState, null) + Strings.Lookup("") + TextFormatter.Describe(this.Session.Sources);
+        get => Strings.Lookup("") + EnumAttributes.GetDisplayName(this.ViewKind, null) + Strings.Lookup("") + TextFormatter.Describe(this.Session.Sources);
     }
 
     public string BrandingUrl
@@ -315,7 +317,7 @@ abstract partial class ExportableView : ActivatableView
             return;
         }
 
-        switch (this.ViewState)
+        switch (this.ViewKind)
         {
             case ItemKind.Chart:
             case ItemKind.ChartComparison:
