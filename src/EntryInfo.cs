@@ -1,5 +1,5 @@
 /// <summary>Holds the timestamps and attributes of a file-system entry.</summary>
-public struct EntryInfo : IFileEntry, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, ITimestampedEntry, IMoment, IStamped, ITimestamped, IDateSource
+public partial struct EntryInfo : IFileEntry, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, ITimestampedEntry, IMoment, IStamped, ITimestamped, IDateSource
 {
     public static ModifierKind DefaultKindA => ModifierKind.All;
 

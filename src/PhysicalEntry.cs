@@ -18,9 +18,9 @@ public abstract partial class PhysicalEntry : PathReference, IMultiCapable, IKey
 
     EntryStore IMultiCapable.Store=>EntryInfoBase;
 
-    System.DateTime? IOptionalRange.Created { get=>CreationTime; set=>CreationTime=value; }
+    System.DateTime? IOptionalRange.OptionalStart { get=>CreationTime; set=>CreationTime=value; }
 
-    System.DateTime? IOptionalRange.Modified { get=>LastWriteTimeUtc; set=>LastWriteTimeUtc=value; }
+    System.DateTime? IOptionalRange.OptionalEnd { get=>LastWriteTimeUtc; set=>LastWriteTimeUtc=value; }
 
     System.DateTime? IRenderable.Accessed { get=>LastAccessTimeUtc; set=>LastAccessTimeUtc=value; }
 

@@ -80,7 +80,7 @@ public partial class PathReference : IKeyed4, IEntryMetadata, IEntryEquality, IK
     }
 }
 
-public abstract class EntryBase<TSource, TEntry, TDirectory, TFile> : PhysicalEntry, IEntryConstraint<TSource, TEntry, TDirectory, TFile>, IMultiCapable, IKeyed4, IEntryMetadata, IEntryEquality, IKeyed2<FsPath, PlaceholderSpan>, IEmitter<string>, INamedKey, IDefaultable2, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, IReadinessCheck, IValueSource4<TDirectory>
+public abstract partial class EntryBase<TSource, TEntry, TDirectory, TFile> : PhysicalEntry, IEntryConstraint<TSource, TEntry, TDirectory, TFile>, IMultiCapable, IKeyed4, IEntryMetadata, IEntryEquality, IKeyed2<FsPath, PlaceholderSpan>, IEmitter<string>, INamedKey, IDefaultable2, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, IReadinessCheck, IValueSource4<TDirectory>
     where TSource : class, IEntryBase<TSource, TEntry, TDirectory, TFile>
     where TEntry : class, IEntryConstraint<TSource, TEntry, TDirectory, TFile>
     where TDirectory : class, TEntry, IEntryDerived<TSource, TEntry, TDirectory, TFile>, IIdentified2<TDirectory>
@@ -127,7 +127,7 @@ public abstract class EntryBase<TSource, TEntry, TDirectory, TFile> : PhysicalEn
     }
 }
 
-public abstract class FileSystemEntry : EntryBase<CatalogSource, FileSystemEntry, PhysicalDirectory, FileEntry>, IMultiCapable, IKeyed4, IEntryMetadata, IEntryEquality, IKeyed2<FsPath, PlaceholderSpan>, IEmitter<string>, INamedKey, IDefaultable2, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, IReadinessCheck, IFileEntry, ITimestampedEntry, IMoment, IStamped, ITimestamped, IDateSource, ILinkableEntry
+public abstract partial class FileSystemEntry : EntryBase<CatalogSource, FileSystemEntry, PhysicalDirectory, FileEntry>, IMultiCapable, IKeyed4, IEntryMetadata, IEntryEquality, IKeyed2<FsPath, PlaceholderSpan>, IEmitter<string>, INamedKey, IDefaultable2, IAttributesSource, IRenderable, IOptionalRange, ITimestamped2, IReadinessCheck, IFileEntry, ITimestampedEntry, IMoment, IStamped, ITimestamped, IDateSource, ILinkableEntry
 {
     protected FileSystemInfo cachedInfo;
     private PhysicalDirectory cachedParent;
@@ -400,7 +400,7 @@ public abstract class FileSystemEntry : EntryBase<CatalogSource, FileSystemEntry
 }
 
 [StructLayout(LayoutKind.Sequential, Pack = 1)]
-public struct FileTimestamps : ITimestampedEntry, IRenderable, IOptionalRange, ITimestamped2, IMoment, IStamped, ITimestamped, IDateSource
+public partial struct FileTimestamps : ITimestampedEntry, IRenderable, IOptionalRange, ITimestamped2, IMoment, IStamped, ITimestamped, IDateSource
 {
     private DateTime createdUtc;
     private DateTime writtenUtc;

@@ -5,7 +5,7 @@ using System.Text.Json.Serialization;
 /// <summary>
 /// 名称引用。
 /// </summary>
-public struct NameRef : IEquatable<NameRef>, IEquatable<Pitch>, IEquatable<Pattern>, IEquatable<GlobPattern>, IEquatable<string>, IEquatable<FileType>,
+public partial struct NameRef : IEquatable<NameRef>, IEquatable<Pitch>, IEquatable<Pattern>, IEquatable<GlobPattern>, IEquatable<string>, IEquatable<FileType>,
     IOperationFactory<Pitch, NameRef>, IOperationFactory<Pattern, NameRef>, IOperationFactory<GlobPattern, NameRef>, IOperationFactory<string, NameRef>, IOperationFactory<FileType, NameRef> {
     /// <summary>
     /// 名称引用。

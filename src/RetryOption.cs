@@ -1,6 +1,6 @@
 public enum RetryOption
 {
-    Option0 = 0,
-    Option1 = 1,
+    None = 0,
+    Symbolic = 1,
     Option2 = 2,
 }

@@ -1,6 +1,12 @@
 public enum Window2
 {
-    Window0 = 0,
-    Window1 = 1,
-    Window22 = 2,
+    Copy = 0,
+    Follow = 1,
+    CreateLink = 2,
+    None = Copy,
+    Background = Copy,
+    Replace = Copy,
+    CopyTarget = Copy,
+    ResolveTarget = Follow,
+    Preserve = CreateLink,
 }
