@@ -1,10 +1,11 @@
 public enum Bucket : byte
 {
-    Bucket0 = 0,
+    None = 0,
     [Border("", "", 'S', default)]
-    Bucket1 = 1,
+    SymbolicLink = 1,
     [Border("", "", 'J', default)]
-    Bucket2 = 2,
+    Junction = 2,
     [Border("", "", 'R', default)]
-    Bucket3 = 3,
+    ReparsePoint = 3,
+    Other = ReparsePoint,
 }

@@ -10,6 +10,6 @@ public enum GlyphKind : byte
     LetterA = 3,
     [Border("", "", 'R', default)]
     LetterR = 4,
-    Value5 = 5,
-    Value6 = 6,
+    False = 5,
+    True = 6,
 }
