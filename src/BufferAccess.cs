@@ -45,6 +45,9 @@ public abstract partial class BufferAccess<T0, T1> : IDisposable
     /// <summary>The first byte of the locked pixels.</summary>
     public nint Start { get { EnsureBuffer(); return scan0; } }
 
+    /// <summary>The first byte of the locked pixels (IPointerHolder).</summary>
+    public unsafe void* Ptr => (void*)Start;
+
     /// <summary>The byte after the last locked row.</summary>
     public nint End => Start + (nint)Length;
 

@@ -24,6 +24,21 @@ public readonly unsafe struct ImageData
         this.layout = layout;
     }
 
+    /// <summary>An image whose first pixel is at <paramref name="pointer"/> (the region's offset is already in it).</summary>
+    public ImageData(void* pointer, Region region, PixelLayout layout = default)
+        : this(pointer, region.Width, region.Height, region.Stride, ChannelsOf(layout, region), layout)
+    {
+    }
+
+    private static int ChannelsOf(PixelLayout layout, Region region) => layout switch
+    {
+        PixelLayout.Bgra or PixelLayout.Rgba => 4,
+        PixelLayout.Bgr or PixelLayout.Rgb => 3,
+        PixelLayout.Gray => 1,
+        // Rows are padded by less than a pixel's width, so the whole bytes per pixel are stride / width.
+        _ => region.Width > 0 ? System.Math.Abs(region.Stride) / region.Width : 0,
+    };
+
     public void* Pointer => pointer;
 
     public int Width => width;

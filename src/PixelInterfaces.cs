@@ -1,7 +1,8 @@
 /// <summary>
-/// A pixel type that converts to and from colours whose channels are of type TChannel.
+/// A pixel type that converts to and from colours whose channels are of type TChannel; it is of fixed size,
+/// so the views over raw pixels (RawGrid under BlockView) take it.
 /// </summary>
-public interface IPixelConverter<TSelf, TChannel> where TSelf : struct, IPixelConverter<TSelf, TChannel>
+public interface IPixelConverter<TSelf, TChannel> : IMeasurable where TSelf : struct, IPixelConverter<TSelf, TChannel>
 {
 }
 
