@@ -12,6 +12,7 @@ using ToolTip = System.Windows.Forms.ToolTip;
 public static partial class GlobalSettings
 {
     private static Form tooltipWindow;
+    private static ControlTooltips tooltips;
 
     /// <summary>The style of tooltips.</summary>
     public enum acu
@@ -32,7 +33,7 @@ public static partial class GlobalSettings
     public static int MaxTextWidth { get; set; } = 400;
 
     /// <summary>Plain tooltips of controls.</summary>
-    public static ControlTooltips Tooltips { get; } = new ControlTooltips();
+    public static ControlTooltips Tooltips => tooltips ??= new ControlTooltips();
 
     /// <summary>Images kept for controls (for example the icon drawn in a combo box).</summary>
     public static ControlImages otv { get; } = new ControlImages();
