@@ -68,7 +68,7 @@ internal abstract class BrowserReportView : ExportableView
     this.Browser.ShowPrintPreviewDialog();
   }
 
-  protected override void Reload()
+  protected override void RefreshData()
   {
     try
     {

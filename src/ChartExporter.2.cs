@@ -13,7 +13,7 @@ using LiveChartsCore.Kernel.Sketches;
 internal abstract partial class ChartExporter : HostedControlView<ChartView2>, IAxisPresenter, IChartHoverHandler
 {
 
-    protected override void UpdateChartData()
+    protected override void RefreshData()
     {
         using (ChartLockHelper.EnterScope())
         {

@@ -80,7 +80,7 @@ internal class EventGridPanel : GridExportBase
 
 	public override ItemKind ViewKind => (ItemKind)11;
 
-	protected override void PopulateGrid()
+	protected override void RefreshData()
 	{
 		System.Data.DataTable table = new System.Data.DataTable(Strings.Lookup("孷"));
 		table.Columns.Add(Strings.Lookup("嬠"), typeof(System.DateTime));

@@ -20,4 +20,7 @@ abstract partial class ExportableView
 
     /// <summary>The kind of view this is (the main window switches views by it).</summary>
     public abstract ItemKind ViewKind { get; }
+
+    /// <summary>Reloads the view's data from its session.</summary>
+    protected abstract void RefreshData();
 }

@@ -43,7 +43,7 @@ internal partial class GridPage : GridExportBase {
 
 	public override ItemKind ViewKind => ItemKind.GridPriceForm;
 
-	protected override void RebuildData() {
+	protected override void RefreshData() {
 		bool oldBound = isLoading2;
 		isLoading2 = true;
 		isBuilding = true;

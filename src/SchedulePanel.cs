@@ -102,7 +102,7 @@ internal partial class SchedulePanel : GridExportBase
         }
     }
 
-    protected override void LoadRows()
+    protected override void RefreshData()
     {
         InitColonnes();
 

@@ -281,7 +281,7 @@ internal partial class ScheduleView : ExportableView
         }
     }
 
-    protected override void RefreshAppointments()
+    protected override void RefreshData()
     {
         cells.Clear();
         ConfigureViews();

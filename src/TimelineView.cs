@@ -105,7 +105,7 @@ internal partial class TimelineView : ExportableView
 
 	public override ItemKind ViewKind => ItemKind.Timeline;
 
-	protected override void ReloadTimeline()
+	protected override void RefreshData()
 	{
 		timeline.DataSource = null;
 		timeline.TimescaleTiers = TierSetting;
