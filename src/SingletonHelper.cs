@@ -41,7 +41,7 @@ public abstract class SingletonHelper : CliApplication
     protected SingletonHelper(string[] args, AppSettings settings) : base(args)
     {
         startSettings = settings ?? new AppSettings();
-        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default), ThemePresets.Default);
+        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default));
     }
 
     /// <summary>Returns the instance kept in <paramref name="field"/>, creating it on first use.</summary>
@@ -55,6 +55,9 @@ public abstract class SingletonHelper : CliApplication
 
     /// <summary>The start settings this application was built with.</summary>
     public AppSettings StartSettings => startSettings;
+
+    /// <summary>The main window, while it is shown.</summary>
+    public Form MainWindow => ancr;
 
     /// <summary>Start flags given with the option flags on the command line.</summary>
     public BitFlags Flags => (BitFlags)OptionFlagsLow;
