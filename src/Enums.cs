@@ -21,15 +21,15 @@ public enum ResizeCursor : byte
 public enum StyleFlags : byte
 {
     None = 0,
-    Flag1 = 1,
-    Flag2 = 2,
-    Flag4 = 4,
+    Directory = 1,
+    File = 2,
+    ForwardSlash = 4,
     Flag1Or2 = 3,
-    Flag8 = 8,
-    Flag16 = 16,
-    Flag32 = 32,
-    Flag64 = 64,
-    Flag128 = 128,
+    FullyQualified = 8,
+    Relative = 16,
+    PartiallyQualified = 32,
+    TrailingSeparator = 64,
+    Normalized = 128,
     Flag8Or32 = 40,
 }
 
