@@ -19,7 +19,7 @@ wine() { # wine64 under Xvfb unless a display is set
   if [ -n "${DISPLAY:-}" ]; then /usr/lib/wine/wine64 "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" /usr/lib/wine/wine64 "$@"; fi
 }
 
-publish() { dotnet publish "$1" -c Release -r "$rid" --self-contained -o "$2" -v quiet -nologo; }
+publish() { dotnet publish "$1" -c Release -r "$rid" --self-contained -o "$2" -v quiet -nologo -clp:ErrorsOnly; }
 
 case "${1:-}" in
   test)
