@@ -221,6 +221,15 @@ public enum FlagSet : uint
     Mask07 = 2097184u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask08 = 3145776u,
+    // The icon sizes under the names the bitmap loaders use (width in the high 16 bits, height in the low).
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Size16 = Mask04,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Size24 = Mask06,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Size32 = Mask07,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Size48 = Mask08,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
