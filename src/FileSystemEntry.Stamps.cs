@@ -12,7 +12,7 @@ public abstract partial class FileSystemEntry
         string target = GetLinkTarget(exists);
         if (target == null)
             return this;
-        FsPath path = FsPath.FromString(System.IO.Path.GetFullPath(target, FsPath.ToRawString(fullPath.ParentPath)));
+        FsPath path = FsPath.FromString(System.IO.Path.GetFullPath(target, fullPath.ParentPath.RawPath));
         return this is IDirectory ? new PhysicalDirectory(path) : new FileEntry(path);
     }
 

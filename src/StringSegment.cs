@@ -54,6 +54,10 @@ public readonly struct StringSegment : IEquatable<StringSegment>
     public bool alcn => _length == 0;
 
     /// <summary>Index in Source of the first char.</summary>
+    public int Start => _offset;
+
+    public int End => _offset + _length - 1;
+
     public int alch => _offset;
 
     /// <summary>Index in Source of the last char.</summary>
