@@ -1434,7 +1434,7 @@ internal class EntryListPanel : ActivatableView
         Controls.Add(pnlMasses);
         Controls.Add(bar1);
         Name = "EntryListPanel";
-        MinimumStartSize = new System.Drawing.Size(186, 400);
+        Size = new System.Drawing.Size(186, 400);
         pnlMasses.ResumeLayout(false);
         ((System.ComponentModel.ISupportInitialize)(bar1)).EndInit();
         Resize += MassForm_Resize;

@@ -1310,7 +1310,7 @@ internal partial class IconPickerForm : ActivatableView
         Controls.Add(gdr);
         Controls.Add(ges);
         Name = Strings.Lookup("");
-        amsv = new global::System.Drawing.Size(281, 347);
+        Size = new global::System.Drawing.Size(281, 347);
         ((global::System.ComponentModel.ISupportInitialize)gdq).EndInit();
         gdl.ResumeLayout(false);
         ((global::System.ComponentModel.ISupportInitialize)gdr).EndInit();

@@ -1009,7 +1009,7 @@ internal class PageNavigator : ActivatableView
 		Controls.Add(panel1);
 		Controls.Add(bar1);
 		Name = Strings.Lookup("");
-		DefaultViewSize = new Size(212, 400);
+		Size = new Size(212, 400);
 		panel1.ResumeLayout(false);
 		((System.ComponentModel.ISupportInitialize)toolStripComboBox1).EndInit();
 		((System.ComponentModel.ISupportInitialize)bar1).EndInit();
