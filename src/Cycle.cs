@@ -1,6 +1,7 @@
 public enum Cycle
 {
     Step0 = 0,
+    Runtime = Step0, // inferred: the general kind UnsupportedException.Throw reports
     Step1 = 1,
     Step2 = 2,
     Step3 = 3,

@@ -5,7 +5,7 @@ public static class DefaultDpi
     /// <summary>
     /// 固定的显示DPI值（96, 96）。
     /// </summary>
-    public static readonly Vector FixedDpi = new(96, 96);
+    public static readonly Vector Value = new(96, 96);
 
     /// <summary>
     /// 显示DPI（OS为Windows平台时可用）。

@@ -230,6 +230,10 @@ public enum FlagSet : uint
     Size32 = Mask07,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Size48 = Mask08,
+    aicl = Size16, // LocaleEntry's sizes: aicl/aicm/aicn pick the 16/24/32 caches, aicj (default) the 48 one
+    aicm = Size24,
+    aicn = Size32,
+    aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
@@ -312,8 +316,12 @@ public enum Priority7
 
 internal enum Quadrant2
 {
-    Zero = 0,
-    One = 1,
-    Two = 2,
-    Three = 3,
+    None = 0, // the scales TimelineOptions holds: items (Seconds), window (Hours), rows (Percent); DisplayedInCharts inferred = items, its first field
+    ItemCount = 1,
+    TimeWindow = 2,
+    RowCount = 3,
+    Seconds = ItemCount,
+    Hours = TimeWindow,
+    Percent = RowCount,
+    DisplayedInCharts = ItemCount,
 }

@@ -3,9 +3,9 @@ public enum LineGlyph : byte
     [Border("", "", '├', default)]
     TeeRight = 0,
     [Border("", "", '┼', default)]
-    Cross = 1,
+    Center = 1, // the glyphs draw the alignments (├ left, ┼ center, ┤ right, ║ justify)
     [Border("", "", '┤', default)]
-    TeeLeft = 2,
+    Right = 2,
     [Border("", "", '║', default)]
-    DoubleVertical = 3,
+    Justify = 3,
 }

@@ -1,6 +1,6 @@
 public enum Orbit
 {
-    Orbit0 = 0,
-    Orbit1 = 1,
-    Orbit2 = 2,
+    Nearest = 0, // inferred: rounding modes, the usual default first, then MidpointRounding.AwayFromZero's value, All last
+    AwayFromZero = 1,
+    All = 2,
 }

@@ -1,12 +1,12 @@
 internal enum PriorityLevel
 {
-    Tier1 = 1,
-    Tier2 = 2,
-    Tier3 = 3,
-    Tier4 = 4,
-    Tier5 = 5,
-    Tier6 = 6,
-    Tier7 = 7,
-    Tier8 = 8,
-    Tier9 = 9,
+    AtFirst = 1, // inferred: the order of RelativeTimeFormatter's cases (at, before, after per setting)
+    BeforeFirst = 2,
+    AfterFirst = 3,
+    AtSecond = 4,
+    BeforeSecond = 5,
+    AfterSecond = 6,
+    AtThird = 7,
+    BeforeThird = 8,
+    AfterThird = 9,
 }

@@ -384,9 +384,9 @@ public enum BitFlags : int
 
 public enum Quadrant : int
 {
-    First = 0,
-    Second = 1,
-    Third = 2,
+    Skip = 0, // default(Quadrant) where CoreUtilities.ToDictionaryInto defaults to Skip; Overwrite/Throw order inferred
+    Overwrite = 1,
+    Throw = 2,
     Fourth = 3,
 }
 

@@ -1,36 +1,36 @@
 public enum SlotKind2 : int {
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot0 = 0,
+    Rgb = 0, // order of the switches in ColorConversion.cs (inferred)
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot1 = 1,
+    Hsv = 1,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot2 = 2,
+    Hsl = 2,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot3 = 3,
+    Cmyk = 3,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot4 = 4,
+    Cmy = 4,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot5 = 5,
+    Yiq = 5,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot6 = 6,
+    Yuv = 6,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot7 = 7,
+    Ycbcr = 7,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot8 = 8,
+    Pca = 8,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot9 = 9,
+    PcaRev = 9,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot10 = 10,
+    Xyz = 10,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot11 = 11,
+    Xyl = 11,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot12 = 12,
+    Lab = 12,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot13 = 13,
+    Luv = 13,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot14 = 14,
+    Lch = 14,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot15 = 15,
+    Oklab = 15,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Slot16 = 16,
+    Oklch = 16,
 }

@@ -22,6 +22,7 @@ public class StateException : InvalidOperationException, IEnumHolder {
 		Faulted = 8,
 		Aborted = 9,
 		Unsupported = 10,
+		EmptySequence = 11,
 	}
 }
 

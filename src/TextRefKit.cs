@@ -731,8 +731,8 @@ public interface IPointerHolder : ard<nint>
 
 public enum Choice2 : byte
 {
-    First = 0,
-    Second = 1,
+    Ratio = 0, // ZoomBy's default; Percent the other choice
+    Percent = 1,
 }
 
 public enum Stage : byte
