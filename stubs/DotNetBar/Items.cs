@@ -1,5 +1,6 @@
 // Stand-in for the DevComponents DotNetBar items (BaseItem, ButtonItem, LabelItem, ItemContainer, DockContainerItem, ...): each item shows as a WinForms ToolStrip item.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -9,18 +10,27 @@ using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
 {
-    /// <summary>The sub-items of an item or the items of an item control; tells its owner when it changes.</summary>
-    public class SubItemsCollection : Collection<BaseItem>
+    /// <summary>The sub-items of an item or the items of an item control (a CollectionBase, as callers cast it); tells its owner when it changes.</summary>
+    public class SubItemsCollection : CollectionBase, IEnumerable<BaseItem>
     {
         private readonly Action changed;
         private readonly BaseItem parent;
         internal SubItemsCollection(BaseItem parent, Action changed) { this.parent = parent; this.changed = changed; }
-        public void AddRange(BaseItem[] items) { foreach (var i in items) Items.Add(Attach(i)); changed?.Invoke(); }
+        public BaseItem this[int index] { get => (BaseItem)List[index]; set => List[index] = value; }
+        public int Add(BaseItem item) => List.Add(item);
+        public void AddRange(BaseItem[] items) { foreach (var i in items) InnerList.Add(Attach(i)); changed?.Invoke(); }
+        public void Insert(int index, BaseItem item) => List.Insert(index, item);
+        public void Remove(BaseItem item) => List.Remove(item);
+        public int IndexOf(BaseItem item) => List.IndexOf(item);
+        public bool Contains(BaseItem item) => List.Contains(item);
+        public new IEnumerator<BaseItem> GetEnumerator() { foreach (BaseItem item in InnerList) yield return item; }
         private BaseItem Attach(BaseItem item) { if (item != null) { item.Parent = parent; item.Collection = this; } return item; }
-        protected override void InsertItem(int index, BaseItem item) { base.InsertItem(index, Attach(item)); changed?.Invoke(); }
-        protected override void SetItem(int index, BaseItem item) { base.SetItem(index, Attach(item)); changed?.Invoke(); }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); changed?.Invoke(); }
-        protected override void ClearItems() { base.ClearItems(); changed?.Invoke(); }
+        protected override void OnInsert(int index, object value) => Attach((BaseItem)value);
+        protected override void OnSet(int index, object oldValue, object newValue) => Attach((BaseItem)newValue);
+        protected override void OnInsertComplete(int index, object value) => changed?.Invoke();
+        protected override void OnSetComplete(int index, object oldValue, object newValue) => changed?.Invoke();
+        protected override void OnRemoveComplete(int index, object value) => changed?.Invoke();
+        protected override void OnClearComplete() => changed?.Invoke();
     }
 
     public class BaseItem : Component
