@@ -230,9 +230,13 @@ public enum FlagSet : uint
     Size32 = Mask07,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Size48 = Mask08,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicl = Size16, // LocaleEntry's sizes: aicl/aicm/aicn pick the 16/24/32 caches, aicj (default) the 48 one
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicm = Size24,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicn = Size32,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
