@@ -64,6 +64,13 @@ public static class DateFormatter
     public static string FormattedString(decimal value, int decimals = 2, IFormatProvider? provider = null) => value.ToString(CreateNumberFormat(decimals), provider ?? FormatTable.InvariantNumberFormat);
 
     /// <summary>
+    /// Converts the value to a sortable stamp that can stand in a file name (no separators, no colons).
+    /// </summary>
+    /// <param name="value">The value.</param>
+    /// <returns>The stamp, for example 20240131-235959.</returns>
+    public static string ToFileStamp(DateTime value) => value.ToString("yyyyMMdd-HHmmss", CultureInfo.InvariantCulture);
+
+    /// <summary>
     /// Converts the value of this instance to its equivalent short date string representation using the invariant date format.
     /// </summary>
     /// <param name="value">The value.</param>

@@ -28,7 +28,7 @@ public readonly struct GlobPattern : IEquatable<string>, IEquatable<GlobPattern>
 	public   string NormalizedPattern => StringExtensions.FirstNonEmpty(value, "*");
 	public   bool EndsWithSeparator => FsPath.IsDriveRooted(value, Priority7.All);
 	public   bool MatchesAll => value is null or "*";
-	public   static bool HasGlobMetachars(string? d) => !StringExtensions.HasValue(d) || !StringExtensions.ContainsAnyChar(d, FileName.GlobChars) && !StringExtensions.ContainsOrdinal(d, "**");
+	public   static bool HasGlobMetachars(string? d) => !StringExtensions.HasValue(d) || !StringExtensions.ContainsAnyChar(d, WildcardMatcher.WildcardChars) && !StringExtensions.ContainsOrdinal(d, "**");
 	public   static bool HasPathMetachars(string? d) => !StringExtensions.HasValue(d) || !StringExtensions.ContainsAnyChar(d, FsPath.PathChars);
 
 	public static bool TrySplitPath(string? path, out string? directory, out string? fileMask, out bool hasTrailingSeparator)

@@ -388,6 +388,9 @@ public enum Quadrant : int
     Second = 1,
     Third = 2,
     Fourth = 3,
+    Skip = First,
+    Overwrite = Second,
+    Throw = Third,
 }
 
 public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum

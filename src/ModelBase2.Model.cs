@@ -1,0 +1,9 @@
+#nullable disable
+
+public abstract partial class ModelBase2<TSelf, TModel>
+{
+    /// <summary> 数据层变量 </summary>
+    protected readonly TModel mdl;
+
+    public TModel Value => mdl;
+}
