@@ -388,9 +388,6 @@ public enum Quadrant : int
     Overwrite = 1,
     Throw = 2,
     Fourth = 3,
-    Skip = First,
-    Overwrite = Second,
-    Throw = Third,
 }
 
 public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum
