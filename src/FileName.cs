@@ -17,6 +17,8 @@ public partial struct FileName : ICacheable, IEquatable<FileName>, IEquatable<Fs
 
     public static FileName GetEmpty() => EmptyValue;
 
+    static FileName IDefaultable<FileName>.Default => GetEmpty();
+
     /// <summary>
     /// 文件名。
     /// </summary>

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Explicit)]
 public partial struct PointerLayout
 {
-    public int PointerSize => adaw switch
+    public int PointerSize => Tag switch
     {
         LinkInfo.MountPoint => 16,
         LinkInfo.SymbolicLink => 20,

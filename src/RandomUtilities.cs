@@ -17,7 +17,7 @@ public static class RandomUtilities
     /// The seed is incremented atomically for each new thread, so every thread's RandomSource
     /// starts from a different seed.
     /// </summary>
-    private static int seed = rr.ajii;
+    private static int seed = System.Environment.TickCount;
     /// <summary>
     /// Each thread builds its own source lazily on first use, so no locking is needed on the random
     /// calls.

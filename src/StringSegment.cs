@@ -154,6 +154,10 @@ public readonly struct StringSegment : IEquatable<StringSegment>
 
     public override int GetHashCode() => string.GetHashCode(AsSpan());
 
+    /// <summary>Compares segments by their text, ignoring case.</summary>
+    public static readonly System.Collections.Generic.IEqualityComparer<StringSegment> IgnoreCase = System.Collections.Generic.EqualityComparer<StringSegment>.Create(
+        (left, right) => left.EqualsSegment(right, System.StringComparison.OrdinalIgnoreCase), segment => string.GetHashCode(segment.AsSpan(), System.StringComparison.OrdinalIgnoreCase));
+
     public static bool operator ==(StringSegment left, StringSegment right) => left.Equals(right);
 
     public static bool operator !=(StringSegment left, StringSegment right) => !left.Equals(right);

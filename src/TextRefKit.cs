@@ -356,7 +356,7 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
 
     public static class Formatters2
     {
-        internal static readonly Dictionary<StringSegment, FormatHandler> Handlers = new Dictionary<StringSegment, FormatHandler>(avj.uzm)
+        internal static readonly Dictionary<StringSegment, FormatHandler> Handlers = new Dictionary<StringSegment, FormatHandler>(StringSegment.IgnoreCase)
         {
             [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendNow),
             [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendUtcNow),
@@ -402,13 +402,13 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
 
         private static void AppendStampLocal(StringBuilder builder, StringSegment format, FormatArgs args, string fallback = "", IFormatProvider provider = null)
         {
-            DateTime? stamp = args.Context?.alyy?.ToLocalTime();
+            DateTime? stamp = args.Context?.Accessed?.ToLocalTime();
             AppendValue<DateTime>(builder, stamp, format, fallback, provider, null, null);
         }
 
         private static void AppendStamp(StringBuilder builder, StringSegment format, FormatArgs args, string fallback = "", IFormatProvider provider = null)
         {
-            AppendValue<DateTime>(builder, args.Context?.alyy, format, fallback, provider, null, null);
+            AppendValue<DateTime>(builder, args.Context?.Accessed, format, fallback, provider, null, null);
         }
 
         public static void AppendValue<T>(StringBuilder builder, T? value, StringSegment format, string fallback = "", IFormatProvider provider = null, string prefix = null, string suffix = null)
@@ -615,11 +615,11 @@ internal struct Buffer7<T>
 
 public interface IPartSet
 {
-    Ordinal2 Primary { get; }
+    Ordinal2 Root { get; }
 
-    FlagSet2 Secondary { get; }
+    FlagSet2 Capabilities { get; }
 
-    Priority7 Tertiary { get; }
+    Priority7 Context { get; }
 }
 
 public interface IAccessible
