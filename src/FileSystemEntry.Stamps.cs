@@ -19,6 +19,8 @@ public abstract partial class FileSystemEntry
     DateTime IStamped.Stamp { get => ModifiedUtc; set => ModifiedUtc = value; }
 
     DateTime IMoment.Moment { get => ModifiedUtc; set => ModifiedUtc = value; }
+
+    DateTime? IRenderable.Accessed { get => AccessedUtc; set { if (value.HasValue) AccessedUtc = value.Value; } }
 }
 
 public partial struct FileTimestamps
