@@ -176,6 +176,12 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHol
 		}
 	}
 
+	string INamedKey.Key3 => DisplayName;
+
+	string INamedAlias.Alias => DisplayName;
+
+	string IValueHolder<string>.Value => DisplayName;
+
 	internal FsPath this[int index] => FsPath.JoinStringPart(Source.EntryValue, $"{index}.{Strings.Lookup("")}");
 
 	internal SKBitmap GetCachedSkBitmap(int index, FlagSet size = FlagSet.aicj)

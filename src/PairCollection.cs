@@ -11,6 +11,8 @@ public class PairCollection<T1, T2> : IDefaultable<PairCollection<T1, T2>>, ICom
 
     public static PairCollection<T1, T2> GetEmpty() => Empty;
 
+    static PairCollection<T1, T2> IDefaultable<PairCollection<T1, T2>>.Default => GetEmpty();
+
     public PairCollection(IReadOnlyCollection<(T1, T2)>? first = null, IReadOnlyCollection<(T1, T2)>? second = null)
     {
         this.first = first ?? Array.Empty<(T1, T2)>();

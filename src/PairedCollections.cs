@@ -13,6 +13,8 @@ public class PairedCollections<T1, T2> : IDefaultable<PairedCollections<T1, T2>>
 
     public static PairedCollections<T1, T2> GetEmpty() => Empty;
 
+    static PairedCollections<T1, T2> IDefaultable<PairedCollections<T1, T2>>.Default => GetEmpty();
+
     public PairedCollections(
         IReadOnlyCollection<T1>? firstItems,
         IReadOnlyCollection<T2>? secondItems,

@@ -2,6 +2,6 @@ public sealed class StartupState : TooltipOptions
 {
     public StartupState()
     {
-        Enabled = true;
+        TooltipsEnabled = true;
     }
 }

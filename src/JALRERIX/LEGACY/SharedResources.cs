@@ -1,4 +1,5 @@
 using System.Drawing;
+using Image = System.Drawing.Image;
 namespace JALRERIX.LEGACY;
 
 /// <summary>

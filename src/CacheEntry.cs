@@ -1,0 +1,13 @@
+/// <summary>A remembered answer to a message: the button chosen and whether the message is still shown.</summary>
+public class CacheEntry<T> where T : struct
+{
+    public T ajuo { get; set; }
+
+    public bool ajut { get; set; } = true;
+
+    public void nih(T value, bool hide)
+    {
+        ajuo = value;
+        ajut = !hide;
+    }
+}

@@ -1,0 +1,4 @@
+public partial class RenderingOptions
+{
+	private bool aeir;
+}
