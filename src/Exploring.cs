@@ -17,15 +17,19 @@ public abstract class StringValueBase : SettingsBase2, IAsyncSource
 {
     public virtual string GetStringValue()
     {
-        if (!TryGetStringValue(out string value))
+        if (!TryGetText(out string value))
             return null;
         return value;
     }
 
     public virtual void SetStringValue(string value)
     {
-        ApplyStringValue(value);
+        TrySetText(value);
     }
+
+    public abstract bool TryGetText(out string text);
+
+    public abstract bool TrySetText(string text);
 
     protected StringValueBase()
     {

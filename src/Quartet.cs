@@ -350,6 +350,8 @@ public struct Quartet : IEquatableValue<double>, ICountable, IComposable, IReadO
     IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     public override string ToString() => Summary;
 
+    string ILabeledItem.Label => Summary;
+
     public static bool IsNotEqual(Quartet left, Quartet right) => !IsEqual(left, right);
     public static bool IsEqual(Quartet left, Quartet right) => left.Equals(right);
     public override int GetHashCode()

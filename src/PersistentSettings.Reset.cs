@@ -1,0 +1,20 @@
+public partial class PersistentSettings
+{
+    /// <summary>Puts the settings of the flagged locations (user, roaming, machine) back to their defaults and saves them.</summary>
+    private static void ResetSettings<TPrimary, TUser, TRoaming, TMachine>(StorageLocation flags)
+        where TPrimary : PersistentSettings, IRecordModel, new()
+        where TUser : ServiceKind, IRecordModel, new()
+        where TRoaming : ConfigBase, IRecordModel, new()
+        where TMachine : ConfigurationValidator, IRecordModel, new()
+    {
+        pendingFlags = StorageLocation.None;
+        if (current == null)
+            return;
+        if (FlagHelper.HasFlag(flags, StorageLocation.User))
+            (current.userSettings = new TUser()).SaveSettings();
+        if (FlagHelper.HasFlag(flags, StorageLocation.Roaming))
+            (current.roamingSettings = new TRoaming()).SaveSettings();
+        if (FlagHelper.HasFlag(flags, StorageLocation.Machine))
+            (current.machineSettings = new TMachine()).SaveSettings();
+    }
+}
