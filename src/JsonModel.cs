@@ -6,7 +6,7 @@ using System.Text.Json.Serialization.Metadata;
 /// A model kept as JSON: how it is serialised (resolver, options, strictness), its extra data, and the hooks
 /// around reading and writing it.
 /// </summary>
-public abstract class JsonModel
+public abstract class JsonModel : ObjectBase
 {
     /// <summary>How strictly stored JSON is read.</summary>
     public enum ResultMode
@@ -60,6 +60,10 @@ public abstract class JsonModel
     public virtual void OnDeserialized()
     {
     }
+
+    /// <summary>Sets an enum setting and tells its change.</summary>
+    protected bool SetPropertyRef<T>(ref T field, ref T value, Transformer<T, string> validator, NotifyFlags flags, string propertyName, uint reserved) where T : struct, System.Enum
+        => SetEnumIfChanged(ref field, in value, validator, flags, propertyName, reserved);
 
     /// <summary>Prepares the type's serialisation before first use.</summary>
     public static void Create()
