@@ -13,7 +13,7 @@ public partial class AppSettings3 : ConfigBase
 		}
 		set
 		{
-			this.TrySetWithNotify(ref aehg, value, PropertyFlags.yeg, null, null, default(NotifyFlags), Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+			this.TrySetWithNotify(ref aehg, value, PropertyFlags.yeg, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
 		}
 	}
 
@@ -30,7 +30,7 @@ public partial class AppSettings3 : ConfigBase
 		{
 			PrimaryRange.yel(out var font, out _, out var style);
 			int current = PrimaryStart;
-			if (this.ackh(ref current, value, null, default(NotifyFlags), Strings.Lookup("")))
+			if (this.ackh(ref current, value, null, default(NotifyFlags), global::Strings.Lookup("")))
 			{
 				PrimaryRange = new FontContext(font, Measurement.FromInt(value), style);
 			}
@@ -48,7 +48,7 @@ public partial class AppSettings3 : ConfigBase
 		{
 			PrimaryRange.yel(out var font, out var measurement, out var style);
 			string current = font.allp;
-			if (this.ackj(ref current, value, null, default(NotifyFlags), Strings.Lookup(""), 0))
+			if (this.ackj(ref current, value, null, default(NotifyFlags), global::Strings.Lookup(""), 0))
 			{
 				PrimaryRange = new FontContext(FontDescriptor.yfz(value), measurement, style);
 			}
@@ -64,7 +64,7 @@ public partial class AppSettings3 : ConfigBase
 		}
 		set
 		{
-			this.TrySet(ref aehh, value, null, null, default(NotifyFlags), Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+			this.TrySet(ref aehh, value, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
 		}
 	}
 

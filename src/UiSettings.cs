@@ -51,7 +51,7 @@ public class UiSettings : ServiceKind
         set
         {
             BusExtensions.TrySet(this, ref this.headerStyle, value, null, null, NotifyFlags.None,
-                Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+                global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
 
@@ -65,7 +65,7 @@ public class UiSettings : ServiceKind
         set
         {
             BusExtensions.TrySet(this, ref this.primaryShadow, value, null, null, NotifyFlags.None,
-                Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+                global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
 
@@ -79,7 +79,7 @@ public class UiSettings : ServiceKind
         set
         {
             BusExtensions.TrySet(this, ref this.secondaryShadow, value, null, null, NotifyFlags.None,
-                Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+                global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
 
@@ -93,7 +93,7 @@ public class UiSettings : ServiceKind
         set
         {
             BusExtensions.TrySet(this, ref this.animationSetting, value, null, null, NotifyFlags.None,
-                Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+                global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
 
@@ -120,7 +120,7 @@ public class UiSettings : ServiceKind
         set
         {
             BusExtensions.TrySet(this, ref this.useSystemTheme, value, null, null, NotifyFlags.None,
-                Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+                global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
 
@@ -133,7 +133,7 @@ public class UiSettings : ServiceKind
         }
         set
         {
-            this.SetProperty(ref this.enableHotkeys, value, null, NotifyFlags.None, Strings.Lookup(""));
+            this.SetProperty(ref this.enableHotkeys, value, null, NotifyFlags.None, global::Strings.Lookup(""));
         }
     }
 

@@ -25,14 +25,14 @@ public sealed class UserPreferences : SettingsProvider
 			existingEntry ??= SettingsProvider.LocalDataFolder.abqj(
 				out directory)
 				? directory.SearchFiles(
-					new NameRef(Pattern.All, GlobPattern.FromString(Strings.Lookup(""))), null)
+					new NameRef(Pattern.All, GlobPattern.FromString(global::Strings.Lookup(""))), null)
 					.OrderByDescending(c => c.ModifiedUtc).FirstOrDefault() : null;
 
 			if (existingEntry == null) return false;
 
-			var entities = SettingsProvider.LoadSettings(existingEntry, Strings.Lookup(""));
+			var entities = SettingsProvider.LoadSettings(existingEntry, global::Strings.Lookup(""));
 
-			if (	entities.TryGetValue(Strings.Lookup("InfoRowsShownCount"), out string? entity) &&
+			if (	entities.TryGetValue(global::Strings.Lookup("InfoRowsShownCount"), out string? entity) &&
 					int.TryParse(entity, out int newInt) &&
 					newInt > 0
 				)
@@ -109,10 +109,10 @@ public sealed class UserPreferences : SettingsProvider
 	[JsonPropertyName("NavigationMouseWheelTimeInterval")] public TimeSpan GraphSampleInterval { get; set; } = DateTimeHelpers.Second;
 
 	/// <summary>Gets or sets the setting value for LocFormatDateGraph.</summary>
-	public string LocFormatDateGraph { get; set; } = Strings.Lookup("");
+	public string LocFormatDateGraph { get; set; } = global::Strings.Lookup("");
 
 	/// <summary>Gets or sets the setting value for LocFormatTimeGraph.</summary>
-	public string LocFormatTimeGraph { get; set; } = Strings.Lookup("");
+	public string LocFormatTimeGraph { get; set; } = global::Strings.Lookup("");
 
 	/// <summary>Gets or sets the setting value for LocFormatGraphDynamic.</summary>
 	public bool LocFormatGraphDynamic { get; set; } = true;
@@ -161,7 +161,7 @@ public sealed class UserPreferences : SettingsProvider
 		get
 		{
 			return viewsValueStringFormat ??=
-					FormatTable.GetFormatAt(AppSettings2.AppSettings.ViewsValueDecimalPlaces) + Strings.Lookup("");
+					FormatTable.GetFormatAt(AppSettings2.AppSettings.ViewsValueDecimalPlaces) + global::Strings.Lookup("");
 		}
 
 		private set
@@ -231,7 +231,7 @@ public sealed class UserPreferences : SettingsProvider
 	public Switch2 SortOrder { get; set; }
 
 	/// <summary>Gets or sets the setting value for NumerologyMasterNumbers.</summary>
-	public string NumerologyMasterNumbers { get; set; } = Strings.Lookup("");
+	public string NumerologyMasterNumbers { get; set; } = global::Strings.Lookup("");
 
 	/// <summary>Gets or sets the setting value for NumerologyUseMasterNumbers.</summary>
 	public bool NumerologyUseMasterNumbers { get; set; } = true;
