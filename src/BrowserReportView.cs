@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 
 internal abstract class BrowserReportView : ExportableView
 {
@@ -14,8 +15,8 @@ internal abstract class BrowserReportView : ExportableView
   {
     get
     {
-      saveDialog.Filter = this.Kind == ItemKind.Report ? Strings.Lookup("") : Strings.Lookup("");
-      saveDialog.DefaultExt = this.Kind == ItemKind.Report ? Strings.Lookup("") : Strings.Lookup("");
+      saveDialog.Filter = this.ViewKind == ItemKind.Report ? Strings.Lookup("") : Strings.Lookup("");
+      saveDialog.DefaultExt = this.ViewKind == ItemKind.Report ? Strings.Lookup("") : Strings.Lookup("");
       saveDialog.Title = Strings.Lookup("") + this.StateText;
       saveDialog.FileName = this.DefaultFileName;
       return saveDialog;
@@ -24,7 +25,7 @@ internal abstract class BrowserReportView : ExportableView
 
   internal override bool IsSaveEnabled => false;
 
-  internal override void Save2()
+  internal override void SaveCurrent()
   {
     FileEntry fileEntry = FileDialogHelper.ShowSaveDialog(this.SaveDialog, Strings.Lookup(""), new Environment.SpecialFolder?(Environment.SpecialFolder.MyDocuments), null, Strings.Lookup(""));
     if (fileEntry == null)
@@ -48,13 +49,13 @@ internal abstract class BrowserReportView : ExportableView
 
   internal bool IsBrowserReady => this.Browser.ReadyState == WebBrowserReadyState.Complete;
 
-  internal override bool SupportsPrint => false;
+  internal override bool SupportsPrinting => false;
 
-  internal override bool SupportsSave => true;
+  internal override bool CanSave => true;
 
   internal override bool SupportsPreview => true;
 
-  internal override bool SupportsRefresh => true;
+  internal override bool HasOptionalAction => true;
 
   protected override void OnGetPrintDocument(out PrintDocument printDocument)
   {

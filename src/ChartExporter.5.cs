@@ -72,9 +72,9 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         }
     }
 
-    internal override bool SupportsSaving => true;
+    internal override bool CanSave => true;
 
-    internal override void SaveToFile()
+    internal override void SaveCurrent()
     {
         var sfd = FileDialogHelper.ShowSaveDialog(SaveDialog, "", Environment.SpecialFolder.MyDocuments, null, "");
         if (sfd == null)
@@ -112,11 +112,11 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
             format, AppSettings2.AppSettings.ExportScale, null);
     }
 
-    internal override bool SupportsPdf => true;
+    internal override bool SupportsPreview => true;
 
-    internal override bool SupportsImage => true;
+    internal override bool HasOptionalAction => true;
 
-    internal override bool SupportsPrint => true;
+    internal override bool SupportsPrinting => true;
 
     public override System.Drawing.Printing.PrintDocument PrintableDocument
     {

@@ -114,10 +114,10 @@ internal partial class DocumentPreviewForm : TooltipHostForm
 
     private void closebutton_Click(object sender, EventArgs e)
     {
-        CloseForm();
+        CloseDialog();
     }
                                                                                         
-    protected override void CloseForm()
+    protected override void CloseDialog()
     {
         try
         {
@@ -132,7 +132,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
             openini=null;
             openlog=null;
             opensstimelog=null;
-            base.CloseForm();                
+            base.CloseDialog();                
         }
         catch 
         {                                
@@ -168,7 +168,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
                 return;
             }
         
-        CloseForm();      
+        CloseDialog();      
     }
 
     private void openstimelog()

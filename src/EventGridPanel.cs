@@ -578,13 +578,13 @@ internal class EventGridPanel : GridExportBase
 		}
 	}
 
-	internal override bool SupportsGrouping => true;
+	internal override bool SupportsPreview => true;
 
-	internal override bool SupportsFiltering => true;
+	internal override bool SupportsPrinting => true;
 
 	protected override bool SupportsImageExport => true;
 
-	internal override bool SupportsColumnChooser => true;
+	internal override bool HasOptionalAction => true;
 
 	public override System.Drawing.Printing.PrintDocument PrintableDocument
 	{

@@ -21,7 +21,7 @@ internal abstract partial class GridExportBase
             return r3.GroupCaption;
         return null;
     }
-    internal override bool HasExportSupport => true;
+    internal override bool CanSave => true;
 
     protected void SaveAsText(FileEntry q)
     {
@@ -52,7 +52,7 @@ internal abstract partial class GridExportBase
 #region Export support
 internal abstract partial class GridExportBase
 {
-    internal override void ExportToFile()
+    internal override void SaveCurrent()
     {
         FileEntry file = FileDialogHelper.ShowSaveDialog(SaveDialog, Strings.Lookup(""), Environment.SpecialFolder.MyDocuments, null, Strings.Lookup(""));
         if (file == null) return;

@@ -245,21 +245,21 @@ internal partial class GridPage : GridExportBase {
 
 	#region Export and printing
 
-	internal override bool UsesCustomPainting => true;
+	internal override bool SupportsPreview => true;
 
-	internal override void ExportToFile() {
-		base.ExportToFile();
+	internal override void SaveCurrent() {
+		base.SaveCurrent();
 	}
 
 	protected override bool SupportsImageExport => true;
 
-	internal override void ExportImage() {
-		base.ExportImage();
+	internal override void RunOptional() {
+		base.RunOptional();
 	}
 
-	internal override bool ShowRowNumbers => true;
+	internal override bool HasOptionalAction => true;
 
-	internal override bool AllowFiltering => true;
+	internal override bool SupportsPrinting => true;
 
 	public override PrintDocument PrintableDocument {
 		get {

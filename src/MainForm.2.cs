@@ -32,7 +32,7 @@ public partial class MainForm : ThemedRibbonForm
 			else
 			{
 				ActiveView.Session.VisibleRange = val;
-				ActiveView.RefreshView(userhaschangedtime: true, setelements: false);
+				ActiveView.Reload(userhaschangedtime: true, setelements: false);
 			}
 		}
 	}
@@ -488,7 +488,7 @@ public partial class MainForm : ThemedRibbonForm
 				form.SetZoomSpanSilently(current.Owner.Duration);
 				view.Session.VisibleRange = current.Owner;
 				view.Session.ZoomSpan = current.Interval;
-				view.RefreshView(userhaschangedtime: true, setelements: false);
+				view.Reload(userhaschangedtime: true, setelements: false);
 			}
 			else if (form.CurrentViewKind != current.Settings)
 			{

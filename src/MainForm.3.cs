@@ -52,10 +52,10 @@ public partial class MainForm : ThemedRibbonForm
 		sourceRange = new DateTimeRange(start, end);
 		if (recordHistory && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
 		{
-			view.Session.NavigationHistory.Record(sourceRange, step, view.Identity, ProcessPhase.WorkDate, !isActive);
+			view.Session.NavigationHistory.Record(sourceRange, step, view.ViewKind, ProcessPhase.WorkDate, !isActive);
 		}
 		view.Session.SetViewport(new TimeViewport(sourceRange, step), true);
-		view.Refresh(true, false);
+		view.Reload(true, false);
 		if (isActive)
 		{
 			SetZoomSpanSilently(view.Session.CurrentRange.Duration);
@@ -213,10 +213,10 @@ public partial class MainForm : ThemedRibbonForm
 		}
 		if (recordHistory && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
 		{
-			view.Session.NavigationHistory.Record(new DateTimeRange(view.Session.CurrentRange.Start, view.Session.CurrentRange.End), step, view.Identity, ProcessPhase.SampleStep, !IsActiveView(view));
+			view.Session.NavigationHistory.Record(new DateTimeRange(view.Session.CurrentRange.Start, view.Session.CurrentRange.End), step, view.ViewKind, ProcessPhase.SampleStep, !IsActiveView(view));
 		}
 		view.Session.Step = step;
-		view.Refresh(true, false);
+		view.Reload(true, false);
 	}
 
 	private static void ApplyZoomChange(MainForm form, ValueChangedArgs<TimeSpan> change)

@@ -173,11 +173,11 @@ public partial class MainForm : ThemedRibbonForm
             return;
         }
         ActiveView.Session.Range = range;
-        view.SetDataDirty(true, false);
+        view.Reload(true, false);
         bool isActive = IsActiveView(view);
         if (historylog && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
         {
-            view.Session.History.Record(view.Session.Range, view.Session.Step, view.Kind, ProcessPhase.DateChange, !isActive);
+            view.Session.History.Record(view.Session.Range, view.Session.Step, view.ViewKind, ProcessPhase.DateChange, !isActive);
         }
         if (isActive)
         {
@@ -243,11 +243,11 @@ public partial class MainForm : ThemedRibbonForm
         }
         view.Session.Range = setz.Range;
         view.Session.Step = setz.Step;
-        view.SetDataDirty(true, false);
+        view.Reload(true, false);
         var isActive = IsActiveView(view);
         if (pr && AppSettings2.AppSettings.NavigationHistoryIncludeZoom)
         {
-            view.Session.History.Record(setz.Range, setz.Step, ActiveView.Kind, ProcessPhase.Zoom, !isActive);
+            view.Session.History.Record(setz.Range, setz.Step, ActiveView.ViewKind, ProcessPhase.Zoom, !isActive);
         }
         if (isActive && ylth == Choice2.Percent)
         {
@@ -549,7 +549,7 @@ public partial class MainForm : ThemedRibbonForm
     private void RefreshNavigationView()
     {
         ExportableView view = ActiveView;
-        ItemKind kind = view.Kind;
+        ItemKind kind = view.ViewKind;
         string displayName = EnumAttributes.GetDisplayName<ItemKind>(kind, null);
         ButtonItem viewButton;
         switch (kind)

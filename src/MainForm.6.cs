@@ -64,7 +64,7 @@ public partial class MainForm : ThemedRibbonForm
             return;
         }
 
-        var view = new SeriesCollection(ActiveView.NavigationService, CurrentViewKind);
+        var view = new SeriesCollection(ActiveView.Session, CurrentViewKind);
         CreateView(CurrentViewKind, view);
         DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Rectangle(_popupAnchor.PointToScreen(new Point(0, 0)), _popupAnchor.Size), Gear.Normal);
     }
@@ -73,7 +73,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         PrintDocument printDocument = default;
 
-        if (ActiveView?.MakePreviewOutput(out printDocument) ?? false)
+        if (ActiveView?.TryGetPreviewDocument(out printDocument) ?? false)
         {
             _printPreviewDialog1.Document = printDocument;
             _printPreviewDialog1.ShowDialog();
@@ -84,7 +84,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         PrintDocument printDocument = default;
 
-        if (ActiveView?.MakeOutput(out printDocument) ?? false)
+        if (ActiveView?.TryGetPrintDocument(out printDocument) ?? false)
         {
             var dlg = new PrintDialog
             {
@@ -120,18 +120,18 @@ public partial class MainForm : ThemedRibbonForm
 
     private void RunJgfCommand(object? sender, EventArgs e)
     {
-        ActiveView.Export();
+        ActiveView.TryRunAction();
     }
 
     private void ApplyCheckedFlags(object? sender, EventArgs e)
     {
-        ActiveView.CopyToClipboard(
+        ActiveView.ExportToFile(
             FlagHelper.Set(FlagHelper.Set(FlagHelper.Set(ByteMask.None, _copyResultsMenuItem.Checked, ByteMask.Results), _copyHeaderMenuItem.Checked, ByteMask.Header), _copyRemarkMenuItem.Checked, ByteMask.Remark));
     }
 
     private void RunJgpCommand(object? sender, EventArgs e)
     {
-        ActiveView.Recalculate();
+        ActiveView.RunOptionalAction();
     }
 
     private void SetModeFromSelection(object? sender, EventArgs e)
@@ -151,8 +151,8 @@ public partial class MainForm : ThemedRibbonForm
             slot = Slot.First;
         }
 
-        ActiveView.NavigationService.Config.TrendScale = slot;
-        ApplyTrendScale(ActiveView.NavigationService.Config.ValueFormat, slot);
+        ActiveView.Session.Config.TrendScale = slot;
+        ApplyTrendScale(ActiveView.Session.Config.ValueFormat, slot);
     }
 
     private void ToggleOptionCp(object? sender, EventArgs e)
@@ -160,7 +160,7 @@ public partial class MainForm : ThemedRibbonForm
         _showGridBandsButton.Checked = !_showGridBandsButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowGridBands = _showGridBandsButton.Checked;
+            ActiveView.Session.Config.ShowGridBands = _showGridBandsButton.Checked;
         }
     }
 
@@ -169,7 +169,7 @@ public partial class MainForm : ThemedRibbonForm
         _showAxisTitlesButton.Checked = !_showAxisTitlesButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowAxisTitles = _showAxisTitlesButton.Checked;
+            ActiveView.Session.Config.ShowAxisTitles = _showAxisTitlesButton.Checked;
         }
     }
 
@@ -180,37 +180,37 @@ public partial class MainForm : ThemedRibbonForm
 
         if (item.Name == "asq")
         {
-            ActiveView.NavigationService.Config.SmoothCurves = item.Checked;
+            ActiveView.Session.Config.SmoothCurves = item.Checked;
             return;
         }
 
         if (item.Name == "ast")
         {
-            ActiveView.NavigationService.Config.ShowMinorTicks = item.Checked;
+            ActiveView.Session.Config.ShowMinorTicks = item.Checked;
             return;
         }
 
         if (item.Name == "asr")
         {
-            ActiveView.NavigationService.Config.ShowTooltips = item.Checked;
+            ActiveView.Session.Config.ShowTooltips = item.Checked;
             return;
         }
 
         if (item.Name == Strings.Lookup(""))
         {
-            ActiveView.NavigationService.Config.ShowLegend = item.Checked;
+            ActiveView.Session.Config.ShowLegend = item.Checked;
             return;
         }
 
         if (item.Name == Strings.Lookup(""))
         {
-            ActiveView.NavigationService.Config.ShowMarkers = item.Checked;
+            ActiveView.Session.Config.ShowMarkers = item.Checked;
             return;
         }
 
         if (item.Name == Strings.Lookup(""))
         {
-            ActiveView.NavigationService.Config.ShowDataLabels = item.Checked;
+            ActiveView.Session.Config.ShowDataLabels = item.Checked;
         }
     }
 
@@ -221,19 +221,19 @@ public partial class MainForm : ThemedRibbonForm
 
         if (item.Name == "atf")
         {
-            ActiveView.NavigationService.Config.ShowTrendRange = item.Checked;
+            ActiveView.Session.Config.ShowTrendRange = item.Checked;
             return;
         }
 
         if (item.Name == "ate")
         {
-            ActiveView.NavigationService.Config.ShowTrendArea = item.Checked;
+            ActiveView.Session.Config.ShowTrendArea = item.Checked;
             return;
         }
 
         if (item.Name == "ath")
         {
-            ActiveView.NavigationService.Config.ShowTrendMarkers = item.Checked;
+            ActiveView.Session.Config.ShowTrendMarkers = item.Checked;
         }
     }
 
@@ -244,7 +244,7 @@ public partial class MainForm : ThemedRibbonForm
             return;
         }
 
-        TrendViewSettings settings = ActiveView.NavigationService.Config;
+        TrendViewSettings settings = ActiveView.Session.Config;
         Transform transform;
 
         var name = (sender as ButtonItem)?.Name?.ToLowerInvariant();
@@ -278,7 +278,7 @@ public partial class MainForm : ThemedRibbonForm
         _showBaselineButton.Checked = !_showBaselineButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowBaseline = _showBaselineButton.Checked;
+            ActiveView.Session.Config.ShowBaseline = _showBaselineButton.Checked;
         }
     }
 
@@ -287,7 +287,7 @@ public partial class MainForm : ThemedRibbonForm
         _showZeroLineButton.Checked = !_showZeroLineButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowZeroLine = _showZeroLineButton.Checked;
+            ActiveView.Session.Config.ShowZeroLine = _showZeroLineButton.Checked;
         }
     }
 
@@ -295,7 +295,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.PointStyle = DisplayMode.Dot;
+            ActiveView.Session.Config.PointStyle = DisplayMode.Dot;
         }
     }
 
@@ -303,7 +303,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.PointStyle = DisplayMode.Square;
+            ActiveView.Session.Config.PointStyle = DisplayMode.Square;
         }
     }
 
@@ -311,7 +311,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowPointLabels = _showPointLabelsButton.Checked;
+            ActiveView.Session.Config.ShowPointLabels = _showPointLabelsButton.Checked;
         }
     }
 
@@ -334,14 +334,14 @@ public partial class MainForm : ThemedRibbonForm
             scale = 4;
         }
 
-        ActiveView.NavigationService.Config.MarkerSize = scale;
+        ActiveView.Session.Config.MarkerSize = scale;
     }
 
     private void SetDisplayModeFour(object? sender, EventArgs e)
     {
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.PointStyle = DisplayMode.Diamond;
+            ActiveView.Session.Config.PointStyle = DisplayMode.Diamond;
         }
     }
 
@@ -552,7 +552,7 @@ public partial class MainForm : ThemedRibbonForm
         _showGridLinesButton.Checked = !_showGridLinesButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowGridLines = _showGridLinesButton.Checked;
+            ActiveView.Session.Config.ShowGridLines = _showGridLinesButton.Checked;
         }
     }
 
@@ -561,7 +561,7 @@ public partial class MainForm : ThemedRibbonForm
         _showHighlightsButton.Checked = !_showHighlightsButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowHighlights = _showHighlightsButton.Checked;
+            ActiveView.Session.Config.ShowHighlights = _showHighlightsButton.Checked;
         }
     }
 
@@ -579,7 +579,7 @@ public partial class MainForm : ThemedRibbonForm
         _showAverageLineButton.Checked = !_showAverageLineButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.ShowAverageLine = _showAverageLineButton.Checked;
+            ActiveView.Session.Config.ShowAverageLine = _showAverageLineButton.Checked;
         }
     }
 
@@ -588,7 +588,7 @@ public partial class MainForm : ThemedRibbonForm
         _trendNextToValueButton.Checked = !_trendNextToValueButton.Checked;
         if (HasActiveView)
         {
-            ActiveView.NavigationService.Config.TrendNextToValue = _trendNextToValueButton.Checked;
+            ActiveView.Session.Config.TrendNextToValue = _trendNextToValueButton.Checked;
         }
     }
 

@@ -82,7 +82,7 @@ public class TooltipHostForm : StatusView
         GlobalSettings.ComposeTooltip(sender, e);
     }
 
-    protected virtual void Button1_Click()
+    protected virtual void CloseDialog()
     {
         this.Close();
         ((Form)MainForm.Instance).Activate();

@@ -322,7 +322,7 @@ internal partial class SchedulePanel : GridExportBase
         }
     }
 
-    internal override bool SupportsFiltering
+    internal override bool SupportsPrinting
     {
         get
         {
@@ -330,7 +330,7 @@ internal partial class SchedulePanel : GridExportBase
         }
     }
 
-    internal override bool SupportsGrouping
+    internal override bool SupportsPreview
     {
         get
         {
@@ -338,7 +338,7 @@ internal partial class SchedulePanel : GridExportBase
         }
     }
 
-    internal override bool SupportsExport
+    internal override bool HasOptionalAction
     {
         get
         {

@@ -15,24 +15,16 @@ internal partial class ScheduleView : ExportableView
         calendarInfo.SaveAsXml(entry.PathText, (Infragistics.Win.UltraWinSchedule.CalendarInfoCategories)4);
     }
 
-    override internal void ShowSaveDialog()
+    override internal void SaveCurrent()
     {
         SaveByExtension(SaveDialog, activeView);
     }
 
-    override internal void __nf7ceab02b224d0ad7b34c956()
+    override internal void RunOptional()
     {
     }
 
-    override internal bool AllowsSave
-    {
-        get
-        {
-            return true;
-        }
-    }
-
-    override internal bool AllowsPrint
+    override internal bool CanSave
     {
         get
         {
@@ -40,7 +32,15 @@ internal partial class ScheduleView : ExportableView
         }
     }
 
-    override internal bool AllowsCopy
+    override internal bool SupportsPrinting
+    {
+        get
+        {
+            return true;
+        }
+    }
+
+    override internal bool HasOptionalAction
     {
         get
         {
@@ -48,7 +48,7 @@ internal partial class ScheduleView : ExportableView
         }
     }
 
-    override internal bool AllowsExport
+    override internal bool SupportsPreview
     {
         get
         {

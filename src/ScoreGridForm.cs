@@ -18,7 +18,7 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
         this.suspendRefresh = false;
     }
 
-    public override global::ItemKind Kind
+    public override global::ItemKind ViewKind
     {
         get
         {

@@ -58,7 +58,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 
 	private LabelX messageLabel;
 
-	public override ItemKind ItemKind => ItemKind.ActiveIngredient;
+	public override ItemKind ViewKind => ItemKind.ActiveIngredient;
 
 	internal override bool IsSaveEnabled => false;
 
@@ -77,7 +77,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 		jcy = false;
 	}
 
-	protected override DataTable __n99cec29d1a32507fbea84975()
+	protected override DataTable CreateTable()
 	{
 		var table = new DataTable();
 		table.Columns.Add(new DataColumn("", typeof(KeyedValue<string, int>)));

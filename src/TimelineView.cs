@@ -884,23 +884,23 @@ internal partial class TimelineView : ExportableView
 		return new ScopeStamp(GetEntry(c), MarketFormatting.ToUtcRange(GetRange(c)));
 	}
 
-	internal override void ExportTimeline()
+	internal override void SaveCurrent()
 	{
 		SaveByExtension(SaveDialog, timeline);
 	}
 
-	internal override void PrintView()
+	internal override void RunOptional()
 	{
 		PrintControl(timeline);
 	}
 
-	internal override bool CanExport => true;
+	internal override bool CanSave => true;
 
-	internal override bool CanPrint2 => true;
+	internal override bool SupportsPrinting => true;
 
-	internal override bool CanCopy => true;
+	internal override bool SupportsPreview => true;
 
-	internal override bool CanRefresh => true;
+	internal override bool HasOptionalAction => true;
 
 	static TimelineView()
 	{

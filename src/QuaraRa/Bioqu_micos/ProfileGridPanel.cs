@@ -1,6 +1,4 @@
 using QuaraRa.Bioquímicos.Gráficos;
-using QuaraRa.Bioquímicos.Gráficos.Chart;
-using QuaraRa.Controles;
 using DevComponents.DotNetBar;
 using Janus.Windows.GridEX;
 using System;
@@ -18,8 +16,6 @@ using System.Windows.Forms;
 using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
 using Image = System.Drawing.Image;
 
-namespace QuaraRa.Bioquímicos
-{
   internal abstract partial class ProfileGridPanel : GridExportBase
   {
 
@@ -107,14 +103,14 @@ namespace QuaraRa.Bioquímicos
       else
       {
         this.SetStatusMessage(true);
-        this.jcz = this.__n99cec29d1a32507fbea84975();
+        this.jcz = this.CreateTable();
         this.jcz.Rows.Clear();
         this.selectedProfileId = -1;
-        this.__n7adb84050a27b2049f34b809();
+        this.FillRows();
         this.grid2.DataSource = (object) this.jcz;
         this.grid2.RetrieveStructure();
         this.grid2.RootTable.AllowAddNew = Janus.Windows.GridEX.InheritableBoolean.False;
-        this.__nd6d2729cbc0573bd1cd963ab();
+        this.ConfigureColumns();
         this.ApplyGrouping();
         this.ApplyGridDefaults();
         this.isLoading2 = flag;
@@ -251,21 +247,21 @@ namespace QuaraRa.Bioquímicos
       }
     }
 
-    internal override void ExportToFile()
+    internal override void SaveCurrent()
     {
-      base.ExportToFile();
+      base.SaveCurrent();
     }
 
-    internal override void __nf7ceab02b224d0ad7b34c956()
+    internal override void RunOptional()
     {
-      base.__nf7ceab02b224d0ad7b34c956();
+      base.RunOptional();
     }
 
-    internal override bool SupportsGrouping => true;
+    internal override bool SupportsPreview => true;
 
-    internal override bool SupportsSorting => true;
+    internal override bool HasOptionalAction => true;
 
-    internal override bool SupportsFiltering => true;
+    internal override bool SupportsPrinting => true;
 
     public override PrintDocument PrintableDocument
     {
@@ -276,4 +272,3 @@ namespace QuaraRa.Bioquímicos
       }
     }
   }
-}
