@@ -19,6 +19,8 @@ public class DelegateEqualityComparer<T> : IEqualityComparerAdapter<T>, IEqualit
    private readonly Func<T, T, bool> equals;
    private readonly Func<T, int> hash;
 
+   public DelegateEqualityComparer(Func<T, T, bool> equals, Func<T, int> hash) => (this.equals, this.hash) = (equals, hash);
+
    public bool Equals(T x, T y) => equals(x, y);
 
    public int GetHashCode(T obj) => hash(obj);

@@ -239,6 +239,10 @@ public enum FlagSet : uint
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Default = Size48, // the size IconItem.FindIcon and the bitmap loaders take unless told
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    TipIcon = Size48, // the icon of a value tooltip (TimelineView passes Size48 for the same tip)
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask10 = 4718664u,

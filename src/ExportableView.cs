@@ -16,10 +16,10 @@ abstract partial class ExportableView
         }
 
         this.Click += this.FocusView;
-        this.Session.Config.RefreshRequested += this.FlushPending;
-        this.Session.Config.ActionRequested += this.HandleActionRequested;
-        this.Session.Config.AlternateActionRequested += this.HandleAlternateActionRequested;
-        this.Session.Config.DefaultActionRequested += this.HandleDefaultActionRequested;
+        this.Session.Config.ViewOptionsChanged += this.FlushPending;
+        this.Session.Config.LayoutChanged += this.HandleActionRequested;
+        this.Session.Config.DataChanged += this.HandleAlternateActionRequested;
+        this.Session.Config.ModeChanged += this.HandleDefaultActionRequested;
         this.RebuildCatalog();
     }
 

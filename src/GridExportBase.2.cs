@@ -42,7 +42,7 @@ internal abstract partial class GridExportBase
                 ? $@"Data Files|{xAext.TabElement}|Comma-separated Values files|{xAext.CsvElem}|JSON Files|{xAext.JsonElement}|PNG Image|{xAext.PngElement}"
                 : $@"Data Files|{xAext.TabElement}|Comma-separated Values files|{xAext.CsvElem}|JSON Files|{xAext.JsonElement}";
             saveFileDialog.Title = $@"Save {StateText}";
-            saveFileDialog.FileName = TheOperationShortExportSource;
+            saveFileDialog.FileName = DefaultFileName;
             return saveFileDialog;
         }
     }

@@ -7,6 +7,15 @@ internal abstract partial class GridExportBase
     protected GridEX grid2;
     protected bool isLoading2;
 
+    /// <summary>The extensions (without the dot) of the formats a grid saves to: tab- and comma-separated values, JSON text, PNG picture.</summary>
+    private static class xAext
+    {
+        internal const string TabElement = "tsv";
+        internal const string CsvElem = "csv";
+        internal const string JsonElement = "json";
+        internal const string PngElement = "png";
+    }
+
     /// <param name="hoverHighlight">Whether the cell under the mouse is highlighted (<see cref="CanHighlightCell"/>).</param>
     protected GridExportBase(SeriesCollection session, GridEX grid, Grade2 capabilities, bool hoverHighlight, Size? size = null)
         : base(session, capabilities, size)

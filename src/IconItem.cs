@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILabeledItem, IEditionTiered, IFallbackText {
 	
@@ -380,6 +381,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
             return StartMonth * 100 + StartDay;
         }
     }
+
+    string INamedKey.Key3 => Key;
+
+    string ILabeledItem.Label => Key;
 
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {

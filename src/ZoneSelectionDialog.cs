@@ -476,7 +476,7 @@ public partial class ZoneSelectionDialog : TooltipHostForm
     TableLayoutPanel layoutPanel;
     ButtonX cancelButton;
     ButtonX okButton;
-    GlobalSettings styleManager;
+    StyledToolTip styleManager;
     Bar toolBar;
     ButtonItem openItem;
     ButtonItem saveItem;
@@ -511,7 +511,7 @@ public partial class ZoneSelectionDialog : TooltipHostForm
         searchLabelItem = new LabelItem ();
         searchBoxItem = new TextBoxItem ();
         statusLabelItem = new LabelItem ();
-        styleManager = new GlobalSettings ();
+        styleManager = new StyledToolTip ();
         ((ISupportInitialize) grid).BeginInit ();
         bottomPanel.SuspendLayout ();
         ((ISupportInitialize) timeZoneEditor).BeginInit ();

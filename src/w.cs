@@ -276,10 +276,10 @@ abstract partial class ExportableView : ActivatableView
     {
         if (disposing)
         {
-            this.Session.Config.RefreshRequested -= this.FlushPending;
-            this.Session.Config.ActionRequested -= this.HandleActionRequested;
-            this.Session.Config.AlternateActionRequested -= this.HandleAlternateActionRequested;
-            this.Session.Config.DefaultActionRequested -= this.HandleDefaultActionRequested;
+            this.Session.Config.ViewOptionsChanged -= this.FlushPending;
+            this.Session.Config.LayoutChanged -= this.HandleActionRequested;
+            this.Session.Config.DataChanged -= this.HandleAlternateActionRequested;
+            this.Session.Config.ModeChanged -= this.HandleDefaultActionRequested;
         }
 
         base.Dispose(disposing);
