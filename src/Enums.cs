@@ -16,6 +16,13 @@ public enum ResizeCursor : byte
     VerticalSouth = 1,
     [Border("", "", "", '↕', "", "", "", default(ByteKind))]
     VerticalBoth = 1,
+    // The page orientations the views print with (SetPageOrientation): a horizontal page is landscape, a vertical one portrait.
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Landscape = Horizontal,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Portrait = Vertical,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    OriginalSize = 2,
 }
 
 public enum StyleFlags : byte

@@ -21,6 +21,7 @@ internal class EventGridPanel : GridExportBase
 	private System.Windows.Forms.ImageList imageList;
 
 	private GridEXPrintDocument printDocument;
+	private bool suppressRefresh = true;
 
 	private static void LoadIcons()
 	{
@@ -203,7 +204,7 @@ internal class EventGridPanel : GridExportBase
 					}
 					var row = table.NewRow();
 					var span = ev4.GetRange(dt2, dt, null);
-					string timeLine = bv.dim(ev4, dt2, gr2, span.CurrentValue, span.TargetValue);
+					string timeLine = TextFormatter.dim(ev4, dt2, gr2, span.CurrentValue, span.TargetValue);
 					MeasurementCell item = new MeasurementCell(ev4, kind, DateTimeRange.FromPoint(dt2), gr2, span, timeLine);
 					row[Strings.Lookup("嵍")] = (row[Strings.Lookup("嵌")] = MarketFormatting.ToLocalTime(dt2));
 					row[Strings.Lookup("媁")] = $"{ev4.Name} {caption}{Strings.Lookup("")}{source}";
@@ -245,7 +246,7 @@ internal class EventGridPanel : GridExportBase
 						break;
 					}
 					var row = table.NewRow();
-					string cnt = ((kind == (ByteMask)14) ? bv.dit(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : ((kind != (ByteMask)224) ? ((kind != (ByteMask)131) ? ((kind == (ByteMask)56) ? bv.diw(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : null) : bv.div(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)) : bv.diu(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)));
+					string cnt = ((kind == (ByteMask)14) ? TextFormatter.dit(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : ((kind != (ByteMask)224) ? ((kind != (ByteMask)131) ? ((kind == (ByteMask)56) ? TextFormatter.diw(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : null) : TextFormatter.div(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)) : TextFormatter.diu(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)));
 					MeasurementCell item = new MeasurementCell(ev4, kind, dtcond, gr2, null, cnt);
 					row[Strings.Lookup("媐")] = MarketFormatting.ToLocalTime(dtcond.Start);
 					row[Strings.Lookup("媑")] = MarketFormatting.ToLocalTime(dtcond.End);
@@ -591,7 +592,7 @@ internal class EventGridPanel : GridExportBase
 		get
 		{
 			bool tagVisible = grid2.RootTable?.Columns[Strings.Lookup("媷")]?.Visible == true;
-			jgt(printDocument, tagVisible ? (ResizeCursor)0 : (ResizeCursor)1);
+			SetPageOrientation(printDocument, tagVisible ? (ResizeCursor)0 : (ResizeCursor)1);
 			printDocument.ExpandFarColumn = false;
 			printDocument.FitColumns = (FitColumnsMode)2;
 			return printDocument;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
 using Control = System.Windows.Forms.Control;
 
@@ -72,6 +73,17 @@ abstract partial class ExportableView
             c.DrawToBitmap(b, new Rectangle(0, 0, b.Width, b.Height));
             Clipboard.SetImage(b);
         }
+    }
+
+    /// <summary>Turns the printed page: horizontal is landscape, vertical portrait; <see cref="ResizeCursor.OriginalSize"/> keeps the document's own setting.</summary>
+    protected static void SetPageOrientation(PrintDocument document, ResizeCursor orientation)
+    {
+        if (document == null || orientation == ResizeCursor.OriginalSize)
+        {
+            return;
+        }
+
+        document.DefaultPageSettings.Landscape = orientation == ResizeCursor.Horizontal;
     }
 
     protected void ReportError(Exception ex)

@@ -13,4 +13,8 @@ partial class GridPage
 {
 	private System.ComponentModel.Container components;
 	private ImageList entryImages;
+	private GridEXPrintDocument printDocument;
+	private Cycle2[] cycles;
+	private bool isBuilding;
+	private Point menuPoint;
 }

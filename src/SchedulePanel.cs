@@ -89,7 +89,7 @@ internal partial class SchedulePanel : GridExportBase
     {
         get
         {
-            PrintPreview(printDocument, ResizeCursor.OriginalSize);
+            SetPageOrientation(printDocument, ResizeCursor.OriginalSize);
             return printDocument;
         }
     }

@@ -83,7 +83,7 @@ internal partial class ScheduleView : ExportableView
             }
 
             document.PrintStyle = printStyle;
-            jgt(printDocument, UsesMonthView ? ResizeCursor.Horizontal : ResizeCursor.Vertical);
+            SetPageOrientation(printDocument, UsesMonthView ? ResizeCursor.Horizontal : ResizeCursor.Vertical);
             printDocument.WeeklyLayoutStyle = Session.Config.ajcn ? (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)1 : (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)2;
             if (UsesMonthView)
             {

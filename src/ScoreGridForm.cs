@@ -67,9 +67,9 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
                 row[global::Strings.Lookup("\0\0")] = source.Id2;
                 row[global::Strings.Lookup("\0\0")] = new global::KeyedValue<string, int>(source.Name, source.Id2);
                 row[global::Strings.Lookup("\0\0")] = entry.Id2;
-                if (i == 0 && this.firstEntryId == -1)
+                if (i == 0 && this.selectedProfileId == -1)
                 {
-                    this.firstEntryId = entry.Id2;
+                    this.selectedProfileId = entry.Id2;
                 }
 
                 row[global::Strings.Lookup("\0")] = entry.Name;

@@ -74,7 +74,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 		FlushPending();
 		grid2.ResumeLayout(true);
 		isLoading2 = false;
-		jcy = false;
+		suspendRefresh = false;
 	}
 
 	protected override DataTable CreateTable()
@@ -101,13 +101,13 @@ internal sealed class SummaryView : ProfileGridPanel {
 	{
 		var anchorDate = Session.Anchor.akxv;
 		var step = Session.Step;
-		for (int index = 0, last = jcx.Length - 1; index <= last; index++) {
-			var entry = DiaryEntry.fsx[jcx[index]];
+		for (int index = 0, last = selectedEntryIds.Length - 1; index <= last; index++) {
+			var entry = DiaryEntry.fsx[selectedEntryIds[index]];
 			if (index == 0) {
-				jdj = entry.Id2;
+				selectedProfileId = entry.Id2;
 			}
 
-			var row = jcz.NewRow();
+			var row = dataTable.NewRow();
 			row[""] = new KeyedValue<string, int>(entry.Name, entry.Id2);
 			row[""] = entry.Id2;
 			row[""] = (entry.Category).GetDisplayName();
@@ -130,7 +130,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			var average = current / Session.Targets.Count;
 			row[""] = average;
 			row[""] = new Triple<double>(previous / Session.Targets.Count, average, target / Session.Targets.Count);
-			jcz.Rows.Add(row);
+			dataTable.Rows.Add(row);
 		}
 	}
 
@@ -212,7 +212,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			}
 		}
 
-		if (grid2.RootTable.Columns.Count != jcz.Columns.Count || e.Row.RowType != RowType.Record) {
+		if (grid2.RootTable.Columns.Count != dataTable.Columns.Count || e.Row.RowType != RowType.Record) {
 			return;
 		}
 

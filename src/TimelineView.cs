@@ -698,12 +698,12 @@ internal partial class TimelineView : ExportableView
 			return;
 		}
 		ChartHost2<int> mousePositionFrom = ChartHost2<int>.Inflate(PointConverter.ToPair(timeline.PointToScreen(e.Location)), 20);
-		if (!tipThrottle.ShouldShow(mousePositionFrom))
+		if (!tipThrottle.SetIfChanged(mousePositionFrom))
 		{
 			return;
 		}
 		TimeLineItem timeLineItem = timeline.GetItemAt(e.Location);
-		if (timeLineItem == null || !hoverTracker.TryChange(timeLineItem, out var old))
+		if (timeLineItem == null || !hoverTracker.ReplaceValue(timeLineItem, out var old))
 		{
 			return;
 		}

@@ -49,7 +49,7 @@ using Image = System.Drawing.Image;
     protected ProfileGridPanel(SeriesCollection session, Janus.Windows.GridEX.GridEX grid, Size? size = null)
       : base(session, grid, Grade2.aifp, true, size)
     {
-      jcy = true;
+      suspendRefresh = true;
       selectedProfileId = -1;
       LoadStatusIcons();
       grid.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.False;
@@ -93,9 +93,9 @@ using Image = System.Drawing.Image;
       this.isLoading2 = true;
       this.SaveGroupSettings();
       this.grid2.DataSource = (object) null;
-      this.jcx = (int[]) null;
+      this.selectedEntryIds = (int[]) null;
       this.LoadProfileRows();
-      if (this.jcx == null || this.jcx.Length == 0)
+      if (this.selectedEntryIds == null || this.selectedEntryIds.Length == 0)
       {
         this.SetStatusMessage(false, Strings.Lookup("") + this.SelectedProfileName + Strings.Lookup(""));
         this.isLoading2 = flag;
@@ -103,11 +103,11 @@ using Image = System.Drawing.Image;
       else
       {
         this.SetStatusMessage(true);
-        this.jcz = this.CreateTable();
-        this.jcz.Rows.Clear();
+        this.dataTable = this.CreateTable();
+        this.dataTable.Rows.Clear();
         this.selectedProfileId = -1;
         this.FillRows();
-        this.grid2.DataSource = (object) this.jcz;
+        this.grid2.DataSource = (object) this.dataTable;
         this.grid2.RetrieveStructure();
         this.grid2.RootTable.AllowAddNew = Janus.Windows.GridEX.InheritableBoolean.False;
         this.ConfigureColumns();
@@ -166,11 +166,11 @@ using Image = System.Drawing.Image;
             ((IDeferredRunner) ThemeDefaults.DefaultTheme).Invoke((Action) (() => AccessChecker.ofh(ProductCatalog.ProductDefinitions.BaseSetting, Priority.aize, default(AccessOptions))), default(DigitSymbol?), default(CancellationToken))))));
       }
       int length = Math.Min(((InternalDataCollectionBase) dataTable.Rows).Count, ajau);
-      this.jcx = new int[length];
+      this.selectedEntryIds = new int[length];
       int index = 0;
       while (index < length)
       {
-        this.jcx[index] = LegacyDataImporter.ToIntOrDefault(dataTable.Rows[index][0], 0);
+        this.selectedEntryIds[index] = LegacyDataImporter.ToIntOrDefault(dataTable.Rows[index][0], 0);
         checked { ++index; }
       }
     }
@@ -267,7 +267,7 @@ using Image = System.Drawing.Image;
     {
       get
       {
-        this.jgt(this.printDocument, default(ResizeCursor));
+        this.SetPageOrientation(this.printDocument, default(ResizeCursor));
         return (PrintDocument) this.printDocument;
       }
     }
