@@ -9,4 +9,16 @@ internal partial class CellNoteForm
     private DevComponents.DotNetBar.ButtonX Ok_Button;
 
     private DevComponents.DotNetBar.ButtonX Cancel_Button;
+
+    private MeasurementCell cell;
+
+    private bool textSelected;
+
+    /// <summary>Shows the note of the cell.</summary>
+    internal void Bind(MeasurementCell value)
+    {
+        cell = value;
+        textSelected = false;
+        LoadText();
+    }
 }

@@ -130,7 +130,7 @@ static class DateTimeHelper {
 
   static internal void SetDockItemsPinned(bool bForce = false) {
     foreach ((ExportableView view, DockContainerItem tab) in MainForm.Instance.ViewPairs)
-      view.Refresh(true, bForce);
+      view.Reload(true, bForce);
   }
 
   /// <summary>Посчитать смещение времени из TimeZone</summary>

@@ -518,7 +518,7 @@ internal class PageNavigator : ActivatableView
 			if (!view.Session.Activities.Remove(seq))
 				continue;
 			if (didnt_update_tooltips)
-				view.RefreshTitle(true, false);
+				view.Reload(true, false);
 		}
 	}
 
