@@ -38,6 +38,10 @@ public readonly struct EnumEntry<TEnum> : IEquatableValue<TEnum>, IEmitter<strin
 
     public string DisplayName => Attribute?.Name ?? Field.Name;
 
+    string INamedKey.Key3 => Key;
+
+    string ILabeledItem.Label => DisplayName;
+
     public string? Description => Attribute?.Description;
 
     public bool Equals (EnumEntry<TEnum> other) {

@@ -307,6 +307,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		init { key = value; }
 	}
 
+	string INamedKey.Key3 => Key;
+
+	string ILabeledItem.Label => Key;
+
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }

@@ -41,6 +41,8 @@ public struct PageValue : IEquatableValue<double>, ILabeledItem, IEditionTiered,
 
     public string Label5 => (HasPage ? Page.Name + ": " : "") + Trend;
 
+    string ILabeledItem.Label => Label5;
+
     public string Trend
     {
         get

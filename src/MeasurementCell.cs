@@ -94,6 +94,10 @@ internal class MeasurementCell : ILabeledAlias, ILabeledItem, IEditionTiered, ID
   [JsonPropertyName("")]
   public string Label3 { get; set; }
 
+  string ILabeledItem.Label => Label3;
+
+  string ILabeledAlias.LabelAlias => Label3;
+
   public bool HasDetails =>
     (Kind == Stage2.Value && MarketFormatting.IsCombinedFlag(Format)) ||
     (Kind == Stage2.Moment && Range.Zone == EntryCategory.Highlight) ||

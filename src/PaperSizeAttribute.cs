@@ -27,6 +27,7 @@ public sealed class PaperSizeAttribute : Attribute, INamedKey, IDefaultable2, IR
         get => displayName;
         init => displayName = StringParser.Normalize(value);
     }
+    string INamedKey.Key3 => Name;
     [JsonPropertyName("")]
     public int Width { get; init; }
     public Measurement WidthValue

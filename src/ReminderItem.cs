@@ -32,6 +32,10 @@ public class ReminderItem : ICacheOptions
     [JsonPropertyName("")]
     public TimeSpan Interval { get => interval; set => interval = value; }
 
+    DateTimeRange ICacheOptions.Expiry { get => Owner; set => Owner = value; }
+
+    TimeSpan ICacheOptions.Timeout { get => Interval; set => Interval = value; }
+
     internal ItemKind Settings { get => settings; set => settings = value; }
 
     internal ProcessPhase Options { get => options; set => options = value; }

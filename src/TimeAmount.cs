@@ -13,6 +13,8 @@ public readonly record struct TimeAmount : IComposable, IDefaultable<TimeAmount>
 
 	public static TimeAmount GetZero() => zero;
 
+	static TimeAmount IDefaultable<TimeAmount>.Default => GetZero();
+
 	public TimeAmount(int years, IEnumerable<long> values, FileSize? offset = default)
 	{
 		Years = years;

@@ -28,6 +28,10 @@ public struct TimeViewport : ICacheOptions, IEquatable<TimeViewport>
         set => step = value;
     }
 
+    DateTimeRange ICacheOptions.Expiry { get => Range; set => Range = value; }
+
+    TimeSpan ICacheOptions.Timeout { get => Step; set => Step = value; }
+
     public int Count => (int)(Range.DurationTicks / Step.Ticks + 1L);
 
     internal TimeViewport ApplyMouseWheel(int delta, bool withCtrl = false)

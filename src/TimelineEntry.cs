@@ -30,6 +30,8 @@ public struct TimelineEntry : INamedKey, IDefaultable2, ICacheable, IEquatable<T
         init => name = value;
     }
 
+    string INamedKey.Key3 => Name;
+
     [JsonPropertyName("")]
     public DateTime Date
     {
