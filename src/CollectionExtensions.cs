@@ -91,26 +91,26 @@ public static class CollectionExtensions
         var join = EnumerableExtensions.FullOuterJoinBy<T0, T1, T1>(target, source, keySelector, key => key, comparer);
         if (onMatched != null)
         {
-            foreach (var pair in join.ajkx)
+            foreach (var pair in join.Pairs)
             {
                 var existing = pair.Item1;
-                onMatched(existing, join.ajla);
+                onMatched(existing, join.Flags);
             }
         }
-        if (join.ajkv.Count > 0)
+        if (join.FirstItems.Count > 0)
         {
             if (onRemoved != null)
             {
-                foreach (var removed in join.ajkv)
+                foreach (var removed in join.FirstItems)
                 {
-                    onRemoved(removed, join.ajla);
+                    onRemoved(removed, join.Flags);
                 }
             }
-            RemoveItemsFrom<T0>(target, join.ajkv, null, false, true);
+            RemoveItemsFrom<T0>(target, join.FirstItems, null, false, true);
         }
 
-        source = join.ajkw;
-        AddItemsTo<T0>(target, source.Select(item => factory(item, join.ajla)), false);
+        source = join.SecondItems;
+        AddItemsTo<T0>(target, source.Select(item => factory(item, join.Flags)), false);
         return target;
     }
 }

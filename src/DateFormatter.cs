@@ -140,4 +140,27 @@ public static class DateFormatter
         unit is { }
             ? value.ToString(format, provider) + separator + unit + (value is 1 or -1 ? "" : "s")
             : value.ToString(format, provider);
+
+    /// <summary>
+    /// Formats the components of a tuple-like value, each optionally preceded by its name, between a prefix and a suffix.
+    /// </summary>
+    /// <returns>The formatted string, or __<c>null</c>__ if the value has no components.</returns>
+    public static string? Format<TSelf, T>(TSelf value, IFormatProvider? provider, FormatOptions options, string? separator, string? nameSeparator,
+        string? prefix, string? suffix, bool useComponentNames, string? format, string[]? names, int reserved)
+        where TSelf : IPairedTuple<TSelf, T>
+    {
+        if (value.Length == 0)
+            return null;
+        names ??= useComponentNames && (options & FormatOptions.Compact) == 0 ? TSelf.ComponentNames : null;
+        var builder = new System.Text.StringBuilder(prefix);
+        for (int i = 0; i < value.Length; i++)
+        {
+            if (i > 0)
+                builder.Append(separator);
+            if (names is { } && i < names.Length)
+                builder.Append(names[i]).Append(nameSeparator);
+            builder.Append(value[i] is IFormattable formattable ? formattable.ToString(format, provider) : value[i]?.ToString());
+        }
+        return builder.Append(suffix).ToString();
+    }
 }

@@ -400,10 +400,10 @@ public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum
 
 public enum Stage4 : int
 {
-    Stage0 = 0,
-    Stage1 = 1,
-    Stage2 = 2,
-    Stage3 = 3,
+    None = 0, // inferred: the names Mappings.MapKind switches on, in their order
+    Started = 1,
+    Completed = 2,
+    Closed = 3,
     Stage42 = 4,
     Stage5 = 5,
 }

@@ -1,13 +1,11 @@
 public enum ResultCode : byte
 {
-    Success = 0,
-    Warning = 1,
-    Pending = 2,
-    Partial = 4,
-    Complete = 4,
-    Skipped = 3,
-    Failed = 6,
-    Cancelled = 8,
-    TimedOut = 10,
-    Unknown = 15,
+    None = 0, // inferred: the flags of a keyed join (PairedCollections.Flags) and the change each part stands for (UpdateCollection, AddOrUpdateEntry)
+    HasPairs = 1,
+    Update = 1,
+    Overwrite = 1,
+    HasFirst = 2,
+    HasSecond = 4,
+    Added = 4,
+    Add = 4,
 }

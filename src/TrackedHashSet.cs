@@ -7,7 +7,7 @@ using System.Linq;
 /// Defines a set based on <see cref="HashSet{T}"/> that raises change notifications.
 /// </summary>
 /// <typeparam name="T0">The type of each element contained in the collection.</typeparam>
-public class TrackedHashSet<T0> : CollectionWrapper<T0, HashSet<T0>>, ISet<T0>
+public partial class TrackedHashSet<T0> : CollectionWrapper<T0, HashSet<T0>>, ISet<T0>
 {
     public TrackedHashSet(IEqualityComparer<T0> comparer) : base(new HashSet<T0>(comparer)) { }
 

@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+public class CollectionTests
+{
+    private static ObservableList<string> Update(ObservableList<string> list, string[] keys, List<ResultCode> matched, List<string> removed)
+        => CollectionExtensions.UpdateCollection<string, string, ObservableList<string>>(
+            list, keys, item => item[..1], (key, code) => key + "2", items => new ObservableList<string>(items, null, null),
+            (item, code) => matched.Add(code), (item, code) => removed.Add(item), null);
+
+    // The date chart keeps one series per key this way: matched items stay, gone keys drop out, new keys get new items,
+    // and a matched item is updated in place only when the key set stayed the same (ResultCode.Update).
+    [Fact]
+    public void UpdateCollectionKeepsMatchedDropsGoneAndCreatesNew()
+    {
+        var matched = new List<ResultCode>();
+        var removed = new List<string>();
+        var list = Update(null, ["a", "b"], matched, removed);
+        Assert.Equal(["a2", "b2"], list.Order());
+
+        list.Remove("b2");
+        list.Add("b1");
+        var same = Update(list, ["b", "c"], matched, removed);
+        Assert.Same(list, same);
+        Assert.Equal(["b1", "c2"], list.Order());
+        Assert.Equal(["a2"], removed);
+        Assert.NotEqual(ResultCode.Update, Assert.Single(matched));
+
+        matched.Clear();
+        Update(list, ["c", "b"], matched, removed);
+        Assert.Equal(["b1", "c2"], list.Order());
+        Assert.Equal([ResultCode.Update, ResultCode.Update], matched);
+    }
+
+    [Fact]
+    public void ValidatedValueRefusesAValueThatFailsItsCheck()
+    {
+        var value = new ValidatedValue<int>(1, v => new Wrapper<string>(v >= 0, v >= 0 ? null : "negative"));
+        value.OnNext(5);
+        Assert.Equal(5, BehaviorSubject<int>.ValueOf(value));
+        Assert.False(value.HasErrors);
+
+        value.OnNext(-3);
+        Assert.Equal(5, BehaviorSubject<int>.ValueOf(value));
+        Assert.True(value.HasErrors);
+    }
+}
