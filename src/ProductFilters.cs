@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>What the edition leaves out: the user's own cycles, unless it grants all cycles (<see cref="ProductCatalog.BaseRule"/>).</summary>
-public class ProductFilters
+public partial class ProductFilters
 {
     readonly ProductCatalog catalog;
 
@@ -14,9 +12,6 @@ public class ProductFilters
 
     /// <summary>Whether the edition grants all cycles, so nothing is filtered.</summary>
     public bool IsLegacy => AccessChecker.Evaluate(catalog.BaseRule).Allowed;
-
-    /// <summary>The cycles the edition leaves out.</summary>
-    public IEnumerable<Cycle2> Entries => IsLegacy ? Enumerable.Empty<Cycle2>() : Cycle2.Registry.Values.Where(c => !c.IsFixed);
 
     /// <summary>Views pinned by default: none.</summary>
     public int[] khb => Array.Empty<int>();
