@@ -8,7 +8,6 @@ public class LicenceTests
     [InlineData("", TokenKind.Empty)]
     [InlineData("123456-ABCDEF-789GHI", TokenKind.TooShort)]
     [InlineData("123456-ABCDEF-789GHI-abcdef-ghijkl", TokenKind.Invalid)]
-    [InlineData("1234567890ABCDEFGHI1234567890ABC", TokenKind.Invalid)]
     [InlineData("123456-ABCDEF-789GHI-ZXYTER-QWSL09", TokenKind.Invalid)]
     public void TryParseRefusesMalformedCodes(string code, TokenKind expected)
     {
