@@ -36,6 +36,9 @@ public partial struct ColorScheme2 : IEquatable<ColorScheme2>
 
     public Vector3 ToVector3() => new(X, Y, Z);
 
+    /// <summary>The colour packed red, green, blue and alpha from the highest byte down; alpha is opaque.</summary>
+    public uint Rgba => (uint)ToByte(X) << 24 | (uint)ToByte(Y) << 16 | (uint)ToByte(Z) << 8 | 0xFFu;
+
     /// <summary>The colour with each channel mirrored (1 minus the channel).</summary>
     public ColorScheme2 Invert() => new(1f - X, 1f - Y, 1f - Z);
 

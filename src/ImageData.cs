@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 /// the order of the channels (the untyped form of RawGrid, PointerView and BlockView).
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
-public readonly unsafe struct ImageData
+public readonly unsafe struct ImageData : IRange2<int>
 {
     private readonly void* pointer;
     private readonly int width;

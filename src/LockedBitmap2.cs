@@ -35,7 +35,7 @@ public ref struct GraphicsScope
     /// <summary>Creates a <see cref="System.Drawing.Graphics"/> instance for <paramref name="bitmap"/> and applies <paramref name="settings"/> to it.</summary>
     /// <param name="bitmap">The surface to draw on.</param>
     /// <param name="settings">The configuration applied to the new <see cref="Graphics"/> instance.</param>
-    public GraphicsScope(Bitmap bitmap, in GraphicsSettings settings)
+    public GraphicsScope(Bitmap bitmap, scoped in GraphicsSettings settings)
     {
         Graphics created = Graphics.FromImage(bitmap);
         GraphicsSettings applied = settings;

@@ -21,6 +21,13 @@ public static class MathUtil
         return powers;
     }
 
+    /// <summary>Weights of red, green and blue in a colour's brightness (ColorConversion.GetChannelValue).</summary>
+    public static class ColorWeights
+    {
+        /// <summary>The brightness of the red, green and blue of a monitor as the eye sees them.</summary>
+        public static readonly Vector3 Monitor = new(0.3f, 0.59f, 0.11f);
+    }
+
     public static T Clamp<T>(T value, T min, T max) where T : INumber<T>
         => value < min ? min : value > max ? max : value;
 

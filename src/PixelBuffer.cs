@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 
 /// <summary>
@@ -9,4 +11,19 @@ public struct PixelBuffer : IPixelConverter<PixelBuffer, byte>, IChannelBounds<b
     public byte B;
     public byte G;
     public byte R;
+
+    [UnscopedRef]
+    public ref byte this[int channel]
+    {
+        get
+        {
+            switch (channel)
+            {
+                case 0: return ref R;
+                case 1: return ref G;
+                case 2: return ref B;
+                default: throw new ArgumentOutOfRangeException(nameof(channel));
+            }
+        }
+    }
 }

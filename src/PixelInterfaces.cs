@@ -32,4 +32,7 @@ public interface IMeasurable
 /// </summary>
 public interface IRefAccessor<TChannel>
 {
+    /// <summary>The channel <paramref name="channel"/>: 0 red, 1 green, 2 blue.</summary>
+    [System.Diagnostics.CodeAnalysis.UnscopedRef]
+    ref TChannel this[int channel] { get; }
 }

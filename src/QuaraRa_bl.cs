@@ -945,7 +945,7 @@ public ref struct ScopedBitmap
     private readonly bool ownsSource;
     private readonly Bitmap bitmap;
     private readonly Image sourceImage;
-    public ScopedBitmap(Bitmap source, [In] ref ImageOptions additional, Rectangle? roi = null, Mode2 flag = Mode2.Default, PixelFormat fmt = PixelFormat.Format32bppArgb)
+    public ScopedBitmap(Bitmap source, [In] scoped ref ImageOptions additional, Rectangle? roi = null, Mode2 flag = Mode2.Default, PixelFormat fmt = PixelFormat.Format32bppArgb)
     : this(ref additional, source)
     {
         PixelFormat pixelFormat;
@@ -980,7 +980,7 @@ public ref struct ScopedBitmap
         ApplyResolution(ref additional, source, flag);
     }
 
-    public ScopedBitmap(int width, int height, [In] ref ImageOptions additional, Image source = null, Mode2 flag = Mode2.Default, PixelFormat fmt = PixelFormat.Format32bppArgb)
+    public ScopedBitmap(int width, int height, [In] scoped ref ImageOptions additional, Image source = null, Mode2 flag = Mode2.Default, PixelFormat fmt = PixelFormat.Format32bppArgb)
     : this(ref additional, source)
     {
         Size s = new Size(width, height);
@@ -1001,7 +1001,7 @@ public ref struct ScopedBitmap
         ApplyResolution(ref additional, source, flag);
     }
 
-    private ScopedBitmap([In] ref ImageOptions additional, Image source = null)
+    private ScopedBitmap([In] scoped ref ImageOptions additional, Image source = null)
     {
         sourceImage = source;
         ownsSource = additional.IsLocked;

@@ -324,14 +324,17 @@ public enum Magnitude : ulong
 
 public enum RetryState : int
 {
-    Attempt0 = 0,
-    Attempt1 = 1,
-    Attempt2 = 2,
+    X = 0,
+    Y = 1,
+    Z = 2,
+    HWC = 0,
+    CHW = 1,
+    CWH = 2,
 }
 
 public enum InlineStyle : int
 {
-    None = 0,
+    Regular = 0,
     [BorderAttribute("", 'B', default(ByteKind))]
     Bold = 1,
     [BorderAttribute("", 'I', default(ByteKind))]
@@ -339,7 +342,7 @@ public enum InlineStyle : int
     [BorderAttribute("", 'U', default(ByteKind))]
     Underline = 4,
     [BorderAttribute("", 'S', default(ByteKind))]
-    Strikeout = 8,
+    Strikethrough = 8,
     [BorderAttribute("", 'C', default(ByteKind))]
     Code = 16,
     [BorderAttribute("", 'L', default(ByteKind))]
@@ -412,19 +415,19 @@ public enum StatusCode3 : int
 {
     Zero = 0,
     ZeroAlias = 0,
-    One = 1,
-    Two = 2,
-    Three = 3,
-    Four = 4,
-    Ten = 10,
-    Hundred = 100,
-    HundredOne = 101,
-    HundredTwo = 102,
-    HundredThree = 103,
-    TwoHundredTwo = 202,
-    TwoHundredThree = 203,
-    ThreeHundredFour = 304,
-    ThreeHundredFive = 305,
+    Invert = 1,
+    Complement = 2,
+    XComplement = 3,
+    YComplement = 4,
+    Desaturate = 10,
+    SaturateHalf = 100,
+    DesaturateHalf = 101,
+    LightenHalf = 102,
+    DarkenHalf = 103,
+    DarkenCmyk = 202,
+    BrightenCmyk = 203,
+    BrightenRgb = 304,
+    DarkenRgb = 305,
 }
 
 public enum Priority5 : byte

@@ -3,7 +3,7 @@ using System.Numerics;
 /// <summary>
 /// A colour in HSL form: hue as a fraction of a turn, chroma (HSL saturation) and luminance (HSL lightness), each 0 to 1.
 /// </summary>
-public struct ResourceLookup
+public struct ResourceLookup : IColorTransform
 {
     public ResourceLookup(Vector3 values)
     {
@@ -74,4 +74,10 @@ public struct ResourceLookup
     }
 
     public static ResourceLookup From(ColorScheme2 color) => FromColor(color);
+
+    public static void Convert(float hue, float chroma, float luminance, out float red, out float green, out float blue)
+    {
+        ColorScheme2 rgb = new ResourceLookup(new Vector3(hue, chroma, luminance)).Rgb;
+        (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
+    }
 }

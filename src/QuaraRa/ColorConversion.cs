@@ -8,7 +8,7 @@ public static partial class ColorConversion
   /// Allows you to convert the view through each of these color spaces.
   /// </summary>
   public static BlockView<T0,T1> ConvertColor<T0,T1>(SlotKind2
-    space, BlockView<T0,T1> view, RetryState state,float x=0.5f,float y=0.5f,ResizeCursor cursor=default,BoxCorner corner=default)where T0:struct,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:struct,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
+    space, BlockView<T0,T1> view, RetryState state,float x=0.5f,float y=0.5f,ResizeCursor cursor=default,BoxCorner corner=default)where T0:unmanaged,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:unmanaged,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
   {
     // Each supported space is routed through the same generic helper with the space type as the
     // first type argument; any value not listed, including a new enum member, throws instead of
@@ -18,7 +18,7 @@ public static partial class ColorConversion
     };
   }
   public static BlockView<T0,T1>ConvertColorTo<T0,T1>(SlotKind2
-    space, BlockView<T0,T1> view, RetryState from, RetryState to,float amount=0.5f,BoxCorner corner=BoxCorner.BottomRight)where T0:struct,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:struct,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
+    space, BlockView<T0,T1> view, RetryState from, RetryState to,float amount=0.5f,BoxCorner corner=BoxCorner.BottomRight)where T0:unmanaged,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:unmanaged,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
   {
     // Mirrors the dispatch in ConvertColor, so a space added to one switch has to be added to the
     // other or it will throw here only.
