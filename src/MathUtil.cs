@@ -33,6 +33,17 @@ public static class MathUtil
 
     public static double ClampDouble(double value, double min, double max) => Clamp(value, min, max);
 
+    /// <summary>
+    /// The value as another number type, rounded to a whole number as <paramref name="round"/> says (the
+    /// values of MidpointRounding: Nearest to even, AwayFromZero, All toward zero), saturated to the target's range.
+    /// </summary>
+    public static TTo ConvertTo<TFrom, TTo>(TFrom value, Orbit round = Orbit.AwayFromZero) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
+        => TTo.CreateSaturating(Math.Round(double.CreateTruncating(value), (MidpointRounding)round));
+
+    /// <inheritdoc cref="ConvertTo{TFrom, TTo}(TFrom, Orbit)"/>
+    public static TTo ufd<TFrom, TTo>(TFrom value, Orbit round = Orbit.Nearest) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
+        => ConvertTo<TFrom, TTo>(value, round);
+
     public static int ueo(int value, int min, int max) => Clamp(value, min, max);
 
     public static T Min<T>(T left, T right) where T : INumber<T> => right < left ? right : left;
