@@ -1,0 +1,41 @@
+using System;
+using System.Numerics;
+using QuaraRa;
+using Xunit;
+
+public class ColorConversionTests
+{
+    // The colour pickers keep a colour as the three components of the chosen space (GetComponents) and show
+    // it again from them (FromVector): every space gives back the colour it was given.
+    [Fact]
+    public void EverySpaceRoundTripsTheColour()
+    {
+        ColorScheme2[] colours = [new(0.2f, 0.4f, 0.6f), new(1f, 0f, 0f), new(0.9f, 0.85f, 0.1f), ColorScheme2.Black, ColorScheme2.White];
+        foreach (SlotKind2 space in Enum.GetValues<SlotKind2>())
+        {
+            foreach (ColorScheme2 colour in colours)
+            {
+                ColorConversion.GetComponents(colour, space, out float first, out float second, out float third);
+                ColorScheme2 back = ColorConversion.FromVector(space, new Vector3(first, second, third));
+                Assert.True(Vector3.Distance(colour.ToVector3(), back.ToVector3()) < 1e-4f, $"{space}: {colour} came back as {back}");
+            }
+        }
+    }
+
+    // The 2D picker paints a plane of the space: X across, Y upward from the bottom left corner, the third
+    // component fixed; Bgr24 pixels take each channel scaled to 0-255.
+    [Fact]
+    public unsafe void PlaneRunsAcrossAndUpFromItsCorner()
+    {
+        PixelBuffer[] pixels = new PixelBuffer[4];
+        fixed (PixelBuffer* first = pixels)
+        {
+            var view = new BlockView<PixelBuffer, byte>(first, new Extent<PixelBuffer>(2, 2, 2 * sizeof(PixelBuffer)));
+            ColorConversion.ConvertColorTo<PixelBuffer, byte>(SlotKind2.Rgb, view, RetryState.X, RetryState.Y, 0.5f, BoxCorner.BottomLeft);
+        }
+        PixelBuffer topLeft = pixels[0], bottomLeft = pixels[2], topRight = pixels[1];
+        Assert.Equal((0, 255, 128), (topLeft.R, topLeft.G, topLeft.B));
+        Assert.Equal((0, 0, 128), (bottomLeft.R, bottomLeft.G, bottomLeft.B));
+        Assert.Equal((255, 255, 128), (topRight.R, topRight.G, topRight.B));
+    }
+}

@@ -1,0 +1,15 @@
+using QuaraRa.Shared;
+using Xunit;
+
+public class MeasurementTests
+{
+    // Lengths turn into pixels at the screen's DPI (96 unless given) and into each other through it.
+    [Fact]
+    public void LengthsConvertThroughPixels()
+    {
+        Assert.Equal(96f, new Measurement(1, AspectMode.inch).ToPixels());
+        Assert.Equal(72f, new Measurement(1, AspectMode.inch).ToPoints());
+        Assert.Equal(1d, Measurement.ConvertUnit<double, int, float>(72d, AspectMode.pt, AspectMode.inch, default), 10);
+        Assert.Equal(0, new Measurement(1, AspectMode.inch).CompareTo(new Measurement(2.54, AspectMode.cm)));
+    }
+}
