@@ -22,6 +22,8 @@ public abstract partial class ChartEntity(PageValue data) : ObjectBase, IChartEn
 
     public Coordinate Coordinate { get; set; } = Coordinate.Empty;
 
+    protected abstract Coordinate ComputeCoordinate();
+
     internal HoverInfo? HoverState
     {
         get => _hoverState;

@@ -51,7 +51,7 @@ static class ChartMath
 
     static readonly TimeSpan HalfScanStep = ScanStep / 2.0;
 
-    internal static double AverageScore(DateTime start, DateTime end, int[] ids) => Cycle2.Registry.dyu(ids).Average(cycle => cycle.eou(start, end));
+    internal static double AverageScore(DateTime start, DateTime end, int[] ids) => Cycle2.Registry.GetItems(ids).Average(cycle => cycle.GetScore(start, end));
 
     internal static IEnumerable<Stamped<Quartet>> GroupSeriesByTime(DateTime origin, DateTimeRange range, Cycle2[] cycles, out List<Stamped<Quartet>>? merged)
     {

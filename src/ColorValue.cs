@@ -65,6 +65,15 @@ public partial struct ColorValue : IEquatable<ColorValue>
     /// <summary>The colour as 32-bit ARGB.</summary>
     public int xga() => (ToByte(alpha) << 24) | (ToByte(value.X) << 16) | (ToByte(value.Y) << 8) | ToByte(value.Z);
 
+    /// <summary>The colour as 32-bit ARGB, as the store keeps it.</summary>
+    public int ToArgb() => xga();
+
+    /// <summary>A colour from 32-bit ARGB, as the store keeps it.</summary>
+    public static ColorValue FromArgb(int argb) => FromSystemColor(System.Drawing.Color.FromArgb(argb));
+
+    /// <summary>The colour of a new cycle.</summary>
+    public static ColorValue Default => Black;
+
     /// <summary>The colour, made opaque when asked.</summary>
     public ColorValue xfs(bool opaque) => opaque ? new ColorValue(value, 1f) : this;
 

@@ -25,6 +25,8 @@ public sealed partial class Cycle2
         return MinimumValue;
     }
 
+    internal double ValueAt(DateTime time, DateTime origin) => GetValueAtTime(time, origin);
+
     static double ValueAtTime(DateTime time, DateTime origin, TimeSpan cycleLength) =>
         cycleLength < MinimumSpan ? MinimumValue : ChartMath.SineWave((time - origin).TotalSeconds, cycleLength.TotalSeconds, 0d);
 }

@@ -63,6 +63,8 @@ public static class DateFormatter
     /// </returns>
     public static string FormattedString(decimal value, int decimals = 2, IFormatProvider? provider = null) => value.ToString(CreateNumberFormat(decimals), provider ?? FormatTable.InvariantNumberFormat);
 
+    public static string CreateString(double value, int decimals = 2, IFormatProvider? provider = null) => value.ToString(CreateNumberFormat(decimals), provider ?? FormatTable.InvariantNumberFormat);
+
     /// <summary>
     /// Converts the value to a sortable stamp that can stand in a file name (no separators, no colons).
     /// </summary>

@@ -750,6 +750,10 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// <param name="margin">Значение смещения.</param>
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	public DateTimeRange Expand(TimeSpan margin) => new DateTimeRange(Start - margin, End + margin);
+
+	public DateTimeRange Shrink(TimeSpan margin) => new DateTimeRange(Start + margin, End - margin);
+
+	public static bool AreEqual(DateTimeRange left, DateTimeRange right) => left == right;
 	/// <summary>
 	/// Сужает диапазон до заданного значения.
 	/// </summary>

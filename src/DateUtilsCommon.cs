@@ -2,7 +2,11 @@ using System.Text.Json.Serialization;
 
 public interface ITimestamped : IDateSource
 {
-    DateTime Timestamp => this is IStamped stamped ? stamped.Stamp : Date;
+    DateTime Timestamp
+    {
+        get => this is IStamped stamped ? stamped.Stamp : Date;
+        set { if (this is IStamped stamped) stamped.Stamp = value; }
+    }
 
     DateTime GetTimestamp() => Timestamp;
 }

@@ -13,6 +13,11 @@ public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed
 {
   private static volatile bool consumeFlag;
   internal static readonly EntryCollection Entries;
+  // The entries under the names their callers use.
+  internal static EntryCollection All => Entries;
+  internal static EntryCollection ById => Entries;
+  internal static EntryCollection Current => Entries;
+  internal static EntryCollection fsx => Entries;
   private static PhysicalDirectory imageFolder;
   private static readonly DateTime defaultDate;
   private static readonly Dictionary<int, Image> thumbnails;

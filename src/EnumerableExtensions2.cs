@@ -27,6 +27,12 @@ public static class EnumerableExtensions2
         return (i, t);
     }
 
+    /// <summary>
+    /// Returns the element count together with the sum of the selected values.
+    /// </summary>
+    public static (int, T) SumWithCount<T0, T>(IEnumerable<T0>? source, Func<T0, T> selector) where T : System.Numerics.INumberBase<T>
+        => AggregateWithCount(source, T.Zero, (item, sum) => sum + selector(item));
+
     public static void ForEach<T0>(IEnumerable<T0>? source, Action<T0>? action)
     {
         // A null source or a null action makes this a no-op rather than an error.

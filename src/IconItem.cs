@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILabeledItem, IEditionTiered, IFallbackText {
 	
@@ -307,6 +308,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		init { key = value; }
 	}
 
+	public string Name => Key;
+
+	public int Ordinal { get; init; }
+
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }
@@ -342,6 +347,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		get { return traits; }
 		init { traits = value; }
 	}
+
+	public string[] Strengths => Traits;
+
+	public string[] Weaknesses => Themes;
 
 	[JsonPropertyName("WeakFeaturesDescription")]
 	public string[] Themes {

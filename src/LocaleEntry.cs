@@ -424,7 +424,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHol
 		using Graphics graphics = Graphics.FromImage(bitmap2);
 		for (int i = 0; i < count; i++)
 		{
-			using SolidBrush brush = new SolidBrush(ColorValue.xgb(quartet[i].aily.aihr));
+			using SolidBrush brush = new SolidBrush(ColorValue.xgb(quartet[i].Page.Color));
 			graphics.FillRectangle(brush, i * num, 0, num, bitmap2.Height);
 		}
 		graphics.CompositingMode = CompositingMode.SourceOver;

@@ -13,6 +13,8 @@ public abstract class ModelBase : IHasId, IIdentified, IKeyed<int>, IValueSource
 
     int IHasId.Id { get => Id2; set => Id2 = value; }
 
+    public int Id => Id2;
+
     protected abstract string EntityName { get; }
 
     protected bool PersistEnabled;

@@ -444,6 +444,11 @@ public enum Phase : int
     Phase2 = 2,
     Phase3 = 3,
     Phase4 = 4,
+    // The elements of the zodiac signs (IconItem.Element), in their classical order.
+    Fire = Phase1,
+    Earth = Phase2,
+    Air = Phase3,
+    Water = Phase4,
 }
 
 public enum FlagSet2 : ulong
@@ -530,44 +535,90 @@ public interface IAsyncProvider<T> : IAsyncSource where T : class
 
 public enum ByteMask : byte
 {
-    Flag0 = 0,
+    None = 0,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag1 = 1,
+    Phase0 = 1,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag2 = 2,
+    Phase1 = 2,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Flag4 = 4,
-    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag8 = 8,
+    Phase2 = 4,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag16 = 16,
+    Phase3 = 8,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag32 = 32,
-    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Flag64 = 64,
+    Phase4 = 16,
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
-    Flag128 = 128,
-    Flag17 = 17,
-    Flag10 = 10,
-    Flag14 = 14,
-    Flag160 = 160,
-    Flag224 = 224,
-    Flag130 = 130,
-    Flag40 = 40,
+    Phase5 = 32,
+    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Phase6 = 64,
+    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind), Key = "")]
+    Phase7 = 128,
+    Phases0And4 = Phase0 | Phase4,
+    Phases1And3 = Phase1 | Phase3,
+    Above = Phase1 | Phase2 | Phase3,
+    Phases5And7 = Phase5 | Phase7,
+    Below = Phase5 | Phase6 | Phase7,
+    Positive = Phase1 | Phase7,
+    Negative = Phase3 | Phase5,
     Flag131 = 131,
     Flag56 = 56,
     Flag68 = 68,
-    Flag85 = 85,
+    EvenPhases = Phase0 | Phase2 | Phase4 | Phase6,
     Flag170 = 170,
     Flag238 = 238,
     Flag255 = 255,
     All = Flag255,
+    // The eighths of a cycle from its upward zero crossing (Phase0) through its peak (Phase2), its downward crossing (Phase4) and its
+    // trough (Phase6), under the names the callers read:
+    // the trend of a value (PageValue.TrendKind), a group's rating (Quartet.ClassifyRating, TextFormatter), their symbols
+    // (MarketFormatting), the compass points of a cell's trend (MeasurementCell) and the copy and export parts.
+    Neutral = Phase0,
+    Cross = Phase4,
+    Reversal = Phase4,
+    Peak = Phase2,
+    Top = Phase2,
+    Ceiling = Phase2,
+    Maximum = Phase2,
+    Trough = Phase6,
+    Bottom = Phase6,
+    Floor = Phase6,
+    Minimum = Phase6,
+    Up = Phase1,
+    RisingPositive = Phase1,
+    UpWeak = Phase3,
+    RisingNegative = Phase3,
+    Down = Phase5,
+    FallingNegative = Phase5,
+    Declining = Phase5,
+    DownWeak = Phase7,
+    FallingPositive = Phase7,
+    Recovering = Phase7,
+    Rising = Phases1And3,
+    NearMaximum = Phases1And3,
+    Falling = Phases5And7,
+    NearMinimum = Phases5And7,
+    FlatPositive = Phase0,
+    Zero = Phase0,
+    FlatNegative = Phase4,
+    Critical = Phase4,
+    Flat = Phases0And4,
+    Emphasized = EvenPhases,
+    North = Phase0,
+    NorthEast = Phase1,
+    East = Phase2,
+    SouthEast = Phase3,
+    South = Phase4,
+    SouthWest = Phase5,
+    West = Phase6,
+    NorthWest = Phase7,
+    Results = Phase0,
+    Header = Phase1,
+    Remark = Phase2,
 }
 
 public interface ITimestamped2

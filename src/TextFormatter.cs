@@ -36,7 +36,7 @@ internal static class TextFormatter
 	internal static String FormatDetailText(Activity activity)
 	{
 		return StripLineBreaks(
-			$"{activity.Description}\r\n" +
+			$"{activity.Label4}\r\n" +
 			$"{activity.Title}\r\n" +
 			$"{CollectionExtensions2.JoinText(activity.Criteria, ", ", band => band.ToString(), default(IndexRange<Int32>), true, null)}.");
 	}
@@ -46,7 +46,7 @@ internal static class TextFormatter
 
 	internal static String FormatDateSchedule(DateTime date, DiaryEntry entry, Int32[] limits)
 	{
-		return DescribeChangeByValue(ChartMath.AverageScore(date, entry.Date, limits), Cycle2.Registry.ForLimits(limits), entry);
+		return DescribeChangeByValue(ChartMath.AverageScore(date, entry.Date, limits), Cycle2.Registry.GetItems(limits), entry);
 	}
 
 	internal static String DescribeChangeByValue(Double value, IEnumerable<Cycle2> cycles, DiaryEntry? entry)
@@ -294,6 +294,25 @@ internal static class TextFormatter
 	{
 		return JoinList(entries.Select(c => c.Name).Order(), true);
 	}
+
+	// The texts above under the names their callers use.
+	internal static String FormatValue(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
+
+	internal static String FormatPage(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
+
+	internal static String FormatAverage(Double value, IEnumerable<Cycle2> cycles, DiaryEntry? entry) => DescribeChangeByValue(value, cycles, entry);
+
+	internal static String FormatQuartet(Quartet quartet, DiaryEntry? entry = null, Boolean describeTrend = true, Boolean describeLow = true) => DescribeStatus(quartet, entry, describeTrend, describeLow);
+
+	internal static String Dump(Quartet quartet, DiaryEntry? entry = null, Boolean describeTrend = true, Boolean describeLow = true) => DescribeStatus(quartet, entry, describeTrend, describeLow);
+
+	internal static String FormatCycleValue(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous) => DescribeWithNote(cycle, moment, entry, value, previous);
+
+	internal static String FormatSeriesValue(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous, Boolean includeAlert = true, String? suffix = null) => DescribeFull(cycle, moment, entry, value, previous, includeAlert, suffix);
+
+	internal static String JoinNames(IEnumerable<DiaryEntry> entries) => JoinOrderedNames(entries);
+
+	internal static String Describe(EntryCategory category) => GetKindLabel(category);
 
 	internal static TimeSpan ParseDurationCode(String? code)
 	{

@@ -1,0 +1,7 @@
+using System.Linq;
+
+public static partial class DelimitedRecords
+{
+    // A field that is neither a date nor a sex is a name when it holds a letter.
+    private static bool fxl(string value) => !string.IsNullOrWhiteSpace(value) && value.Any(char.IsLetter);
+}
