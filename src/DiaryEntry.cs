@@ -18,6 +18,7 @@ public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed
   internal static EntryCollection ById => Entries;
   internal static EntryCollection Current => Entries;
   internal static EntryCollection fsx => Entries;
+  internal static EntryCollection Tracker => Entries;
   private static PhysicalDirectory imageFolder;
   private static readonly DateTime defaultDate;
   private static readonly Dictionary<int, Image> thumbnails;

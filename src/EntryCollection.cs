@@ -17,6 +17,9 @@ public class EntryCollection : IdKeyedCollection<DiaryEntry>
     return SqliteHelpers.ExecuteScalarInt(LegacyDataImporter.Connection, SqlBuilder<IValuedQuery, IDefaultEntity>.Render(SqlFragments.ValueTuple<IJoinSource, IDefaultEntity>(insert, [ObjectValue.FromString(entry.Name), ObjectValue.FromDateTime(entry.Date), ObjectValue.FromInt32((int)entry.Category), ObjectValue.FromInt32(entry.Level), ObjectValue.FromString(entry.Label4), ObjectValue.FromBoolean(entry.Flagged)])));
   }
 
+  // An entry made outside the store (an imported record) is stored and takes its id.
+  internal int Track(DiaryEntry entry) => this.Insert(entry);
+
   protected override void DeleteRow(int key)
   {
     SqliteHelpers.ExecuteNonQuery2(LegacyDataImporter.Connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(SqlFragments.SetValue<DeleteQuery, IDefaultEntity>(SqliteHelpers.SelectFromTableOnly(TableName.FromString(Strings.Lookup(""))), ColumnName.FromString("ID"), ObjectValue.FromInt32(this[key].Id2))));

@@ -19,8 +19,8 @@ readonly struct EntryView(in int index, in DateTime createdAt, ValueSeries[] ser
     /// <summary>
     /// The value of the series on the specific index.
     /// </summary>
-    public PageValue this[int i] => items[i].ToPageValue(position);
-    private PageValue ToValue(ValueSeries item) => item.ToPageValue(position);
+    public PageValue this[int i] => items[i].PageValueAt(position);
+    private PageValue ToValue(ValueSeries item) => item.PageValueAt(position);
     /// <summary>
     /// Enumerates the values of the series in this group.
     /// </summary>
