@@ -7,6 +7,17 @@ using System.Text;
 public static class BaseConverter
 {
     /// <summary>
+    /// The first value from <paramref name="start"/> up that <paramref name="taken"/> does not hold.
+    /// </summary>
+    public static T NextValue<T>(T[] taken, T start) where T : System.Numerics.INumber<T>
+    {
+        T value = start;
+        while (Array.IndexOf(taken, value) >= 0)
+            value++;
+        return value;
+    }
+
+    /// <summary>
     /// Converts a string written in one numeric base to another numeric base. Not suitable for really big base values.
     /// </summary>
     /// <param name="input">Input value</param>

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
 using Image = System.Drawing.Image;
 
-public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed<int>, IValueSource3<int>, ITimestamped, IDateSource
+public sealed partial class DiaryEntry : NamedModel, IEntity2<DiaryEntry>, IHasId, IIdentified, IKeyed<int>, IValueSource3<int>, ITimestamped, IDateSource
 {
   private static volatile bool consumeFlag;
   internal static readonly EntryCollection Entries;

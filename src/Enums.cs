@@ -36,19 +36,23 @@ public enum StyleFlags : byte
 internal enum ProcessPhase
 {
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase0 = 0,
+    None = 0,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase1 = 1,
+    DateChange = 1,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase2 = 2,
+    Zoom = 2,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase3 = 3,
+    ViewChange = 3,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase4 = 4,
+    WorkDate = 4,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase5 = 5,
+    SampleStep = 5,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase6 = 6,
+    AutoNavigation = 6,
+    // The same reasons under the other names their callers use: a new view's kind, a wheel step that scrolls (Single) or zooms (All).
+    ViewMode = ViewChange,
+    Single = DateChange,
+    All = Zoom,
 }
 
 public enum Mode : byte

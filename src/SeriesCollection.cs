@@ -175,7 +175,7 @@ public sealed class SeriesCollection : SeriesBase
     public CartesianChartModel? Metadata
     {
         get => metadata;
-        set => this.SetField(ref metadata, value, null, NotifyFlags.None, Strings.Lookup(""), 0);
+        set => this.SetClassIfChanged(ref metadata, value, null, NotifyFlags.None, Strings.Lookup(""), 0);
     }
 
     Dictionary<int, int> IdMap
