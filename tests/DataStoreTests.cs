@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.IO;
 using Xunit;
 
 public class DataStoreTests
@@ -56,5 +58,19 @@ public class DataStoreTests
     public void BytesBecomeAHexBlobLiteral()
     {
         Assert.Equal("X'0102ff'", ParameterFormatter.Instance.FormatRaw(new byte[] { 1, 2, 255 }));
+    }
+
+    [Fact]
+    public void TemplateStoreShipsWithTheBuiltInCycles()
+    {
+        string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Template", "data.db"), copy);
+        using (var connection = SqliteHelpers.OpenConnection(FileEntry.FromPathValue(FsPath.FromString(copy))))
+        {
+            DataTable cycles = SqliteHelpers.FillTable(connection, "SELECT ID, Type, Period FROM Cycles ORDER BY ID");
+            Assert.Equal(3, cycles.Rows.Count);
+            Assert.Equal(1L, cycles.Rows[0]["ID"]);
+            Assert.Equal(0, SqliteHelpers.ExecuteScalarInt(connection, "SELECT COUNT(*) FROM Journal"));
+        }
     }
 }
