@@ -27,6 +27,10 @@ public sealed partial class Cycle2
 
     internal double ValueAt(DateTime time, DateTime origin) => GetValueAtTime(time, origin);
 
+    internal double GetValue(DateTime time, DateTime origin) => GetValueAtTime(time, origin);
+
+    internal double ShortLabel(DateTime time, DateTime origin) => GetValueAtTime(time, origin);
+
     static double ValueAtTime(DateTime time, DateTime origin, TimeSpan cycleLength) =>
         cycleLength < MinimumSpan ? MinimumValue : ChartMath.SineWave((time - origin).TotalSeconds, cycleLength.TotalSeconds, 0d);
 }

@@ -312,6 +312,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 
 	public int Ordinal { get; init; }
 
+	public int aixk => Ordinal;
+
+	public string aixy => Key;
+
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }
@@ -389,6 +393,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
             return StartMonth * 100 + StartDay;
         }
     }
+
+    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
+
+    public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {

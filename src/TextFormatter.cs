@@ -314,6 +314,57 @@ internal static class TextFormatter
 
 	internal static String Describe(EntryCategory category) => GetKindLabel(category);
 
+	internal static String Describe(IEnumerable<DiaryEntry> entries) => JoinOrderedNames(entries);
+
+	internal static String dis(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
+
+	internal static String Format(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
+
+	internal static String Format(Activity activity) => FormatDetailText(activity);
+
+	internal static String FormatValue(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
+
+	internal static String DescribeValue(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
+
+	internal static String dig(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
+
+	internal static String FormatDetail(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous) => DescribeFull(cycle, moment, entry, value, previous);
+
+	internal static String ShortInformation(LocalMoment moment) => FormatRecordLine(moment);
+
+	internal static String GetDisplayText(DiaryEntry entry) => DescribeEntityTraits(entry);
+
+	internal static String Prepare(IEnumerable<String> items, Boolean replaceLastSeparator = true) => JoinList(items, replaceLastSeparator);
+
+	internal static Boolean GetEntryTexts(DiaryEntry? entry, out String possessive, out String subjectName, out String objectName, out String pronoun, out String objectPronoun, out String verb, out String auxiliary)
+		=> GetPronounForms(entry, out possessive, out subjectName, out objectName, out pronoun, out objectPronoun, out verb, out auxiliary);
+
+	// A window (in local time) in which a cycle stays below or above its middle line, or at its trough or peak.
+	internal static String DescribeBelow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeWindow(cycle, range, entry, Labels.NegativeLabel);
+
+	internal static String DescribeAbove(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeWindow(cycle, range, entry, Labels.PositiveLabel);
+
+	internal static String DescribeTrough(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeWindow(cycle, range, entry, Labels.MinimumLabel);
+
+	internal static String DescribePeak(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeWindow(cycle, range, entry, Labels.MaximumLabel);
+
+	internal static String dit(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeBelow(cycle, range, entry);
+
+	internal static String diu(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeAbove(cycle, range, entry);
+
+	internal static String div(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeTrough(cycle, range, entry);
+
+	internal static String diw(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribePeak(cycle, range, entry);
+
+	private static String DescribeWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry, String state)
+	{
+		GetPronounForms(entry, out String possessive, out _, out _, out _, out _, out _, out _);
+		return
+			$"{possessive} {cycle.Name}: {state}\r\n" +
+			$"{DateTimeHelpers.FormatDuration(range.Duration, false, false, false, " ", Flags8.Days | Flags8.Hours | Flags8.Minutes, false)}\r\n" +
+			$"{range.Start.ToString("")} – {range.End.ToString("")}";
+	}
+
 	internal static TimeSpan ParseDurationCode(String? code)
 	{
 		if (code == null)
