@@ -71,9 +71,6 @@ public partial struct ColorValue : IEquatable<ColorValue>
     /// <summary>A colour from 32-bit ARGB, as the store keeps it.</summary>
     public static ColorValue FromArgb(int argb) => FromSystemColor(System.Drawing.Color.FromArgb(argb));
 
-    /// <summary>The colour of a new cycle.</summary>
-    public static ColorValue Default => Black;
-
     /// <summary>The colour, made opaque when asked.</summary>
     public ColorValue xfs(bool opaque) => opaque ? new ColorValue(value, 1f) : this;
 

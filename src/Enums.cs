@@ -243,8 +243,6 @@ public enum FlagSet : uint
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Default = Size48, // IconItem.FindIcon's default size, as BitmapLoader.GetIconBitmap's
-    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask10 = 4718664u,

@@ -308,14 +308,6 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		init { key = value; }
 	}
 
-	public string Name => Key;
-
-	public int Ordinal { get; init; }
-
-	public int aixk => Ordinal;
-
-	public string aixy => Key;
-
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }
@@ -351,10 +343,6 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		get { return traits; }
 		init { traits = value; }
 	}
-
-	public string[] Strengths => Traits;
-
-	public string[] Weaknesses => Themes;
 
 	[JsonPropertyName("WeakFeaturesDescription")]
 	public string[] Themes {
@@ -394,10 +382,6 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
     }
 
-    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
-
-    public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
-
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {
         IconItem icon = Array.Find<IconItem>(AllSigns, (IconItem v) => v.Key == name);
@@ -407,4 +391,8 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
         return BitmapLoader.GetIconBitmap(icon, flags, state);
     }
+
+    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
+
+    public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 }
