@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILabeledItem, IEditionTiered, IFallbackText {
 	
@@ -394,4 +395,8 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
         return BitmapLoader.GetIconBitmap(icon, flags, state);
     }
+
+    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
+
+    public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 }
