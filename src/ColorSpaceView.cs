@@ -8,7 +8,7 @@ using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Platform;
 
-public sealed class ColorSpaceView : Slider
+public sealed partial class ColorSpaceView : Slider
 {
     public static readonly DirectProperty<ColorSpaceView, RetryState> LumaAxisProperty;
     public static readonly DirectProperty<ColorSpaceView, float> SecondComponentProperty;
@@ -198,7 +198,7 @@ public sealed class ColorSpaceView : Slider
         return PixelsBitmap;
     }
 
-    protected override void Render2(DrawingContext context, Rect? rect = default)
+    protected override void RenderBackground(DrawingContext context, Rect? rect = default)
     {
         var bitmap = GetBitmap(Orientation == default ? 256 : 60, Orientation == default ? 60 : 256);
         var mRect = ResolutionHelpers.ToDoubleRect(ThumbBounds);

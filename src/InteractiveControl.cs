@@ -99,7 +99,7 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
 
     protected virtual void RenderDisabled(DrawingContext context)
     {
-        var brush = new SolidColorBrush(Color.FromArgb(128, 128, 128, 128));
+        var brush = new SolidColorBrush(Avalonia.Media.Color.FromArgb(128, 128, 128, 128));
         context.FillRectangle(brush, new Rect(0, 0, Width, Height), 0);
     }
 

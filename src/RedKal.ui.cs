@@ -324,9 +324,12 @@ public enum Magnitude : ulong
 
 public enum RetryState : int
 {
-    Attempt0 = 0,
-    Attempt1 = 1,
-    Attempt2 = 2,
+    X = 0,
+    Y = 1,
+    Z = 2,
+    HWC = 0,
+    CHW = 1,
+    CWH = 2,
 }
 
 public enum InlineStyle : int

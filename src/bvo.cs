@@ -17,7 +17,7 @@ public sealed partial class GradientBar : Slider
     {
     }
 
-    public override System.Numerics.Vector3 ColorComponents => _color.Components;
+    public override System.Numerics.Vector3 ColorVector => _color.ToVector3();
 
     [System.Text.Json.Serialization.JsonPropertyName("")]
     public override ColorScheme2 Color
@@ -39,7 +39,7 @@ public sealed partial class GradientBar : Slider
         set
         {
             ColorValue c = new(_color, _value);
-            if (SetAndRaise(ColorProperty, ref _color, value.Color) | SetAndRaise(ValueControl<float>.ValueProperty, ref _value, value.Value))
+            if (SetAndRaise(ColorProperty, ref _color, value.Value) | SetAndRaise(ValueControl<float>.ValueProperty, ref _value, value.Value))
             {
                 InvalidateStyle(false);
                 RaisePropertyChanged(PositionProperty, c, value);
@@ -47,9 +47,9 @@ public sealed partial class GradientBar : Slider
         }
     }
 
-    protected override float CornerRadius => Value;
+    protected override float MaxPickableComponentValue => Value;
 
-    protected override void Render3(Avalonia.Media.DrawingContext c, Avalonia.Rect? e = null)
+    protected override void RenderBackground(Avalonia.Media.DrawingContext c, Avalonia.Rect? e = null)
     {
         Avalonia.Rect o = ThumbBounds;
 
@@ -66,7 +66,7 @@ public sealed partial class GradientBar : Slider
         Avalonia.Media.Color p = BrushCache.ToColorWithAlpha(_color, 1f);
         Avalonia.Media.Color y = BrushCache.ToColorWithAlpha(_color, 0f);
 
-        if (Orientation == RetryState.X)
+        if (Orientation == ResizeCursor.Horizontal)
         {
             // invert
             (p, y) = (y, p);
@@ -80,7 +80,7 @@ public sealed partial class GradientBar : Slider
                 new(y, 1)
             },
             StartPoint = new(0, 0, Avalonia.RelativeUnit.Relative),
-            EndPoint = Orientation == RetryState.X ? new(1, 0, Avalonia.RelativeUnit.Relative) : new(0, 1, Avalonia.RelativeUnit.Relative)
+            EndPoint = Orientation == ResizeCursor.Horizontal ? new(1, 0, Avalonia.RelativeUnit.Relative) : new(0, 1, Avalonia.RelativeUnit.Relative)
         };
 
         c.FillRectangle(db, o);
@@ -121,7 +121,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         }
     }
 
-    public override System.Numerics.Vector3 ComponentVector
+    public override System.Numerics.Vector3 ColorVector
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]
         get
@@ -146,10 +146,10 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
     [System.Text.Json.Serialization.JsonPropertyName("")]
     public override ColorScheme2 Color
     {
-        get => ColorConversion.FromVector(Direction, ComponentVector);
+        get => ColorConversion.FromVector(Direction, ColorVector);
         set
         {
-            var c = ColorConversion.FromVector(Direction, ComponentVector);
+            var c = ColorConversion.FromVector(Direction, ColorVector);
             if (ColorScheme2.NotEqual(c, value))
             {
                 ColorConversion.GetComponents(value, Direction, out float e, out float o, out float p);
@@ -180,7 +180,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         }
     }
 
-    protected override Avalonia.Rect InnerBounds => new Avalonia.Rect(3, 3, BoundsWidth - 6, BoundsHeight - 6);
+    protected override Avalonia.Rect FocusRect => new Avalonia.Rect(3, 3, BoundsWidth - 6, BoundsHeight - 6);
 
     private Avalonia.Media.Imaging.WriteableBitmap EnsureBitmap(int c, int e)
     {
@@ -208,7 +208,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         return _bitmap;
     }
 
-    protected override void Render4(Avalonia.Media.DrawingContext c, Avalonia.Rect? e = null)
+    protected override void RenderBackground(Avalonia.Media.DrawingContext c, Avalonia.Rect? e = null)
     {
         Avalonia.Media.Imaging.WriteableBitmap o = EnsureBitmap(256, 256);
         Avalonia.Rect p = new(1, 1, BoundsWidth - 2, BoundsHeight - 2);
@@ -235,7 +235,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         }
     }
 
-    protected override void RenderMarker(Avalonia.Media.DrawingContext context, bool fullRedraw, int? c = null, int? e = null)
+    protected override void RenderThumb(Avalonia.Media.DrawingContext context, bool fullRedraw, int? c = null, int? e = null)
     {
         float o = MathUtil.Clamp(c ?? _markerX, 0, (float)BoundsWidth - 4);
         float p = MathUtil.Clamp(e ?? _markerY, 0, (float)BoundsHeight - 4);
@@ -247,7 +247,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
 
         if (!fullRedraw)
         {
-            this.Render4(context, new Avalonia.Rect(MathUtil.Max(_markerX - 6, 0), MathUtil.Max(_markerY - 6, 0), 10, 10));
+            this.RenderBackground(context, new Avalonia.Rect(MathUtil.Max(_markerX - 6, 0), MathUtil.Max(_markerY - 6, 0), 10, 10));
         }
 
         _markerX = o;
@@ -262,20 +262,20 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
 
         if (!fullRedraw)
         {
-            this.RenderBorder(context);
+            this.RenderTrack(context);
         }
     }
 
-    protected override void RenderBorder(Avalonia.Media.DrawingContext p) =>
+    protected override void RenderTrack(Avalonia.Media.DrawingContext p) =>
         p.DrawRectangle(null, new Avalonia.Media.Immutable.ImmutablePen(Avalonia.Media.Brushes.Black, 1), new Avalonia.Rect(1, 1, BoundsWidth - 4 + 2, BoundsHeight - 4 + 2));
 
     protected override void OnSizeChanged(Avalonia.Controls.SizeChangedEventArgs args)
     {
         base.OnSizeChanged(args);
-        this.RecalculateMarker();
+        this.SyncVisualPosition();
     }
 
-    protected override bool UpdateFromPointer2(Avalonia.Input.PointerEventArgs args)
+    protected override bool TryUpdateFromPointer(Avalonia.Input.PointerEventArgs args)
     {
         Avalonia.Point c = args.GetPosition(this);
 
@@ -337,7 +337,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         }
     }
 
-    protected override System.Numerics.Vector2 ComputeValueFromMarker(out System.Numerics.Vector2 c)
+    protected override System.Numerics.Vector2 UpdateValueFromThumb(out System.Numerics.Vector2 c)
     {
         c = _value;
 
@@ -348,7 +348,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
             System.Numerics.Vector2.One);
     }
 
-    protected override void RecalculateMarker()
+    protected override void SyncVisualPosition()
     {
         float c = (float)System.Math.Round((BoundsWidth - 4) * _value.X);
         float e = (float)System.Math.Round((BoundsHeight - 4) * (1 - _value.Y));
