@@ -1,0 +1,21 @@
+using Avalonia;
+
+/// <summary>
+/// The direct properties that <see cref="RangeBase"/>'s static constructor registers and its template binds.
+/// </summary>
+public partial class RangeBase
+{
+    public static readonly DirectProperty<RangeBase, SlotKind2> PlacementProperty;
+
+    public static readonly DirectProperty<RangeBase, bool> IsCheckedProperty2;
+
+    public static readonly DirectProperty<RangeBase, bool> IsPressedProperty;
+
+    public static readonly DirectProperty<RangeBase, bool> IsOpenProperty;
+
+    public static readonly DirectProperty<RangeBase, ColorValue?> ExtentProperty;
+
+    public static readonly DirectProperty<RangeBase, ColorScheme2> OffsetProperty;
+
+    public static readonly DirectProperty<RangeBase, ColorValue> AmountProperty;
+}
