@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Runtime.CompilerServices;
 
-public static partial class DateFormatter
+public static class DateFormatter
 {
     /// <summary>Determines whether the specified period is elapsed.</summary>
     /// <param name="period">The period.</param>
