@@ -4,7 +4,7 @@ using System.Numerics;
 /// <summary>
 /// Small numeric helpers: clamping, tolerant comparison, digit parsing and reduction.
 /// </summary>
-public static partial class MathUtil
+public static class MathUtil
 {
     /// <summary>Tolerances by number of shown decimals: <c>Tolerances[d + 1]</c> lies below the last shown digit.</summary>
     public static readonly double[] Tolerances =
