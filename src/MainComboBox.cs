@@ -28,7 +28,7 @@ public abstract class ComboBoxBase : ComboBox
         PrimaryAlignmentProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, BorderAttribute.Alignment>(nameof(PrimaryAlignment), o => o.PrimaryAlignment, (o, v) => o.PrimaryAlignment = v, BorderAttribute.Alignment.None, BindingMode.OneWay);
         SecondaryAlignmentProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, BorderAttribute.Alignment>(nameof(SecondaryAlignment), o => o.SecondaryAlignment, (o, v) => o.SecondaryAlignment = v, BorderAttribute.Alignment.None, BindingMode.OneWay);
         HeaderTextProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, ErrorInfo>(nameof(HeaderText), o => o.HeaderText, null, default!, BindingMode.OneWay);
-        DensityProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, Selection>(nameof(Density), o => o.Density, (o, v) => o.Density = v, Selection.None, BindingMode.OneWay);
+        DensityProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, Selection>(nameof(Density), o => o.Density, (o, v) => o.Density = v, global::Selection.None, BindingMode.OneWay);
         OrientationProperty = AvaloniaProperty.RegisterDirect<ComboBoxBase, ItemOrientation>(nameof(Orientation), o => o.Orientation, (o, v) => o.Orientation = v, ItemOrientation.Default, BindingMode.OneWay);
     }
 
@@ -37,7 +37,7 @@ public abstract class ComboBoxBase : ComboBox
         primaryAlignment = BorderAttribute.Alignment.Start;
         secondaryAlignment = BorderAttribute.Alignment.End;
         headerText = ErrorInfo.FromCode("");
-        density = Selection.All;
+        density = global::Selection.All;
         orientation = ItemOrientation.Vertical;
         IsTextSearchEnabled = false;
     }
@@ -152,7 +152,7 @@ public abstract class EnumComboBoxBase<T> : ComboBoxBase, IValueBinding<T>, IVal
     protected bool UsesCustomItems => !StringExtensions.IsEmpty(Filter)
         || PrimaryAlignment != BorderAttribute.Alignment.Start
         || SecondaryAlignment != BorderAttribute.Alignment.End
-        || Density == Selection.None
+        || Density == global::Selection.None
         ;
 
     protected override void RebuildItems()
@@ -207,9 +207,9 @@ public sealed class EnumComboBox<T> : EnumComboBoxBase<T>
 
     public EnumComboBox()
     {
-        density = Selection.Partial;
+        density = global::Selection.Partial;
         ItemTemplate = DefaultItemTemplate.Shared;
-        SelectionMode = SelectionMode.AlwaysSelected;
+        SelectionMode = Avalonia.Controls.SelectionMode.AlwaysSelected;
     }
 
     [JsonPropertyName(nameof(SelectedValue))]

@@ -489,11 +489,11 @@ public interface IColorSpace : IColorTransform
 
 public enum Selection : int
 {
-    Option0 = 0,
+    None = 0, // inferred: ComboBoxBase's densities; 2 and 4 single parts, 6 both
     Option1 = 1,
-    Option2 = 2,
+    Partial = 2,
     Option4 = 4,
-    Option6 = 6,
+    All = 6,
 }
 
 public enum Toggle2 : int

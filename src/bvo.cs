@@ -39,7 +39,7 @@ public sealed partial class GradientBar : Slider
         set
         {
             ColorValue c = new(_color, _value);
-            if (SetAndRaise(ColorProperty, ref _color, value.Value) | SetAndRaise(ValueControl<float>.ValueProperty, ref _value, value.Value))
+            if (SetAndRaise(ColorProperty, ref _color, value.Value) | SetAndRaise(ValueControl<float>.ValueProperty, ref _value, value.Opacity))
             {
                 InvalidateStyle(false);
                 RaisePropertyChanged(PositionProperty, c, value);

@@ -10,7 +10,7 @@ using Avalonia.Media.Immutable;
 /// 空值转布尔值（true = 非空）
 /// </summary>
 /// <typeparam name="T">源类型</typeparam>
-public class NullCheckConverter<T> : ConverterBase2, IValueConverter
+public class NullCheckConverter<T> : ConverterBase2, IFilteredConverter<T, bool>
 {
     public bool Convert(T value, object parameter, CultureInfo culture) => value != null;
 }
@@ -30,7 +30,7 @@ public class NotNullConverter : NullCheckConverter<object>
 /// <summary>
 /// ThemeColor 转 Color
 /// </summary>
-public sealed class ColorConverter : ConverterBase2, IValueConverter
+public sealed class ColorConverter : ConverterBase2, ITypedValueConverter<Avalonia.Media.Color>
 {
     internal static readonly ColorConverter Shared = new ColorConverter();
 
@@ -56,7 +56,7 @@ public sealed class ColorConverter : ConverterBase2, IValueConverter
 /// <summary>
 /// ThemeColor 转 SolidColorBrush
 /// </summary>
-public sealed class SolidBrushConverter : ConverterBase2, IValueConverter
+public sealed class SolidBrushConverter : ConverterBase2, ITypedValueConverter<ImmutableSolidColorBrush>
 {
     public static SolidBrushConverter Instance { get; } = new SolidBrushConverter();
 
