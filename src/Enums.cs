@@ -16,6 +16,13 @@ public enum ResizeCursor : byte
     VerticalSouth = 1,
     [Border("", "", "", '↕', "", "", "", default(ByteKind))]
     VerticalBoth = 1,
+    // The page orientations the views print with (SetPageOrientation): a horizontal page is landscape, a vertical one portrait.
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Landscape = Horizontal,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Portrait = Vertical,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    OriginalSize = 2,
 }
 
 public enum StyleFlags : byte
@@ -242,6 +249,10 @@ public enum FlagSet : uint
     aicn = Size32,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Default = Size48, // the size IconItem.FindIcon and the bitmap loaders take unless told
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    TipIcon = Size48, // the icon of a value tooltip (TimelineView passes Size48 for the same tip)
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
