@@ -92,7 +92,7 @@ static class DateTimeHelper {
     try {
       L?.ApplySelection(MainForm.Instance.ActiveView.Session.SelectedIds.ToArray());
       SetDockItemsPinned(true);
-      MainForm.Instance.UpdateStatus(null, null, true);
+      MainForm.Instance.RebuildEntryTabs(null, null, true);
     }catch{}
   }
 

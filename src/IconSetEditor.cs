@@ -60,7 +60,7 @@ internal class IconSetEditor : TooltipHostForm
     private void CancelButton_Click(object sender, EventArgs e)
     {
         RevertChanges();
-        CloseWindow();
+        CloseDialog();
     }
 
     private void OkButton_Click(object sender, EventArgs e)
@@ -71,7 +71,7 @@ internal class IconSetEditor : TooltipHostForm
         }
 
         LocaleEntry.RefreshAll();
-        CloseWindow();
+        CloseDialog();
     }
 
     private void ApplyButton_Click(object sender, EventArgs e)

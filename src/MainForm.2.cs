@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -492,7 +493,7 @@ public partial class MainForm : ThemedRibbonForm
 			}
 			else if (form.CurrentViewKind != current.Settings)
 			{
-				form.SwitchView(current.Settings, setTimePickerFromNewVC: false, alwaysApply: false);
+				form.SwitchView(current.Settings, false, false);
 			}
 		}
 		form.UpdateNavigationButtons(args.Queue.Position);

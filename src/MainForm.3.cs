@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -59,7 +60,7 @@ public partial class MainForm : ThemedRibbonForm
 		if (isActive)
 		{
 			SetZoomSpanSilently(view.Session.CurrentRange.Duration);
-			UpdateRangeDisplay(view.Session.CurrentRange);
+			ApplyRangeToPages(view.Session.CurrentRange);
 		}
 	}
 
@@ -191,7 +192,7 @@ public partial class MainForm : ThemedRibbonForm
 	internal void SetZoomLevel(TimeSpan step)
 	{
 		suppressZoomEvents = true;
-		stepSelector.Step = step;
+		stepSelector.Duration = step;
 		suppressZoomEvents = false;
 	}
 
@@ -256,7 +257,7 @@ public partial class MainForm : ThemedRibbonForm
 	{
 		SetDateInputSilently(range.Start);
 		SetDisplayedDate(range.End);
-		UpdateRangeLabels(range.Start, range);
+		ApplyDateRangeToPages(range.Start, range);
 		SetSelectionDuration(range.Duration);
 	}
 

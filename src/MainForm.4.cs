@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {

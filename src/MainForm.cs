@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -43,7 +44,7 @@ public partial class MainForm : ThemedRibbonForm
     /// <summary>
     /// The container items holding views in the view container.
     /// </summary>
-    internal IEnumerable<(ExportableView View, DevComponents.DotNetBar.DockContainerItem Item)> ViewPairs { get { return this.EnumerateViewItems(); } }
+    internal IEnumerable<(ExportableView View, DevComponents.DotNetBar.DockContainerItem Item)> ViewPairs { get { return this.GetDockedViews(); } }
 
     /// <summary>
     /// The currently displayed view.
@@ -159,12 +160,12 @@ public partial class MainForm : ThemedRibbonForm
             _viewTab.Checked = true;
         }
         _ribbonControl.Refresh();
-        UpdateMenuMargins();
+        NudgeRibbonWidths();
         UpdateValidity(oldSession.Config.ValidityMode);
         HookView(newForm);
         if (addToWindowHistory && AppSettings2.AppSettings.NavigationHistoryIncludeView)
             newForm.Session.Builder.AddEntry(newForm.Session.Anchor, newForm.Session.Step, CurrentViewKind, ProcessPhase.ViewMode, false);
-        UpdateAvailability(null, default, false);
+        RebuildEntryTabs(null, default, false);
         if (!string.IsNullOrEmpty(ViewTitle))
         {
             DocumentPreviewForm.ShowBanner(ViewTitle, new Rectangle(DockPanel.PointToScreen(new Point(0, 0)), DockPanel.Size), Gear.Default);
@@ -225,7 +226,7 @@ public partial class MainForm : ThemedRibbonForm
         DevComponents.DotNetBar.PanelDockContainer panelDockContainer = (DevComponents.DotNetBar.PanelDockContainer)baseForm.Parent;
         _dockItemContent.DockItem = panelDockContainer.DockContainerItem;
         RefreshNavigationView();
-        UpdateAvailability(null, default, false);
+        RebuildEntryTabs(null, default, false);
         ApplyPlotSettings(ActiveView.Session.Config.Palette, ActiveView.Session.Config.PlotMode);
     }
     private void OnDockTabChanged(object sender, DevComponents.DotNetBar.DockTabChangeEventArgs e)
@@ -234,7 +235,7 @@ public partial class MainForm : ThemedRibbonForm
         if (CoreUtilities.SetIfChangedWith(_dockItemContent.Content, ref _lastView, null))
         {
             RefreshNavigationView();
-            UpdateAvailability(null, default, false);
+            RebuildEntryTabs(null, default, false);
             ApplyPlotSettings(ActiveView.Session.Config.Palette, ActiveView.Session.Config.PlotMode);
         }
     }
@@ -365,7 +366,7 @@ public partial class MainForm : ThemedRibbonForm
         DateTimeRange range = filter.Args?.Stamp ?? view.Session.Anchor;
         if (view is ProfileGridPanel || _lastView != view)
         {
-            UpdateAvailability(view, range, false);
+            RebuildEntryTabs(view, range, false);
             if (!(view is ProfileGridPanel) && view.Controls.Count > 0)
                 view.ActiveControl = view.Controls[0];
         }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Panel = System.Windows.Forms.Panel;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -82,7 +83,7 @@ public class TooltipHostForm : StatusView
         GlobalSettings.ComposeTooltip(sender, e);
     }
 
-    protected virtual void Button1_Click()
+    protected virtual void CloseDialog()
     {
         this.Close();
         ((Form)MainForm.Instance).Activate();

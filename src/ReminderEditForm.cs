@@ -259,7 +259,7 @@ internal class ReminderEditForm : TooltipHostForm
         entryPanel.CheckedIds = MainForm.Instance.ActiveView.aizr.ajba.ToArray();
         DialogResult = DialogResult.OK;
         DateTimeHelper.SetDockItemsPinned(true);
-        MainForm.Instance.gyt(null, null, true);
+        MainForm.Instance.RebuildEntryTabs(null, null, true);
         Close();
     }
 

@@ -1,5 +1,5 @@
 public partial class MainForm : ThemedRibbonForm {
-    private void hdp() {
+    private void RefreshViewCommands() {
         this.DisableAllMenuItems();
         ((System.Windows.Forms.Control)this.sidePanel3).Enabled = true;
         ((System.Windows.Forms.Control)this.sidePanel1).Enabled = true;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
+using Control = System.Windows.Forms.Control;
 
 public partial class MainForm : ThemedRibbonForm {
     /// <summary>
@@ -580,7 +581,7 @@ public partial class MainForm : ThemedRibbonForm {
             bool changed = allowed.Length != selected.Length;
             selected = allowed.Length == 0 ? new[] { Cycle2.Registry[1] } : allowed;
             if (changed) {
-                cyclePicker.SelectedCycles = selected;
+                cyclePicker.CheckedItems = selected;
                 var options = default(AccessOptions);
                 options.Owner = this;
                 AccessChecker.Request(ProductCatalog.ProductDefinitions.BaseRule, Priority.High, options);

@@ -75,6 +75,22 @@ namespace DevComponents.DotNetBar
         public RibbonControl() { Strip.Dock = DockStyle.Top; Height = 120; }
         public RibbonPanel SelectedPanel { get; private set; }
         public bool TabGroupsVisible { get; set; }
+        public List<RibbonTabItemGroup> TabGroups { get; } = new List<RibbonTabItemGroup>();
+        private bool expanded = true;
+        private int expandedHeight;
+        /// <summary>Whether the panel of the checked tab shows under the tabs (collapsed: the tab strip only).</summary>
+        public bool Expanded
+        {
+            get => expanded;
+            set
+            {
+                if (expanded == value) return;
+                expanded = value;
+                if (SelectedPanel != null) SelectedPanel.Visible = value;
+                if (!value) { expandedHeight = Height; Height = Strip.Height; }
+                else if (expandedHeight > 0) Height = expandedHeight;
+            }
+        }
         /// <summary>The title of the form the ribbon is on.</summary>
         public string TitleText { get => FindForm()?.Text ?? string.Empty; set { var form = FindForm(); if (form != null) form.Text = value; } }
 
@@ -195,6 +211,9 @@ namespace DevComponents.DotNetBar
         public int DockLine { get; set; }
         public bool SaveLayoutChanges { get; set; }
         public bool WrapItemsDock { get => Strip.LayoutStyle == ToolStripLayoutStyle.Flow; set => Strip.LayoutStyle = value ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.HorizontalStackWithOverflow; }
+
+        /// <summary>The dock item of the selected tab.</summary>
+        public DockContainerItem ActiveTab => tabs?.SelectedTab?.Tag as DockContainerItem;
 
         /// <summary>The tabs of the dock items (null until the bar holds one).</summary>
         public TabStrip DockTabControl => tabs;

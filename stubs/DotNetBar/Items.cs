@@ -1,4 +1,4 @@
-// Stand-in for the DevComponents DotNetBar items (BaseItem, ButtonItem, LabelItem, ItemContainer, DockContainerItem, ...): each item shows as a WinForms ToolStrip item.
+// Stand-in for the DevComponents DotNetBar items (BaseItem, ButtonItem, LabelItem, ItemContainer, DockContainerItem, RibbonTabItem, RibbonTabItemGroup, ...): each item shows as a WinForms ToolStrip item.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,6 +70,8 @@ namespace DevComponents.DotNetBar
         public event EventHandler DoubleClick;
         public event EventHandler MouseEnter;
         public event MouseEventHandler MouseDown;
+        public event MouseEventHandler MouseMove;
+        public event EventHandler MouseLeave;
 
         public void Focus() => view?.Select();
         public void RaiseClick() => OnClick();
@@ -89,6 +91,8 @@ namespace DevComponents.DotNetBar
                 view.DoubleClick += (s, e) => DoubleClick?.Invoke(this, e);
                 view.MouseEnter += (s, e) => MouseEnter?.Invoke(this, e);
                 view.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
+                view.MouseMove += (s, e) => MouseMove?.Invoke(this, e);
+                view.MouseLeave += (s, e) => MouseLeave?.Invoke(this, e);
                 view.Tag = this;
             }
             UpdateView();
@@ -137,6 +141,9 @@ namespace DevComponents.DotNetBar
             };
             menu.Show(screenPoint);
         }
+
+        /// <summary>Shows the sub-items as a context menu at a screen point.</summary>
+        public void PopupMenu(Point screenPoint) => Popup(screenPoint);
 
         /// <summary>Closes the drop-down of this item.</summary>
         public void ClosePopup()
@@ -187,6 +194,16 @@ namespace DevComponents.DotNetBar
         internal virtual void OnCheckedChanged() { }
         public bool AutoCheckOnClick { get; set; }
         public bool AutoExpandOnClick { get; set; }
+        /// <summary>Whether the mouse is over the drop-down arrow part of the item.</summary>
+        public bool IsMouseOverExpand
+        {
+            get
+            {
+                if (!(view is ToolStripDropDownItem item) || item.Owner == null || SubItems.Count == 0) return false;
+                Point p = item.Owner.PointToClient(Control.MousePosition);
+                return item.Bounds.Contains(p) && p.X >= item.Bounds.Right - 12;
+            }
+        }
         public string OptionGroup { get; set; } = string.Empty;
         public eButtonStyle ButtonStyle { get; set; }
         public eImagePosition ImagePosition { get; set; }
@@ -230,6 +247,7 @@ namespace DevComponents.DotNetBar
 
     public class LabelItem : BaseItem
     {
+        public bool EnableMarkup { get; set; } = true;
         public Color BackColor { get; set; } = Color.Empty;
         public Color ForeColor { get; set; } = Color.Empty;
         public eBorderType BorderType { get; set; }
@@ -410,9 +428,23 @@ namespace DevComponents.DotNetBar
     public class RibbonTabItem : ButtonItem
     {
         public RibbonPanel Panel { get; set; }
+        public eRibbonTabColor ColorTable { get; set; }
         internal RibbonControl Owner { get; set; }
         internal override void OnCheckedChanged() { if (Checked) Owner?.Select(this); }
         protected override void OnClick() { Checked = true; base.OnClick(); }
+    }
+
+    /// <summary>A group of ribbon tabs under one title; the title shows as the tabs' tooltip.</summary>
+    public class RibbonTabItemGroup : Component
+    {
+        private string groupTitle = string.Empty;
+        public string Name { get; set; } = string.Empty;
+        public List<RibbonTabItem> Tabs { get; } = new List<RibbonTabItem>();
+        public string GroupTitle
+        {
+            get => groupTitle;
+            set { groupTitle = value ?? string.Empty; foreach (var tab in Tabs) tab.Tooltip = groupTitle; }
+        }
     }
 
     public class GalleryGroup : Component
