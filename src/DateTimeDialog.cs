@@ -10,8 +10,8 @@ public DateTimeDialog()
     {
         fly();
         StartPosition = FormStartPosition.CenterParent;
-        flm.MaskInput = DateTimeHelper.hvg((AccessFlags2)7, false);
-        fll.MaskInput = DateTimeHelper.hvg((AccessFlags2)120, false);
+        flm.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)7, false);
+        fll.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)120, false);
         try
         {
             flq.Value = flq.FindByStandardName(MarketFormatting.LocalTimeZone.StandardName);

@@ -9,7 +9,7 @@ using DevComponents.DotNetBar;
 using Image = System.Drawing.Image;
 using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
 
-static class DateTimeHelper {
+static partial class DateTimeHelper {
   /// <summary> Ссылка на диалоговый компонент</summary>
   static OpenFileDialog dlgOpenFile;
   static internal OpenFileDialog FileDialog {

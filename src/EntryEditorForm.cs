@@ -74,7 +74,7 @@ internal class EntryEditorForm : TooltipHostForm
     {
         InitializeComponent();
 
-        this.createDate.MaskInput = DateTimeHelper.GetDateMask(AccessFlags2.All, true);
+        this.createDate.MaskInput = DateTimeHelper.GetEditMask(AccessFlags2.All, true);
 
         var tzName = string.Empty;
 

@@ -544,7 +544,7 @@ public partial class MainForm : ThemedRibbonForm
             sizeButton.Checked = true;
             sizeMenu.Text = string.Concat(Strings.Lookup(""), label);
         }
-        ApplyFormatIndex(settings.FormatIndex);
+        SelectGalleryItem(settings.FormatIndex);
     }
 
     private void RefreshNavigationView()

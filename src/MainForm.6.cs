@@ -152,7 +152,7 @@ public partial class MainForm : ThemedRibbonForm
         }
 
         ActiveView.NavigationService.Config.TrendScale = slot;
-        ApplyTrendScale(ActiveView.NavigationService.Config.ValueFormat, slot);
+        ApplyStyleToPages(ActiveView.NavigationService.Config.ValueFormat, slot);
     }
 
     private void ToggleOptionCp(object? sender, EventArgs e)
@@ -594,7 +594,7 @@ public partial class MainForm : ThemedRibbonForm
 
     private void ApplyDefaultLayout(object? sender, EventArgs e)
     {
-        ResetLayout(true, true, false);
+        ApplyBasicMode(true, true, false);
     }
 
     private void ShowAdvancedDialog(object? sender, EventArgs e)

@@ -49,6 +49,7 @@ public partial class MainForm
     private RibbonBar galleryRibbonBar;
     private RibbonBar basicPanelBar;
     private RibbonBar printBar;
+    private LayoutPanel _layoutPanel;
     private RibbonBar _popupAnchor;
     private RibbonBar _sdAnchor;
     private RibbonBar _tiAnchor;
@@ -283,7 +284,6 @@ public partial class MainForm
     private ButtonItem recalculateButton;
     private ButtonItem optionsButton;
     private ButtonItem preferencesButton;
-    private ButtonItem resetLayoutButton;
     private ButtonItem helpButton;
     private ButtonItem aboutButton;
     private PrintPreviewDialog _printPreviewDialog1;
@@ -515,8 +515,8 @@ public partial class MainForm
         middleModeButton = NewItem("middleModeButton", UpdateSelectedViewMode, "viewMode");
         thresholdModeButton = NewItem("thresholdModeButton", UpdateSelectedViewMode, "viewMode");
         oldModeButton = NewItem("oldModeButton", UpdateSelectedViewMode, "viewMode");
-        modeToggleButton = NewItem("modeToggleButton", (s, e) => ApplyBasicMode(true, true, true));
-        basicModeCheckItem = NewItem("basicModeCheckItem", (s, e) => ApplyBasicMode(true, true, true));
+        modeToggleButton = NewItem("modeToggleButton", ApplyDefaultLayout);
+        basicModeCheckItem = NewItem("basicModeCheckItem", ApplyDefaultLayout);
         modeToggleButton.SubItems.Add(basicModeCheckItem);
         modeButtonPanel = NewBar("modeButtonPanel", ribbonPanel, systemModeButton, detailsModeButton, listModeButton, thumbnailsModeButton, pendingModeButton, recentModeButton, verboseModeButton, currentModeButton, middleModeButton, thresholdModeButton, oldModeButton, modeToggleButton);
 
@@ -666,14 +666,16 @@ public partial class MainForm
         _restoreButton = NewItem("_restoreButton", null, "windowBehavior");
         _keepOnTopButton = NewItem("_keepOnTopButton", (s, e) => TopMost = _keepOnTopButton.Checked, "windowBehavior");
         printBar = NewBar("printBar", printPanel, printPreviewButton, printButton, printSetupButton, exportButton, copyButton, recalculateButton, _minimizeButton, _restoreButton, _keepOnTopButton);
+        _layoutPanel = new LayoutPanel { Name = "_layoutPanel", Dock = DockStyle.Left };
+        printPanel.Controls.Add(_layoutPanel);
+        _layoutPanel.BringToFront();
         _printPreviewDialog1 = new PrintPreviewDialog { Name = "_printPreviewDialog1" };
 
         optionsButton = NewItem("optionsButton", OpenOptionsClick);
         preferencesButton = NewItem("preferencesButton", OpenGiyWindow);
-        resetLayoutButton = NewItem("resetLayoutButton", ApplyDefaultLayout);
         helpButton = NewItem("helpButton", ShowHelpDialog);
         aboutButton = NewItem("aboutButton", AboutButton_Click);
-        NewBar("settingsBar", printPanel, optionsButton, preferencesButton, resetLayoutButton, helpButton, aboutButton,
+        NewBar("settingsBar", printPanel, optionsButton, preferencesButton, helpButton, aboutButton,
             NewItem("resetViewButton", ResetViewClick), NewItem("resetViewAltButton", ResetViewAltClick),
             NewItem("reportButton", ShowReportDialog), NewItem("reportAltButton", ShowReportDialogAlt),
             NewItem("settingsButton", ShowSettingsDialog), NewItem("settingsAltButton", ShowSettingsDialogAlt),
