@@ -44,16 +44,4 @@ internal partial class AppointmentDialog
 	private Label secondTimeZoneLabel;
 	private Label noteLabel;
 	private Label iconLabel;
-
-	/// <summary>OK: a valid entry is saved and the dialog closes with OK.</summary>
-	private void Accept()
-	{
-		if (!this.ValidateInput())
-		{
-			return;
-		}
-		this.SaveEntry();
-		this.DialogResult = DialogResult.OK;
-		this.Close();
-	}
 }
