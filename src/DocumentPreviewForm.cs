@@ -117,7 +117,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
         CloseForm();
     }
                                                                                         
-    protected override void CloseForm()
+    protected override void CloseDialog()
     {
         try
         {
@@ -132,7 +132,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
             openini=null;
             openlog=null;
             opensstimelog=null;
-            base.CloseForm();                
+            base.CloseDialog();                
         }
         catch 
         {                                

@@ -311,9 +311,9 @@ internal class EntryListPanel : ActivatableView
             if (view.Session.Cycles.RemoveCycle(id, Cycle2.Registry.Get(id)))
             {
                 view.Reload(true, false);
-                if (item.Id == mainForm.Controller.ActiveDock.Id)
+                if (item.Id == mainForm.Controller.DockItem.Id)
                 {
-                    mainForm.ShowView(null, null, false);
+                    mainForm.RebuildEntryTabs(null, null, false);
                 }
             }
         }

@@ -726,8 +726,8 @@ internal partial class IconPickerForm : ActivatableView
             {
                 item.jfu(true, false);
                 item2.Text = item.Session.amsb;
-                if (item2.Id == mainForm.Controller.aijh.Id)
-                    mainForm.gyt(null, null, false);
+                if (item2.Id == mainForm.Controller.DockItem.Id)
+                    mainForm.RebuildEntryTabs(null, null, false);
             }
         }
     }

@@ -8,7 +8,7 @@ using SkiaSharp;
 
 public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHolder<string>, IDisplayable2<string>
 {
-	private static readonly List<LocaleEntry> Entries;
+	internal static readonly List<LocaleEntry> Entries;
 
 	private static readonly Maybe<int>[] Buckets;
 
@@ -83,8 +83,8 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHol
 	internal static void RefreshAll()
 	{
 		ReloadItems();
-		MainForm.Instance.gyi(true);
-		MainForm.Instance.gyj();
+		MainForm.Instance.BuildStyleGallery(true);
+		MainForm.Instance.RefreshAllViews();
 	}
 
 	internal LocaleEntry()

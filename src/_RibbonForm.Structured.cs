@@ -202,7 +202,7 @@ public partial class MainForm : ThemedRibbonForm {
             styleGallery.PopupGalleryItems.Clear();
         }
 
-        var groups = LocaleEntry.All.GroupBy(x => x.GroupName);
+        var groups = LocaleEntry.Entries.GroupBy(x => x.GroupName);
 
         var itemIndex = 0;
         var globalItemIndex = -1;
