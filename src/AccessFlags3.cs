@@ -19,4 +19,5 @@ public enum AccessFlags3 : short
     Elevated = 384,
     Managed = 7680,
     AnyAccess = 8127,
+    All = 8191,
 }

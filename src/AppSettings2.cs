@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 
 /// <summary>
 /// The program's settings and folders as the rest of the code reaches them: the user's preferences, the data,
@@ -79,5 +81,9 @@ public static partial class AppSettings2
         public string Title => RuntimeInfo.ProductName;
 
         public string Summary => string.Concat(RuntimeInfo.ProductName, " ", AssemblyHost.Assembly.GetName().Version?.ToString(3));
+
+        /// <summary>The product's web page, as the assembly's metadata names it ("HomepageUrl"); empty when it names none.</summary>
+        public string HomepageUrl => AssemblyHost.Assembly.GetCustomAttributes<AssemblyMetadataAttribute>()
+            .FirstOrDefault(static a => a.Key == "HomepageUrl")?.Value ?? "";
     }
 }

@@ -30,7 +30,7 @@ public partial class AppSettings3 : ConfigBase
 		{
 			PrimaryRange.yel(out var font, out _, out var style);
 			int current = PrimaryStart;
-			if (this.ackh(ref current, value, null, default(NotifyFlags), global::Strings.Lookup("")))
+			if (this.SetProperty(ref current, value, null, default(NotifyFlags), global::Strings.Lookup("")))
 			{
 				PrimaryRange = new FontContext(font, Measurement.FromInt(value), style);
 			}
@@ -48,7 +48,7 @@ public partial class AppSettings3 : ConfigBase
 		{
 			PrimaryRange.yel(out var font, out var measurement, out var style);
 			string current = font.allp;
-			if (this.ackj(ref current, value, null, default(NotifyFlags), global::Strings.Lookup(""), 0))
+			if (this.SetProperty(ref current, value, null, default(NotifyFlags), global::Strings.Lookup(""), 0))
 			{
 				PrimaryRange = new FontContext(FontDescriptor.yfz(value), measurement, style);
 			}

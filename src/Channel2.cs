@@ -1,6 +1,6 @@
 public enum Channel2
 {
-    Channel0 = 0,
+    Primary = 0,
     Channel1 = 1,
     Channel22 = 2,
     Channel3 = 3,

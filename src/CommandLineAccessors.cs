@@ -1,5 +1,6 @@
 using System;
 using System.CommandLine.Binding;
+using System.CommandLine.NamingConventionBinder;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 

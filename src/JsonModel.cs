@@ -65,6 +65,10 @@ public abstract class JsonModel : ObjectBase
     protected bool SetPropertyRef<T>(ref T field, ref T value, Transformer<T, string> validator, NotifyFlags flags, string propertyName, uint reserved) where T : struct, System.Enum
         => SetEnumIfChanged(ref field, in value, validator, flags, propertyName, reserved);
 
+    /// <summary>Sets a value-type setting and tells its change.</summary>
+    protected bool SetProperty<T>(ref T field, T value, Transformer<T, string> validator, NotifyFlags flags, string propertyName) where T : struct, System.IEquatable<T>
+        => SetValue(ref field, value, validator, flags, propertyName);
+
     /// <summary>Prepares the type's serialisation before first use.</summary>
     public static void Create()
     {

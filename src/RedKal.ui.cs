@@ -400,10 +400,10 @@ public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum
 
 public enum Stage4 : int
 {
-    Stage0 = 0,
-    Stage1 = 1,
-    Stage2 = 2,
-    Stage3 = 3,
+    None = 0,
+    Started = 1,
+    Completed = 2,
+    Closed = 3,
     Stage42 = 4,
     Stage5 = 5,
 }
@@ -505,8 +505,8 @@ public enum Marker : byte
 {
     Marker0 = 0,
     Marker0Alias = 0,
-    Marker1 = 1,
-    Marker2 = 2,
+    PlainText = 1,
+    Json = 2,
     Marker3 = 3,
     Marker4 = 4,
     Marker5 = 5,

@@ -1,6 +1,6 @@
 public enum RunPhase
 {
-    Phase0 = 0,
+    Running = 0,
     Phase1 = 1,
     Phase2 = 2,
     Phase3 = 3,

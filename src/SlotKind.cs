@@ -1,15 +1,15 @@
 public enum SlotKind : int
 {
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Zero = 0,
+    asrf = 0,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    One = 1,
+    Small = 1,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Two = 2,
+    Medium_Small = 2,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Three = 3,
+    Medium = 3,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Four = 4,
+    Medium_Large = 4,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Five = 5,
+    Large = 5,
 }

@@ -678,7 +678,7 @@ public enum Level2 : byte
 public enum Transform : byte
 {
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Plain = 0,
+    Linear = 0,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Step1 = 1,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]

@@ -1,6 +1,6 @@
 public enum Track
 {
-    Track0 = 0,
+    Normal = 0,
     Track1 = 1,
     Track2 = 2,
     Track3 = 3,

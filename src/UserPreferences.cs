@@ -22,7 +22,7 @@ public sealed class UserPreferences : SettingsProvider
 		{
 			PhysicalDirectory directory;
 
-			existingEntry ??= SettingsProvider.LocalDataFolder.abqj(
+			existingEntry ??= SettingsProvider.LocalDataFolder.TryGetDirectory(
 				out directory)
 				? directory.SearchFiles(
 					new NameRef(Pattern.All, GlobPattern.FromString(global::Strings.Lookup(""))), null)
@@ -333,10 +333,10 @@ public sealed class UserPreferences : SettingsProvider
 	[JsonPropertyName("ConfigureNavigationControlOptions")] public Channel2 TextAlignment { get; set; } = Channel2.Primary;
 
 	/// <summary>Gets or sets the setting value for ReportBrandingText.</summary>
-	public string ReportBrandingText { get; set; } = BrandingText.obm(AppSettings2.aicv, "", null, null);
+	public string ReportBrandingText { get; set; } = BrandingText.obm(AppSettings2.UserName, "", null, null);
 
 	/// <summary>Gets or sets the setting value for ReportBrandingURL.</summary>
-	public string ReportBrandingURL { get; set; } = AppSettings2.aicw.akkd;
+	public string ReportBrandingURL { get; set; } = AppSettings2.Product.HomepageUrl;
 
 	/// <summary>Gets or sets the setting value for PhaseLengthText.</summary>
 	public bool PhaseLengthText { get; set; } = true;

@@ -16,6 +16,12 @@ public class ViewHost
     /// <summary>A zoom change is applied to the other views too.</summary>
     public static bool AutoApplyZoom { get; set; } = true;
 
+    /// <summary>The screen takes touch input (Windows reports touch points on it).</summary>
+    public static bool IsTouchMode => GetSystemMetrics(95) > 0;
+
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    private static extern int GetSystemMetrics(int index);
+
     /// <summary>Large tables ask before they are filled.</summary>
     public static bool amnx { get; set; } = true;
 }

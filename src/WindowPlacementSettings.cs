@@ -44,6 +44,6 @@ public sealed class WindowPlacementSettings
     {
         if (PersistentSettings.Current is not { } settings)
             return;
-        settings.Strings[Key] = string.Join(",", Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, (int)State);
+        ((System.Collections.Generic.IDictionary<string, string>)settings.Strings)[Key] = string.Join(",", Bounds.X, Bounds.Y, Bounds.Width, Bounds.Height, (int)State);
     }
 }

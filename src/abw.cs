@@ -5,7 +5,11 @@ public class abw : ServiceKind
 
     protected SlotKind amlr;
 
+    protected WindowBehaviorSettings amls;
+
     public HeaderStyleSettings HeaderStyle { get => amlq; set => amlq = value; }
 
     public SlotKind PanelSlot { get => amlr; set => amlr = value; }
+
+    public WindowBehaviorSettings WindowBehavior { get => amls ??= new WindowBehaviorSettings(); set => amls = value; }
 }
