@@ -239,6 +239,8 @@ public enum FlagSet : uint
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Default = Size48, // the icon size of IconItem.FindIcon when none is asked for
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask10 = 4718664u,

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILabeledItem, IEditionTiered, IFallbackText {
 	

@@ -440,10 +440,10 @@ public enum Priority5 : byte
 public enum Phase : int
 {
     Phase0 = 0,
-    Phase1 = 1,
-    Phase2 = 2,
-    Phase3 = 3,
-    Phase4 = 4,
+    Fire = 1,
+    Earth = 2,
+    Air = 3,
+    Water = 4,
 }
 
 public enum FlagSet2 : ulong
