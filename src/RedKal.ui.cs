@@ -508,8 +508,8 @@ public enum Marker : byte
 {
     Marker0 = 0,
     Marker0Alias = 0,
-    Marker1 = 1,
-    Marker2 = 2,
+    PlainText = 1,
+    Json = 2,
     Marker3 = 3,
     Marker4 = 4,
     Marker5 = 5,
