@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -543,7 +544,7 @@ public partial class MainForm : ThemedRibbonForm
             sizeButton.Checked = true;
             sizeMenu.Text = string.Concat(Strings.Lookup(""), label);
         }
-        ApplyFormatIndex(settings.FormatIndex);
+        SelectGalleryItem(settings.FormatIndex);
     }
 
     private void RefreshNavigationView()

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Panel = System.Windows.Forms.Panel;
 
 public partial class MainForm : ThemedRibbonForm
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
+using Control = System.Windows.Forms.Control;
 
 public partial class MainForm : ThemedRibbonForm {
     /// <summary>
@@ -201,7 +202,7 @@ public partial class MainForm : ThemedRibbonForm {
             styleGallery.PopupGalleryItems.Clear();
         }
 
-        var groups = LocaleEntry.All.GroupBy(x => x.GroupName);
+        var groups = LocaleEntry.Entries.GroupBy(x => x.GroupName);
 
         var itemIndex = 0;
         var globalItemIndex = -1;
@@ -580,7 +581,7 @@ public partial class MainForm : ThemedRibbonForm {
             bool changed = allowed.Length != selected.Length;
             selected = allowed.Length == 0 ? new[] { Cycle2.Registry[1] } : allowed;
             if (changed) {
-                cyclePicker.SelectedCycles = selected;
+                cyclePicker.CheckedItems = selected;
                 var options = default(AccessOptions);
                 options.Owner = this;
                 AccessChecker.Request(ProductCatalog.ProductDefinitions.BaseRule, Priority.High, options);
