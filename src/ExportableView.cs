@@ -76,7 +76,7 @@ abstract partial class ExportableView
     }
 
     /// <summary>Turns the printed page: horizontal is landscape, vertical portrait; <see cref="ResizeCursor.OriginalSize"/> keeps the document's own setting.</summary>
-    protected static void SetPageOrientation(PrintDocument document, ResizeCursor orientation)
+    protected void SetPageOrientation(PrintDocument document, ResizeCursor orientation)
     {
         if (document == null || orientation == ResizeCursor.OriginalSize)
         {

@@ -19,6 +19,7 @@ internal abstract partial class ProfileGridPanel
     private SuperTooltip tooltip;
     private Bar ribbonBar;
     private GridEXPrintDocument printDocument;
+    private bool jdi; // more profiles than the edition shows: ShowProfileLimitTooltip tells once
 
     /// <summary>The empty table of the grid, with a column per profile value.</summary>
     protected abstract DataTable CreateTable();

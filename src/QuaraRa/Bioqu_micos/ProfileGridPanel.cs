@@ -47,7 +47,7 @@ using Image = System.Drawing.Image;
     }
 
     protected ProfileGridPanel(SeriesCollection session, Janus.Windows.GridEX.GridEX grid, Size? size = null)
-      : base(session, grid, Grade2.aifp, true, size)
+      : base(session, grid, Grade2.None, true, size)
     {
       suspendRefresh = true;
       selectedProfileId = -1;
