@@ -423,7 +423,7 @@ internal partial class DateRangeDialog : TooltipHostForm
     {
         if (tipPending && !tipShown)
         {
-            DocumentPreviewForm.ShowTip(Strings.Lookup(""), new Rectangle(PointToScreen(new Point(0, 0)), TipSize), Gear.None);
+            DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Rectangle(PointToScreen(new Point(0, 0)), TipSize), Gear.None);
             tipShown = true;
         }
     }

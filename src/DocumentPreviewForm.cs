@@ -32,9 +32,9 @@ internal partial class DocumentPreviewForm : TooltipHostForm
 
     private string newhtml()
     {
-        string sapΣ = "<htmlptr>"+mcoTipGroup.Items[mnCurrentStringIndex].StrName+@"</htmlptr>
+        string sapΣ = "<htmlptr>"+mcoTipGroup.Items[mnCurrentStringIndex].Label+@"</htmlptr>
 "+PhysicalDirectory.ToPathString(AppSettings2.Current.ResourceDirectory)+"";            
-        string sa3Σ = mcoTipGroup.Items[mnCurrentStringIndex].StrValue;           
+        string sa3Σ = mcoTipGroup.Items[mnCurrentStringIndex].ReadText;           
         string sa2Σ = @"</htmlptr>
 ";
                             
@@ -75,11 +75,11 @@ internal partial class DocumentPreviewForm : TooltipHostForm
             }
 
         pb.Image = mcoTipGroup.Items[mnCurrentStringIndex].Image;
-        panelEx1.Text =  mcoTipGroup.Items[mnCurrentStringIndex].StrName;   
+        panelEx1.Text =  mcoTipGroup.Items[mnCurrentStringIndex].Label;   
         wb.Navigate(newhtml());
         wb.Refresh();
         
-        bool h=System.IO.File.Exists(mcoTipGroup.Items[mnCurrentStringIndex].StrKey);
+        bool h=System.IO.File.Exists(mcoTipGroup.Items[mnCurrentStringIndex].TextPath);
         if (h)
             {
                  turnbutton2on();

@@ -5,11 +5,11 @@ using System;
 /// </summary>
 internal class ItemTarget : EventArgs {
     public ItemTarget(MeasurementCell element, ChartHost2<int> indices) {
-        Element = element;
-        Indices = indices;
+        Item = element;
+        Location = indices;
     }
 
-    internal MeasurementCell Element { get; init; }
+    internal MeasurementCell Item { get; init; }
 
-    internal ChartHost2<int> Indices { get; init; }
+    internal ChartHost2<int> Location { get; init; }
 }

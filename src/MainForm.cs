@@ -168,7 +168,7 @@ public partial class MainForm : ThemedRibbonForm
         RebuildEntryTabs(null, default, false);
         if (!string.IsNullOrEmpty(ViewTitle))
         {
-            DocumentPreviewForm.ShowBanner(ViewTitle, new Rectangle(DockPanel.PointToScreen(new Point(0, 0)), DockPanel.Size), Gear.Default);
+            DocumentPreviewForm.ShowAt(ViewTitle, new Rectangle(DockPanel.PointToScreen(new Point(0, 0)), DockPanel.Size), Gear.Default);
         }
 
     }

@@ -253,7 +253,7 @@ public partial class MainForm : ThemedRibbonForm {
                     }
                     SelectGalleryItem(styleIndex);
                 };
-                itemShape.MouseEnter += (c, e) => { DocumentPreviewForm.ShowPreview("is", new Rectangle(galleryRibbonBar.PointToScreen(new Point(0, 0)), galleryRibbonBar.Size), Gear.None); };
+                itemShape.MouseEnter += (c, e) => { DocumentPreviewForm.ShowAt("is", new Rectangle(galleryRibbonBar.PointToScreen(new Point(0, 0)), galleryRibbonBar.Size), Gear.None); };
                 styleGallery.SubItems.Add(itemShape);
 
                 styleGallery.SetGalleryGroup(itemShape, galleryGroup);
@@ -273,7 +273,7 @@ public partial class MainForm : ThemedRibbonForm {
     }
 
     private void ShowGalleryPreview(object c, EventArgs e) {
-        DocumentPreviewForm.ShowPreview("is", new Rectangle(galleryRibbonBar.PointToScreen(new Point(0, 0)), galleryRibbonBar.Size), Gear.None);
+        DocumentPreviewForm.ShowAt("is", new Rectangle(galleryRibbonBar.PointToScreen(new Point(0, 0)), galleryRibbonBar.Size), Gear.None);
     }
     private void GalleryItem_Click(object c, EventArgs e) {
         if (c is not ButtonItem clickedItem)
