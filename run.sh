@@ -25,6 +25,7 @@ case "${1:-}" in
   test)
     dotnet build App.slnx -nologo -v quiet -clp:ErrorsOnly
     publish tests/Tests.csproj out/tests
+    rm -f out/tests/results.xml
     set +e
     wine out/tests/Tests.exe -xml out/tests/results.xml 2>&1 | tr -d '\r'
     rc=${PIPESTATUS[0]}
