@@ -10,8 +10,8 @@ public static class FileHandleFactory
     /// </summary>
     public static FileHandleWrapper OpenFileHandle(PhysicalDirectory directory)
     {
-        if (!directory.Exists || !directory.FullPath.IsDriveRooted) return null;
-        using var handle = FileNative.CreateFile(Strings.Lookup("") + directory.FullPath.Value.Slice(0, 2).ToString(), NativeFileAccess.None, FileShare.ReadWrite, 0, FileMode.Open, NativeFileFlags.BackupSemantics, 0);
+        if (!directory.Exists || !FsPath.IsDriveRooted(directory.FullPath.RawPath)) return null;
+        using var handle = FileNative.CreateFile(Strings.Lookup("") + directory.FullPath.AsSpan.Slice(0, 2).ToString(), NativeFileAccess.None, FileShare.ReadWrite, 0, FileMode.Open, NativeFileFlags.BackupSemantics, 0);
         return handle.IsInvalid ? null : new FileHandleWrapper(handle);
     }
 }

@@ -14,7 +14,7 @@ public static  class TextStyleHelpers
     /// <summary>
     /// 字体映射表
     /// </summary>
-    static readonly StandardDictionary<string, Avalonia.Media.FontFamily> FontFamilies = new(name =>
+    internal static readonly StandardDictionary<string, Avalonia.Media.FontFamily> FontFamilies = new(name =>
     {
         Avalonia.Media.FontFamily? family = null;
         try { family = StringExtensions.IsEmpty(name) ? Avalonia.Media.FontFamily.Default : Avalonia.Media.FontFamily.Parse(name); } catch { }
