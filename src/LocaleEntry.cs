@@ -8,7 +8,7 @@ using SkiaSharp;
 
 public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHolder<string>, IDisplayable2<string>
 {
-	private static readonly List<LocaleEntry> Entries;
+	internal static readonly List<LocaleEntry> Entries;
 
 	private static readonly Maybe<int>[] Buckets;
 
@@ -83,8 +83,8 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHol
 	internal static void RefreshAll()
 	{
 		ReloadItems();
-		MainForm.Instance.gyi(true);
-		MainForm.Instance.gyj();
+		MainForm.Instance.BuildStyleGallery(true);
+		MainForm.Instance.RefreshAllViews();
 	}
 
 	internal LocaleEntry()
@@ -424,7 +424,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHol
 		using Graphics graphics = Graphics.FromImage(bitmap2);
 		for (int i = 0; i < count; i++)
 		{
-			using SolidBrush brush = new SolidBrush(ColorValue.xgb(quartet[i].aily.aihr));
+			using SolidBrush brush = new SolidBrush(ColorValue.xgb(quartet[i].Page.Color));
 			graphics.FillRectangle(brush, i * num, 0, num, bitmap2.Height);
 		}
 		graphics.CompositingMode = CompositingMode.SourceOver;
