@@ -7,6 +7,8 @@ using LiveChartsCore.SkiaSharpView.Painting;
 
 using SkiaSharp;
 
+using QuaraRa;
+
 #nullable enable
 
 public abstract class PaintedSeries : NamedModel, bdz
