@@ -73,4 +73,31 @@ internal partial class ChartAxisState
         if (c == null) return null;
         return c.Series.FirstOrDefault(v => v.Descriptor.Id == y.Id);
     }
+
+    // The members above under the other names their callers use.
+    internal SeriesTable[] Frames { get => Series; set => Series = value; }
+
+    internal SeriesTable[] Tables { get => Series; set => Series = value; }
+
+    internal SeriesTable[] SeriesTables { get => Series; set => Series = value; }
+
+    internal SeriesTable[] aiyn { get => Series; set => Series = value; }
+
+    internal SourceCollection[] Blocks { get => Axes; set => Axes = value; }
+
+    internal SourceCollection[] SourceBlocks { get => Axes; set => Axes = value; }
+
+    internal SourceCollection[] CachedSources { get => Axes; set => Axes = value; }
+
+    internal SourceCollection[] aiyp { get => Axes; set => Axes = value; }
+
+    internal SampleSet[] Slices { get => Labels; set => Labels = value; }
+
+    internal int EntriesPerTable => PointCount;
+
+    internal bool TryGetTable(int id, out SeriesTable table) => TryGetSeries(id, out table);
+
+    internal ValueSeries[] GetSeries(Cycle2 cycle) => GetPoints(cycle);
+
+    internal ValueSeries FindSeries(DiaryEntry entry, Cycle2 cycle) => FindPoint(entry, cycle);
 }

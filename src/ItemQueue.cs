@@ -13,4 +13,6 @@ internal sealed class ItemQueue : cdq<ReminderItem>
 	{
 		afcm(new ReminderItem(range, offset, kind, phase), y);
 	}
+
+	internal void Record(DateTimeRange range, TimeSpan offset, ItemKind kind, ProcessPhase phase, bool y = false) => AddEntry(range, offset, kind, phase, y);
 }

@@ -287,4 +287,61 @@ public sealed class SeriesCollection : SeriesBase
         get => config;
         set => config = value;
     }
+
+    // The members above under the other names their callers use.
+    internal DateTimeRange Range { get => Anchor; set => Anchor = value; }
+
+    internal DateTimeRange CurrentRange { get => Anchor; set => Anchor = value; }
+
+    internal DateTimeRange VisibleRange { get => Anchor; set => Anchor = value; }
+
+    internal DateTimeRange Period => Anchor;
+
+    internal DateTimeRange Scope => Anchor;
+
+    internal TimeSpan ZoomSpan { get => Step; set => Step = value; }
+
+    internal TimeSpan Interval => Step;
+
+    internal int PointCount => PageCount;
+
+    internal TimeViewport Viewport { get => Window; set => Window = value; }
+
+    internal void SetViewport(TimeViewport? viewport, bool silent = false) => ApplyWindow(viewport, silent);
+
+    internal ItemQueue History => Builder;
+
+    internal ItemQueue NavigationHistory => Builder;
+
+    internal ItemQueue Navigator => Builder;
+
+    internal CartesianChartModel? ChartModel { get => Metadata; set => Metadata = value; }
+
+    internal CartesianChartModel? Model { get => Metadata; set => Metadata = value; }
+
+    internal ChartAxisState AxisState => Catalog;
+
+    internal DiaryEntry Entry => FirstSource;
+
+    internal DiaryEntry CurrentEntry => FirstSource;
+
+    internal IEnumerable<int> SelectedIds => SourceIds;
+
+    internal ItemList<Cycle2> Cycles => Targets;
+
+    internal IEnumerable<int> CycleIds => TargetIds;
+
+    internal ItemList<Activity> Activities => Extras;
+
+    internal SourceCollection[] LoadSources(DateTimeRange? range = default, TimeSpan? stepSize = default, bool includeAll = true) => BuildBlocks(range, stepSize, includeAll);
+
+    internal SeriesTable GetEntryViews(DiaryEntry? entry = null, DateTimeRange? range = default, TimeSpan? stepSize = default) => BuildFrame(entry, range, stepSize);
+
+    internal SourceCollection GetActivityOccurrences(DiaryEntry? entry = null, DateTimeRange? range = default, TimeSpan? stepSize = default, bool includeAll = true) => BuildBlock(entry, range, stepSize, includeAll);
+
+    internal int GetEntryIndex(DiaryEntry entry) => GetOrAssignId(entry);
+
+    internal TimeSpan TimeUnit => Step;
+
+    internal TrendViewSettings TrendSettings => Config;
 }
