@@ -308,6 +308,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		init { key = value; }
 	}
 
+	string INamedKey.Key3 => Key;
+
+	string ILabeledItem.Label => Key;
+
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }
@@ -381,6 +385,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
             return StartMonth * 100 + StartDay;
         }
     }
+
+    string INamedKey.Key3 => Key;
+
+    string ILabeledItem.Label => Key;
 
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -173,11 +174,11 @@ public partial class MainForm : ThemedRibbonForm
             return;
         }
         ActiveView.Session.Range = range;
-        view.SetDataDirty(true, false);
+        view.Reload(true, false);
         bool isActive = IsActiveView(view);
         if (historylog && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
         {
-            view.Session.History.Record(view.Session.Range, view.Session.Step, view.Kind, ProcessPhase.DateChange, !isActive);
+            view.Session.History.Record(view.Session.Range, view.Session.Step, view.ViewKind, ProcessPhase.DateChange, !isActive);
         }
         if (isActive)
         {
@@ -243,11 +244,11 @@ public partial class MainForm : ThemedRibbonForm
         }
         view.Session.Range = setz.Range;
         view.Session.Step = setz.Step;
-        view.SetDataDirty(true, false);
+        view.Reload(true, false);
         var isActive = IsActiveView(view);
         if (pr && AppSettings2.AppSettings.NavigationHistoryIncludeZoom)
         {
-            view.Session.History.Record(setz.Range, setz.Step, ActiveView.Kind, ProcessPhase.Zoom, !isActive);
+            view.Session.History.Record(setz.Range, setz.Step, ActiveView.ViewKind, ProcessPhase.Zoom, !isActive);
         }
         if (isActive && ylth == Choice2.Percent)
         {
@@ -543,13 +544,13 @@ public partial class MainForm : ThemedRibbonForm
             sizeButton.Checked = true;
             sizeMenu.Text = string.Concat(Strings.Lookup(""), label);
         }
-        ApplyFormatIndex(settings.FormatIndex);
+        SelectGalleryItem(settings.FormatIndex);
     }
 
     private void RefreshNavigationView()
     {
         ExportableView view = ActiveView;
-        ItemKind kind = view.Kind;
+        ItemKind kind = view.ViewKind;
         string displayName = EnumAttributes.GetDisplayName<ItemKind>(kind, null);
         ButtonItem viewButton;
         switch (kind)

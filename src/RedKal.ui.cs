@@ -324,14 +324,17 @@ public enum Magnitude : ulong
 
 public enum RetryState : int
 {
-    Attempt0 = 0,
-    Attempt1 = 1,
-    Attempt2 = 2,
+    X = 0,
+    Y = 1,
+    Z = 2,
+    HWC = 0,
+    CHW = 1,
+    CWH = 2,
 }
 
 public enum InlineStyle : int
 {
-    None = 0,
+    Regular = 0,
     [BorderAttribute("", 'B', default(ByteKind))]
     Bold = 1,
     [BorderAttribute("", 'I', default(ByteKind))]
@@ -339,7 +342,7 @@ public enum InlineStyle : int
     [BorderAttribute("", 'U', default(ByteKind))]
     Underline = 4,
     [BorderAttribute("", 'S', default(ByteKind))]
-    Strikeout = 8,
+    Strikethrough = 8,
     [BorderAttribute("", 'C', default(ByteKind))]
     Code = 16,
     [BorderAttribute("", 'L', default(ByteKind))]
@@ -400,10 +403,10 @@ public class EnumBox<T> : BaseException, IEnumHolder where T : struct, Enum
 
 public enum Stage4 : int
 {
-    Stage0 = 0,
-    Stage1 = 1,
-    Stage2 = 2,
-    Stage3 = 3,
+    None = 0, // inferred: the names Mappings.MapKind switches on, in their order
+    Started = 1,
+    Completed = 2,
+    Closed = 3,
     Stage42 = 4,
     Stage5 = 5,
 }
@@ -412,19 +415,19 @@ public enum StatusCode3 : int
 {
     Zero = 0,
     ZeroAlias = 0,
-    One = 1,
-    Two = 2,
-    Three = 3,
-    Four = 4,
-    Ten = 10,
-    Hundred = 100,
-    HundredOne = 101,
-    HundredTwo = 102,
-    HundredThree = 103,
-    TwoHundredTwo = 202,
-    TwoHundredThree = 203,
-    ThreeHundredFour = 304,
-    ThreeHundredFive = 305,
+    Invert = 1,
+    Complement = 2,
+    XComplement = 3,
+    YComplement = 4,
+    Desaturate = 10,
+    SaturateHalf = 100,
+    DesaturateHalf = 101,
+    LightenHalf = 102,
+    DarkenHalf = 103,
+    DarkenCmyk = 202,
+    BrightenCmyk = 203,
+    BrightenRgb = 304,
+    DarkenRgb = 305,
 }
 
 public enum Priority5 : byte
@@ -486,11 +489,11 @@ public interface IColorSpace : IColorTransform
 
 public enum Selection : int
 {
-    Option0 = 0,
+    None = 0, // inferred: ComboBoxBase's densities; 2 and 4 single parts, 6 both
     Option1 = 1,
-    Option2 = 2,
+    Partial = 2,
     Option4 = 4,
-    Option6 = 6,
+    All = 6,
 }
 
 public enum Toggle2 : int
@@ -505,8 +508,8 @@ public enum Marker : byte
 {
     Marker0 = 0,
     Marker0Alias = 0,
-    Marker1 = 1,
-    Marker2 = 2,
+    PlainText = 1,
+    Json = 2,
     Marker3 = 3,
     Marker4 = 4,
     Marker5 = 5,

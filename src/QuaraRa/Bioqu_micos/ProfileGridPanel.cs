@@ -1,6 +1,4 @@
 using QuaraRa.Bioquímicos.Gráficos;
-using QuaraRa.Bioquímicos.Gráficos.Chart;
-using QuaraRa.Controles;
 using DevComponents.DotNetBar;
 using Janus.Windows.GridEX;
 using System;
@@ -18,8 +16,6 @@ using System.Windows.Forms;
 using ComboBoxItem = DevComponents.DotNetBar.ComboBoxItem;
 using Image = System.Drawing.Image;
 
-namespace QuaraRa.Bioquímicos
-{
   internal abstract partial class ProfileGridPanel : GridExportBase
   {
 
@@ -53,7 +49,7 @@ namespace QuaraRa.Bioquímicos
     protected ProfileGridPanel(SeriesCollection session, Janus.Windows.GridEX.GridEX grid, Size? size = null)
       : base(session, grid, Grade2.aifp, true, size)
     {
-      jcy = true;
+      suspendRefresh = true;
       selectedProfileId = -1;
       LoadStatusIcons();
       grid.RowHeaders = Janus.Windows.GridEX.InheritableBoolean.False;
@@ -97,9 +93,9 @@ namespace QuaraRa.Bioquímicos
       this.isLoading2 = true;
       this.SaveGroupSettings();
       this.grid2.DataSource = (object) null;
-      this.jcx = (int[]) null;
+      this.selectedEntryIds = (int[]) null;
       this.LoadProfileRows();
-      if (this.jcx == null || this.jcx.Length == 0)
+      if (this.selectedEntryIds == null || this.selectedEntryIds.Length == 0)
       {
         this.SetStatusMessage(false, Strings.Lookup("") + this.SelectedProfileName + Strings.Lookup(""));
         this.isLoading2 = flag;
@@ -107,14 +103,14 @@ namespace QuaraRa.Bioquímicos
       else
       {
         this.SetStatusMessage(true);
-        this.jcz = this.__n99cec29d1a32507fbea84975();
-        this.jcz.Rows.Clear();
+        this.dataTable = this.CreateTable();
+        this.dataTable.Rows.Clear();
         this.selectedProfileId = -1;
-        this.__n7adb84050a27b2049f34b809();
-        this.grid2.DataSource = (object) this.jcz;
+        this.FillRows();
+        this.grid2.DataSource = (object) this.dataTable;
         this.grid2.RetrieveStructure();
         this.grid2.RootTable.AllowAddNew = Janus.Windows.GridEX.InheritableBoolean.False;
-        this.__nd6d2729cbc0573bd1cd963ab();
+        this.ConfigureColumns();
         this.ApplyGrouping();
         this.ApplyGridDefaults();
         this.isLoading2 = flag;
@@ -170,11 +166,11 @@ namespace QuaraRa.Bioquímicos
             ((IDeferredRunner) ThemeDefaults.DefaultTheme).Invoke((Action) (() => AccessChecker.ofh(ProductCatalog.ProductDefinitions.BaseSetting, Priority.aize, default(AccessOptions))), default(DigitSymbol?), default(CancellationToken))))));
       }
       int length = Math.Min(((InternalDataCollectionBase) dataTable.Rows).Count, ajau);
-      this.jcx = new int[length];
+      this.selectedEntryIds = new int[length];
       int index = 0;
       while (index < length)
       {
-        this.jcx[index] = LegacyDataImporter.ToIntOrDefault(dataTable.Rows[index][0], 0);
+        this.selectedEntryIds[index] = LegacyDataImporter.ToIntOrDefault(dataTable.Rows[index][0], 0);
         checked { ++index; }
       }
     }
@@ -251,29 +247,28 @@ namespace QuaraRa.Bioquímicos
       }
     }
 
-    internal override void ExportToFile()
+    internal override void SaveCurrent()
     {
-      base.ExportToFile();
+      base.SaveCurrent();
     }
 
-    internal override void __nf7ceab02b224d0ad7b34c956()
+    internal override void RunOptional()
     {
-      base.__nf7ceab02b224d0ad7b34c956();
+      base.RunOptional();
     }
 
-    internal override bool SupportsGrouping => true;
+    internal override bool SupportsPreview => true;
 
-    internal override bool SupportsSorting => true;
+    internal override bool HasOptionalAction => true;
 
-    internal override bool SupportsFiltering => true;
+    internal override bool SupportsPrinting => true;
 
     public override PrintDocument PrintableDocument
     {
       get
       {
-        this.jgt(this.printDocument, default(ResizeCursor));
+        this.SetPageOrientation(this.printDocument, default(ResizeCursor));
         return (PrintDocument) this.printDocument;
       }
     }
   }
-}
