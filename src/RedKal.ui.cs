@@ -202,14 +202,14 @@ public enum SelectionMode : int
 
 public enum SlotIndex : int
 {
-    Slot0 = 0,
-    Slot1 = 1,
-    Slot2 = 2,
-    Slot3 = 3,
-    Slot4 = 4,
-    Slot5 = 5,
-    Slot6 = 6,
-    Slot7 = 7,
+    None = 0, // inferred: what a tip's content holds (ContentItem.GetContentKind), as bits label 1, text 2, icon 4
+    LabelOnly = 1,
+    TextOnly = 2,
+    LabelText = 3,
+    IconOnly = 4,
+    LabelIcon = 5,
+    IconText = 6,
+    LabelTextIcon = 7,
 }
 
 public interface IBufferReader
