@@ -16,6 +16,13 @@ public enum ResizeCursor : byte
     VerticalSouth = 1,
     [Border("", "", "", '↕', "", "", "", default(ByteKind))]
     VerticalBoth = 1,
+    // The page orientations the views print with (SetPageOrientation): a horizontal page is landscape, a vertical one portrait.
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Landscape = Horizontal,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Portrait = Vertical,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    OriginalSize = 2,
 }
 
 public enum StyleFlags : byte
@@ -36,19 +43,23 @@ public enum StyleFlags : byte
 internal enum ProcessPhase
 {
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase0 = 0,
+    None = 0,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase1 = 1,
+    DateChange = 1,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase2 = 2,
+    Zoom = 2,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase3 = 3,
+    ViewChange = 3,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase4 = 4,
+    WorkDate = 4,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase5 = 5,
+    SampleStep = 5,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    Phase6 = 6,
+    AutoNavigation = 6,
+    // The same reasons under the other names their callers use: a new view's kind, a wheel step that scrolls (Single) or zooms (All).
+    ViewMode = ViewChange,
+    Single = DateChange,
+    All = Zoom,
 }
 
 public enum Mode : byte
@@ -238,6 +249,10 @@ public enum FlagSet : uint
     aicn = Size32,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicj = Size48,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Default = Size48, // the size IconItem.FindIcon and the bitmap loaders take unless told
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    TipIcon = Size48, // the icon of a value tooltip (TimelineView passes Size48 for the same tip)
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask09 = 4194368u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Text.Json.Serialization;
 using System.Windows.Forms;
+using Image = System.Drawing.Image;
 
 public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILabeledItem, IEditionTiered, IFallbackText {
 	
@@ -307,6 +308,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
 		init { key = value; }
 	}
 
+	string INamedKey.Key3 => Key;
+
+	string ILabeledItem.Label => Key;
+
 	[JsonPropertyName("LowerThreshold")]
 	public int StartMonth {
 		get { return startMonth; }
@@ -381,6 +386,10 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
     }
 
+    string INamedKey.Key3 => Key;
+
+    string ILabeledItem.Label => Key;
+
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {
         IconItem icon = Array.Find<IconItem>(AllSigns, (IconItem v) => v.Key == name);
@@ -390,4 +399,8 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
         return BitmapLoader.GetIconBitmap(icon, flags, state);
     }
+
+    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
+
+    public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -32,7 +33,7 @@ public partial class MainForm : ThemedRibbonForm
 			else
 			{
 				ActiveView.Session.VisibleRange = val;
-				ActiveView.RefreshView(userhaschangedtime: true, setelements: false);
+				ActiveView.Reload(userhaschangedtime: true, setelements: false);
 			}
 		}
 	}
@@ -488,11 +489,11 @@ public partial class MainForm : ThemedRibbonForm
 				form.SetZoomSpanSilently(current.Owner.Duration);
 				view.Session.VisibleRange = current.Owner;
 				view.Session.ZoomSpan = current.Interval;
-				view.RefreshView(userhaschangedtime: true, setelements: false);
+				view.Reload(userhaschangedtime: true, setelements: false);
 			}
 			else if (form.CurrentViewKind != current.Settings)
 			{
-				form.SwitchView(current.Settings, setTimePickerFromNewVC: false, alwaysApply: false);
+				form.SwitchView(current.Settings, false, false);
 			}
 		}
 		form.UpdateNavigationButtons(args.Queue.Position);

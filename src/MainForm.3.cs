@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Image = System.Drawing.Image;
 
 public partial class MainForm : ThemedRibbonForm
 {
@@ -52,14 +53,14 @@ public partial class MainForm : ThemedRibbonForm
 		sourceRange = new DateTimeRange(start, end);
 		if (recordHistory && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
 		{
-			view.Session.NavigationHistory.Record(sourceRange, step, view.Identity, ProcessPhase.WorkDate, !isActive);
+			view.Session.NavigationHistory.Record(sourceRange, step, view.ViewKind, ProcessPhase.WorkDate, !isActive);
 		}
 		view.Session.SetViewport(new TimeViewport(sourceRange, step), true);
-		view.Refresh(true, false);
+		view.Reload(true, false);
 		if (isActive)
 		{
 			SetZoomSpanSilently(view.Session.CurrentRange.Duration);
-			UpdateRangeDisplay(view.Session.CurrentRange);
+			ApplyRangeToPages(view.Session.CurrentRange);
 		}
 	}
 
@@ -191,7 +192,7 @@ public partial class MainForm : ThemedRibbonForm
 	internal void SetZoomLevel(TimeSpan step)
 	{
 		suppressZoomEvents = true;
-		stepSelector.Step = step;
+		stepSelector.Duration = step;
 		suppressZoomEvents = false;
 	}
 
@@ -213,10 +214,10 @@ public partial class MainForm : ThemedRibbonForm
 		}
 		if (recordHistory && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
 		{
-			view.Session.NavigationHistory.Record(new DateTimeRange(view.Session.CurrentRange.Start, view.Session.CurrentRange.End), step, view.Identity, ProcessPhase.SampleStep, !IsActiveView(view));
+			view.Session.NavigationHistory.Record(new DateTimeRange(view.Session.CurrentRange.Start, view.Session.CurrentRange.End), step, view.ViewKind, ProcessPhase.SampleStep, !IsActiveView(view));
 		}
 		view.Session.Step = step;
-		view.Refresh(true, false);
+		view.Reload(true, false);
 	}
 
 	private static void ApplyZoomChange(MainForm form, ValueChangedArgs<TimeSpan> change)
@@ -256,7 +257,7 @@ public partial class MainForm : ThemedRibbonForm
 	{
 		SetDateInputSilently(range.Start);
 		SetDisplayedDate(range.End);
-		UpdateRangeLabels(range.Start, range);
+		ApplyDateRangeToPages(range.Start, range);
 		SetSelectionDuration(range.Duration);
 	}
 

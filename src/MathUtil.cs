@@ -21,10 +21,28 @@ public static class MathUtil
         return powers;
     }
 
+    /// <summary>Weights of red, green and blue in a colour's brightness (ColorConversion.GetChannelValue).</summary>
+    public static class ColorWeights
+    {
+        /// <summary>The brightness of the red, green and blue of a monitor as the eye sees them.</summary>
+        public static readonly Vector3 Monitor = new(0.3f, 0.59f, 0.11f);
+    }
+
     public static T Clamp<T>(T value, T min, T max) where T : INumber<T>
         => value < min ? min : value > max ? max : value;
 
     public static double ClampDouble(double value, double min, double max) => Clamp(value, min, max);
+
+    /// <summary>
+    /// The value as another number type, rounded to a whole number as <paramref name="round"/> says (the
+    /// values of MidpointRounding: Nearest to even, AwayFromZero, All toward zero), saturated to the target's range.
+    /// </summary>
+    public static TTo ConvertTo<TFrom, TTo>(TFrom value, Orbit round = Orbit.AwayFromZero) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
+        => TTo.CreateSaturating(Math.Round(double.CreateTruncating(value), (MidpointRounding)round));
+
+    /// <inheritdoc cref="ConvertTo{TFrom, TTo}(TFrom, Orbit)"/>
+    public static TTo ufd<TFrom, TTo>(TFrom value, Orbit round = Orbit.Nearest) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
+        => ConvertTo<TFrom, TTo>(value, round);
 
     public static int ueo(int value, int min, int max) => Clamp(value, min, max);
 
