@@ -18,4 +18,20 @@ public class ChartHostTests
         Assert.Equal(new ChartHost2<int>(-20, -40), ChartHost2<int>.Snap(new ChartHost2<int>(-3, -21), 20));
         Assert.Equal(new ChartHost2<double>(-20d, 0d), ChartHost2<double>.Snap(new ChartHost2<double>(-0.5d, 19.9d), 20d));
     }
+
+    // A tip's place over its control is kept as the control's two alignments: each of the nine places reads back as
+    // itself, and a control stretched across its parent has none.
+    [Fact]
+    public void TipPlacementReadsBackFromTheAlignments()
+    {
+        var box = new Avalonia.Controls.Border();
+        foreach (BoxGlyph place in new[] { BoxGlyph.UpperLeft, BoxGlyph.UpperCenter, BoxGlyph.UpperRight, BoxGlyph.MiddleLeft,
+            BoxGlyph.MiddleCenter, BoxGlyph.MiddleRight, BoxGlyph.LowerLeft, BoxGlyph.LowerCenter, BoxGlyph.LowerRight })
+        {
+            box.ApplyAlignmentPreset(place);
+            Assert.Equal(place, box.GetAlignmentPreset());
+        }
+        box.HorizontalAlignment = Avalonia.Layout.HorizontalAlignment.Stretch;
+        Assert.Null(box.GetAlignmentPreset());
+    }
 }
