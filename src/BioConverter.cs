@@ -1,3 +1,4 @@
+using QuaraRa;
 using Avalonia.Data.Converters;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;

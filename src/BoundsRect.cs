@@ -3,7 +3,7 @@ using System.Numerics;
 /// <summary>
 /// Прямоугольник: левый верхний угол (<see cref="X"/>, <see cref="Y"/>) и размеры.
 /// </summary>
-public readonly struct BoundsRect<T> where T : struct, INumber<T>
+public readonly partial struct BoundsRect<T> where T : struct, INumber<T>
 {
     public BoundsRect(T x, T y, T width, T height)
     {

@@ -1,3 +1,4 @@
+using QuaraRa;
 using System.ComponentModel;
 using System.Numerics;
 using System.Runtime.CompilerServices;
@@ -210,7 +211,7 @@ public sealed partial class ColorSpaceView : Slider
             return;
         }
 
-        var mrc = ResolutionHelpers.ToDoubleRect(rect.Value).Multi(mRect);
+        var mrc = ResolutionHelpers.ToDoubleRect(rect.Value).Intersect(mRect);
 
         var (wb, hb) = ((double)bitmap.PixelSize.Width, bitmap.PixelSize.Height);
         var (ww, wh) = (mRect.Width, mRect.Height);

@@ -1,3 +1,4 @@
+using QuaraRa;
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -28,9 +28,9 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
 
     public string allp => Name;
 
-    public bool HasName => name != null;
+    public bool IsSpecified => name != null;
 
-    public bool allq => HasName;
+    public bool allq => IsSpecified;
 
     public static FontDescriptor FromName(string name) => new(name);
 

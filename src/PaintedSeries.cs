@@ -1,3 +1,4 @@
+using QuaraRa;
 using System.Text.Json.Serialization;
 
 using LiveChartsCore;

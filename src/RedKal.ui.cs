@@ -468,8 +468,8 @@ public enum FlagSet2 : ulong
 
 public enum Grade : int
 {
-    Grade0 = 0,
-    Grade1 = 1,
+    Primary = 0, // inferred: the layout of a tip's content (TipsHost.ShowTip), the primary one the default
+    Secondary = 1,
     Grade2 = 2,
 }
 

@@ -1,3 +1,4 @@
+using QuaraRa;
 using System;
 
 public sealed partial class GradientBar : Slider
