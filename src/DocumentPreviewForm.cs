@@ -114,7 +114,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
 
     private void closebutton_Click(object sender, EventArgs e)
     {
-        CloseForm();
+        CloseDialog();
     }
                                                                                         
     protected override void CloseDialog()
@@ -168,7 +168,7 @@ internal partial class DocumentPreviewForm : TooltipHostForm
                 return;
             }
         
-        CloseForm();      
+        CloseDialog();      
     }
 
     private void openstimelog()
