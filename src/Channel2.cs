@@ -4,4 +4,9 @@ public enum Channel2
     Channel1 = 1,
     Channel22 = 2,
     Channel3 = 3,
+    // the side of the tray panel
+    NoTray = Channel0,
+    LeftTray = Channel1,
+    RightTray = Channel22,
+    Primary = Channel0,
 }

@@ -4,4 +4,9 @@ public enum RunPhase
     Phase1 = 1,
     Phase2 = 2,
     Phase3 = 3,
+    // where the spell checker shows
+    NoSpellChecker = Phase0,
+    TopSpellChecker = Phase1,
+    BottomSpellChecker = Phase2,
+    Running = Phase0,
 }
