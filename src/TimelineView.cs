@@ -698,12 +698,12 @@ internal partial class TimelineView : ExportableView
 			return;
 		}
 		ChartHost2<int> mousePositionFrom = ChartHost2<int>.Inflate(PointConverter.ToPair(timeline.PointToScreen(e.Location)), 20);
-		if (!tipThrottle.ShouldShow(mousePositionFrom))
+		if (!tipThrottle.SetIfChanged(mousePositionFrom))
 		{
 			return;
 		}
 		TimeLineItem timeLineItem = timeline.GetItemAt(e.Location);
-		if (timeLineItem == null || !hoverTracker.TryChange(timeLineItem, out var old))
+		if (timeLineItem == null || !hoverTracker.ReplaceValue(timeLineItem, out var old))
 		{
 			return;
 		}
@@ -884,23 +884,23 @@ internal partial class TimelineView : ExportableView
 		return new ScopeStamp(GetEntry(c), MarketFormatting.ToUtcRange(GetRange(c)));
 	}
 
-	internal override void ExportTimeline()
+	internal override void SaveCurrent()
 	{
 		SaveByExtension(SaveDialog, timeline);
 	}
 
-	internal override void PrintView()
+	internal override void RunOptional()
 	{
 		PrintControl(timeline);
 	}
 
-	internal override bool CanExport => true;
+	internal override bool CanSave => true;
 
-	internal override bool CanPrint2 => true;
+	internal override bool SupportsPrinting => true;
 
-	internal override bool CanCopy => true;
+	internal override bool SupportsPreview => true;
 
-	internal override bool CanRefresh => true;
+	internal override bool HasOptionalAction => true;
 
 	static TimelineView()
 	{
