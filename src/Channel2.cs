@@ -5,8 +5,7 @@ public enum Channel2
     Channel22 = 2,
     Channel3 = 3,
     // the side of the tray panel
-    NoTray = Channel0,
+    NoTray = Primary,
     LeftTray = Channel1,
     RightTray = Channel22,
-    Primary = Channel0,
 }

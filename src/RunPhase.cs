@@ -5,8 +5,7 @@ public enum RunPhase
     Phase2 = 2,
     Phase3 = 3,
     // where the spell checker shows
-    NoSpellChecker = Phase0,
+    NoSpellChecker = Running,
     TopSpellChecker = Phase1,
     BottomSpellChecker = Phase2,
-    Running = Phase0,
 }

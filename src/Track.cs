@@ -5,7 +5,6 @@ public enum Track
     Track2 = 2,
     Track3 = 3,
     // the main window's behaviour (MainWindowBehavior) and, under the same values, the side panel shown first
-    Normal = Track0,
     WindowMinimize = Track1,
     WindowRestore = Track2,
     WindowKeepTop = Track3,
