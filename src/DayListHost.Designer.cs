@@ -52,7 +52,7 @@ internal partial class DayListHost : TooltipHostForm
     }
     private void HandlExitApplication(object sender, EventArgs e)
     {
-        DateRangeDialog.SystemExit(true, this);
+        DateRangeDialog.exportUiWindow(true, this);
     }
     private void HandlTabDefectRateReportOpen(object sender, EventArgs e)
     {

@@ -360,7 +360,7 @@ public partial class MainForm : ThemedRibbonForm
 
     private void RunIlrAction(object? sender, EventArgs e)
     {
-        DateRangeDialog.Open(false, null);
+        DateRangeDialog.exportUiWindow(false, null);
     }
 
     private void RunAictAction(object? sender, EventArgs e)
