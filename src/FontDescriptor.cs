@@ -16,7 +16,20 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
     public static FontDescriptor yfk => FromName(SystemFonts.MessageBoxFont?.FontFamily.Name);
 
     /// <summary>The system's monospaced font.</summary>
-    public static FontDescriptor yfn => FromName(FontFamily.GenericMonospace.Name);
+    public static FontDescriptor yfn => FromName(MonospaceName());
+
+    /// <summary>The name of the system's monospaced family; none (the system's font) where no such family is installed.</summary>
+    private static string MonospaceName()
+    {
+        try
+        {
+            return FontFamily.GenericMonospace.Name;
+        }
+        catch (ArgumentException)
+        {
+            return null;
+        }
+    }
 
     /// <summary>The system's user-interface font, for the primary texts.</summary>
     public static FontDescriptor yfe => yfk;
