@@ -9,10 +9,16 @@ using System.Runtime.CompilerServices;
 using System.Text.Json.Serialization;
 using Image = System.Drawing.Image;
 
-public sealed partial class DiaryEntry : NamedModel, IHasId, IIdentified, IKeyed<int>, IValueSource3<int>, ITimestamped, IDateSource
+public sealed partial class DiaryEntry : NamedModel, IEntity2<DiaryEntry>, IHasId, IIdentified, IKeyed<int>, IValueSource3<int>, ITimestamped, IDateSource
 {
   private static volatile bool consumeFlag;
   internal static readonly EntryCollection Entries;
+  // The entries under the names their callers use.
+  internal static EntryCollection All => Entries;
+  internal static EntryCollection ById => Entries;
+  internal static EntryCollection Current => Entries;
+  internal static EntryCollection fsx => Entries;
+  internal static EntryCollection Tracker => Entries;
   private static PhysicalDirectory imageFolder;
   private static readonly DateTime defaultDate;
   private static readonly Dictionary<int, Image> thumbnails;
