@@ -70,7 +70,7 @@ internal partial class DocumentPreviewForm
         }
 
         var form = new DocumentPreviewForm(group) { StartPosition = FormStartPosition.Manual };
-        form.Location = placement == Gear.Down
+        form.Location = placement is Gear.Down or Gear.Docked
             ? new Point(anchor.Left, anchor.Bottom)
             : new Point(anchor.Left + (anchor.Width - form.Width) / 2, anchor.Top + (anchor.Height - form.Height) / 2);
         form.Show(MainForm.Instance);

@@ -2,10 +2,10 @@ public enum Gear
 {
     Gear0 = 0,
     Gear1 = 1,
-    // Where DocumentPreviewForm.ShowAt puts the tips: centred on the anchor, or below it.
+    // where a hint shows beside the area it points at
     None = Gear0,
-    Default = Gear0,
-    Normal = Gear0,
-    Docked = Gear1,
-    Down = Gear1,
+    Normal = Gear1,
+    Default = Gear1,
+    Down = 2,
+    Docked = 3,
 }

@@ -1,3 +1,4 @@
+using QuaraRa;
 using System.Text.Json.Serialization;
 
 using LiveChartsCore;
@@ -6,6 +7,8 @@ using LiveChartsCore.SkiaSharpView;
 using LiveChartsCore.SkiaSharpView.Painting;
 
 using SkiaSharp;
+
+using QuaraRa;
 
 #nullable enable
 
