@@ -2,6 +2,7 @@ using Avalonia.Data.Converters;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
 using System;
+using QuaraRa;
 
 public sealed class SolidBrushConverter2 : ConverterBase2, ITypedValueConverter<ImmutableSolidColorBrush>
 {

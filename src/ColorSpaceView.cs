@@ -7,6 +7,7 @@ using Avalonia.Data;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Platform;
+using QuaraRa;
 
 public sealed partial class ColorSpaceView : Slider
 {

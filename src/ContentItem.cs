@@ -5,6 +5,7 @@ using System.Drawing.Text;
 using System.Text;
 using System.Text.Json.Serialization;
 using System.Text.RegularExpressions;
+using QuaraRa;
 using Image = System.Drawing.Image;
 
 public sealed partial class ContentItem : LocalizedText, IDisposable

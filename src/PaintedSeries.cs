@@ -6,6 +6,7 @@ using LiveChartsCore.SkiaSharpView;
 using LiveChartsCore.SkiaSharpView.Painting;
 
 using SkiaSharp;
+using QuaraRa;
 
 #nullable enable
 

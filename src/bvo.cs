@@ -1,4 +1,5 @@
 using System;
+using QuaraRa;
 
 public sealed partial class GradientBar : Slider
 {
