@@ -1,3 +1,4 @@
+using QuaraRa;
 using System;
 using QuaraRa;
 
