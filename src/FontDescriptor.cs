@@ -45,9 +45,6 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
 
     public bool allq => IsSpecified;
 
-    /// <summary>Whether a family is named (not the system's font).</summary>
-    public bool IsSpecified => HasName;
-
     public static FontDescriptor FromName(string name) => new(name);
 
     public static FontDescriptor yfz(string name) => new(name);
