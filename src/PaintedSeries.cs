@@ -7,6 +7,7 @@ using LiveChartsCore.SkiaSharpView;
 using LiveChartsCore.SkiaSharpView.Painting;
 
 using SkiaSharp;
+using QuaraRa;
 
 using QuaraRa;
 

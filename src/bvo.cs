@@ -1,5 +1,6 @@
 using QuaraRa;
 using System;
+using QuaraRa;
 
 public sealed partial class GradientBar : Slider
 {
