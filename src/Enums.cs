@@ -205,6 +205,18 @@ public enum Month2
     October = 9,
     November = 10,
     December = 11,
+    // the marker shapes of the trend view's legend (TrendViewSettings.LegendPosition)
+    XMark = 12,
+    Cross = 13,
+    Line = 14,
+    Circle = 15,
+    CirclePlusRect = 16,
+    Diamond = 17,
+    Square = 18,
+    StarSix = 19,
+    Star = 20,
+    Tempest = 21,
+    Dot = 22,
 }
 
 internal enum Toggle3 : long
@@ -241,6 +253,15 @@ public enum FlagSet : uint
     Size32 = Mask07,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Size48 = Mask08,
+    // the label sizes of the trend view (S, M, L, XL) under the same sizes
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Small = Size16,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Medium = Size24,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Large = Size32,
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    ExtraLarge = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     aicl = Size16, // LocaleEntry's sizes: aicl/aicm/aicn pick the 16/24/32 caches, aicj (default) the 48 one
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]

@@ -693,6 +693,14 @@ public enum Transform : byte
     Step10 = 10,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Step15 = 15,
+    // the line styles of the trend view (TrendViewSettings.LineStyle; Linear the default, solid)
+    None = Linear,
+    Solid = Linear,
+    Dashed = Step1,
+    Dash = Dashed,
+    Dotted = Step2,
+    Dot = Dotted,
+    DashDot = 3,
 }
 
 internal interface ICacheOptions
