@@ -9,46 +9,46 @@ internal partial class DayListHost : TooltipHostForm
 {
     private void HandlTabMainOpen(object sender, EventArgs e)
     {
-        this.tablistTempaneMain.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[0];
+        this.navButton1.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[0];
 
     }
 
     private void HandltabHitsWeekReportOpen(object sender, EventArgs e)
     {
-        this.tabit_Weekreports.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[1];
+        this.navButton2.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[1];
 
     }
 
     private void HandlTabHitmodelReportOpen(object sender, EventArgs e)
     {
-        this.tabitem_Model.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[2];
+        this.navButton3.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[2];
     }
 
     private void HandlTabDeftypeReportOpen(object sender, EventArgs e)
     {
-        this.tabitem_Deftype.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[3];
+        this.navButton4.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[3];
     }
 
     private void HandlTabHitSiteReportOpen(object sender, EventArgs e)
     {
-        this.tabitem_HitSite.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[4];
+        this.navButton5.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[4];
     }
 
     private void HandlTabHitoPlaceReportOpen(object sender, EventArgs e)
     {
-        this.tabit_HitPlace.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[5];
+        this.navButton6.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[5];
     }
 
     private void HandlTabWarehouseHitReportOpen(object sender, EventArgs e)
     {
-        this.tabit_WarehouseHit.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[6];
+        this.navButton7.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[6];
     }
     private void HandlExitApplication(object sender, EventArgs e)
     {
@@ -56,8 +56,8 @@ internal partial class DayListHost : TooltipHostForm
     }
     private void HandlTabDefectRateReportOpen(object sender, EventArgs e)
     {
-        this.tabit_defectrate.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[8];
+        this.navButton9.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[8];
     }
 
     private void HandlTabDefectQtyReportOpen(object sender, EventArgs e)
@@ -66,8 +66,8 @@ internal partial class DayListHost : TooltipHostForm
         {
             return;
         }
-        this.tabit_defectqty.Checked = true;
-        this.tb_dataList.SelectedTab = this.tb_dataList.Tabs[9];
+        this.navButton10.Checked = true;
+        this.tabControl.SelectedTab = this.tabControl.Tabs[9];
     }
     private void DeploymentDisable(object sender, EventArgs e)
     {
@@ -82,14 +82,14 @@ internal partial class DayListHost : TooltipHostForm
 
     private void HandlModePrimaryToggle(object sender, EventArgs e)
     {
-        this.btn_ModePrimary.Checked = !this.btn_ModePrimary.Checked;
-        this.btn_ModeSecondary.Checked = !this.btn_ModePrimary.Checked;
+        this.page9Button1.Checked = !this.page9Button1.Checked;
+        this.page9Button2.Checked = !this.page9Button1.Checked;
     }
 
     private void HandlModeSecondaryToggle(object sender, EventArgs e)
     {
-        this.btn_ModeSecondary.Checked = !this.btn_ModeSecondary.Checked;
-        this.btn_ModePrimary.Checked = !this.btn_ModeSecondary.Checked;
+        this.page9Button2.Checked = !this.page9Button2.Checked;
+        this.page9Button1.Checked = !this.page9Button2.Checked;
     }
 
     private void HandlShowTutorTips(object sender, EventArgs e)

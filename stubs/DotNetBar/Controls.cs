@@ -392,6 +392,13 @@ namespace DevComponents.DotNetBar
             };
         }
         public bool SplitButton { get; set; }
+        private bool isChecked;
+        /// <summary>A toggle button's state; a checked button shows pressed.</summary>
+        public bool Checked
+        {
+            get => isChecked;
+            set { isChecked = value; FlatStyle = value ? FlatStyle.Flat : FlatStyle.Standard; Invalidate(); }
+        }
         public eButtonTextAlignment TextAlignment
         {
             get => TextAlign == ContentAlignment.MiddleLeft ? eButtonTextAlignment.Left : TextAlign == ContentAlignment.MiddleRight ? eButtonTextAlignment.Right : eButtonTextAlignment.Center;
