@@ -24,6 +24,8 @@ public static partial class AppSettings2
 
     public static AppFolders Current => folders;
 
+    public static AppFolders aict => folders;
+
     public static ProductText About { get; } = new ProductText();
 
     public static ProductText ProductInfo => About;
@@ -71,6 +73,9 @@ public static partial class AppSettings2
         public PhysicalDirectory TempDirectory => new PhysicalDirectory(Path.Combine(Path.GetTempPath(), RuntimeInfo.ProductName), false);
 
         public PhysicalDirectory ResourceDirectory => new PhysicalDirectory(AppContext.BaseDirectory, false);
+
+        /// <summary>The program's resources (icons, item styles, tips) beside it.</summary>
+        public PhysicalDirectory ajna => ResourceDirectory;
     }
 
     /// <summary>The product's name and texts.</summary>

@@ -386,10 +386,6 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         }
     }
 
-    string INamedKey.Key3 => Key;
-
-    string ILabeledItem.Label => Key;
-
     public static Image FindIcon(string name, FlagSet flags = FlagSet.Default, Switch? state = null)
     {
         IconItem icon = Array.Find<IconItem>(AllSigns, (IconItem v) => v.Key == name);
