@@ -1,4 +1,4 @@
-public abstract class BaseService : AppComponent
+public abstract partial class BaseService : AppComponent
 {
     protected BaseService()
     {

@@ -16,8 +16,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         var nextId = ComputedColumns;
 
         if (!_overlayState.HasChanged(Session.Config.ShowMarkers, Session.Window, nextId, c, c.LegendPosition,
-                Session.Config.MarkerStyle, Session.Config.MarkerSize))
-            if (Session.Config.Mode != Transform.Double ||
+                Session.Config.PointStyle, Session.Config.MarkerSize))
+            if (Session.Config.LineStyle != Transform.Double ||
                 !_sourceCountState.HasChanged(Session.Sources.Count, Session.Targets.Count))
                 return;
 
@@ -202,7 +202,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         if (chart is null)
             return null;
 
-        if (Session.Config.Mode != Transform.None) chart.Legend = new CustomLegend(Session);
+        if (Session.Config.LineStyle != Transform.None) chart.Legend = new CustomLegend(Session);
 
         chart.AutoUpdateEnabled = true;
         chart.UpdateStarted += HandleChartViewChanged;

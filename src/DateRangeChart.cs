@@ -180,7 +180,7 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
     public String? TooltipText => AppSettings2.AppSettings.TipsDataTipsEnabled ? TextFormatter.ShortInformation(DayKey) : null;
 
     private void UpdateLabels() {
-        var today = diaryEntry.Date;
+        var today = Item.Date;
         if (today == selectedDate) {
             StartLabel = string.Concat(Item.NormalizedTitle, "");
             EndLabel = "";
@@ -212,9 +212,9 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
         }
     }
 
-    public int StartIndex => diaryEntry.Detail.GetStartIndex(selectedDate);
+    public int StartIndex => Item.Detail.GetStartIndex(selectedDate);
 
-    public int EndIndex => diaryEntry.Detail.GetEndIndex(selectedDate);
+    public int EndIndex => Item.Detail.GetEndIndex(selectedDate);
 
     [JsonPropertyName("")]
     public CartesianChartModel Axes {
@@ -229,7 +229,7 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
             DataSource,
             (cycle, entry) => new LinkKey(entry, cycle, 0),
             (cycle, entry) => new LinkKey(entry, cycle, 1),
-            diaryEntry
+            Item
         );
         series = CollectionExtensions.UpdateCollection<ISeries, LinkKey, ObservableList<ISeries>>(
             series,
@@ -418,8 +418,8 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
     }
 
     private void GetValues(Cycle2 cycle, out PageValue current, out PageValue range) {
-        current = cycle.GetRange(selectedDate, diaryEntry.Date, timeZoneOffset);
-        range = isDualSeries ? cycle.GetSampledRange(visibleRange, diaryEntry.Date, TimeSpan.Zero) : default;
+        current = cycle.GetRange(selectedDate, Item.Date, timeZoneOffset);
+        range = isDualSeries ? cycle.GetSampledRange(visibleRange, Item.Date, TimeSpan.Zero) : default;
     }
 
     private void UpdateSeries(ISeries series, ResultCode code) {

@@ -100,18 +100,18 @@ internal class EventGridPanel : GridExportBase
 		AddPointEvents(table, ZeroCrossingTimes, Strings.Lookup("奄"), (ByteMask)1);
 		AddPointEvents(table, LowThresholdTimes, Strings.Lookup("奍"), (ByteMask)64);
 		AddPointEvents(table, HighThresholdTimes, Strings.Lookup("奌"), (ByteMask)4);
-		if (Session.Config.ajcw)
+		if (Session.Config.ShowTrendLabels)
 		{
 			AddGroupRows(table);
 		}
-		if (Session.Config.ajcv)
+		if (Session.Config.ShowTrendMarkers)
 		{
 			AddRangeEvents(table, BelowWindows, Strings.Lookup("奏"), (ByteMask)14);
 			AddRangeEvents(table, AboveWindows, Strings.Lookup("奎"), (ByteMask)224);
 			AddRangeEvents(table, TroughWindows, Strings.Lookup("奉"), (ByteMask)131);
 			AddRangeEvents(table, PeakWindows, Strings.Lookup("奈"), (ByteMask)56);
 		}
-		if (Session.Config.ajcu)
+		if (Session.Config.ShowTrendRange)
 		{
 			foreach (SourceCollection db in Session.BuildBlocks(null, DateTimeHelpers.Day, true))
 			{
@@ -119,7 +119,7 @@ internal class EventGridPanel : GridExportBase
 				{
 					occurrence.Deconstruct(out Activity dsTgl, out DateTimeRange dsAdd);
 					System.Data.DataRow dtRow = table.NewRow();
-					string option = (Session.Config.ajby ? (dsTgl.IsCustomised ? "⚡" : "✔") : "");
+					string option = (Session.Config.TrendNextToValue ? (dsTgl.IsCustomised ? "⚡" : "✔") : "");
 					MeasurementCell tag = new MeasurementCell(dsTgl, dsAdd, db.Scope, null);
 					dtRow[Strings.Lookup("契")] = MarketFormatting.ToLocalTime(dsAdd.Start);
 					dtRow[Strings.Lookup("奐")] = MarketFormatting.ToLocalTime(dsAdd.End);
@@ -137,10 +137,10 @@ internal class EventGridPanel : GridExportBase
 				}
 			}
 		}
-		if (Session.Config.ajct)
+		if (Session.Config.ShowTrendArea)
 		{
 			IReadOnlyList<LocalMoment> conds = MarketFormatting.GetFilteredDates(Session.Anchor);
-			string option2 = (Session.Config.ajby ? "⬤" : "");
+			string option2 = (Session.Config.TrendNextToValue ? "⬤" : "");
 			foreach (DiaryEntry gr3 in Session.Sources)
 			{
 				for (int k = 0; k <= conds.Count - 1; k++)
@@ -182,7 +182,7 @@ internal class EventGridPanel : GridExportBase
 
 	private void AddPointEvents(System.Data.DataTable table, System.Func<DiaryEntry, Cycle2, System.DateTime[]> getTimes, string caption, ByteMask kind)
 	{
-		string source = ((!Session.Config.ajby) ? "" : (kind switch
+		string source = ((!Session.Config.TrendNextToValue) ? "" : (kind switch
 		{
 			(ByteMask)4 => "▲", 
 			(ByteMask)64 => "▼", 
@@ -225,7 +225,7 @@ internal class EventGridPanel : GridExportBase
 
 	private void AddRangeEvents(System.Data.DataTable table, System.Func<DiaryEntry, Cycle2, DateTimeRange[]> getWindows, string caption, ByteMask kind)
 	{
-		string source = ((!Session.Config.ajby) ? "" : (kind switch
+		string source = ((!Session.Config.TrendNextToValue) ? "" : (kind switch
 		{
 			(ByteMask)14 => "➕", 
 			(ByteMask)224 => "➖", 
@@ -273,7 +273,7 @@ internal class EventGridPanel : GridExportBase
 			DiaryEntry grTmp = cell.Scope;
 			Quartet gsTmp = cell.Group;
 			row[Strings.Lookup("媝")] = (row[Strings.Lookup("媞")] = MarketFormatting.ToLocalTime(cell.Date));
-			row[Strings.Lookup("媟")] = (busTgtTbl.Config.ajco ? (gsTmp.HeaderText + ": ") : "") + gsTmp.FormatDetail(4, busTgtTbl.Config.ajby);
+			row[Strings.Lookup("媟")] = (busTgtTbl.Config.ShowZeroLine ? (gsTmp.HeaderText + ": ") : "") + gsTmp.FormatDetail(4, busTgtTbl.Config.TrendNextToValue);
 			row[Strings.Lookup("媠")] = cell.Label3;
 			row[Strings.Lookup("娩")] = grTmp.Name;
 			row[Strings.Lookup("娪")] = grTmp.Id2;
@@ -290,9 +290,9 @@ internal class EventGridPanel : GridExportBase
 	{
 		try
 		{
-			var tgtRow = Session.Config.ajbw;
-			var useKnow = Session.Config.ajbq;
-			var tgtAC = Session.Config.ajbv;
+			var tgtRow = Session.Config.LabelFontSize;
+			var useKnow = Session.Config.IsTimeAxis;
+			var tgtAC = Session.Config.LabelFont;
 			if (e.Row.RowType == RowType.Record)
 			{
 				if (!(e.Row.Cells[Strings.Lookup("娤")].Value is MeasurementCell value2))
@@ -308,7 +308,7 @@ internal class EventGridPanel : GridExportBase
 				}
 				rowStyle.FontSize = tgtRow;
 				object value3 = e.Row.Cells[Strings.Lookup("娦")].Value;
-				bool visSLB = Session.Config.ajbx;
+				bool visSLB = Session.Config.ShowGridLines;
 				GridEXCell cellSLB = e.Row.Cells[Strings.Lookup("娧")];
 				GridEXFormatStyle fsSLB = cellSLB.FormatStyle;
 				if (fsSLB == null)
@@ -327,7 +327,7 @@ internal class EventGridPanel : GridExportBase
 							Quartet group = value2.Group;
 							if (useKnow)
 							{
-								cellSLB.Image = Session.Config.ajbu.ihe(group, tgtAC, visSLB);
+								cellSLB.Image = Session.Config.ValueFormat.GetTintedBitmap(group, tgtAC, visSLB);
 							}
 						}
 						else if (tgtType == 2)
@@ -348,7 +348,7 @@ internal class EventGridPanel : GridExportBase
 						}
 						else if (tgtType == 3 && useKnow)
 						{
-							cellSLB.Image = BitmapLoader.GetBitmap(value2.Range.Slot, Session.Config.ajbv);
+							cellSLB.Image = BitmapLoader.GetBitmap(value2.Range.Slot, Session.Config.LabelFont);
 						}
 					}
 					else
@@ -393,12 +393,12 @@ internal class EventGridPanel : GridExportBase
 							}
 							if (num > -1)
 							{
-								cellSLB.Image = Session.Config.ajbu.igw(num, tgtAC, false);
+								cellSLB.Image = Session.Config.ValueFormat.GetBitmapByIndex(num, tgtAC, false);
 							}
 						}
 					}
 				}
-				if (!Session.Config.ajco)
+				if (!Session.Config.ShowZeroLine)
 				{
 					return;
 				}
@@ -567,7 +567,7 @@ internal class EventGridPanel : GridExportBase
 			}
 			try
 			{
-				tag.dnk(PointConverter.lqg(PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ajbu);
+				tag.dnk(PointConverter.lqg(PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ValueFormat);
 			}
 			catch
 			{

@@ -88,8 +88,8 @@ internal partial class GridPage : GridExportBase {
 		try {
 			int digits = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
 			bool tmpFl = Session.Config.UseValueColors;
-			bool dayImagesAvailable = Session.Config.ShowImages;
-			int num = Session.Config.FontSize;
+			bool dayImagesAvailable = Session.Config.IsTimeAxis;
+			int num = Session.Config.LabelFontSize;
 			int i = e.Row.Cells.Count - 3;
 			if (e.Row.RowType == RowType.Record) {
 				EntryView entry = GetEntry(e.Row, out SeriesTable table);
@@ -109,7 +109,7 @@ internal partial class GridPage : GridExportBase {
 				}
 				if (dayImagesAvailable) {
 					if (e.Row.Cells[1].Value is LocalMoment mpbValue) {
-						e.Row.Cells[1].Image = BitmapLoader.GetBitmap(mpbValue.Slot, Session.Config.ImageFlags);
+						e.Row.Cells[1].Image = BitmapLoader.GetBitmap(mpbValue.Slot, Session.Config.LabelFont);
 					}
 					e.Row.Cells[e.Row.Cells.Count - 2].Image = entryImages.Images[(int)DiaryEntry.ById[LegacyDataImporter.ToIntOrDefault(e.Row.Cells[e.Row.Cells.Count - 1].Value, 0)].Category - 1];
 				}
@@ -135,7 +135,7 @@ internal partial class GridPage : GridExportBase {
 							cellStyle.BackColor = backColor;
 						}
 						if (Session.Config.ShowPercentText) rmpb.Text = result.ToString("P0");
-						if (Session.Config.ShowImages) rmpb.Image = Session.Config.Gauge.GetImage(result * 100.0, Session.Config.ImageFlags, false);
+						if (Session.Config.IsTimeAxis) rmpb.Image = Session.Config.ValueFormat.GetBitmapByValue(result * 100.0, Session.Config.LabelFont, false);
 					} else
 						e.Row.Cells[column].Text = cycle.Name;
 				}
@@ -189,7 +189,7 @@ internal partial class GridPage : GridExportBase {
 		}
 		EntryView value2 = GetEntry(cell.Row, out SeriesTable _Period);
 		if (_Period == null) return false;
-		TipsHost.ShowValueTip(value2[cell.Column.Index - 2], value2.CreatedAt, _Period.Source, ChartHost2<int>.FromPoint(objectScreenLocation), Session.Config.Gauge, Slot.Tip, FlagSet.TipIcon, false, false);
+		TipsHost.ShowValueTip(value2[cell.Column.Index - 2], value2.CreatedAt, _Period.Source, ChartHost2<int>.FromPoint(objectScreenLocation), Session.Config.ValueFormat, Slot.Tip, FlagSet.TipIcon, false, false);
 		return true;
 	}
 

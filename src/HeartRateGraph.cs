@@ -50,7 +50,7 @@ public sealed class ChartPageHost : DateRangeChart {
       settings.Targets,
       settings.Extras,
       view.Chart,
-      settings.Config.Range,
+      settings.Config.ValueFormat,
       settings.Step,
       Slot.Third,
       AppSettings2.AppSettings.UIShowAveragesInInfoPane,

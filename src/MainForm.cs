@@ -161,7 +161,7 @@ public partial class MainForm : ThemedRibbonForm
         }
         _ribbonControl.Refresh();
         NudgeRibbonWidths();
-        UpdateValidity(oldSession.Config.ValidityMode);
+        UpdateValidity(oldSession.Config.TrendNextToValue);
         HookView(newForm);
         if (addToWindowHistory && AppSettings2.AppSettings.NavigationHistoryIncludeView)
             newForm.Session.Builder.AddEntry(newForm.Session.Anchor, newForm.Session.Step, CurrentViewKind, ProcessPhase.ViewMode, false);
@@ -227,7 +227,7 @@ public partial class MainForm : ThemedRibbonForm
         _dockItemContent.DockItem = panelDockContainer.DockContainerItem;
         RefreshNavigationView();
         RebuildEntryTabs(null, default, false);
-        ApplyPlotSettings(ActiveView.Session.Config.Palette, ActiveView.Session.Config.PlotMode);
+        ApplyPlotSettings(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
     }
     private void OnDockTabChanged(object sender, DevComponents.DotNetBar.DockTabChangeEventArgs e)
     {
@@ -236,7 +236,7 @@ public partial class MainForm : ThemedRibbonForm
         {
             RefreshNavigationView();
             RebuildEntryTabs(null, default, false);
-            ApplyPlotSettings(ActiveView.Session.Config.Palette, ActiveView.Session.Config.PlotMode);
+            ApplyPlotSettings(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
         }
     }
     private void OnViewTitleChanged(object sender, ExportableView view)
@@ -277,7 +277,7 @@ public partial class MainForm : ThemedRibbonForm
             if (source != null)
                 view.Session.Config = source.Config;
             else
-                view.Session.Config.ValidityMode = AppSettings2.AppSettings.DefaultValidityMode;
+                view.Session.Config.TrendNextToValue = AppSettings2.AppSettings.ShowTrendNextToValue;
             AddViewToBar(view, imageIndex, true);
             _viewTab.Image = DateTimeHelper.CombineImages(_viewImages[imageIndex], AlertStyle.SquareBackground);
             _viewTab.Text = string.Concat(EnumAttributes.GetDisplayName(viewKind, null), Strings.Lookup(""));
@@ -437,12 +437,12 @@ public partial class MainForm : ThemedRibbonForm
             _curveStyle4.Checked = false;
             _curveStyle5.Checked = false;
 
-            _curveStyle0.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(0, (FlagSet)1572888U, false);
-            _curveStyle1.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(1, (FlagSet)1572888U, false);
-            _curveStyle2.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(2, (FlagSet)1572888U, false);
-            _curveStyle3.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(3, (FlagSet)1572888U, false);
-            _curveStyle4.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(4, (FlagSet)1572888U, false);
-            _curveStyle5.Image = (Image)ActiveView.Session.Config.Palette.GetSwatch(5, (FlagSet)1572888U, false);
+            _curveStyle0.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(0, (FlagSet)1572888U, false);
+            _curveStyle1.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(1, (FlagSet)1572888U, false);
+            _curveStyle2.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(2, (FlagSet)1572888U, false);
+            _curveStyle3.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(3, (FlagSet)1572888U, false);
+            _curveStyle4.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(4, (FlagSet)1572888U, false);
+            _curveStyle5.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(5, (FlagSet)1572888U, false);
             if (Guard<bool>.ValueOf(AccessChecker.Evaluate(ProductCatalog.ProductDefinitions.ThresholdSetting, Priority.Normal, default(AccessOptions), null)))
             {
                 DateTime rStart = _currentItem.Range.Start;

@@ -34,7 +34,7 @@ internal abstract partial class ChartExporter
 
         private LiveChartsCore.Drawing.Layouts.Layout<SkiaSharpDrawingContext> BuildLegendLayout(Chart chart)
         {
-            var fontSize = Component.Config.FontSize + 2;
+            var fontSize = Component.Config.LabelFontSize + 2;
             if (fontSize < 0)
                 fontSize = 10;
 

@@ -57,7 +57,7 @@ internal partial class SchedulePanel : GridExportBase
 
     protected override void OnRunAlternateAction(string format)
     {
-        grid2.RootTable.RowHeight = PackedPairHelper.Low(Session.Config.FontMetrics);
+        grid2.RootTable.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont);
         grid2.Refresh();
     }
 
@@ -72,8 +72,8 @@ internal partial class SchedulePanel : GridExportBase
             var (width, type) = Session.Config.DisplayMode switch
             {
                 Slot.Compact => (70, ColumnType.Text),
-                Slot.Reduced => (PackedPairHelper.High(Session.Config.FontMetrics) + 3, ColumnType.Image),
-                _ => (PackedPairHelper.High(Session.Config.FontMetrics) + 53, ColumnType.ImageAndText), // Mode Normal
+                Slot.Reduced => (PackedPairHelper.High(Session.Config.LabelFont) + 3, ColumnType.Image),
+                _ => (PackedPairHelper.High(Session.Config.LabelFont) + 53, ColumnType.ImageAndText), // Mode Normal
             };
             col.Width = width;
             col.ColumnType = type;
@@ -81,7 +81,7 @@ internal partial class SchedulePanel : GridExportBase
 
         // On impose ici la taille de ligne standard
         if (Session.Config.CompactMode)
-            table.RowHeight = PackedPairHelper.Low(Session.Config.FontMetrics);
+            table.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont);
         #endregion
     }
 
@@ -189,7 +189,7 @@ internal partial class SchedulePanel : GridExportBase
 
     private void uiGridEX_FormattingRow(object sender, Janus.Windows.GridEX.RowLoadEventArgs e)
     {
-        var nSize = Session.Config.FontSize;
+        var nSize = Session.Config.LabelFontSize;
         var bPointCouleur = Session.Config.ColorizeRows;
         var bCompactMode = Session.Config.CompactMode;
 
@@ -290,7 +290,7 @@ internal partial class SchedulePanel : GridExportBase
                 return false;
 
             var pt = PointConverter.Offset(grid2.PointToScreen(PointConverter.ToPoint(grid2.GetCellBounds(previousCell.Row.Position, previousCell.Column))), 10);
-            TipsHost.Show(ep, MarketFormatting.ToUtcTime(date), udt, ChartHost2<int>.FromPoint(pt), Session.Config.Profile, Slot.Full, (FlagSet)0x300030u, false, false);
+            TipsHost.Show(ep, MarketFormatting.ToUtcTime(date), udt, ChartHost2<int>.FromPoint(pt), Session.Config.ValueFormat, Slot.Full, (FlagSet)0x300030u, false, false);
 
             return true;
         }

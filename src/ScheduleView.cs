@@ -63,7 +63,7 @@ internal partial class ScheduleView : ExportableView
             System.Drawing.Printing.Margins margins;
             var document = printDocument;
             Infragistics.Win.UltraWinSchedule.SchedulePrintStyle printStyle;
-            switch (Session.Config.ajcl)
+            switch (Session.Config.PointStyle)
             {
                 case DisplayMode.Days:
                     printStyle = (Infragistics.Win.UltraWinSchedule.SchedulePrintStyle)5;
@@ -84,19 +84,19 @@ internal partial class ScheduleView : ExportableView
 
             document.PrintStyle = printStyle;
             SetPageOrientation(printDocument, UsesMonthView ? ResizeCursor.Horizontal : ResizeCursor.Vertical);
-            printDocument.WeeklyLayoutStyle = Session.Config.ajcn ? (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)1 : (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)2;
+            printDocument.WeeklyLayoutStyle = Session.Config.ShowPointLabels ? (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)1 : (Infragistics.Win.UltraWinSchedule.WeeklyLayoutStyle)2;
             if (UsesMonthView)
             {
                 calendarInfo.ActiveDay = monthView.FirstVisibleDay;
                 DisplayMode mode;
                 System.DateTime firstDay = monthView.FirstVisibleDay.Date;
                 printDocument.StartDate = firstDay;
-                mode = Session.Config.ajcl;
+                mode = Session.Config.PointStyle;
                 bool isMonthMode = mode == DisplayMode.TwoWeeks || mode == DisplayMode.Month;
 
                 if (isMonthMode)
                 {
-                    if (Session.Config.ajcm >= 4)
+                    if (Session.Config.MarkerSize >= 4)
                     {
                         printDocument.MonthlyLayoutStyle = (Infragistics.Win.UltraWinSchedule.MonthlyLayoutStyle)0;
                     }
@@ -106,12 +106,12 @@ internal partial class ScheduleView : ExportableView
                     }
                 }
             }
-            else if (Session.Config.ajcl == DisplayMode.Week)
+            else if (Session.Config.PointStyle == DisplayMode.Week)
             {
                 calendarInfo.ActiveDay = weekView.FirstVisibleDay;
                 printDocument.StartDate = weekView.FirstVisibleDay.Date;
             }
-            else if (Session.Config.ajcl == DisplayMode.Days)
+            else if (Session.Config.PointStyle == DisplayMode.Days)
             {
                 try
                 {
@@ -161,7 +161,7 @@ internal partial class ScheduleView : ExportableView
     {
         get
         {
-            return Session.Config.ajcl == DisplayMode.Week && !Session.Config.ajcn;
+            return Session.Config.PointStyle == DisplayMode.Week && !Session.Config.ShowPointLabels;
         }
     }
 
@@ -170,7 +170,7 @@ internal partial class ScheduleView : ExportableView
         get
         {
             int weeks;
-            switch (Session.Config.ajcl)
+            switch (Session.Config.PointStyle)
             {
                 case DisplayMode.Week:
                     weeks = 1;
@@ -181,7 +181,7 @@ internal partial class ScheduleView : ExportableView
                     break;
 
                 default:
-                    weeks = Session.Config.ajcm;
+                    weeks = Session.Config.MarkerSize;
                     break;
             }
 
@@ -193,10 +193,10 @@ internal partial class ScheduleView : ExportableView
     {
         get
         {
-            DisplayMode mode = Session.Config.ajcl;
+            DisplayMode mode = Session.Config.PointStyle;
             bool isMonthMode = mode == DisplayMode.TwoWeeks || mode == DisplayMode.Month;
 
-            return isMonthMode || Session.Config.ajcl == DisplayMode.Week && !Session.Config.ajcn;
+            return isMonthMode || Session.Config.PointStyle == DisplayMode.Week && !Session.Config.ShowPointLabels;
         }
     }
 
@@ -214,7 +214,7 @@ internal partial class ScheduleView : ExportableView
         dayView.Dock = System.Windows.Forms.DockStyle.None;
         weekView.Dock = System.Windows.Forms.DockStyle.None;
         monthView.Dock = System.Windows.Forms.DockStyle.None;
-        if (Session.Config.ajcl == DisplayMode.Days)
+        if (Session.Config.PointStyle == DisplayMode.Days)
         {
             dayView.Visible = true;
             dayView.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -227,7 +227,7 @@ internal partial class ScheduleView : ExportableView
         }
 
         monthView.VisibleWeeks = VisibleWeekCount;
-        DisplayMode mode = Session.Config.ajcl;
+        DisplayMode mode = Session.Config.PointStyle;
         bool isMonthMode = mode == DisplayMode.TwoWeeks || mode == DisplayMode.Month;
 
         if (isMonthMode || ShowsSingleWeek)
@@ -245,7 +245,7 @@ internal partial class ScheduleView : ExportableView
             return;
         }
 
-        if (Session.Config.ajcl == DisplayMode.Week)
+        if (Session.Config.PointStyle == DisplayMode.Week)
         {
             weekView.Visible = true;
             weekView.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -298,7 +298,7 @@ internal partial class ScheduleView : ExportableView
         System.Data.DataRow row;
         bool allDay = Session.Step >= DateTimeHelpers.Day;
         int decimalPlaces = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-        bool showUnits = Session.Config.ajby;
+        bool showUnits = Session.Config.TrendNextToValue;
         foreach (SeriesTable series in Session.Catalog.aiyn)
         {
             foreach (EntryView entry in series)
@@ -311,7 +311,7 @@ internal partial class ScheduleView : ExportableView
                     var valueText = TextFormatter.dis(currentValue, decimalPlaces, showUnits ? value.Unit : null, false, false);
                     string subject;
                     int subjectStyle;
-                    switch (Session.Config.ajcl)
+                    switch (Session.Config.PointStyle)
                     {
                         case DisplayMode.Days:
                         case DisplayMode.Week:
@@ -352,7 +352,7 @@ internal partial class ScheduleView : ExportableView
             }
         }
 
-        if (Session.Config.ajct)
+        if (Session.Config.ShowTrendArea)
         {
             foreach (DiaryEntry source in Session.Sources)
             {
@@ -378,7 +378,7 @@ internal partial class ScheduleView : ExportableView
             }
         }
 
-        if (Session.Config.ajcu)
+        if (Session.Config.ShowTrendRange)
         {
             var catalog = Session.Catalog;
             var blocks = catalog.aiyp;
@@ -410,12 +410,12 @@ internal partial class ScheduleView : ExportableView
             }
         }
 
-        if (Session.Config.ajcw)
+        if (Session.Config.ShowTrendLabels)
         {
             AddGroupRows(table);
         }
 
-        if (Session.Config.ajcv)
+        if (Session.Config.ShowTrendMarkers)
         {
             AddWindowRows(table, new System.Func<DiaryEntry, Cycle2, DateTimeRange[]>((DiaryEntry source, Cycle2 cycle) =>
             {
@@ -466,7 +466,7 @@ internal partial class ScheduleView : ExportableView
             return;
         }
 
-        if (Session.Config.ajcl == DisplayMode.Week)
+        if (Session.Config.PointStyle == DisplayMode.Week)
         {
             weekView.ScrollDayIntoView(calendarInfo.ActiveDay.Date);
         }
@@ -475,7 +475,7 @@ internal partial class ScheduleView : ExportableView
     void AddWindowRows(System.Data.DataTable table, System.Func<DiaryEntry, Cycle2, DateTimeRange[]> getWindows, string caption, ByteMask kind)
     {
         string marker;
-        if (Session.Config.ajby)
+        if (Session.Config.TrendNextToValue)
         {
             switch (kind)
             {
@@ -564,7 +564,7 @@ internal partial class ScheduleView : ExportableView
             DiaryEntry scope = cell.Scope;
             Quartet group = cell.Group;
             row[4] = "p" + scope.Id2;
-            row[0] = group.FormatDetailed(3, collection.Config.ajby, AppSettings2.AppSettings.ViewsValueDecimalPlaces);
+            row[0] = group.FormatDetailed(3, collection.Config.TrendNextToValue, AppSettings2.AppSettings.ViewsValueDecimalPlaces);
             row[2] = row[3] = MarketFormatting.ToLocalTime(cell.Date);
             row[5] = collection.Step >= DateTimeHelpers.Day;
             row[1] = cell.Label3;
@@ -613,7 +613,7 @@ internal partial class ScheduleView : ExportableView
 
     void OnScheduleMouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-        if (isLoading2 || !Session.Config.ajcs || !(sender is Infragistics.Win.UltraWinSchedule.UltraScheduleControlBase control))
+        if (isLoading2 || !Session.Config.ShowHighlights || !(sender is Infragistics.Win.UltraWinSchedule.UltraScheduleControlBase control))
         {
             return;
         }
@@ -652,7 +652,7 @@ internal partial class ScheduleView : ExportableView
         }
 
         hit.Selected = true;
-        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.dnk(PointConverter.lqg(PointConverter.lqo(control.PointToScreen(e.Location), 10)), Session.Config.ajbu);
+        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.dnk(PointConverter.lqg(PointConverter.lqo(control.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
     }
 
     void OnScheduleMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -663,7 +663,7 @@ internal partial class ScheduleView : ExportableView
             {
                 System.Drawing.Point screenPoint;
                 System.ValueTuple<Infragistics.Win.UltraWinSchedule.Appointment, System.Drawing.Point> hitInfo;
-                switch (Session.Config.ajcl)
+                switch (Session.Config.PointStyle)
                 {
                     case DisplayMode.Days:
                         hitInfo = new System.ValueTuple<Infragistics.Win.UltraWinSchedule.Appointment, System.Drawing.Point>(dayView.GetAppointmentFromPoint(e.Location), dayView.PointToScreen(e.Location));

@@ -194,11 +194,11 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
             return;
         }
 
-        bool showImages = this.Session.Config.ShowImages;
+        bool showImages = this.Session.Config.IsTimeAxis;
         if (e.Row.RowType == global::Janus.Windows.GridEX.RowType.GroupHeader)
         {
             global::Janus.Windows.GridEX.GridEXRow groupRow = e.Row;
-            (groupRow.RowStyle ?? (groupRow.RowStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle())).FontSize = (float)this.Session.Config.FontSize;
+            (groupRow.RowStyle ?? (groupRow.RowStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle())).FontSize = (float)this.Session.Config.LabelFontSize;
             global::DiaryEntry entry;
             if (e.Row.Group?.Column?.Key != global::Strings.Lookup("")
                 || !(e.Row.GroupValue is global::KeyedValue<string, int> groupValue)
@@ -219,18 +219,18 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
             return;
         }
 
-        bool highlight = this.Session.Config.HighlightValues;
+        bool highlight = this.Session.Config.TrendNextToValue;
         int decimals = global::AppSettings2.AppSettings.ViewsValueDecimalPlaces;
         if (showImages)
         {
-            e.Row.Cells[4].Image = e.Row.Cells[4].Value.ToString() == global::Strings.Lookup("") ? global::ProfileGridPanel.smallIcons[this.Session.Config.IconSize] : global::ProfileGridPanel.largeIcons[this.Session.Config.IconSize];
-            e.Row.Cells[7].Image = global::IconItem.GetImage(e.Row.Cells[7].Value?.ToString(), this.Session.Config.IconSize, null);
+            e.Row.Cells[4].Image = e.Row.Cells[4].Value.ToString() == global::Strings.Lookup("") ? global::ProfileGridPanel.smallIcons[this.Session.Config.LabelFont] : global::ProfileGridPanel.largeIcons[this.Session.Config.LabelFont];
+            e.Row.Cells[7].Image = global::IconItem.GetImage(e.Row.Cells[7].Value?.ToString(), this.Session.Config.LabelFont, null);
             global::Janus.Windows.GridEX.GridEXCell scoreTotalCell = e.Row.Cells[e.Row.Cells.Count - 3];
-            scoreTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ScoreIcons.GetImage(global::ValueConversions.ToInt(scoreTotalCell.Value, 0), this.Session.Config.IconSize, true);
+            scoreTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ValueFormat.GetBitmapByIndex(global::ValueConversions.ToInt(scoreTotalCell.Value, 0), this.Session.Config.LabelFont, true);
             global::Janus.Windows.GridEX.GridEXCell differenceTotalCell = e.Row.Cells[e.Row.Cells.Count - 2];
-            differenceTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ScoreIcons.GetImage(global::ValueConversions.ToInt(differenceTotalCell.Value, 0), this.Session.Config.IconSize, true);
+            differenceTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ValueFormat.GetBitmapByIndex(global::ValueConversions.ToInt(differenceTotalCell.Value, 0), this.Session.Config.LabelFont, true);
             global::Janus.Windows.GridEX.GridEXCell valueTotalCell = e.Row.Cells[e.Row.Cells.Count - 1];
-            valueTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ScoreIcons.GetImage((int)global::ValueConversions.ToDouble(valueTotalCell.Value, 0.0d), this.Session.Config.IconSize, true);
+            valueTotalCell.Image = (global::System.Drawing.Image)this.Session.Config.ValueFormat.GetBitmapByIndex((int)global::ValueConversions.ToDouble(valueTotalCell.Value, 0.0d), this.Session.Config.LabelFont, true);
         }
 
         int index = 0;
@@ -239,9 +239,9 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
             if (showImages)
             {
                 global::Janus.Windows.GridEX.GridEXCell scoreCell = e.Row.Cells[7 + index * 4 + 1];
-                scoreCell.Image = (global::System.Drawing.Image)this.Session.Config.ScoreIcons.GetImage(global::ValueConversions.ToInt(scoreCell.Value, 0), this.Session.Config.IconSize, true);
+                scoreCell.Image = (global::System.Drawing.Image)this.Session.Config.ValueFormat.GetBitmapByIndex(global::ValueConversions.ToInt(scoreCell.Value, 0), this.Session.Config.LabelFont, true);
                 global::Janus.Windows.GridEX.GridEXCell differenceCell = e.Row.Cells[7 + index * 4 + 2];
-                differenceCell.Image = (global::System.Drawing.Image)this.Session.Config.ScoreIcons.GetImage(global::ValueConversions.ToInt(differenceCell.Value, 0), this.Session.Config.IconSize, true);
+                differenceCell.Image = (global::System.Drawing.Image)this.Session.Config.ValueFormat.GetBitmapByIndex(global::ValueConversions.ToInt(differenceCell.Value, 0), this.Session.Config.LabelFont, true);
             }
 
             global::Janus.Windows.GridEX.GridEXCell valueCell = e.Row.Cells[7 + index * 4 + 3];
@@ -253,7 +253,7 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
             index++;
         }
 
-        if (this.Session.Config.ColorizeCells && e.Row.Cells.Count == this.Session.Targets.Count * 4 + 11)
+        if (this.Session.Config.ShowGridLines && e.Row.Cells.Count == this.Session.Targets.Count * 4 + 11)
         {
             int colorIndex = 0;
             foreach (global::Cycle2 cycle in this.Session.Targets)
@@ -298,7 +298,7 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
 
             global::System.Drawing.Point location;
             location = global::PointConverter.Offset(this.grid2.PointToScreen(global::PointConverter.BottomLeft(this.grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
-            global::TipsHost.ShowTip(pageValue, new global::System.Nullable<global::System.DateTime>(this.Session.Anchor.Date), entry, global::ChartHost2<int>.FromPoint(location), this.Session.Config.ScoreIcons, global::Slot.Below, (global::FlagSet)0x00300030u, false, false);
+            global::TipsHost.ShowTip(pageValue, new global::System.Nullable<global::System.DateTime>(this.Session.Anchor.Date), entry, global::ChartHost2<int>.FromPoint(location), this.Session.Config.ValueFormat, global::Slot.Below, (global::FlagSet)0x00300030u, false, false);
             return true;
         }
         catch

@@ -192,11 +192,11 @@ internal sealed class SummaryView : ProfileGridPanel {
 
 	private void OnFormattingRow(object sender, RowLoadEventArgs e)
 	{
-		var showImages = Session.Config.ajbq;
+		var showImages = Session.Config.IsTimeAxis;
 		object value;
 		if (e.Row.RowType == RowType.GroupHeader) {
 			var groupRow = e.Row;
-			(groupRow.RowStyle ?? (groupRow.RowStyle = new GridEXFormatStyle())).FontSize = (float)Session.Config.ajbw;
+			(groupRow.RowStyle ?? (groupRow.RowStyle = new GridEXFormatStyle())).FontSize = (float)Session.Config.LabelFontSize;
 			if (e.Row.Group?.Column?.Key != "") {
 				return;
 			}
@@ -216,11 +216,11 @@ internal sealed class SummaryView : ProfileGridPanel {
 			return;
 		}
 
-		var showColumnSeparation = Session.Config.ajby;
+		var showColumnSeparation = Session.Config.TrendNextToValue;
 		int decimalPlaces = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
 		if (showImages) {
-			e.Row.Cells[2].Image = (e.Row.Cells[2].Value)?.ToString() == "" ? smallIcons[Session.Config.ajbv] : largeIcons[Session.Config.ajbv];
-			e.Row.Cells[5].Image = IconItem.ivc((e.Row.Cells[5].Value)?.ToString(), Session.Config.ajbv, null);
+			e.Row.Cells[2].Image = (e.Row.Cells[2].Value)?.ToString() == "" ? smallIcons[Session.Config.LabelFont] : largeIcons[Session.Config.LabelFont];
+			e.Row.Cells[5].Image = IconItem.ivc((e.Row.Cells[5].Value)?.ToString(), Session.Config.LabelFont, null);
 		}
 
 		var arrowColor = ColorValue.xfd(100, 255);
@@ -236,11 +236,11 @@ internal sealed class SummaryView : ProfileGridPanel {
 		value = e.Row.Cells[e.Row.Cells.Count - 1].Value;
 		if (value is Triple<double> average) {
 			if (showImages) {
-				averageCell.Image = (Image)Session.Config.ajbu.igx(average.Current, Session.Config.ajbv, true);
+				averageCell.Image = (Image)Session.Config.ValueFormat.GetBitmapByValue(average.Current, Session.Config.LabelFont, true);
 			}
 
 			averageCell.Text = TextFormatter.dis(average.Current, decimalPlaces, CoreUtilities.GetTrendArrow(average.CompareCurrent<double>()), false, false);
-			if (Session.Config.ajbx) {
+			if (Session.Config.ShowGridLines) {
 				(averageCell.FormatStyle ?? (averageCell.FormatStyle = new())).BackColor = ColorValue.xgb(MarketFormatting.CreateArrowShape(average.Current, arrowColor));
 			}
 		}
@@ -271,7 +271,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			}
 
 			var location = grid2.PointToScreen(grid2.GetCellBounds(cell.Row.Position, cell.Column).lqr()).lqo(10);
-			TipsHost.dau(pageValue, Session.Anchor.akxv, entry, ChartHost2<int>.lsi(location), Session.Config.ajbu);
+			TipsHost.dau(pageValue, Session.Anchor.akxv, entry, ChartHost2<int>.lsi(location), Session.Config.ValueFormat);
 			return true;
 		} catch {
 			return false;

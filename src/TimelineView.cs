@@ -147,7 +147,7 @@ internal partial class TimelineView : ExportableView
 			timeline.MiddleTier.Interval = TimeLineInterval.Months;
 			timeline.TopTier.Interval = TimeLineInterval.Years;
 		}
-		bool useSymbols = Session.Config.UseSymbols;
+		bool useSymbols = Session.Config.TrendNextToValue;
 		DataTable dataTable = new DataTable(Strings.Lookup("Учасники повіткового оповіщення"));
 		dataTable.Columns.Add("ID", typeof(int));
 		dataTable.Columns.Add(Strings.Lookup("Алятс#360"), typeof(DateTime));
@@ -163,7 +163,7 @@ internal partial class TimelineView : ExportableView
 		dataTable.Columns.Add(Strings.Lookup("Группам#302"), typeof(int));
 		int num2 = 0;
 		int viewsValueDecimalPlaces = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-		if (Session.Config.ShowTimeSlots)
+		if (Session.Config.ShowTrendArea)
 		{
 			foreach (DiaryEntry item in Session.Sources)
 			{
@@ -210,7 +210,7 @@ internal partial class TimelineView : ExportableView
 				}
 			}
 		}
-		if (Session.Config.ShowActivities)
+		if (Session.Config.ShowTrendRange)
 		{
 			ChartAxisState catalog = Session.Catalog;
 			SourceCollection[] array = catalog.SourceBlocks ?? (catalog.SourceBlocks = Session.BuildBlocks(null, null, true));
@@ -236,11 +236,11 @@ internal partial class TimelineView : ExportableView
 				}
 			}
 		}
-		if (Session.Config.ShowMeasurements)
+		if (Session.Config.ShowTrendLabels)
 		{
 			AddMeasurementRows(dataTable);
 		}
-		if (Session.Config.ShowCycleWindows)
+		if (Session.Config.ShowTrendMarkers)
 		{
 			AddCycleWindowRows(dataTable, (DiaryEntry entry, Cycle2 cycle) => cycle.GetBelowWindows(Session.Anchor, entry.Date, true), Strings.Lookup("$؝"), ByteMask.Below);
 			AddCycleWindowRows(dataTable, (DiaryEntry entry, Cycle2 cycle) => cycle.GetAboveWindows(Session.Anchor, entry.Date, true), Strings.Lookup("䖬#8203;ᗿ梲"), ByteMask.Above);
@@ -319,7 +319,7 @@ internal partial class TimelineView : ExportableView
 		}
 		TimeSpan timeSpan2 = timeSpan / 10.0;
 		string arg;
-		if (Session.Config.UseSymbols)
+		if (Session.Config.TrendNextToValue)
 		{
 			string text;
 			switch (mask)
@@ -416,7 +416,7 @@ internal partial class TimelineView : ExportableView
 			row[Strings.Lookup("Группам#151")] = entry;
 			row[Strings.Lookup("Группам#225")] = entry.Id2;
 			row[Strings.Lookup("Атрібутский#2768")] = cell;
-			row[Strings.Lookup("Атрібуткаضص")] = quartet.HeaderText + ": " + quartet.FormatDetail(4, collection.Config.UseSymbols);
+			row[Strings.Lookup("Атрібуткаضص")] = quartet.HeaderText + ": " + quartet.FormatDetail(4, collection.Config.TrendNextToValue);
 			row[Strings.Lookup("АтрібуткаᜈӦإ")] = cell.Label3;
 			row[Strings.Lookup("Группам#302")] = 0;
 		});
@@ -428,9 +428,9 @@ internal partial class TimelineView : ExportableView
 		ApplyGridLines();
 		timeline.TimeFormat = TimeFormat.HoursMinutes;
 		timeline.ShowWeekNumbers = Session.Config.ShowWeekNumbers;
-		int iconSize = (Session.Config.ShowImages ? PackedPairHelper.High(Session.Config.IconSize) : 0);
-		int fontSize = Session.Config.FontSize;
-		if (Session.Config.ShowCycleWindows)
+		int iconSize = (Session.Config.IsTimeAxis ? PackedPairHelper.High(Session.Config.LabelFont) : 0);
+		int fontSize = Session.Config.LabelFontSize;
+		if (Session.Config.ShowTrendMarkers)
 		{
 			timeline.ItemLayoutMode = ItemLayoutMode.Stacked;
 			timeline.IntervalSize = 100;
@@ -455,7 +455,7 @@ internal partial class TimelineView : ExportableView
 				break;
 			}
 			int imageIntervalSize = (int)(iconSize * factor);
-			timeline.IntervalSize = (Session.Config.ItemDisplay == Slot.IMAGE) ? imageIntervalSize : ((int)(100.0 * (iconSize / 48.0)) + (int)((100 + 25 * AppSettings2.AppSettings.ViewsValueDecimalPlaces) * (fontSize / 10.0)));
+			timeline.IntervalSize = (Session.Config.TrendScale == Slot.IMAGE) ? imageIntervalSize : ((int)(100.0 * (iconSize / 48.0)) + (int)((100 + 25 * AppSettings2.AppSettings.ViewsValueDecimalPlaces) * (fontSize / 10.0)));
 		}
 		Font font = timeline.Font;
 		if (font == null)
@@ -466,14 +466,14 @@ internal partial class TimelineView : ExportableView
 		{
 			timeline.Font = new Font(Strings.Lookup("໢ѤԦ頤"), fontSize, font.Style);
 		}
-		FlagSet iconSizeSetting = Session.Config.IconSize;
-		bool showMeasurements = Session.Config.ShowMeasurements;
-		bool colorItems = Session.Config.ColorItems;
-		switch (Session.Config.ItemDisplay)
+		FlagSet iconSizeSetting = Session.Config.LabelFont;
+		bool showMeasurements = Session.Config.ShowTrendLabels;
+		bool colorItems = Session.Config.ShowGridLines;
+		switch (Session.Config.TrendScale)
 		{
 		case Slot.IMAGE:
 		{
-			timeline.RowHeight = PackedPairHelper.Low(Session.Config.IconSize) + 2 + 4;
+			timeline.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont) + 2 + 4;
 			int i = 0;
 			for (int count = timeline.Items.Count; i < count; i++)
 			{
@@ -481,7 +481,7 @@ internal partial class TimelineView : ExportableView
 				if (((DataRowView)timeLineItem.DataRow)[Strings.Lookup("Группам#68")]?.ToString() == Strings.Lookup("55Ԫऩڪଫڨ懇"))
 				{
 					PageValue pageValue = (PageValue)timeLineItem.GetValue(Strings.Lookup("Алиытанዸჸ047“#922"));
-					timeLineItem.Image = Session.Config.Images.GetValueImage(pageValue.CurrentValue, iconSizeSetting, true);
+					timeLineItem.Image = Session.Config.ValueFormat.GetBitmapByValue(pageValue.CurrentValue, iconSizeSetting, true);
 					timeLineItem.Text = "";
 					timeLineItem.FormatStyle.BackColor = (colorItems ? ColorValue.ToSystemColor(pageValue.Bucket) : Color.Transparent);
 					continue;
@@ -493,7 +493,7 @@ internal partial class TimelineView : ExportableView
 				if (((DataRowView)timeLineItem.DataRow)[Strings.Lookup("Группам#68")]?.ToString() == Strings.Lookup("§ߠؔ铟"))
 				{
 					Quartet quartet = ((MeasurementCell)timeLineItem.GetValue(Strings.Lookup("Алиытанዸჸ047“#922"))).Group;
-					timeLineItem.Image = Session.Config.Images.GetQuartetImage(quartet, iconSizeSetting, colorItems);
+					timeLineItem.Image = Session.Config.ValueFormat.GetTintedBitmap(quartet, iconSizeSetting, colorItems);
 					timeLineItem.Text = "";
 				}
 			}
@@ -509,7 +509,7 @@ internal partial class TimelineView : ExportableView
 				if (((DataRowView)timeLineItem2.DataRow)[Strings.Lookup("Группам#68")]?.ToString() == Strings.Lookup("55Ԫऩڪଫڨ懇"))
 				{
 					PageValue pageValue2 = (PageValue)timeLineItem2.GetValue(Strings.Lookup("Алиытанዸჸ047“#922"));
-					timeLineItem2.Image = Session.Config.Images.GetValueImage(pageValue2.CurrentValue, iconSizeSetting, true);
+					timeLineItem2.Image = Session.Config.ValueFormat.GetBitmapByValue(pageValue2.CurrentValue, iconSizeSetting, true);
 					timeLineItem2.FormatStyle.BackColor = (colorItems ? ColorValue.ToSystemColor(pageValue2.Bucket) : Color.Transparent);
 					timeLineItem2.FormatStyle.FontBold = (FlagHelper.HasAnyFlag(pageValue2.TrendKind, ByteMask.EvenPhases) ? TriState.True : TriState.False);
 					continue;
@@ -521,14 +521,14 @@ internal partial class TimelineView : ExportableView
 				if (((DataRowView)timeLineItem2.DataRow)[Strings.Lookup("Группам#68")]?.ToString() == Strings.Lookup("§ߠؔ铟"))
 				{
 					Quartet quartet2 = ((MeasurementCell)timeLineItem2.GetValue(Strings.Lookup("Алиытанዸჸ047“#922"))).Group;
-					timeLineItem2.Image = Session.Config.Images.GetQuartetImage(quartet2, iconSizeSetting, colorItems);
+					timeLineItem2.Image = Session.Config.ValueFormat.GetTintedBitmap(quartet2, iconSizeSetting, colorItems);
 				}
 			}
 			break;
 		}
 		case Slot.FULL:
 		{
-			timeline.RowHeight = (Session.Config.ShowTimeSlots ? (PackedPairHelper.Low(iconSizeSetting) + 2 + 4) : 20);
+			timeline.RowHeight = (Session.Config.ShowTrendArea ? (PackedPairHelper.Low(iconSizeSetting) + 2 + 4) : 20);
 			int k = 0;
 			for (int count3 = timeline.Items.Count; k < count3; k++)
 			{
@@ -553,7 +553,7 @@ internal partial class TimelineView : ExportableView
 				timeLineItem4.ToolTipText = text;
 			}
 		}
-		if (Session.Config.ShowActivities)
+		if (Session.Config.ShowTrendRange)
 		{
 			int m = 0;
 			for (int count5 = timeline.Items.Count; m < count5; m++)
@@ -569,7 +569,7 @@ internal partial class TimelineView : ExportableView
 				}
 			}
 		}
-		if (Session.Config.ShowTimeSlots)
+		if (Session.Config.ShowTrendArea)
 		{
 			int n = 0;
 			for (int count6 = timeline.Items.Count; n < count6; n++)
@@ -583,7 +583,7 @@ internal partial class TimelineView : ExportableView
 				}
 			}
 		}
-		if (Session.Config.ShowCycleWindows)
+		if (Session.Config.ShowTrendMarkers)
 		{
 			int num = 0;
 			for (int count7 = timeline.Items.Count; num < count7; num++)
@@ -693,7 +693,7 @@ internal partial class TimelineView : ExportableView
 
 	private void OnTimelineMouseMove(object sender, MouseEventArgs e)
 	{
-		if (isLoading2 || !Session.Config.ShowTips)
+		if (isLoading2 || !Session.Config.ShowHighlights)
 		{
 			return;
 		}
@@ -719,7 +719,7 @@ internal partial class TimelineView : ExportableView
 		if (text == Strings.Lookup("55Ԫऩڪଫڨ懇"))
 		{
 			PageValue? pageValue = GetPageValue(timeLineItem);
-			TipsHost.ShowValueTip(pageValue.Value, value, entry, ChartHost2<int>.FromPoint(lastMousePosition), Session.Config.Images, Slot.TEXT, FlagSet.Size48, false, false);
+			TipsHost.ShowValueTip(pageValue.Value, value, entry, ChartHost2<int>.FromPoint(lastMousePosition), Session.Config.ValueFormat, Slot.TEXT, FlagSet.Size48, false, false);
 		}
 		else if (text == Strings.Lookup("$ԈጲᜬҴؼ癒"))
 		{
@@ -735,7 +735,7 @@ internal partial class TimelineView : ExportableView
 			{
 				return;
 			}
-			cell.ShowPopup(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.Images);
+			cell.ShowPopup(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
 		}
 		else if (text == Strings.Lookup("$ԇ᜞؜թ"))
 		{

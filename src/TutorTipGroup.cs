@@ -115,19 +115,19 @@ internal class TutorTipItem
     internal string ImagePath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string TextPath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string ImageFile =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}{Strings.Lookup("")}"));
 
     internal System.Drawing.Image Image

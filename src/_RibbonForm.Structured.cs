@@ -246,9 +246,9 @@ public partial class MainForm : ThemedRibbonForm {
                     int styleIndex = ValueConversions.ToIntFromNumeric(clickedItem.Tag, 0);
 
                     if (HasActiveView) {
-                        if (ActiveView.Session.Config.StyleIndex != styleIndex) {
-                            ActiveView.Session.Config.StyleIndex = styleIndex;
-                            ApplyStyleToPages(ActiveView.Session.Config.StyleEntry, ActiveView.Session.Config.StyleSlot);
+                        if (ActiveView.Session.Config.FormatIndex != styleIndex) {
+                            ActiveView.Session.Config.FormatIndex = styleIndex;
+                            ApplyStyleToPages(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
                         }
                     }
                     SelectGalleryItem(styleIndex);
@@ -280,9 +280,9 @@ public partial class MainForm : ThemedRibbonForm {
             return;
         int styleIndex = ValueConversions.ToIntFromNumeric(clickedItem.Tag, 0);
         if (HasActiveView) {
-            if (ActiveView.Session.Config.StyleIndex != styleIndex) {
-                ActiveView.Session.Config.StyleIndex = styleIndex;
-                ApplyStyleToPages(ActiveView.Session.Config.StyleEntry, ActiveView.Session.Config.StyleSlot);
+            if (ActiveView.Session.Config.FormatIndex != styleIndex) {
+                ActiveView.Session.Config.FormatIndex = styleIndex;
+                ApplyStyleToPages(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
             }
         }
         SelectGalleryItem(styleIndex);
@@ -463,7 +463,7 @@ public partial class MainForm : ThemedRibbonForm {
                 }
                 chart.VisibleRange = !_ResultElementType.HasValue || _ResultElementType.Value.IsEmpty ? param.Anchor : _ResultElementType.Value;
                 chart.DataSource = param.Targets;
-                chart.Style = param.Config.StyleEntry;
+                chart.Style = param.Config.ValueFormat;
             }
 
             firstTab.Text = first.Name;

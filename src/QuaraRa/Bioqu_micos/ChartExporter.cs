@@ -258,7 +258,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
         LvcPointD timeToPixels = this.jcr.ScaleDataToPixels(new LvcPointD((double) dateTime.Ticks, 0.0));
         timeToPixels.X -= (double) num;
         timeToPixels.Y = (double) this.jcs;
-        return new AxisTick(dateTime, this.jcr, timeToPixels, this.jct.Session.Config.ajbv);
+        return new AxisTick(dateTime, this.jcr, timeToPixels, this.jct.Session.Config.LabelFont);
       }
     }
 
