@@ -8,7 +8,7 @@ internal class ActivityCollection : IdKeyedCollection<Activity>
         suppressNotifications = true;
     }
 
-    internal Activity FirstItem => Values.FirstOrDefault();
+    internal Activity Default => Values.FirstOrDefault();
 
     protected override int AssignId(Activity activity)
     {
@@ -63,7 +63,7 @@ internal class ActivityCollection : IdKeyedCollection<Activity>
                     ColumnName.FromString(Strings.Lookup("")), ObjectValue.FromInt32(this[key].Id2))));
     }
 
-    internal void RemoveBySortOrder(int sortOrder)
+    internal void RemoveOrder(int sortOrder)
     {
         int target = sortOrder;
         suppressNotifications = false;

@@ -36,7 +36,7 @@ public partial class ItemList<T0> : TrackedHashSet<T0>, IEnumerable<T0>, IReadOn
         return CoreUtilities.AnyWith(Items, (_, key) => ((IHasId)_).Id == key, id);
     }
 
-    internal bool ReplaceByKey(int newId, T0? newItem = null)
+    internal bool RemoveCycle(int newId, T0? newItem = null)
     {
         T0? found = null;
         if (!isOpenSet && Count == 1 && ((IHasId)CoreUtilities.SetAndReturn(Items.First(), out T0 first)).Id == newId)

@@ -93,6 +93,11 @@ public struct PageValue : IEquatableValue<double>, ILabeledItem, IEditionTiered,
 
     KeyGlyph IDirectional.Direction => Direction2;
 
+    /// <summary>A value with a trend is exported only when the chosen phases hold its trend.</summary>
+    internal bool IsRestricted => Direction2 != KeyGlyph.None;
+
+    internal ByteMask ExportMask => TrendKind;
+
     internal ByteMask TrendKind
     {
         get

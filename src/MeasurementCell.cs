@@ -91,6 +91,12 @@ internal class MeasurementCell : ILabeledAlias, ILabeledItem, IEditionTiered, ID
 
   internal DiaryEntry Scope { get; set; }
 
+  internal DiaryEntry Profile => Scope;
+
+  internal Cycle2 Cycle => Unit;
+
+  internal Stage2 Stage => Kind;
+
   [JsonPropertyName("")]
   public string Label3 { get; set; }
 

@@ -112,6 +112,8 @@ public struct Quartet : IEquatableValue<double>, ICountable, IComposable, IReadO
     /// The rating of this group.
     /// </summary>
     public ByteMask Rating => ClassifyRating(Average, CommonSign);
+
+    internal ByteMask ExportMask => Rating;
     /// <summary>
     /// Classifies an average and a common sign into a <see cref="ByteMask"/> rating.
     /// </summary>

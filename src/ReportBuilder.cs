@@ -47,6 +47,17 @@ public sealed partial class ReportBuilder
 
     #region Methods
 
+    string Header => "// " + (_input ?? _className) + " " + _created.ToString("yyyyMMdd'T'HHmmss'Z'", System.Globalization.CultureInfo.InvariantCulture);
+
+    const string Footer = "// end";
+
+    public void AddRow(string caption, string label, DateTime start, DateTime? end, string id, string name, string primary)
+    {
+        Validate(caption, nameof(caption));
+        var fields = new[] { caption, label, start.ToString("s", System.Globalization.CultureInfo.InvariantCulture), end?.ToString("s", System.Globalization.CultureInfo.InvariantCulture), id, name, primary };
+        _builder.AppendLine(string.Join("\t", fields.Select(f => (f ?? "").Replace("\t", " ").Replace("\r", " ").Replace("\n", " "))));
+    }
+
     #region Validation
 
     static void Validate(string value, string name)

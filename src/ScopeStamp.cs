@@ -1,6 +1,6 @@
 using System;
 
-public class ScopeStamp(DiaryEntry scope, DateTimeRange stamp) {
+public class ScopeStamp(DiaryEntry scope, DateTimeRange stamp) : IEquatable<ScopeStamp> {
   public DiaryEntry Scope { get; } = scope;
 
   public DateTimeRange Stamp { get; } = stamp;

@@ -344,4 +344,12 @@ public sealed class SeriesCollection : SeriesBase
     internal TimeSpan TimeUnit => Step;
 
     internal TrendViewSettings TrendSettings => Config;
+
+    internal TimelineOptions AutoNavOptions => Options;
+
+    internal void SetAutoNavigating(bool newdatetimesense) => Options.IsEnabled = newdatetimesense;
+
+    internal SeriesCollection Navigation => this;
+
+    internal bool IsAutoNavigating => Options.IsEnabled;
 }

@@ -1,7 +1,7 @@
 internal class SeriesTag
 {
-    internal LinkKey Owner;
-    internal bool IsActive;
+    internal LinkKey Link;
+    internal bool IsStacked;
     internal sbyte PrimaryState = -1;
     internal sbyte SecondaryState = -1;
 }

@@ -28,6 +28,19 @@ internal class TutorTipGroup
 
     internal TutorTipGroup(string key) => Key = key;
 
+    private static int nextGroup;
+
+    /// <summary>
+    /// Shows the tips of the next group that has any, going round the groups in turn.
+    /// </summary>
+    internal static void ShowNext()
+    {
+        var shown = groups.Values.Where(g => g.Items.Count > 0).ToArray();
+        if (shown.Length == 0) return;
+        var group = shown[nextGroup++ % shown.Length];
+        new DocumentPreviewForm(group).Show(MainForm.Instance);
+    }
+
     /// <summary>
     /// Construct the <see cref="TutorTipItem"/> entries and their owning <see cref="TutorTipGroup"/> objects.
     /// </summary>
@@ -115,19 +128,19 @@ internal class TutorTipItem
     internal string ImagePath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string TextPath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string ImageFile =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.amfn, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
                 $"{Key}{Strings.Lookup("")}"));
 
     internal System.Drawing.Image Image
