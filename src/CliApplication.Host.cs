@@ -112,7 +112,7 @@ public abstract partial class CliApplication
 	protected bool IsCommandRuleSuccessfulParsing { get; set; }
 
 	/// <summary>What <see cref="PathInfoReader"/> read about the product path (has HasErrors).</summary>
-	protected dynamic CLIParsingResult { get; set; }
+	protected PathInfoReader.Result CLIParsingResult { get; set; }
 
 	/// <summary>Makes <paramref name="settings"/> the settings that <see cref="Services"/> returns.</summary>
 	protected void UseSettings(PersistentSettings settings) => services = settings;
