@@ -54,7 +54,7 @@ internal partial class GridPage : GridExportBase {
 		foreach (Cycle2 cycle in cycles) dataTable.Columns.Add(cycle.Name, typeof(double));
 		dataTable.Columns.Add(Strings.Lookup(""), typeof(string));
 		dataTable.Columns.Add(Strings.Lookup(""), typeof(int));
-		bool tmpFl = Session.Config.ShowLocalMoments;
+		bool tmpFl = Session.Config.ShowTrendArea;
 		foreach (SeriesTable oQTrace in Session.Catalog.Tables) {
 			foreach (EntryView item in oQTrace) {
 				DataRow dataRow = dataTable.NewRow();
@@ -87,7 +87,7 @@ internal partial class GridPage : GridExportBase {
 		if (isBuilding) return;
 		try {
 			int digits = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-			bool tmpFl = Session.Config.UseValueColors;
+			bool tmpFl = Session.Config.TrendNextToValue;
 			bool dayImagesAvailable = Session.Config.IsTimeAxis;
 			int num = Session.Config.LabelFontSize;
 			int i = e.Row.Cells.Count - 3;

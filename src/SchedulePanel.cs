@@ -80,7 +80,7 @@ internal partial class SchedulePanel : GridExportBase
         }
 
         // On impose ici la taille de ligne standard
-        if (Session.Config.CompactMode)
+        if (Session.Config.IsTimeAxis)
             table.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont);
         #endregion
     }
@@ -190,14 +190,14 @@ internal partial class SchedulePanel : GridExportBase
     private void uiGridEX_FormattingRow(object sender, Janus.Windows.GridEX.RowLoadEventArgs e)
     {
         var nSize = Session.Config.LabelFontSize;
-        var bPointCouleur = Session.Config.ColorizeRows;
-        var bCompactMode = Session.Config.CompactMode;
+        var bPointCouleur = Session.Config.ShowGridLines;
+        var bCompactMode = Session.Config.IsTimeAxis;
 
         if (e.Row.RowType == RowType.Record)
         {
             var lastCell = e.Row.Cells.Count - 3;
             var decimals = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-            var bColorValues = Session.Config.ColorValues;
+            var bColorValues = Session.Config.TrendNextToValue;
 
             if (bCompactMode)
                 e.Row.Cells[2].Image = imageList.Images[(int)DiaryEntry.ById[LegacyDataImporter.ToIntOrDefault(e.Row.Cells[8].Value, 0)].Category - 1];
@@ -243,7 +243,7 @@ internal partial class SchedulePanel : GridExportBase
 
     private void GroupCaptionsFromMasterPoint(RowLoadEventArgs e)
     {
-        bool bMasterPointImage = Session.Config.CompactMode;
+        bool bMasterPointImage = Session.Config.IsTimeAxis;
 
         if (e.Row.Group?.Column?.Key == "EP" && e.Row.GroupValue is int nIndex)
         {
