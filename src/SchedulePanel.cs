@@ -69,7 +69,7 @@ internal partial class SchedulePanel : GridExportBase
         foreach (int i in new[] { 3, 4 })
         {
             var col = table.Columns[i];
-            var (width, type) = Session.Config.DisplayMode switch
+            var (width, type) = Session.Config.TrendScale switch
             {
                 Slot.Compact => (70, ColumnType.Text),
                 Slot.Reduced => (PackedPairHelper.High(Session.Config.LabelFont) + 3, ColumnType.Image),
