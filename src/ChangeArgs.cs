@@ -3,4 +3,7 @@ public class ChangeArgs<T>(NavigationItemKind mode, T item, object collection)
     : EnumValueHolder<NavigationItemKind, T>(mode, item)
 {
     public object Collection { get; } = collection;
+
+    /// <summary>The navigation history that changed.</summary>
+    public NavigationList<T> Queue => (NavigationList<T>)Collection;
 }

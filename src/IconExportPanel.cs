@@ -3,7 +3,7 @@ using System.Drawing.Imaging;
 
 internal class IconExportPanel : ChartPanel
 {
-	public override ItemKind PanelKind => ItemKind.IconExport;
+	public override ItemKind ViewKind => ItemKind.IconExport;
 
 	internal IconExportPanel(SeriesCollection series, Size? size = null)
 		: base(series, size)

@@ -2,7 +2,7 @@ using System.Drawing;
 
 internal class PlainPanel : ChartPanel
 {
-	public override ItemKind PanelKind => ItemKind.Plain;
+	public override ItemKind ViewKind => ItemKind.Plain;
 
 	internal PlainPanel(SeriesCollection series, Size? size = null)
 		: base(series, size)
