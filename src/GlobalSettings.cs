@@ -68,6 +68,13 @@ public static partial class GlobalSettings
             if (control != null)
                 toolTip.SetToolTip(control, text);
         }
+
+        /// <summary>Gives the bar item <paramref name="item"/> the tooltip <paramref name="text"/>, or removes it when null.</summary>
+        public void Apply(DevComponents.DotNetBar.BaseItem item, string text)
+        {
+            if (item != null)
+                item.Tooltip = text;
+        }
     }
 
     public sealed class ControlImages

@@ -391,9 +391,9 @@ public partial class MainForm : ThemedRibbonForm
 
     private void RestoreFilterState(ExportableView view)
     {
-        seriesSelector.SetSelection(view.Session.SelectedSeries.ToArray());
-        columnSelector.SelectedIndices = view.Session.SelectedColumns.ToArray();
-        filterEditor.LoadFilter(view.Session.Filter);
+        IconPicker.ApplySelection(view.Session.SourceIds.ToArray());
+        cyclePicker.CheckedIds = view.Session.TargetIds.ToArray();
+        activityPanel.CheckPages(view.Session.Extras);
     }
 
     private void RefreshMenuChecks(ExportableView view)

@@ -131,7 +131,7 @@ public partial class MainForm : ThemedRibbonForm
         {
             ItemKind.YEARVIEW => (Strings.Lookup(""), new SizedView(oldSession, _ol), _sizedViewButton),
             ItemKind.SCENEVIEW => (Strings.Lookup(""), new GridPage(oldSession, _ol), _gridPageButton),
-            ItemKind.MONTHCONSOLIDATE => (Strings.Lookup(""), new DetailView(oldSession, _ol), _detailViewButton),
+            ItemKind.MONTHCONSOLIDATE => (Strings.Lookup(""), new ScheduleView(oldSession, _ol), _detailViewButton),
             ItemKind.WEEK => (Strings.Lookup(""), new TimelineView(oldSession, _ol), _timelineButton),
             ItemKind.DAYCONSOLIDATE => (Strings.Lookup(""), new SummaryView(oldSession, _ol), _summaryButton),
             ItemKind.TACTIC => (Strings.Lookup(""), new ScoreGridForm(oldSession, _ol), _scoreGridButton),
@@ -260,7 +260,7 @@ public partial class MainForm : ThemedRibbonForm
             ItemKind.YEARVIEW => (new SizedView(source, size), 1),
             ItemKind.SCENEVIEW => (new GridPage(source, size), 2),
             ItemKind.WEEK => (new TimelineView(source, size), 3),
-            ItemKind.MONTHCONSOLIDATE => (new DetailView(source, size), 4),
+            ItemKind.MONTHCONSOLIDATE => (new ScheduleView(source, size), 4),
             ItemKind.MANUALMANAGEMENT => (new IconExportPanel(source, size), 5),
             ItemKind.FORMULA => (new PlainPanel(source, size), 6),
             ItemKind.TACTIC => (new ScoreGridForm(source, size), 7),
@@ -410,7 +410,7 @@ public partial class MainForm : ThemedRibbonForm
     }
     private void OnRefreshClick(object sender, EventArgs e)
     {
-        EditorLauncher.ShowEditor(_currentItem);
+        CellNoteForm.ShowEditor(_currentItem);
     }
 
     internal static void ClosePopups()

@@ -10,4 +10,7 @@ public sealed class WindowMessageArgs : EventArgs
     }
 
     public Message Message { get; }
+
+    /// <summary>Set by a handler that has dealt with the message, so that it goes no further.</summary>
+    public bool Handled { get; set; }
 }

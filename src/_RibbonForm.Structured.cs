@@ -231,13 +231,13 @@ public partial class MainForm : ThemedRibbonForm {
                 }
 
                 var itemShape = new ButtonItem {
-                    Image = LocaleEntry.RenderIconGrid(groupItems[i].Source.Icon, 24),
+                    Image = LocaleEntry.RenderIconGrid(groupItems[i].Source.EntryValue, 24),
                     OptionGroup = "a",
                     Tag = globalItemIndex,
                     Name = $"组{groupIndex}_{i}",
                     AutoCheckOnClick = true
                 };
-                tooltipManager.SetSuperTooltip(itemShape, new SuperTooltipInfo($"{groupItems[i].DisplayName}", "", "", LocaleEntry.RenderIconGrid(groupItems[i].Source.Icon, 48), null, eTooltipColor.System));
+                tooltipManager.SetSuperTooltip(itemShape, new SuperTooltipInfo($"{groupItems[i].DisplayName}", "", "", LocaleEntry.RenderIconGrid(groupItems[i].Source.EntryValue, 48), null, eTooltipColor.System));
 
                 itemShape.Click += (c, e) => {
                     if (c is not ButtonItem clickedItem)
