@@ -3,9 +3,9 @@ using System.IO;
 using System.Text.Json;
 
 /// <summary>Reads the settings file at the product path and tells whether it is broken (CliApplication's start check).</summary>
-internal static class PathInfoReader
+public static class PathInfoReader
 {
-    internal sealed record Result(string Path, bool Exists, bool HasErrors, string Error);
+    public sealed record Result(string Path, bool Exists, bool HasErrors, string Error);
 
     /// <summary>Parses the file at <paramref name="path"/>; a missing file is an error unless <paramref name="allowMissing"/>.</summary>
     internal static Result Read(string path, bool allowMissing)
