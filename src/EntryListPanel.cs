@@ -77,7 +77,7 @@ internal class EntryListPanel : ActivatableView
 
         imgColors = new ImageList() { ImageSize = new Size(14, 14), ColorDepth = ColorDepth.Depth32Bit };
         foreach (KeyValuePair<int, Cycle2> icl in Cycle2.Registry)
-            imgColors.Images.Add(ColorBitmap(ColorValue.FromHex(icl.Value.Color), 14));
+            imgColors.Images.Add(ColorBitmap(ColorValue.ToSystemColor(icl.Value.Color), 14));
         for (int i = 0, loopTo = imgColors.Images.Count - 1; i <= loopTo; i++)
         {
             var g = imgColors.Images[i];
@@ -308,7 +308,7 @@ internal class EntryListPanel : ActivatableView
         MainForm mainForm = MainForm.Instance;
         foreach ((ExportableView view, DockContainerItem item) in mainForm.ViewPairs)
         {
-            if (view.Session.Cycles.RemoveCycle(id, Cycle2.Registry.Get(id)))
+            if (view.Session.Cycles.RemoveCycle(id, Cycle2.Registry[id]))
             {
                 view.Reload(true, false);
                 if (item.Id == mainForm.Controller.DockItem.Id)
@@ -466,7 +466,7 @@ internal class EntryListPanel : ActivatableView
         if (!e.IsSelected)
             return;
         if (GetIndex() > -1)
-            CheckColorButton(ColorValue.FromHex(Cycle2.Registry[GetIndex()].Color));
+            CheckColorButton(ColorValue.ToSystemColor(Cycle2.Registry[GetIndex()].Color));
         RefreshControls();
     }
 
@@ -474,7 +474,7 @@ internal class EntryListPanel : ActivatableView
     {
         if (GetIndex() > -1)
         {
-            colorDlg.Color = ColorValue.FromHex(Cycle2.Registry[GetIndex()].Color);
+            colorDlg.Color = ColorValue.ToSystemColor(Cycle2.Registry[GetIndex()].Color);
             colorDlg.ShowDialog();
             ApplyColor(colorDlg.Color);
         }
@@ -484,7 +484,7 @@ internal class EntryListPanel : ActivatableView
     {
         try
         {
-            Cycle2.Registry[GetIndex()].Color = ColorValue.ToHex(c);
+            Cycle2.Registry[GetIndex()].Color = ColorValue.FromSystemColor(c);
             imgColors.Images[lstvw.SelectedIndices[0]] = ColorBitmap(c);
             lstvw.RedrawItems(lstvw.SelectedIndices[0], lstvw.SelectedIndices[0], false);
             CheckColorButton(c);

@@ -272,6 +272,7 @@ public enum FlagSet : uint
     aicj = Size48,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Default = Size48, // the size IconItem.FindIcon and the bitmap loaders take unless told
+    ExportDefault = Size48, // the size IconExportPanel saves the preview icon in
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     TipIcon = Size48, // the icon of a value tooltip (TimelineView passes Size48 for the same tip)
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]

@@ -29,7 +29,7 @@ internal class IconExportPanel : ChartPanel
 			ExportIcons();
 		}
 		if (AppSettings2.AppSettings.SaveIconPreview) {
-			IconItem item = Session.FirstSource.SelectedIcon;
+			IconItem item = Session.FirstSource.ZodiacSign;
 			BitmapLoader.GetIconBitmap(item, FlagSet.ExportDefault, null).Save(FsPath.ToRawString(FsPath.JoinStringPart(AppSettings2.Current.OutputFolder.EntryValue, PathNames.AppendKey(item.Name, FileType.png))), ImageFormat.Png);
 		}
 		base.Reload();

@@ -715,7 +715,7 @@ internal class PageNavigator : ActivatableView
 				source.Criteria, true,         
 				0, (int)target_node.Tag, false, 
 				source.Color, default(ToggleState2));
-			Activity.Instances.Add(dcopy);
+			Activity.Instances.Insert(dcopy);
 		}
 		else
 		{
