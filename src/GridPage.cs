@@ -54,7 +54,7 @@ internal partial class GridPage : GridExportBase {
 		foreach (Cycle2 cycle in cycles) dataTable.Columns.Add(cycle.Name, typeof(double));
 		dataTable.Columns.Add(Strings.Lookup(""), typeof(string));
 		dataTable.Columns.Add(Strings.Lookup(""), typeof(int));
-		bool tmpFl = Session.Config.ShowLocalMoments;
+		bool tmpFl = Session.Config.ShowTrendArea;
 		foreach (SeriesTable oQTrace in Session.Catalog.Tables) {
 			foreach (EntryView item in oQTrace) {
 				DataRow dataRow = dataTable.NewRow();
@@ -87,9 +87,9 @@ internal partial class GridPage : GridExportBase {
 		if (isBuilding) return;
 		try {
 			int digits = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-			bool tmpFl = Session.Config.UseValueColors;
-			bool dayImagesAvailable = Session.Config.ShowImages;
-			int num = Session.Config.FontSize;
+			bool tmpFl = Session.Config.TrendNextToValue;
+			bool dayImagesAvailable = Session.Config.IsTimeAxis;
+			int num = Session.Config.LabelFontSize;
 			int i = e.Row.Cells.Count - 3;
 			if (e.Row.RowType == RowType.Record) {
 				EntryView entry = GetEntry(e.Row, out SeriesTable table);
@@ -109,7 +109,7 @@ internal partial class GridPage : GridExportBase {
 				}
 				if (dayImagesAvailable) {
 					if (e.Row.Cells[1].Value is LocalMoment mpbValue) {
-						e.Row.Cells[1].Image = BitmapLoader.GetBitmap(mpbValue.Slot, Session.Config.ImageFlags);
+						e.Row.Cells[1].Image = BitmapLoader.GetBitmap(mpbValue.Slot, Session.Config.LabelFont);
 					}
 					e.Row.Cells[e.Row.Cells.Count - 2].Image = entryImages.Images[(int)DiaryEntry.ById[LegacyDataImporter.ToIntOrDefault(e.Row.Cells[e.Row.Cells.Count - 1].Value, 0)].Category - 1];
 				}
@@ -135,7 +135,7 @@ internal partial class GridPage : GridExportBase {
 							cellStyle.BackColor = backColor;
 						}
 						if (Session.Config.ShowPercentText) rmpb.Text = result.ToString("P0");
-						if (Session.Config.ShowImages) rmpb.Image = Session.Config.Gauge.GetImage(result * 100.0, Session.Config.ImageFlags, false);
+						if (Session.Config.IsTimeAxis) rmpb.Image = Session.Config.ValueFormat.GetBitmapByValue(result * 100.0, Session.Config.LabelFont, false);
 					} else
 						e.Row.Cells[column].Text = cycle.Name;
 				}
@@ -189,7 +189,7 @@ internal partial class GridPage : GridExportBase {
 		}
 		EntryView value2 = GetEntry(cell.Row, out SeriesTable _Period);
 		if (_Period == null) return false;
-		TipsHost.ShowValueTip(value2[cell.Column.Index - 2], value2.CreatedAt, _Period.Source, ChartHost2<int>.FromPoint(objectScreenLocation), Session.Config.Gauge, Slot.Tip, FlagSet.TipIcon, false, false);
+		TipsHost.ShowValueTip(value2[cell.Column.Index - 2], value2.CreatedAt, _Period.Source, ChartHost2<int>.FromPoint(objectScreenLocation), Session.Config.ValueFormat, Slot.Tip, FlagSet.TipIcon, false, false);
 		return true;
 	}
 

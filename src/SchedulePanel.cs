@@ -57,7 +57,7 @@ internal partial class SchedulePanel : GridExportBase
 
     protected override void OnRunAlternateAction(string format)
     {
-        grid2.RootTable.RowHeight = PackedPairHelper.Low(Session.Config.FontMetrics);
+        grid2.RootTable.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont);
         grid2.Refresh();
     }
 
@@ -72,16 +72,16 @@ internal partial class SchedulePanel : GridExportBase
             var (width, type) = Session.Config.DisplayMode switch
             {
                 Slot.Compact => (70, ColumnType.Text),
-                Slot.Reduced => (PackedPairHelper.High(Session.Config.FontMetrics) + 3, ColumnType.Image),
-                _ => (PackedPairHelper.High(Session.Config.FontMetrics) + 53, ColumnType.ImageAndText), // Mode Normal
+                Slot.Reduced => (PackedPairHelper.High(Session.Config.LabelFont) + 3, ColumnType.Image),
+                _ => (PackedPairHelper.High(Session.Config.LabelFont) + 53, ColumnType.ImageAndText), // Mode Normal
             };
             col.Width = width;
             col.ColumnType = type;
         }
 
         // On impose ici la taille de ligne standard
-        if (Session.Config.CompactMode)
-            table.RowHeight = PackedPairHelper.Low(Session.Config.FontMetrics);
+        if (Session.Config.IsTimeAxis)
+            table.RowHeight = PackedPairHelper.Low(Session.Config.LabelFont);
         #endregion
     }
 
@@ -189,15 +189,15 @@ internal partial class SchedulePanel : GridExportBase
 
     private void uiGridEX_FormattingRow(object sender, Janus.Windows.GridEX.RowLoadEventArgs e)
     {
-        var nSize = Session.Config.FontSize;
-        var bPointCouleur = Session.Config.ColorizeRows;
-        var bCompactMode = Session.Config.CompactMode;
+        var nSize = Session.Config.LabelFontSize;
+        var bPointCouleur = Session.Config.ShowGridLines;
+        var bCompactMode = Session.Config.IsTimeAxis;
 
         if (e.Row.RowType == RowType.Record)
         {
             var lastCell = e.Row.Cells.Count - 3;
             var decimals = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
-            var bColorValues = Session.Config.ColorValues;
+            var bColorValues = Session.Config.TrendNextToValue;
 
             if (bCompactMode)
                 e.Row.Cells[2].Image = imageList.Images[(int)DiaryEntry.ById[LegacyDataImporter.ToIntOrDefault(e.Row.Cells[8].Value, 0)].Category - 1];
@@ -243,7 +243,7 @@ internal partial class SchedulePanel : GridExportBase
 
     private void GroupCaptionsFromMasterPoint(RowLoadEventArgs e)
     {
-        bool bMasterPointImage = Session.Config.CompactMode;
+        bool bMasterPointImage = Session.Config.IsTimeAxis;
 
         if (e.Row.Group?.Column?.Key == "EP" && e.Row.GroupValue is int nIndex)
         {
@@ -290,7 +290,7 @@ internal partial class SchedulePanel : GridExportBase
                 return false;
 
             var pt = PointConverter.Offset(grid2.PointToScreen(PointConverter.ToPoint(grid2.GetCellBounds(previousCell.Row.Position, previousCell.Column))), 10);
-            TipsHost.Show(ep, MarketFormatting.ToUtcTime(date), udt, ChartHost2<int>.FromPoint(pt), Session.Config.Profile, Slot.Full, (FlagSet)0x300030u, false, false);
+            TipsHost.Show(ep, MarketFormatting.ToUtcTime(date), udt, ChartHost2<int>.FromPoint(pt), Session.Config.ValueFormat, Slot.Full, (FlagSet)0x300030u, false, false);
 
             return true;
         }
