@@ -16,6 +16,7 @@ public partial class MainForm
     private ExportableView _lastView;
     private int _tabCount;
     private MeasurementCell _currentItem;
+    private UserPreferences _preferences => AppSettings2.AppSettings;
     private Image[] _viewImages;
     private Image[] viewImages => _viewImages;
     private Color panelBackColor = PanelBackColor;
