@@ -140,7 +140,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
 
             try
             {
-                SetPrintDefaults(_doc, ResizeCursor.Default);
+                SetPageOrientation(_doc, ResizeCursor.Default);
                 _doc.PrintPage += Pd_PrintPage;
             }
             catch

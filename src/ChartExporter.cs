@@ -11,7 +11,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         BounceAnimation = new LiveChartsCore.Drawing.Animation(LiveChartsCore.EasingFunctions.BounceOut, System.TimeSpan.FromMilliseconds(800L));
         PulseAnimation = new LiveChartsCore.Drawing.Animation(LiveChartsCore.EasingFunctions.BackInOut, 1000L, int.MaxValue);
         LabelOffset = new LiveChartsCore.Drawing.LvcPoint(5f, 5f);
-        SaveDialog = ExportableView.CreateSaveDialog(Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""));
+        _saveDialog = ExportableView.CreateSaveDialog(Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""));
         LiveChartsCore.LiveCharts.UseGPU = true;
     }
 
@@ -134,12 +134,12 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 }
             }
             Session.Model = null;
-            if (printDocument != null) {
+            if (_doc != null) {
                 try {
-                    printDocument.PrintPage -= OnPrintPage;
+                    _doc.PrintPage -= Pd_PrintPage;
                 } catch {
                 }
-                printDocument.Dispose();
+                _doc.Dispose();
             }
         }
         base.Dispose(disposing);

@@ -55,7 +55,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
               return false;
             }
             ISeries current = this.seriesEnumerator.Current;
-            IDrawnElement<SkiaSharpDrawingContext> drawnElement = legend.CreateSeriesMarker(current, !legend.jal.HasMultipleSources) ?? (IDrawnElement<SkiaSharpDrawingContext>) current.GetMiniatureGeometry((ChartPoint) null);
+            IDrawnElement<SkiaSharpDrawingContext> drawnElement = legend.CreateSeriesMarker(current, !legend.Component.HasMultipleSources) ?? (IDrawnElement<SkiaSharpDrawingContext>) current.GetMiniatureGeometry((ChartPoint) null);
             LabelGeometry labelGeometry = new LabelGeometry();
             labelGeometry.Text = current.Name ?? string.Empty;
             labelGeometry.Paint = (Paint) this.labelPaint;
