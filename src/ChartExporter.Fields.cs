@@ -23,6 +23,13 @@ internal abstract partial class ChartExporter
     private object pendingZoom;
     private object lastPressedSender;
     private Avalonia.Input.PointerPressedEventArgs lastPressedArgs;
+    private object rightClickSender;
+    private Avalonia.Input.PointerPressedEventArgs rightClickArgs;
+    private readonly CartesianChart chart;
+    private bool paintsFrozen;
+    private bool notificationPending;
+    private int notificationCount;
+    private LiveChartsCore.Defaults.DateTimePoint hoveredPoint;
     private System.Drawing.Printing.PrintDocument _doc;
     private string _fileName;
 
@@ -44,6 +51,7 @@ internal abstract partial class ChartExporter
         focusElement = view;
         chartControl = view.chart;
         _chart = view.chart;
+        chart = view.chart;
     }
 
     /// <summary>Prints the chart as a picture fitted into the page's margins.</summary>
