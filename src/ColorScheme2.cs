@@ -14,9 +14,7 @@ public partial struct ColorScheme2 : IEquatable<ColorScheme2>
 
     public ColorScheme2(float red, float green, float blue)
     {
-        X = red;
-        Y = green;
-        Z = blue;
+        vector = new Vector3(red, green, blue);
     }
 
     public ColorScheme2(Vector3 values) : this(values.X, values.Y, values.Z)
@@ -28,11 +26,13 @@ public partial struct ColorScheme2 : IEquatable<ColorScheme2>
     {
     }
 
-    public float X { get; set; }
+    private Vector3 vector;
 
-    public float Y { get; set; }
+    public float X { get => vector.X; set => vector.X = value; }
 
-    public float Z { get; set; }
+    public float Y { get => vector.Y; set => vector.Y = value; }
+
+    public float Z { get => vector.Z; set => vector.Z = value; }
 
     public Vector3 ToVector3() => new(X, Y, Z);
 

@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 
 public interface IVector3Tuple : IElementList<float>, IArity, ISpanCounter<float>, ITuple
 {
+    [System.Diagnostics.CodeAnalysis.UnscopedRef]
     ref Vector3 Vector { get; }
 
     static int IArity.Arity => 3;

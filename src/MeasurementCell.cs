@@ -219,4 +219,13 @@ internal class MeasurementCell : ILabeledAlias, ILabeledItem, IEditionTiered, ID
 
     builder.AddRow(caption, label, start, end, id, name, primary);
   }
+
+  /// <summary>Shows the cell's tip at a screen point: a value with its page as a value tip, anything else with its caption and label (a moment with its icon).</summary>
+  internal void dnk(ChartHost2<int> position, LocaleEntry valueFormat) {
+    if (Kind == Stage2.Value && Record.HasPage) {
+      TipsHost.ShowValueTip(Record, Date, Scope, position, valueFormat, Slot.Tip, FlagSet.TipIcon, false, false);
+      return;
+    }
+    TipsHost.ShowTip(Caption, Label3, null, Kind == Stage2.Moment ? BitmapLoader.GetBitmap(Range.Slot, FlagSet.TipIcon) : null, PointConverter.ToPoint(position), default(bool?), default(ColorScheme2?), true);
+  }
 }

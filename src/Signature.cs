@@ -13,4 +13,7 @@ public enum Signature
     Signature10 = 774254119,
     Signature11 = 587735817,
     Signature12 = 587866891,
+    // Slugify's default (Linear | Word): no caller shows it; the one pair the callers pass is '<' '>' (0x3C003E).
+    Linear = 0x3C0000,
+    Word = 0x3E,
 }

@@ -1,0 +1,13 @@
+using System.IO;
+
+/// <summary>
+/// Paths of the files the program keeps beside it (graphics, texts, guides).
+/// </summary>
+internal static class PathBuilder
+{
+    /// <summary>The file <paramref name="relative"/> ('/'-separated) under the program's resource folder.</summary>
+    internal static FsPath oda(AppSettings2.AppFolders folders, string relative)
+        => FsPath.JoinStringPart(folders.ajna.EntryValue, relative);
+
+    internal static string Combine(string folder, string relative) => Path.Combine(folder, relative);
+}
