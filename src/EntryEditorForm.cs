@@ -394,9 +394,9 @@ internal class EntryEditorForm : TooltipHostForm
             this.noteBoxAppointment.Text = entry.Note;
             this.createDate.DateTime = entry.Date;
 
-            if (entry.Category == AppointmentType.Event || entry.Category == AppointmentType.Reminder)
+            if (entry.Type == AppointmentType.Event || entry.Type == AppointmentType.Reminder)
             {
-                this.editNoteType.SelectedIndex = entry.Category == AppointmentType.Event ? 0 : 1;
+                this.editNoteType.SelectedIndex = entry.Type == AppointmentType.Event ? 0 : 1;
             }
 
             if (ArrayHelpers.HasItems(entry.Thumbnail))

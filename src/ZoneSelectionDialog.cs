@@ -352,11 +352,11 @@ public partial class ZoneSelectionDialog : TooltipHostForm
         dr [0] = timeProgram.Name;
         dr [1] = timeProgram.Date;
 
-        switch (timeProgram.Kind)
+        switch (timeProgram.Type)
         {
         case AppointmentType.Common:
         case AppointmentType.Upper:
-            dr [2] = EnumAttributes.GetDisplayName (timeProgram.Kind, null);
+            dr [2] = EnumAttributes.GetDisplayName (timeProgram.Type, null);
             break;
         }
 

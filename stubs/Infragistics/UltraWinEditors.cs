@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinEditors
             set => combo.DropDownStyle = value == DropDownStyle.DropDown ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
         }
         public int SelectedIndex { get => combo.SelectedIndex; set => combo.SelectedIndex = value < combo.Items.Count ? value : -1; }
-        public object SelectedItem { get => SelectedIndex >= 0 ? Items[SelectedIndex] : null; set => SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
+        public ValueListItem SelectedItem { get => SelectedIndex >= 0 ? Items[SelectedIndex] : null; set => SelectedIndex = value == null ? -1 : Items.IndexOf(value); }
         public object Value
         {
             get => SelectedIndex >= 0 ? Items[SelectedIndex].DataValue : (combo.DropDownStyle == ComboBoxStyle.DropDown ? combo.Text : null);
