@@ -91,6 +91,8 @@ public partial struct ColorValue : IEquatable<ColorValue>
 
     public static System.Drawing.Color xgb(ColorValue color) => ToSystemColor(color);
 
+    public static ColorValue xgd(System.Drawing.Color color) => FromSystemColor(color);
+
     /// <summary>The light tint of a colour that cells of its bucket are filled with.</summary>
     public static System.Drawing.Color ForBucket(ColorValue color) => ToSystemColor(color.Mix(White, 0.17f, true));
 

@@ -90,4 +90,7 @@ abstract partial class ExportableView
     {
         AppSettings2.Logger.ReportError(string.Empty, string.Empty, ex, null, MessageFlags.None);
     }
+
+    /// <summary>The branding line of printed and exported views (the user's own when the edition allows it), beside <see cref="BrandingUrl"/>.</summary>
+    internal string aizw => Guard<bool>.IsTrue(AccessChecker.Check(ProductCatalog.ProductDefinitions.ProfileSetting, Priority.Low, default(AccessOptions), null)) ? AppSettings2.AppSettings.ReportBrandingText : BrandingText.Coalesce(AppSettings2.UserName, "", null, null);
 }

@@ -78,7 +78,7 @@ internal class IntervalDialog : TooltipHostForm
 
     private void ApplySettings()
     {
-        TimelineOptions options = MainForm.Instance.ActiveView.Timeline.Options;
+        TimelineOptions options = MainForm.Instance.ActiveView.Session.Options;
         switch (tabControl.SelectedTabIndex)
         {
             case 0:

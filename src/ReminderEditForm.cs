@@ -218,11 +218,11 @@ internal class ReminderEditForm : TooltipHostForm
             else
             {
                 PageGroup group = new PageGroup((Stage3)(cboGroupKind.SelectedIndex + 1), GetCheckedIds(), 0);
-                PageGroup.Repository.dyp(group);
-                cycle = new Cycle2(TimeSpan.Zero, txtName.Text, SelectedKind, 1, PageGroup.Repository[PageGroup.Repository.aiiu], txtDescription.Text, ColorValue.xgd(colorPicker.Color), z, "", "");
+                PageGroup.Repository.Insert(group);
+                cycle = new Cycle2(TimeSpan.Zero, txtName.Text, SelectedKind, 1, PageGroup.Repository[PageGroup.Repository.MaxId], txtDescription.Text, ColorValue.xgd(colorPicker.Color), z, "", "");
             }
 
-            Cycle2.Registry.dyp(cycle);
+            Cycle2.Registry.Insert(cycle);
         }
         else
         {
@@ -245,9 +245,9 @@ internal class ReminderEditForm : TooltipHostForm
             {
                 existing.Duration = TimeSpan.Zero;
                 PageGroup oldGroup = existing.Template;
-                PageGroup.Repository.dyq(oldGroup.Id2);
+                PageGroup.Repository.RemoveItem(oldGroup.Id2);
                 PageGroup newGroup = new PageGroup((Stage3)(cboGroupKind.SelectedIndex + 1), GetCheckedIds(), 0);
-                PageGroup.Repository.dyp(newGroup);
+                PageGroup.Repository.Insert(newGroup);
                 existing.Template = newGroup;
             }
 
@@ -256,7 +256,7 @@ internal class ReminderEditForm : TooltipHostForm
 
         EntryListPanel entryPanel = MainForm.Instance.gil;
         entryPanel.RebuildItems();
-        entryPanel.CheckedIds = MainForm.Instance.ActiveView.aizr.ajba.ToArray();
+        entryPanel.CheckedIds = MainForm.Instance.ActiveView.Session.CycleIds.ToArray();
         DialogResult = DialogResult.OK;
         DateTimeHelper.SetDockItemsPinned(true);
         MainForm.Instance.RebuildEntryTabs(null, null, true);

@@ -16,6 +16,7 @@ partial class ScheduleView
 	private TrackedValue<ChartHost2<int>> hoverGate;
 	private TrackedValue<Infragistics.Win.UltraWinSchedule.Appointment> hoverSelection;
 	private bool isLoading2;
+	private Infragistics.Win.UltraWinSchedule.Appointment contextAppointment;
 
 	internal ScheduleView(SeriesCollection session, System.Drawing.Size? size = null)
 		: base(session, Grade2.Standard, size)
@@ -27,5 +28,18 @@ partial class ScheduleView
 		weekView.MouseMove += OnScheduleMouseMove;
 		FlushPending();
 		isLoading2 = false;
+	}
+
+	/// <summary>Colours the appointments of values by their band while the grid-lines option is on (as the timeline colours its items).</summary>
+	private void jre()
+	{
+		bool colorItems = Session.Config.ShowGridLines;
+		foreach (Infragistics.Win.UltraWinSchedule.Appointment appointment in calendarInfo.Appointments)
+		{
+			int index = ValueConversions.ToIntFromNumeric(appointment.DataKey, 0);
+			MeasurementCell cell = index >= 0 && index < cells.Count ? cells[index] : null;
+			appointment.Appearance.BackColor = colorItems && cell != null && cell.Kind == Stage2.Value ? ColorValue.ToSystemColor(cell.Record.Bucket) : System.Drawing.Color.Empty;
+		}
+		activeView?.Invalidate();
 	}
 }

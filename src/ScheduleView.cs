@@ -5,7 +5,7 @@ internal partial class ScheduleView : ExportableView
         get
         {
             saveFileDialog.Title = Strings.Lookup("") + StateText;
-            saveFileDialog.FileName = aizv;
+            saveFileDialog.FileName = DefaultFileName;
             return saveFileDialog;
         }
     }
@@ -581,7 +581,7 @@ internal partial class ScheduleView : ExportableView
     void OnAfterActiveDayChanged(object sender, Infragistics.Win.UltraWinSchedule.AfterActiveDayChangedEventArgs e)
     {
         Infragistics.Win.UltraWinSchedule.Day activeDay = calendarInfo.ActiveDay;
-        if (activeDay == null || !selectionGate.vcv(activeDay))
+        if (activeDay == null || !selectionGate.SetIfChanged(activeDay))
         {
             return;
         }
@@ -598,7 +598,7 @@ internal partial class ScheduleView : ExportableView
 
         int index = ValueConversions.ToIntFromNumeric(appointment.DataKey, 0);
         MeasurementCell cell = cells[index];
-        if (!selectionGate.vcv(cell))
+        if (!selectionGate.SetIfChanged(cell))
         {
             return;
         }
@@ -619,7 +619,7 @@ internal partial class ScheduleView : ExportableView
         }
 
         ChartHost2<int> hoverArea = ChartHost2<int>.ltd(PointConverter.lqg(control.PointToScreen(e.Location)), 20);
-        if (!hoverGate.vcv(hoverArea))
+        if (!hoverGate.SetIfChanged(hoverArea))
         {
             return;
         }
@@ -641,7 +641,7 @@ internal partial class ScheduleView : ExportableView
                 break;
         }
 
-        if (hit == null || !hoverSelection.vcw(hit, out Infragistics.Win.UltraWinSchedule.Appointment previous))
+        if (hit == null || !hoverSelection.ReplaceValue(hit, out Infragistics.Win.UltraWinSchedule.Appointment previous))
         {
             return;
         }

@@ -39,4 +39,12 @@ public static class StringFormat2 {
         return string.IsNullOrEmpty(input) ? "" : StringExtensions.EncloseWithPair($"" + input, options, true);
     }
 
+    /// <summary>
+    ///     Formats a quantity with the format for one, or with <paramref name="pluralFormat"/> (when given) for any other quantity
+    /// </summary>
+    public static string Format (double quantity, string format, string? pluralFormat, System.IFormatProvider? provider) {
+        string chosen = pluralFormat != null && !MathUtil.AreClose(quantity, 1d, 1e-05) ? pluralFormat : format;
+        return string.Format(provider, chosen ?? "", quantity);
+    }
+
 }

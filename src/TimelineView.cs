@@ -203,7 +203,7 @@ internal partial class TimelineView : ExportableView
 					dataRow2[Strings.Lookup("Алятс#492")] = new KeyedValue<object, int>(item4.Page, 1000 + item4.Page.Id2 * 10);
 					dataRow2[Strings.Lookup("Оअकۋ")] = EnumAttributes.GetDisplayName<Level4>(item4.Page.Kind, null);
 					dataRow2[Strings.Lookup("Атрібутский#2768")] = item4;
-					dataRow2[Strings.Lookup("Атрібуткаضص")] = TextFormatter.FormatValue(item4.CurrentValue, viewsValueDecimalPlaces, useSymbols ? new FlagSet?(item4.Unit) : null, false, false);
+					dataRow2[Strings.Lookup("Атрібуткаضص")] = TextFormatter.FormatValue(item4.CurrentValue, viewsValueDecimalPlaces, useSymbols ? item4.Unit : null, false, false);
 					dataRow2[Strings.Lookup("АтрібуткаᜈӦإ")] = item4.FormattedPage;
 					dataRow2[Strings.Lookup("Группам#302")] = item4.Page.Id2;
 					dataTable.Rows.Add(dataRow2);
@@ -735,7 +735,7 @@ internal partial class TimelineView : ExportableView
 			{
 				return;
 			}
-			cell.ShowPopup(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
+			cell.dnk(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
 		}
 		else if (text == Strings.Lookup("$ԇ᜞؜թ"))
 		{

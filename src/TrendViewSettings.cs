@@ -431,4 +431,10 @@ public class TrendViewSettings : SettingsBase
 
     [JsonIgnore]
     public bool IsDirty { get; set; }
+
+    /// <summary>The timeline draws no grid lines.</summary>
+    public bool HideGridLines { get; set; }
+
+    /// <summary>The timeline shows the week numbers on its scale.</summary>
+    public bool ShowWeekNumbers { get; set; }
 }

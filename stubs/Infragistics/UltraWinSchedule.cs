@@ -46,6 +46,7 @@ namespace Infragistics.Win.UltraWinSchedule
         public bool AllDayEvent { get; set; }
         public string OwnerKey { get; set; }
         public object DataKey { get; set; }
+        public Appearance Appearance { get; } = new Appearance();
         internal UltraCalendarInfo Info { get; set; }
         public Day Day => new Day(StartDateTime);
         public bool Selected
@@ -251,7 +252,8 @@ namespace Infragistics.Win.UltraWinSchedule
                 {
                     if (y + line > r.Bottom) break;
                     var ar = new Rectangle(r.X + 2, y, r.Width - 4, line - 1);
-                    e.Graphics.FillRectangle(a.Selected ? SystemBrushes.Highlight : Brushes.AliceBlue, ar);
+                    using (var back = new SolidBrush(a.Appearance.BackColor.IsEmpty ? Color.AliceBlue : a.Appearance.BackColor))
+                        e.Graphics.FillRectangle(a.Selected ? SystemBrushes.Highlight : back, ar);
                     var text = (a.AllDayEvent ? string.Empty : a.StartDateTime.ToString("t") + " ") + a.Subject;
                     TextRenderer.DrawText(e.Graphics, text, Font, ar, a.Selected ? SystemColors.HighlightText : SystemColors.ControlText, TextFormatFlags.EndEllipsis | TextFormatFlags.VerticalCenter);
                     hits.Add((ar, a));
