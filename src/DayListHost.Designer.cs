@@ -94,7 +94,7 @@ internal partial class DayListHost : TooltipHostForm
 
     private void HandlShowTutorTips(object sender, EventArgs e)
     {
-        TutorTipGroup.ShowTips();
+        TutorTipGroup.ShowNext();
     }
 
     protected override void Dispose(bool disposing)
