@@ -39,4 +39,19 @@ internal partial class DayListHost
         this.DialogResult = DialogResult.OK;
         this.Close();
     }
+
+    /// <summary>The links on pages 3 and 7 open the help, as the other help links of the program do.</summary>
+    private void page3Link_Click(object sender, EventArgs e) => DateTimeHelper.OpenHelpForForm(this);
+
+    private void page7Link_Click(object sender, EventArgs e) => DateTimeHelper.OpenHelpForForm(this);
+
+    /// <summary>Called by DeploymentDisable/DeploymentEnable, which no control is wired to; the program has no plug-in
+    /// host whose plug-ins these could unload or reload, so they do nothing.</summary>
+    private void Handl_DisablePlugins()
+    {
+    }
+
+    private void Handl_ReloadTablogins()
+    {
+    }
 }
