@@ -259,8 +259,8 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
             foreach (global::Cycle2 cycle in this.Session.Targets)
             {
                 global::ColorValue color = cycle.Color;
-                e.Row.Cells[7 + colorIndex * 4 + 1].FormatStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle() { BackColor = global::ColorValue.ToColor(global::VectorExtensions.WithY(color, global::ValueConversions.ToInt(e.Row.Cells[7 + colorIndex * 4 + 1].Value, 0) * 0.01f)) };
-                e.Row.Cells[7 + colorIndex * 4 + 2].FormatStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle() { BackColor = global::ColorValue.ToColor(global::VectorExtensions.WithY(color, global::ValueConversions.ToInt(e.Row.Cells[7 + colorIndex * 4 + 2].Value, 0) * 0.01f)) };
+                e.Row.Cells[7 + colorIndex * 4 + 1].FormatStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle() { BackColor = global::ColorValue.ToSystemColor(global::VectorExtensions.WithY(color, global::ValueConversions.ToInt(e.Row.Cells[7 + colorIndex * 4 + 1].Value, 0) * 0.01f)) };
+                e.Row.Cells[7 + colorIndex * 4 + 2].FormatStyle = new global::Janus.Windows.GridEX.GridEXFormatStyle() { BackColor = global::ColorValue.ToSystemColor(global::VectorExtensions.WithY(color, global::ValueConversions.ToInt(e.Row.Cells[7 + colorIndex * 4 + 2].Value, 0) * 0.01f)) };
                 colorIndex++;
             }
 
@@ -309,25 +309,25 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
 
     private void SaveOptions()
     {
-        this.Session.Sheet.Option1 = this.optionButton1.Checked;
-        this.Session.Sheet.Option2 = this.optionButton2.Checked;
-        this.Session.Sheet.Option3 = this.optionButton3.Checked;
-        this.Session.Sheet.Option4 = this.optionButton4.Checked;
-        this.Session.Sheet.Option5 = this.optionButton5.Checked;
-        this.Session.Sheet.Option6 = this.optionButton6.Checked;
-        this.Session.Sheet.Option7 = this.optionButton7.Checked;
+        this.Session.Sheet.ShowTooltips = this.optionButton1.Checked;
+        this.Session.Sheet.Collapsed = this.optionButton2.Checked;
+        this.Session.Sheet.ShowLegend = this.optionButton3.Checked;
+        this.Session.Sheet.ShowLabels = this.optionButton4.Checked;
+        this.Session.Sheet.ShowGrid = this.optionButton5.Checked;
+        this.Session.Sheet.Pinned = this.optionButton6.Checked;
+        this.Session.Sheet.Animated = this.optionButton7.Checked;
         this.ApplyGridDefaults();
     }
 
     private void LoadOptions()
     {
-        this.optionButton1.Checked = this.Session.Sheet.Option1;
-        this.optionButton2.Checked = this.Session.Sheet.Option2;
-        this.optionButton3.Checked = this.Session.Sheet.Option3;
-        this.optionButton4.Checked = this.Session.Sheet.Option4;
-        this.optionButton5.Checked = this.Session.Sheet.Option5;
-        this.optionButton6.Checked = this.Session.Sheet.Option6;
-        this.optionButton7.Checked = this.Session.Sheet.Option7;
+        this.optionButton1.Checked = this.Session.Sheet.ShowTooltips;
+        this.optionButton2.Checked = this.Session.Sheet.Collapsed;
+        this.optionButton3.Checked = this.Session.Sheet.ShowLegend;
+        this.optionButton4.Checked = this.Session.Sheet.ShowLabels;
+        this.optionButton5.Checked = this.Session.Sheet.ShowGrid;
+        this.optionButton6.Checked = this.Session.Sheet.Pinned;
+        this.optionButton7.Checked = this.Session.Sheet.Animated;
     }
 
     protected override void SetStatusMessage(bool success, string message = null)
@@ -349,7 +349,7 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
         }
 
         object tag = ((global::DevComponents.DotNetBar.ComboBoxItem)this.modeComboBox.Items[this.modeComboBox.SelectedIndex]).Tag;
-        this.Session.Sheet.SelectedMode = global::LegacyDataImporter.ToIntOrDefault(tag, 0);
+        this.Session.Sheet.Depth = global::LegacyDataImporter.ToIntOrDefault(tag, 0);
         this.FlushPending();
     }
 

@@ -82,6 +82,16 @@ namespace DevComponents.DotNetBar
             }
         }
 
+        /// <summary>Shows the tooltip set for a control or item at a screen point, for TooltipDuration seconds.</summary>
+        public void ShowTooltip(object component, Point screenLocation)
+        {
+            var info = component is IComponent c ? GetSuperTooltip(c) : null;
+            Control owner = component as Control ?? (Control)(component as ComboBoxItem)?.ComboBox ?? (component as BaseItem)?.view?.Owner;
+            if (info == null || owner == null || !owner.IsHandleCreated) return;
+            var text = string.IsNullOrEmpty(info.HeaderText) ? info.BodyText : info.HeaderText + Environment.NewLine + info.BodyText;
+            tip.Show(text, owner, owner.PointToClient(screenLocation), tip.AutoPopDelay);
+        }
+
         private SuperTooltipInfo InfoOf(Control control) => control != null && infos.TryGetValue(control, out var info) ? info : null;
 
         private void OnPopup(object sender, PopupEventArgs e)

@@ -82,6 +82,9 @@ namespace Janus.Windows.GridEX
         public int Width { get => width; set { width = value; Table.ColumnChanged(this); } }
         public bool Visible { get => visible; set { visible = value; Table.ColumnChanged(this); } }
         public bool AllowGroup { get; set; } = true;
+        private Trimming trimming;
+        /// <summary>How text too long for its cell is cut: with an ellipsis, or wrapped.</summary>
+        public Trimming Trimming { get => trimming; set { trimming = value; Table.ColumnChanged(this); } }
         public int Index => Table.Columns.IndexOf(this);
         /// <summary>The shown position of the column.</summary>
         public int Position => Index;
@@ -486,6 +489,7 @@ namespace Janus.Windows.GridEX
             c.Visible = column.Visible;
             c.ReadOnly = column.EditType == EditType.NoEdit;
             c.ToolTipText = column.HeaderToolTip ?? string.Empty;
+            c.DefaultCellStyle.WrapMode = column.Trimming == Trimming.EllipsisCharacter ? DataGridViewTriState.False : DataGridViewTriState.NotSet;
             View.InvalidateColumn(c.Index);
         }
 

@@ -120,7 +120,7 @@ using Image = System.Drawing.Image;
 
     private bool IsSelectedProfileItem(ComboBoxItem c)
     {
-      return (int) c.Tag == this.Session.Sheet.aiif;
+      return (int) c.Tag == this.Session.Sheet.Depth;
     }
 
     protected override void OnRunAction(string c)
@@ -212,14 +212,14 @@ using Image = System.Drawing.Image;
     {
       if (this.grid2.DataSource == null)
         return;
-      this.Session.Sheet.aiig.Clear();
+      this.Session.Sheet.Pairs.Clear();
       GridEXTable rootTable = this.grid2.RootTable;
       int index = 0;
       int count = rootTable.Groups.Count;
       checked { --count; }
       while (index <= count)
       {
-        this.Session.Sheet.aiig.Add(new KeyValuePair<string, int>(rootTable.Groups[index].Column.DataMember, (int) rootTable.Groups[index].SortOrder));
+        this.Session.Sheet.Pairs.Add(new KeyValuePair<string, int>(rootTable.Groups[index].Column.DataMember, (int) rootTable.Groups[index].SortOrder));
         checked { ++index; }
       }
     }
@@ -228,9 +228,9 @@ using Image = System.Drawing.Image;
     {
       this.grid2.RootTable.GroupMode = GroupMode.Collapsed;
       this.grid2.RootTable.Groups.Clear();
-      if (this.Session.Sheet.aiig.Count == 0 && this.Session.HasMultipleSources)
-        this.Session.Sheet.aiig.Add(new KeyValuePair<string, int>(Strings.Lookup(""), 1));
-      foreach (KeyValuePair<string, int> keyValuePair in this.Session.Sheet.aiig)
+      if (this.Session.Sheet.Pairs.Count == 0 && this.Session.HasMultipleSources)
+        this.Session.Sheet.Pairs.Add(new KeyValuePair<string, int>(Strings.Lookup(""), 1));
+      foreach (KeyValuePair<string, int> keyValuePair in this.Session.Sheet.Pairs)
       {
         try
         {
