@@ -351,6 +351,9 @@ public partial class MainForm
     /// <summary>The cycle panel under the name the dialogs use.</summary>
     internal EntryListPanel gil => cyclePicker;
 
+    /// <summary>The activity panel, for the activity editor.</summary>
+    internal PageNavigator ActivityPanel => activityPanel;
+
     /// <summary>A ribbon item named after its field, its Click (if any) wired.</summary>
     private static ButtonItem NewItem(string name, EventHandler click = null, string optionGroup = null)
     {
