@@ -7,7 +7,7 @@ public static class AnimationTypes
 {
     internal static readonly Animation DefaultAnimation = new Animation(EasingFunctions.Lineal, 200L, 0);
 
-    internal static readonly Padding DefaultPadding = new Padding(0d, 2d, 0d, 2d);
+    internal static readonly Padding LabelPadding = new Padding(0d, 2d, 0d, 2d);
 
     internal static readonly SolidColorPaint DefaultLabelPaint = new SolidColorPaint(SKColors.Black) { FontFamily = Strings.Lookup("") };
 

@@ -149,4 +149,17 @@ public class CartesianChartModel : ObjectBase
     {
         get => _secondaryElements; set => SetProperty(ref _secondaryElements, value, null, NotifyFlags.None, nameof(SecondaryElements), 0);
     }
+
+    public CartesianChartModel(ObservableList<ISeries>? series)
+    {
+        _series = series ?? new ObservableList<ISeries>();
+        _xAxes = [];
+        _yAxes = [];
+        _xSections = [];
+        _visualElements = [];
+        _secondaryXAxes = [];
+        _secondaryYAxes = [];
+        _secondarySections = [];
+        _secondaryElements = [];
+    }
 }

@@ -58,4 +58,7 @@ public readonly struct ChartHost2<T>(T x, T y) : IEquatable<ChartHost2<T>>
     public static explicit operator ChartHost2<T>((T X, T Y) value) => new(value.X, value.Y);
 
     public static explicit operator (T X, T Y)(ChartHost2<T> value) => (value.X, value.Y);
+
+    /// <summary>The point moved by <paramref name="dx"/>, <paramref name="dy"/>.</summary>
+    public ChartHost2<T> Offset(T dx, T dy) => new(X + dx, Y + dy);
 }

@@ -15,4 +15,7 @@ public class ColorPaint : SolidColorPaint
         : base(color, strokeThickness)
     {
     }
+
+    /// <summary>The colour the series styles tint the paint with (the paint's colour).</summary>
+    public SKColor TintColor { get => Color; set => Color = value; }
 }

@@ -212,9 +212,9 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
         }
     }
 
-    public int StartIndex => Item.Detail.GetStartIndex(selectedDate);
+    public int StartIndex => Item.Detail.GetPersonalYear(selectedDate);
 
-    public int EndIndex => Item.Detail.GetEndIndex(selectedDate);
+    public int EndIndex => Item.Detail.GetPersonalMonth(selectedDate);
 
     [JsonPropertyName("")]
     public CartesianChartModel Axes {

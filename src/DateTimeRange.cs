@@ -1097,4 +1097,7 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 		1 => SecondPoint,
 		_ => throw new IndexOutOfRangeException(Strings.Lookup("")),
 	};
+
+	/// <summary>The range's date: the moment it starts.</summary>
+	public DateTime Date => Start;
 }

@@ -217,6 +217,7 @@ public enum Month2
     Star = 20,
     Tempest = 21,
     Dot = 22,
+    None = -1, // no marker shape: the chart colours the markers only while hovered
 }
 
 internal enum Toggle3 : long
@@ -337,6 +338,7 @@ public enum FlagSet : uint
     Mask38 = 131074000u,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Mask39 = 134219776u,
+    PointDetails = Size48, // the icon of a chart point's tip
 }
 
 public enum Priority7

@@ -14,7 +14,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         LiveChartsCore.SkiaSharpView.Painting.SkiaPaint strokePaint = null;
         if (series is LineSeriesView<DateTimePoint, LabelGeometryType, LiveChartsCore.SkiaSharpView.Drawing.Geometries.LabelGeometry> lineSeries)
         {
-            lineSeries.Fill = fillPaint = new ColorPaint(color.WithAlpha(Session.Settings.ShowAreaFill ? (byte)25 : (byte)0));
+            lineSeries.Fill = fillPaint = new ColorPaint(color.WithAlpha(Session.Config.FillArea ? (byte)25 : (byte)0));
             var stroke = new ColorPaint(color, strokeWidth);
             stroke.PathEffect = dashEffect;
             stroke.StrokeCap = SkiaSharp.SKStrokeCap.Round;
@@ -22,20 +22,20 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         }
         else if (series is LiveChartsCore.SkiaSharpView.ColumnSeries<DateTimePoint, LiveChartsCore.SkiaSharpView.Drawing.Geometries.RoundedRectangleGeometry, LiveChartsCore.SkiaSharpView.Drawing.Geometries.LabelGeometry> columnSeries)
         {
-            columnSeries.Fill = fillPaint = cycle.LightGradientPaint.CreatePaint();
+            columnSeries.Fill = fillPaint = cycle.LightGradientPaint.GetValue();
             columnSeries.Stroke = strokePaint;
         }
         if (IsActive)
         {
-            (fillPaint as ColorPaint)?.SetTransition(AnimationTypes.Smooth, Strings.Lookup(""));
-            (strokePaint as ColorPaint)?.SetTransition(AnimationTypes.Smooth, Strings.Lookup(""));
+            (fillPaint as ColorPaint)?.SetTransition(AnimationTypes.DefaultAnimation, Strings.Lookup(""));
+            (strokePaint as ColorPaint)?.SetTransition(AnimationTypes.DefaultAnimation, Strings.Lookup(""));
         }
     }
 
     protected LiveChartsCore.SkiaSharpView.Painting.Effects.DashEffect FindDashEffect(DiaryEntry entry, int index, System.Collections.Generic.IEnumerable<(ValueSeries, LiveChartsCore.ISeries)> seriesPairs)
     {
         LiveChartsCore.SkiaSharpView.Painting.Effects.DashEffect effect = null;
-        effect = seriesPairs.TrySelect(pair =>
+        effect = CoreUtilities.TrySelect(seriesPairs, pair =>
         {
             if (pair.Item2 is LiveChartsCore.StrokeAndFillCartesianSeries<DateTimePoint, LabelGeometryType, LiveChartsCore.SkiaSharpView.Drawing.Geometries.LabelGeometry> lineSeries
                     && lineSeries.Stroke is LiveChartsCore.SkiaSharpView.Painting.SolidColorPaint stroke && stroke.PathEffect is LiveChartsCore.SkiaSharpView.Painting.Effects.DashEffect dash)
@@ -49,8 +49,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         }).FirstOrDefault();
         if (effect == null)
         {
-            float dashLength = MathUtil.Clamp(index, 1, int.MaxValue) * Session.Settings.LineWidth + (index / 2) * (index + (index / 2));
-            float gapLength = index * Session.Settings.LineWidth * 2 + (index == 0 ? 0 : 1);
+            float dashLength = MathUtil.Clamp(index, 1, int.MaxValue) * Session.Config.LineThickness + (index / 2) * (index + (index / 2));
+            float gapLength = index * Session.Config.LineThickness * 2 + (index == 0 ? 0 : 1);
             effect = new LiveChartsCore.SkiaSharpView.Painting.Effects.DashEffect([dashLength, gapLength], 0);
         }
         return effect;
@@ -113,8 +113,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         MainForm.Instance.DisableAutoNavControls();
         DateTime time = point.Value;
         SetValue(new ScopeStamp(series.Owner, DateTimeRange.FromPoint(time)));
-        if (!Session.Settings.ShowTips) return;
-        TipsHost.ShowTips(series.Descriptor.GetRange(time, series.Owner.Date), time, series.Owner, host, Session.Settings.TipMode, Slot.Right, FlagSet.PointDetails, Session.TipOwner, !Session.IsCompact);
+        if (!Session.Config.ShowTooltips) return;
+        TipsHost.ShowValueTip(series.Descriptor.GetRange(time, series.Owner.Date), time, series.Owner, host, Session.Config.ValueFormat, Slot.Right, FlagSet.PointDetails, Session.TipOwner, !Session.IsCompact);
     }
 
     void IChartHoverHandler.OnPointHovered<T0, T1, T2>(LiveChartsCore.ISeries series, object tag, LiveChartsCore.Kernel.ChartPoint<T0, T1, T2> point)
@@ -130,7 +130,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
             return;
         using (ChartLockHelper.EnterScope())
         {
-            bool colorMarkers = Session.Settings.MarkerMonth == Month2.None;
+            bool colorMarkers = Session.Config.LegendPosition == Month2.None;
             switch (hovered)
             {
                 case true:
@@ -150,8 +150,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                             }
                         }
 
-                        geometry.ScaleTransform = hoverScale;
-                        if (IsActive) geometry.SetTransition(hoverAnimation);
+                        geometry.ScaleTransform = LabelOffset;
+                        if (IsActive) geometry.SetTransition(BounceAnimation);
                         break;
                     }
                 default:
@@ -186,7 +186,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         switch (started)
         {
             case true:
-                if (Session.Settings.HighlightOnHover)
+                if (Session.Config.ShowHighlights)
                 {
                     switch (cartesianSeries)
                     {
@@ -203,7 +203,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 {
                     case LineSeriesView<DateTimePoint, LabelGeometryType, LiveChartsCore.SkiaSharpView.Drawing.Geometries.LabelGeometry> lineSeries:
                         if (lineSeries.Fill is ColorPaint fill)
-                            fill.TintColor = Session.Settings.ShowAreaFill ? ColorExtensions.ToSkColorWithAlpha<ColorValue>(valueSeries.Descriptor.Color, 0.1f) : SkiaSharp.SKColors.Transparent;
+                            fill.TintColor = Session.Config.FillArea ? ColorExtensions.ToSkColorWithAlpha<ColorValue>(valueSeries.Descriptor.Color, 0.1f) : SkiaSharp.SKColors.Transparent;
                         break;
                 }
                 cartesianSeries.ZIndex = 10; //還原Z Index
@@ -219,13 +219,13 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
 
     protected override void OnRunAction(string action)
     {
-        if (Session.Layout != null && action == Strings.Lookup(""))
+        if (Session.ChartModel != null && action == Strings.Lookup(""))
         {
-            bool visible = Session.Settings.ShowSections;
-            foreach (var section in Session.Layout.Sections)
+            bool visible = Session.Config.ShowSections;
+            foreach (var section in Session.ChartModel.XSections)
                 if (!(section.Tag is PageItem))
                     section.IsVisible = visible;
-            foreach (var section in Session.Layout.ExtraSections)
+            foreach (var section in Session.ChartModel.SecondarySections)
                 section.IsVisible = visible;
 
             return;
@@ -236,7 +236,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
 
     protected void ApplyCursorAndMargin(bool notify = false)
     {
-        chart.Cursor = Session.Settings.CrossCursor ? new Avalonia.Input.Cursor(Avalonia.Input.StandardCursorType.Cross) : Avalonia.Input.Cursor.Default;
+        chart.Cursor = Session.Config.CrossCursor ? new Avalonia.Input.Cursor(Avalonia.Input.StandardCursorType.Cross) : Avalonia.Input.Cursor.Default;
         ApplyChartStyle();
         chart.DrawMargin = default(LiveChartsCore.Measure.Margin);
 

@@ -157,4 +157,15 @@ internal static class MarketFormatting
 			.Where(moment => moment.Zone == EntryCategory.Business)
 			.ToArray();
 	}
+
+	/// <summary>A UTC moment in the local time zone, in <paramref name="format"/>.</summary>
+	internal static string FormatDate(DateTime value, string format)
+	{
+		return ToLocalTime(value).ToString(format);
+	}
+
+	internal static string FormatRange(DateTimeRange range, string format)
+	{
+		return FormatDate(range.Start, format) + " - " + FormatDate(range.End, format);
+	}
 }

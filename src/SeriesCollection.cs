@@ -352,4 +352,10 @@ public sealed class SeriesCollection : SeriesBase
     internal SeriesCollection Navigation => this;
 
     internal bool IsAutoNavigating => Options.IsEnabled;
+
+    /// <summary>Whether a value tip names the person whose value it shows: when the collection shows several.</summary>
+    internal bool TipOwner => HasMultipleSources;
+
+    /// <summary>Whether the chart is drawn in its compact form (no data-label margin, small tips).</summary>
+    internal bool IsCompact { get; set; }
 }

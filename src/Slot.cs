@@ -11,4 +11,14 @@ public enum Slot
     Primary = First, // the same buttons as MainForm.4 names them
     Secondary = Second,
     Both = Third,
+    // what a value shows (the trend views' item display: TimelineView's cases, SchedulePanel's columns, the value tips)
+    IMAGE = Slot0, // the value's icon only
+    TEXT = Slot1, // the value's text (no icon in a value tip)
+    FULL = Slot2, // icon and text (SchedulePanel's normal mode, the last scale button)
+    Reduced = IMAGE,
+    Compact = TEXT,
+    Full = FULL,
+    Tip = FULL, // the tips of the grids and the chart points show icon and text
+    Right = FULL,
+    Below = FULL,
 }

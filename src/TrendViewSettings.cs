@@ -431,4 +431,10 @@ public class TrendViewSettings : SettingsBase
 
     [JsonIgnore]
     public bool IsDirty { get; set; }
+
+    /// <summary>Whether the chart shows its elapsed-time section (toggled by the chart's section command).</summary>
+    public bool ShowSections { get; set; } = true;
+
+    /// <summary>Whether the chart shows a cross cursor.</summary>
+    public bool CrossCursor { get; set; }
 }
