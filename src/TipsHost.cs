@@ -84,16 +84,16 @@ public sealed class TipsHost : TipWindowBase
 		}
 	}
 
-	/// <summary>Shows the value a cycle has for a person at a moment: the cycle's value line, the moment, and unless the
+	/// <summary>Shows the value a cycle has for a person at a moment: the cycle, its value or trend, the moment, and unless the
 	/// slot is <see cref="Slot.TEXT"/> the format's icon for the value; <paramref name="withOwner"/> names the person.</summary>
 	internal static void ShowValueTip(PageValue value, DateTime? time, DiaryEntry entry, ChartHost2<int> location, LocaleEntry format, Slot slot = Slot.FULL, FlagSet iconSize = FlagSet.TipIcon, bool withOwner = false, bool primary = false)
 	{
 		if (!value.HasPage)
 			return;
-		string title = withOwner && entry != null ? entry.Name : value.Page.Name;
+		string title = withOwner && entry != null ? entry.Name + ": " + value.Page.Name : value.Page.Name;
 		string detail = time.HasValue ? MarketFormatting.FormatDate(time.Value, string.Concat(AppSettings2.AppSettings.LocFormatDateGraph, " ", AppSettings2.AppSettings.LocFormatTimeGraph)) : null;
 		Bitmap image = slot == Slot.TEXT ? null : (format ?? LocaleEntry.Current).GetBitmapByValue(value.CurrentValue, iconSize, true);
-		ShowTip(title, value.FormattedPage, detail, image, new Point(location.X, location.Y), null, null, primary);
+		ShowTip(title, value.Trend, detail, image, new Point(location.X, location.Y), null, null, primary);
 	}
 
 	// ShowValueTip under the names its other callers use.
