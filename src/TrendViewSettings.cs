@@ -437,4 +437,9 @@ public class TrendViewSettings : SettingsBase
 
     /// <summary>Whether the chart shows a cross cursor.</summary>
     public bool CrossCursor { get; set; }
+    /// <summary>The timeline draws no grid lines.</summary>
+    public bool HideGridLines { get; set; }
+
+    /// <summary>The timeline shows the week numbers on its scale.</summary>
+    public bool ShowWeekNumbers { get; set; }
 }
