@@ -39,7 +39,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 DiaryEntry entry = group.Key;
                 int entryIndex = Session.GetEntryIndex(entry);
                 DashEffect dashEffect = FindDashEffect(entry, entryIndex, group);
-                float thickness = Session.Options.LineThickness;
+                float thickness = Session.Config.LineThickness;
                 bool withOwner = Session.LabelWithOwner;
 
                 foreach ((ValueSeries valueSeries, ISeries existing) in group)
@@ -75,8 +75,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                         lineSeries.GeometryFill = fillPaint;
                         if (IsActive)
                         {
-                            strokePaint.SetTransition(AnimationTypes.Default, Strings.Lookup(""));
-                            fillPaint.SetTransition(AnimationTypes.Default, Strings.Lookup(""));
+                            strokePaint.SetTransition(AnimationTypes.DefaultAnimation, Strings.Lookup(""));
+                            fillPaint.SetTransition(AnimationTypes.DefaultAnimation, Strings.Lookup(""));
                         }
                         created = lineSeries;
                     }
@@ -151,7 +151,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                         axis.UnitWidth = axis.MinStep = Session.TimeUnit.Ticks;
                     }
                 }
-                if (!Session.Options.KeepCrosshair)
+                if (!Session.Config.KeepCrosshair)
                 {
                     EnumerableExtensions2.ForEach(model.XAxes, axis => axis.ClearCrosshair(ChartCore));
                 }
@@ -168,7 +168,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 };
                 model.YAxes = new Axis[] { valueAxis };
             }
-            else if (!Session.Options.KeepCrosshair)
+            else if (!Session.Config.KeepCrosshair)
             {
                 EnumerableExtensions2.ForEach(model.YAxes, axis => axis.ClearCrosshair(ChartCore));
             }
@@ -188,12 +188,12 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                         FontFamily = SKTypeface.Default?.FamilyName
                     },
                     LabelSize = 50d,
-                    IsVisible = Session.Options.ShowElapsedSection
+                    IsVisible = Session.Config.ShowElapsedSection
                 };
                 sections.Add(elapsedSection);
             }
 
-            if (Session.Options.ShowPageSections)
+            if (Session.Config.ShowPageSections)
             {
                 var pageSets = new List<PageSet>();
                 ChartAxisState axisState = Session.AxisState;

@@ -104,7 +104,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
     /// <returns>Label.</returns>
     private string FormatDate(DateTime date)
     {
-        return MarketFormatting.Format(date, DateFormat);
+        return MarketFormatting.FormatDate(date, DateFormat);
     }
 
     /// <summary>
@@ -116,7 +116,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
     {
         // The double is taken as a tick count (100 ns units); the cast truncates any fraction, and
         // values outside the DateTime tick range make the constructor throw.
-        return MarketFormatting.Format(new DateTime((long)curDate), DateFormat);
+        return MarketFormatting.FormatDate(new DateTime((long)curDate), DateFormat);
     }
 
     /// <summary>
@@ -132,7 +132,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 // The short date-only pattern applies when the range spans at least one day or
                 // there are ten or more points; sub-day ranges with fewer points keep the time
                 // part.
-                if (!(Session.Range.TotalDays < 1) || Session.PointCount >= 10)
+                if (!(Session.Range.Length.TotalDays < 1) || Session.PointCount >= 10)
                 {
                     // Dark mode always gets the full date and time pattern, even when dynamic
                     // formatting would shorten it.

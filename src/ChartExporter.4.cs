@@ -10,7 +10,7 @@ using SkiaSharp;
 abstract partial class ChartExporter : HostedControlView<ChartView2>, IAxisPresenter, IChartHoverHandler {
 	protected void StyleSeries(ISeries series) {
 		if(!SeriesHelper.TryGetCartesianLineStyle(series, out var lineStyle)) return;
-		var dataType = Session.ChartProperties.DataType;
+		var dataType = Session.Config.LegendPosition;
 		switch(dataType) {
 			case Month2.Line:
 			case Month2.Spline:
@@ -32,11 +32,11 @@ abstract partial class ChartExporter : HostedControlView<ChartView2>, IAxisPrese
 				}
 				geometriesSeries.GeometrySvg = svgPath;
 
-				bool isTransparent = Session.ChartProperties.DataType == Month2.None;
+				bool isTransparent = Session.Config.LegendPosition == Month2.None;
 				var seriesColor = ColorExtensions.ToSkColor(lineStyle.Descriptor.Color);
 				var fillColor = isTransparent ? SKColors.Transparent : seriesColor;
 
-				float strokeThickness = Session.ChartProperties.StrokeThickness;
+				float strokeThickness = Session.Config.LineThickness;
 
 				if(geometriesSeries.Stroke is ColorPaint gss) {
 					gss.Color = seriesColor;
@@ -47,21 +47,21 @@ abstract partial class ChartExporter : HostedControlView<ChartView2>, IAxisPrese
 					geometryStroke.StrokeThickness = strokeThickness * 3;
 				}
 				if(geometriesSeries.GeometryFill is ColorPaint geometryFill) geometryFill.Color = fillColor;
-				geometriesSeries.GeometrySize = Session.ChartProperties.GeometrySize;
-				if(geometriesSeries.Fill is ColorPaint gsfg) gsfg.Color = Session.ChartProperties.FillGeometries ? ColorExtensions.ToSkColorWithAlpha(lineStyle.Descriptor.Color, 0.1f) : SKColors.Transparent;
+				geometriesSeries.GeometrySize = Session.Config.MarkerSize;
+				if(geometriesSeries.Fill is ColorPaint gsfg) gsfg.Color = Session.Config.FillArea ? ColorExtensions.ToSkColorWithAlpha(lineStyle.Descriptor.Color, 0.1f) : SKColors.Transparent;
 			}
 			if(series is not ICartesianSeries cartesianSeries) break;
 
-			cartesianSeries.DataLabelsSize = 7 + 4 * (Session.ChartProperties.GeometrySize / 9d) * (Session.ChartProperties.LabelScale / 10d);
+			cartesianSeries.DataLabelsSize = 7 + 4 * (Session.Config.MarkerSize / 9d) * (Session.Config.LabelFontSize / 10d);
 
-			if(Session.ChartProperties.ShowDataLabels) {
+			if(Session.Config.ShowDataLabels) {
 				cartesianSeries.DataLabelsPaint = new SolidColorPaint(SKColors.Black) {
 					FontFamily = "Arial"
 				};
 				if(series is LineSeriesView<DateTimePoint, LabelGeometryType, LabelGeometry>) cartesianSeries.DataLabelsPosition = DataLabelsPosition.End;
 				else if(series is ColumnSeries<DateTimePoint, RoundedRectangleGeometry, LabelGeometry>) {
 					cartesianSeries.DataLabelsPosition = DataLabelsPosition.Top;
-					cartesianSeries.DataLabelsPadding = AnimationTypes.ColumnLabelPadding;
+					cartesianSeries.DataLabelsPadding = AnimationTypes.LabelPadding;
 				}
 			} else cartesianSeries.DataLabelsPaint = null;
 			break;

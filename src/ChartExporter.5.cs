@@ -53,7 +53,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 x.X -= xOffset;
                 x.Y = labelsTop;
 
-                return new AxisTick(markerTick, c, x, Session.Config.MarkerSize);
+                return new AxisTick(markerTick, c, x, Session.Config.LabelFont);
             }), 0);
 
         if (state != null)
@@ -79,16 +79,16 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         var sfd = FileDialogHelper.ShowSaveDialog(SaveDialog, "", Environment.SpecialFolder.MyDocuments, null, "");
         if (sfd == null)
             return;
-        var ext = sfd.FileExtension.ToLowerInvariant();
+        var ext = sfd.Extension.ToLowerInvariant();
         if (ext == ".pdf")
         {
             try
             {
-                var exportChart = CreateChart(AppSettings2.AppSettings.ExportScale, null);
+                var exportChart = CreateChart(AppSettings2.AppSettings.ViewsChartImagePercentScaleFactor, null);
                 if (exportChart == null)
                     return;
 
-                using var fs = sfd.OpenStream(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
+                using var fs = sfd.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
                 using var doc = SKDocument.CreatePdf(fs);
                 var canvas = doc.BeginPage(exportChart.Width, exportChart.Height);
                 exportChart.DrawOnCanvas(canvas, null, false);
@@ -108,8 +108,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
             : SKEncodedImageFormat.Jpeg;
 
         using var _ = EncodeToStream(
-            () => sfd.OpenStream(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None),
-            format, AppSettings2.AppSettings.ExportScale, null);
+            () => sfd.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None),
+            format, AppSettings2.AppSettings.ViewsChartImagePercentScaleFactor, null);
     }
 
     internal override bool SupportsPreview => true;
@@ -225,10 +225,10 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
             return;
 
         var navIsSingle = !ctrl || !AppSettings2.AppSettings.NavigationMouseWheelZoomWithCtrl;
-        Session.Builder.Apply(next.Range, next.Step, _cartesianSettings,
+        Session.Builder.AddEntry(next.Range, next.Step, ViewKind,
             navIsSingle ? ProcessPhase.Single : ProcessPhase.All, false);
         Session.Window = next;
-        RefreshAndResetXAxis(false, false);
+        Reload(false, false);
     }
 
     /// <summary>

@@ -44,6 +44,9 @@ internal abstract partial class ChartExporter
 
     protected bool IsCompact => Session.IsCompact;
 
+    /// <summary>The chart control, under the name the axis styling reads it.</summary>
+    protected CartesianChart Chart => chartControl;
+
     protected ChartExporter(SeriesCollection collection, System.Drawing.Size? size = null)
         : base(collection, Grade2.Frames, size)
     {

@@ -63,7 +63,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
             }
         }, Avalonia.Interactivity.RoutingStrategies.Tunnel, false);
         chartControl.PointerMoved += (object sender, Avalonia.Input.PointerEventArgs e) => {
-            if (!Session.Settings.FollowPointer) {
+            if (!Session.Config.FollowPointer) {
                 return;
             }
             Avalonia.Visual visual = sender as Avalonia.Visual;
@@ -90,7 +90,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
     }
 
     private void OnPointerMoved(object sender, Avalonia.Input.PointerEventArgs e) {
-        if (!Session.Settings.FollowPointer) {
+        if (!Session.Config.FollowPointer) {
             return;
         }
         Avalonia.Visual visual = sender as Avalonia.Visual;

@@ -22,7 +22,9 @@ public enum ResizeCursor : byte
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Portrait = Vertical,
     [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
-    OriginalSize = 2,
+    OriginalSize = 2,    // the printer's own page orientation (SetPageOrientation leaves it alone)
+    [Border("", "", "", '\u200B', "", "", "", default(ByteKind))]
+    Default = OriginalSize,
 }
 
 public enum StyleFlags : byte
@@ -217,6 +219,12 @@ public enum Month2
     Star = 20,
     Tempest = 21,
     Dot = 22,
+    // the chart's series types and marker shapes (ChartExporter.StyleSeries)
+    Spline = 23,
+    Fill = 24,
+    Triangle = 25,
+    Hexagon = 26,
+    Pentagon = 27,
 }
 
 internal enum Toggle3 : long

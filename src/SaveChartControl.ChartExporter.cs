@@ -129,7 +129,7 @@ internal abstract partial class ChartExporter
         private IDrawnElement<SkiaSharpDrawingContext> CreateSeriesMarker(ISeries series,
             bool isStroke = false)
         {
-            var size = PackedPairHelper.High(Component.Config.MarkerSize) switch
+            var size = PackedPairHelper.High(Component.Config.LabelFont) switch
             {
                 24 => 14,
                 32 => 16,

@@ -352,4 +352,13 @@ public sealed class SeriesCollection : SeriesBase
     internal SeriesCollection Navigation => this;
 
     internal bool IsAutoNavigating => Options.IsEnabled;
+
+    // The chart's look and how it names its series (ChartExporter).
+    internal ChartTheme Theme { get; } = new ChartTheme();
+
+    // Qualify series and section labels with their entry when several entries are shown.
+    internal bool LabelByItem => HasMultipleSources;
+
+    // Name the entries by their short title when those are unique.
+    internal bool LabelWithOwner => HasUniqueNames;
 }

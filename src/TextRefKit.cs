@@ -701,6 +701,9 @@ public enum Transform : byte
     Dotted = Step2,
     Dot = Dotted,
     DashDot = 3,
+    // a double line (the chart's overlay markers follow the number of series), and the chart's vertical orientation
+    Double = 6,
+    Vertical = 7,
 }
 
 internal interface ICacheOptions

@@ -431,4 +431,23 @@ public class TrendViewSettings : SettingsBase
 
     [JsonIgnore]
     public bool IsDirty { get; set; }
+
+    // The chart's style switches the chart views read (ChartExporter).
+    public bool FillArea { get; set; }
+
+    public bool ShowXLabels { get; set; } = true;
+
+    public bool ShowYLabels { get; set; } = true;
+
+    public bool FitToWidth { get; set; }
+
+    public Transform Orientation { get; set; }
+
+    public bool KeepCrosshair { get; set; }
+
+    public bool ShowElapsedSection { get; set; } = true;
+
+    public bool ShowPageSections { get; set; } = true;
+
+    public bool FollowPointer { get; set; }
 }

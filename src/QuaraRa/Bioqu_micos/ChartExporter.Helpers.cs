@@ -26,4 +26,9 @@ using LiveChartsCore.Defaults;
       public double jcs;
       public ChartExporter jct;
     }
+
+    private sealed partial class ExportOptions
+    {
+      public FileEntry jcv;
+    }
   }

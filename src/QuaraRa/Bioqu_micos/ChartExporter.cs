@@ -270,7 +270,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
       internal Stream CreateReadWriteStream()
       {
-        return this.jcv.__ne7b86798208175d883b43416(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
+        return this.jcv.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
       }
     }
   }

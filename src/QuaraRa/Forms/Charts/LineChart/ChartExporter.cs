@@ -24,14 +24,14 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
           if (!SeriesHelper.TryGetValueSeries(c, out var dt))
             return;
 
-          if (Session.Options.MarkerStyle is Month2.February or Month2.March or Month2.April)
+          if (Session.Config.LegendPosition is Month2.February or Month2.March or Month2.April)
             return;
 
           switch (c)
           {
               case LineSeriesView<DateTimePoint, LabelGeometryType, LabelGeometry> line:
               {
-                c.GeometrySvg = Session.Options.MarkerStyle switch
+                c.GeometrySvg = Session.Config.LegendPosition switch
                 {
                     Month2.June => Strings.Lookup(""),
                     Month2.October => Strings.Lookup(""),
@@ -43,10 +43,10 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                     Month2.December => Strings.Lookup(""),
                     _ => Strings.Lookup(""),
                 };
-                var hollow = Session.Options.MarkerStyle == Month2.January;
+                var hollow = Session.Config.LegendPosition == Month2.January;
                 var color = ColorExtensions.ToSkColor(dt.Descriptor.Color);
                 var faintColor = hollow ? SKColors.Transparent : color;
-                var revSize = Session.Options.LineThickness;
+                var revSize = Session.Config.LineThickness;
 
                 if (line.Stroke is ColorPaint paint1)
                 {
@@ -65,11 +65,11 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                   paint3.Color = faintColor;
                 }
                 
-                line.GeometrySize = Session.Options.MarkerSize;
+                line.GeometrySize = Session.Config.MarkerSize;
 
                 if (line.Fill is ColorPaint paint4)
                 {
-                  paint4.Color = Session.Options.FillArea ? ColorExtensions.ToSkColorWithAlpha(dt.Descriptor.Color, 0.1f) : SKColors.Transparent;
+                  paint4.Color = Session.Config.FillArea ? ColorExtensions.ToSkColorWithAlpha(dt.Descriptor.Color, 0.1f) : SKColors.Transparent;
                 }
                 
                 break;
@@ -78,9 +78,9 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
           
           if (c is ICartesianSeries series)
           {
-            series.DataLabelsSize = 7d + 4d * (Session.Options.MarkerSize / 9d) * (Session.Options.FontSize / 10d);
+            series.DataLabelsSize = 7d + 4d * (Session.Config.MarkerSize / 9d) * (Session.Config.LabelFontSize / 10d);
             
-            if (Session.Options.ShowDataLabels)
+            if (Session.Config.ShowDataLabels)
             {
               series.DataLabelsPaint = new SolidColorPaint(SKColors.Black)
               {
@@ -104,16 +104,16 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         }
     );
 
-    var nt = Session.Options.ShowGrid;
+    var nt = Session.Config.ShowGridLines;
     var axis = ArrayHelpers.ElementAtOrDefault<Axis>(Session.Model.XAxes, 0, null);
 
-    var revMargin = !IsCompact && Session.Options.ShowDataLabels ? 10 : 0;
+    var revMargin = !IsCompact && Session.Config.ShowDataLabels ? 10 : 0;
 
     if (axis is not DateTimeAxis)
       return;
 
     //https://livecharts.dev/docs/Avalonia/2.0.0-rc5.3/Axis.ColoredAxis#lines
-    if (Session.Options.ShowXLabels)
+    if (Session.Config.ShowXLabels)
     {
       axis.LabelsPaint = new SolidColorPaint(SKColors.Black, 1f)
       {
@@ -122,7 +122,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
       axis.Name = null;
       axis.NamePaint = null;
       axis.TicksPaint = new SolidColorPaint(ColorExtensions.ToSkColor(ColorValue.FromGray(165, 255)));
-      axis.TextSize = Session.Options.FontSize + 2;
+      axis.TextSize = Session.Config.LabelFontSize + 2;
     }
     else
     {
@@ -140,7 +140,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
     axis.SeparatorsPaint = new SolidColorPaint(ColorExtensions.ToSkColor(ColorValue.FromGray(205, 255)));
     axis.SubseparatorsCount = 0;
     axis.SubseparatorsPaint = new SolidColorPaint(ColorExtensions.ToSkColor(ColorValue.FromGray(230, 255)));
-    axis.LabelsRotation = Session.Options.ShowXLabels && !Session.Options.FitToWidth ? -90 : -360;
+    axis.LabelsRotation = Session.Config.ShowXLabels && !Session.Config.FitToWidth ? -90 : -360;
 
     ApplyCrosshairStyle(axis);
 
@@ -165,8 +165,8 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
     }
     
     try{
-        if (Session.Options.FitToWidth && 
-            Session.Options.Orientation != Transform.Vertical &&
+        if (Session.Config.FitToWidth && 
+            Session.Config.Orientation != Transform.Vertical &&
             Chart.CoreChart is CartesianChartEngine co &&
             co.XAxes?.Length > 0 && co.YAxes?.Length > 0)
         {
@@ -189,7 +189,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
       return;
     }
     
-    if (Session.Options.ShowYLabels)
+    if (Session.Config.ShowYLabels)
     {
       axisY.LabelsPaint = new SolidColorPaint(SKColors.Black, 1f)
       {
@@ -197,7 +197,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
       };
       axisY.Name = null;
       axisY.NamePaint = null;
-      axisY.TextSize = Session.Options.FontSize + 2;
+      axisY.TextSize = Session.Config.LabelFontSize + 2;
       axisY.Padding = new Padding(2, 2, 5, 2);
     }
     else
@@ -226,7 +226,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
       return;
     }
 
-    axisX.Padding = Session.Options.ShowLegend ? new Padding(5, PackedPairHelper.High(Session.Options.LegendSize) + 12 + revMargin, 5, 5) : new Padding(5);
+    axisX.Padding = Session.Config.ShowLegend ? new Padding(5, PackedPairHelper.High(Session.Config.LabelFont) + 12 + revMargin, 5, 5) : new Padding(5);
 
   }
 }
