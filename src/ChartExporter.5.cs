@@ -16,7 +16,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
         var nextId = ComputedColumns;
 
         if (!_overlayState.HasChanged(Session.Config.ShowMarkers, Session.Window, nextId, c, c.LegendPosition,
-                Session.Config.PointStyle, Session.Config.MarkerSize))
+                Session.Config.PointStyle, Session.Config.LabelFont))
             if (Session.Config.LineStyle != Transform.Double ||
                 !_sourceCountState.HasChanged(Session.Sources.Count, Session.Targets.Count))
                 return;
