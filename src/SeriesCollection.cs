@@ -358,4 +358,12 @@ public sealed class SeriesCollection : SeriesBase
 
     /// <summary>Whether the chart is drawn in its compact form (no data-label margin, small tips).</summary>
     internal bool IsCompact { get; set; }
+    // The chart's look and how it names its series (ChartExporter).
+    internal ChartTheme Theme { get; } = new ChartTheme();
+
+    // Qualify series and section labels with their entry when several entries are shown.
+    internal bool LabelByItem => HasMultipleSources;
+
+    // Name the entries by their short title when those are unique.
+    internal bool LabelWithOwner => HasUniqueNames;
 }

@@ -442,4 +442,22 @@ public class TrendViewSettings : SettingsBase
 
     /// <summary>The timeline shows the week numbers on its scale.</summary>
     public bool ShowWeekNumbers { get; set; }
+    // The chart's style switches the chart views read (ChartExporter).
+    public bool FillArea { get; set; }
+
+    public bool ShowXLabels { get; set; } = true;
+
+    public bool ShowYLabels { get; set; } = true;
+
+    public bool FitToWidth { get; set; }
+
+    public Transform Orientation { get; set; }
+
+    public bool KeepCrosshair { get; set; }
+
+    public bool ShowElapsedSection { get; set; } = true;
+
+    public bool ShowPageSections { get; set; } = true;
+
+    public bool FollowPointer { get; set; }
 }
