@@ -22,7 +22,7 @@ internal partial class CellNoteForm : TooltipHostForm
 
     private void LoadText()
     {
-        TextBox_panel.Text = TextFormatter.Format(cell.Unit, cell.Record.Key);
+        TextBox_panel.Text = DataPoint.TryFind(cell.Date, cell.Scope.Id, cell.Unit.Id, out DataPoint note) ? note.Text : "";
     }
 
     private void SaveText()

@@ -204,7 +204,7 @@ internal class EventGridPanel : GridExportBase
 					}
 					var row = table.NewRow();
 					var span = ev4.GetRange(dt2, dt, null);
-					string timeLine = TextFormatter.dim(ev4, dt2, gr2, span.CurrentValue, span.TargetValue);
+					string timeLine = TextFormatter.DescribeTiming(ev4, dt2, gr2, span.CurrentValue, span.TargetValue);
 					MeasurementCell item = new MeasurementCell(ev4, kind, DateTimeRange.FromPoint(dt2), gr2, span, timeLine);
 					row[Strings.Lookup("嵍")] = (row[Strings.Lookup("嵌")] = MarketFormatting.ToLocalTime(dt2));
 					row[Strings.Lookup("媁")] = $"{ev4.Name} {caption}{Strings.Lookup("")}{source}";

@@ -7,6 +7,12 @@ internal abstract partial class GridExportBase
     protected GridEX grid2;
     protected bool isLoading2;
 
+    /// <summary>The layout change (a setting's name) that only switches the grid's automatic filter row (ApplyFilterMode reads ShowAverageLine; inferred).</summary>
+    private const string rs = nameof(TrendViewSettings.ShowAverageLine);
+
+    /// <summary>The records' id column, left out of the text export unless the session shows ids.</summary>
+    private const string idColumn = LegacyDataImporter.ColumnNames.IdColumn;
+
     /// <summary>The extensions (without the dot) of the formats a grid saves to: tab- and comma-separated values, JSON text, PNG picture.</summary>
     private static class xAext
     {

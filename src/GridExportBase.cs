@@ -19,7 +19,7 @@ internal abstract partial class GridExportBase : ExportableView
     /// </summary>
     protected void ApplyGridLines()
     {
-        if (Session.Current.Zebra)
+        if (Session.Config.ShowGridBands)
         {
             grid2.GridLines = GridLines.Both;
             grid2.GridLineStyle = GridLineStyle.Dotted;
@@ -36,7 +36,7 @@ internal abstract partial class GridExportBase : ExportableView
     /// </summary>
     protected void ApplyFilterMode()
     {
-        grid2.FilterMode = Session.Current.LiveSearch ? FilterMode.Automatic : FilterMode.None;
+        grid2.FilterMode = Session.Config.ShowAverageLine ? FilterMode.Automatic : FilterMode.None;
     }
 
     protected bool CheckFilterText(string q)
@@ -80,9 +80,9 @@ internal abstract partial class GridExportBase : ExportableView
         if (grid2.ColumnAutoResize) grid2.RootTable.Columns[0].Width = 100;
         OnGridPrepared();
         ApplyFilterMode();
-        int picSz = (int)(Session.Current.EMBasedSIze * 2.35); /// Picture height 
-        if (Session.Current.ListHImg)
-            grid2.RootTable.RowHeight = ComparisonHelpers.Max(picSz, PackedPairHelper.Low(Session.Current.EMBasedSize) + 2);
+        int picSz = (int)(Session.Config.LabelFontSize * 2.35); /// Picture height 
+        if (Session.Config.IsTimeAxis)
+            grid2.RootTable.RowHeight = ComparisonHelpers.Max(picSz, PackedPairHelper.Low(Session.Config.LabelFont) + 2);
         else
             grid2.RootTable.RowHeight = picSz;
         if (this is not ProfileGridPanel && !grid2.ColumnAutoResize) grid2.AutoSizeColumns();
@@ -96,11 +96,11 @@ internal abstract partial class GridExportBase : ExportableView
 
         // Image code
         if (img)
-            cell.Image = (Image)Session.Current.ListImg.GetImage(ss.CurrentValue, Session.Current.EMBasedSize, true);
+            cell.Image = (Image)Session.Config.ValueFormat.GetBitmapByValue(ss.CurrentValue, Session.Config.LabelFont, true);
 
         if (!consent) (cell.FormatStyle ??= new GridEXFormatStyle()).FontBold = FlagHelper.HasAny<ByteMask>(ss.TrendKind, ByteMask.Emphasized) ? TriState.True : TriState.False;
 
-        if (Session.Current.ColourHighlighting)
+        if (Session.Config.ShowGridLines)
             (cell.FormatStyle ??= new GridEXFormatStyle()).BackColor = ColorValue.ForBucket(ss.Bucket);
     }
 
@@ -110,7 +110,7 @@ internal abstract partial class GridExportBase : ExportableView
 
     void MyMouseMove(object sender, MouseEventArgs e)
     {
-        if (isLoading2 || !Session.Current.RowCtrlHover)
+        if (isLoading2 || !Session.Config.ShowHighlights)
             return;
         if (e.Delta != 0)
             return;

@@ -24,7 +24,7 @@ internal partial class GridPage : GridExportBase {
 		grid2.GroupTotals = GroupTotals.ExpandedGroups;
 		grid2.CellToolTip = CellToolTip.CurrentCellOnly;
 		grid2.CardHeaders = true;
-		grid2.BorderStyle = BorderStyle.Flat;
+		grid2.BorderStyle = Janus.Windows.GridEX.BorderStyle.Flat;
 		grid2.FlatBorderColor = Color.FromArgb(167, 200, 236);
 		FlushPending();
 		grid2.ResumeLayout(performLayout: true);
@@ -130,7 +130,7 @@ internal partial class GridPage : GridExportBase {
 					ValueSeries[] wsk = Session.Catalog.GetSeries(cycle);
 					if (wsk.Length > 1) {
 						double result = wsk[0].AverageWith(StringJoiner.SliceFrom(wsk, 1));
-						if (Session.Config.ColorBackground) {
+						if (Session.Config.ShowGridLines) {
 							Color backColor = Color.FromArgb((int)(255.0 * (1.0 - (result + 1.0) / 2.0)), (int)(255.0 * (result + 1.0) / 2.0), 0);
 							cellStyle.BackColor = backColor;
 						}

@@ -23,7 +23,7 @@ partial class RecentItemsDialog
 	{
 		itemList.BeginUpdate();
 		itemList.Items.Clear();
-		foreach (ReminderItem item in ownerView.Session.Recent.Reverse())
+		foreach (ReminderItem item in ownerView.Session.History.Reverse())
 		{
 			itemList.Items.Add(new ListViewItem(new[] { item.Label, item.Description }) { Tag = item });
 		}

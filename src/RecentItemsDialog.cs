@@ -23,7 +23,7 @@ internal partial class RecentItemsDialog : TooltipHostForm
     {
         if (this.itemList.SelectedItems.Count > 0)
         {
-            ownerView.Session.Recent.Restore(ownerView.Session.Recent.Count - itemList.SelectedItems[0].Index - 1);
+            ownerView.Session.History.GoTo(ownerView.Session.History.Count - itemList.SelectedItems[0].Index - 1);
         }
     }
     internal void SetOwner(ExportableView other)
@@ -38,7 +38,7 @@ internal partial class RecentItemsDialog : TooltipHostForm
     }
     private static void OnItemsChanged(RecentItemsDialog dialog, ChangeArgs<ReminderItem> e)
     {
-        if (dialog.ownerView.Session.Recent != e.Collection)
+        if (dialog.ownerView.Session.History != e.Collection)
         {
             return;
         }

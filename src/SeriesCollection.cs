@@ -352,4 +352,7 @@ public sealed class SeriesCollection : SeriesBase
     internal SeriesCollection Navigation => this;
 
     internal bool IsAutoNavigating => Options.IsEnabled;
+
+    /// <summary>Exports of the session's grids keep the records' id column.</summary>
+    internal bool ShowIds { get; set; }
 }

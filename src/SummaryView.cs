@@ -99,7 +99,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 
 	protected override void FillRows()
 	{
-		var anchorDate = Session.Anchor.akxv;
+		var anchorDate = Session.Anchor.Date;
 		var step = Session.Step;
 		for (int index = 0, last = selectedEntryIds.Length - 1; index <= last; index++) {
 			var entry = DiaryEntry.fsx[selectedEntryIds[index]];
@@ -110,9 +110,9 @@ internal sealed class SummaryView : ProfileGridPanel {
 			var row = dataTable.NewRow();
 			row[""] = new KeyedValue<string, int>(entry.Name, entry.Id2);
 			row[""] = entry.Id2;
-			row[""] = (entry.Category).GetDisplayName();
+			row[""] = EnumAttributes.GetDisplayName(entry.Category, null);
 			row[""] = entry.DisplayDate;
-			row[""] = entry.Date.dpk("");
+			row[""] = MarketFormatting.FormatDate(entry.Date, "");
 			row[""] = entry.ZodiacSign.aixy;
 			double current = 0;
 			double previous = 0;
@@ -270,8 +270,8 @@ internal sealed class SummaryView : ProfileGridPanel {
 				return false;
 			}
 
-			var location = grid2.PointToScreen(grid2.GetCellBounds(cell.Row.Position, cell.Column).lqr()).lqo(10);
-			TipsHost.dau(pageValue, Session.Anchor.akxv, entry, ChartHost2<int>.lsi(location), Session.Config.ValueFormat);
+			var location = PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
+			TipsHost.dau(pageValue, Session.Anchor.Date, entry, ChartHost2<int>.lsi(location), Session.Config.ValueFormat);
 			return true;
 		} catch {
 			return false;
@@ -280,23 +280,23 @@ internal sealed class SummaryView : ProfileGridPanel {
 
 	private void SaveSheetOptions()
 	{
-		Session.Sheet.aiik = toggleButton1.Checked;
-		Session.Sheet.aiil = toggleButton2.Checked;
-		Session.Sheet.aiij = toggleButton3.Checked;
-		Session.Sheet.aiio = toggleButton7.Checked;
-		Session.Sheet.aiih = toggleButton4.Checked;
-		Session.Sheet.aiii = toggleButton5.Checked;
+		Session.Sheet.ShowTooltips = toggleButton1.Checked;
+		Session.Sheet.Collapsed = toggleButton2.Checked;
+		Session.Sheet.ShowLegend = toggleButton3.Checked;
+		Session.Sheet.Animated = toggleButton7.Checked;
+		Session.Sheet.ShowLabels = toggleButton4.Checked;
+		Session.Sheet.ShowGrid = toggleButton5.Checked;
 		ApplyGridDefaults();
 	}
 
 	private void LoadSheetOptions()
 	{
-		toggleButton1.Checked = Session.Sheet.aiik;
-		toggleButton2.Checked = Session.Sheet.aiil;
-		toggleButton3.Checked = Session.Sheet.aiij;
-		toggleButton7.Checked = Session.Sheet.aiio;
-		toggleButton4.Checked = Session.Sheet.aiih;
-		toggleButton5.Checked = Session.Sheet.aiii;
+		toggleButton1.Checked = Session.Sheet.ShowTooltips;
+		toggleButton2.Checked = Session.Sheet.Collapsed;
+		toggleButton3.Checked = Session.Sheet.ShowLegend;
+		toggleButton7.Checked = Session.Sheet.Animated;
+		toggleButton4.Checked = Session.Sheet.ShowLabels;
+		toggleButton5.Checked = Session.Sheet.ShowGrid;
 	}
 
 	protected override void SetStatusMessage(bool isReady, string message = null)
@@ -316,10 +316,10 @@ internal sealed class SummaryView : ProfileGridPanel {
 			return;
 		}
 
-		Session.Sheet.aiif = ((ComboBoxItem)modeComboBox.Items[modeComboBox.SelectedIndex]).Tag.ToIntOrDefault(0);
+		Session.Sheet.Depth = LegacyDataImporter.ToIntOrDefault(((ComboBoxItem)modeComboBox.Items[modeComboBox.SelectedIndex]).Tag, 0);
 		FlushPending();
 		isLoading2 = true;
-		Session.CustomName = SelectedProfileName.FirstNonEmpty(ItemKind.GetDisplayName());
+		Session.CustomName = SelectedProfileName.FirstNonEmpty(EnumAttributes.GetDisplayName(ViewKind, null));
 		RaiseSourceChanged();
 		isLoading2 = false;
 	}

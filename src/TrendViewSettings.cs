@@ -431,4 +431,15 @@ public class TrendViewSettings : SettingsBase
 
     [JsonIgnore]
     public bool IsDirty { get; set; }
+
+    /// <summary>The extended views (printing, the activity reports): the user's extended-view preference.</summary>
+    [JsonIgnore]
+    public bool ExtendedViewsEnabled => AppSettings2.AppSettings.ExtendedViewEnabled;
+
+    /// <summary>The tables' data export: what the edition allows for it (the export gate, asked without telling the user).</summary>
+    [JsonIgnore]
+    public bool DataExportEnabled => AccessChecker.Evaluate(ProductCatalog.ProductDefinitions.TierSetting, Priority.Normal, default(AccessOptions), null).Allowed;
+
+    /// <summary>The grid's total row shows the cycles' average as a percentage.</summary>
+    public bool ShowPercentText { get; set; } = true;
 }

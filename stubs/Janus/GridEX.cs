@@ -87,6 +87,8 @@ namespace Janus.Windows.GridEX
         public int Position => Index;
         /// <summary>The group this column is grouped by, if any.</summary>
         public GridEXGroup Group => Table.Groups.FirstOrDefault(g => g.Column == this);
+        /// <summary>Orders the column's values when the grid sorts or groups by it; null: by the values themselves.</summary>
+        public System.Collections.IComparer SortComparer { get; set; }
     }
 
     public class GridEXColumnCollection : Collection<GridEXColumn>
@@ -431,13 +433,13 @@ namespace Janus.Windows.GridEX
             {
                 var records = Items().Select(i => new GridEXRow(this, RowType.Record, i)).ToList();
                 foreach (var key in RootTable.SortKeys.Reverse())
-                    records = (key.SortOrder == SortOrder.Ascending ? records.OrderBy(r => r.ValueOf(key.Column), Comparer<object>.Create(CompareValues)) : records.OrderByDescending(r => r.ValueOf(key.Column), Comparer<object>.Create(CompareValues))).ToList();
+                    records = (key.SortOrder == SortOrder.Ascending ? records.OrderBy(r => r.ValueOf(key.Column), ComparerOf(key.Column)) : records.OrderByDescending(r => r.ValueOf(key.Column), ComparerOf(key.Column))).ToList();
                 var group = RootTable.Groups.FirstOrDefault();
                 if (group == null)
                     rows.AddRange(records);
                 else
                 {
-                    var ordered = group.SortOrder == SortOrder.Ascending ? records.OrderBy(r => r.ValueOf(group.Column), Comparer<object>.Create(CompareValues)) : records.OrderByDescending(r => r.ValueOf(group.Column), Comparer<object>.Create(CompareValues));
+                    var ordered = group.SortOrder == SortOrder.Ascending ? records.OrderBy(r => r.ValueOf(group.Column), ComparerOf(group.Column)) : records.OrderByDescending(r => r.ValueOf(group.Column), ComparerOf(group.Column));
                     foreach (var g in ordered.GroupBy(r => r.ValueOf(group.Column)))
                     {
                         var header = new GridEXRow(this, RowType.GroupHeader, null) { Group = group, GroupValue = g.Key, GroupCaption = group.GroupPrefix + g.Key };
@@ -498,6 +500,9 @@ namespace Janus.Windows.GridEX
             View.CurrentCell = null;
             foreach (var r in members) r.ViewRow.Visible = show;
         }
+
+        private static IComparer<object> ComparerOf(GridEXColumn column)
+            => column.SortComparer is { } comparer ? Comparer<object>.Create(comparer.Compare) : Comparer<object>.Create(CompareValues);
 
         private static int CompareValues(object a, object b)
         {
