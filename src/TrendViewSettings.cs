@@ -442,4 +442,9 @@ public class TrendViewSettings : SettingsBase
 
     /// <summary>The grid's total row shows the cycles' average as a percentage.</summary>
     public bool ShowPercentText { get; set; } = true;
+    /// <summary>The timeline draws no grid lines.</summary>
+    public bool HideGridLines { get; set; }
+
+    /// <summary>The timeline shows the week numbers on its scale.</summary>
+    public bool ShowWeekNumbers { get; set; }
 }
