@@ -366,4 +366,6 @@ public sealed class SeriesCollection : SeriesBase
 
     // Name the entries by their short title when those are unique.
     internal bool LabelWithOwner => HasUniqueNames;
+    /// <summary>Exports of the session's grids keep the records' id column.</summary>
+    internal bool ShowIds { get; set; }
 }
