@@ -18,7 +18,7 @@ public static partial class AppSettings2
 
         /// <summary>Shows a message with OK (and Cancel when asked) and an extra button.</summary>
         public MessageResult ShowMessage(string text, string caption, DialogButtonInfo button, bool withCancel, string details, IWin32Window owner, MessageFlags flags, MessageIcon icon)
-            => MessageBox.Show(owner ?? Form.ActiveForm, new MessageOptions(text, caption, icon, withCancel ? MessageButtons.OK | MessageButtons.CnclButt : MessageButtons.OK, details), button, flags);
+            => MessageBox.Show(owner ?? Form.ActiveForm, new MessageOptions(text, icon, withCancel ? MessageButtons.OK | MessageButtons.CnclButt : MessageButtons.OK, caption, details), button, flags);
 
         /// <summary>Asks the user; the result of the button chosen.</summary>
         public MessageResult Confirm(MessageOptions options, IWin32Window owner, DialogButtonInfo button, MessageFlags flags)
@@ -28,7 +28,7 @@ public static partial class AppSettings2
         public void ShowError(string text, string caption, Exception exception, IWin32Window owner, MessageFlags flags)
         {
             ReportToLog(text, exception);
-            MessageBox.Show(owner ?? Form.ActiveForm, new MessageOptions(string.IsNullOrEmpty(text) ? exception?.Message : text, caption, MessageIcon.Error, MessageButtons.OK, exception?.Message), default, flags);
+            MessageBox.Show(owner ?? Form.ActiveForm, new MessageOptions(string.IsNullOrEmpty(text) ? exception?.Message : text, MessageIcon.Error, MessageButtons.OK, caption, exception?.Message), default, flags);
         }
 
         public void ReportError(string text, string caption, Exception exception, IWin32Window owner, MessageFlags flags)

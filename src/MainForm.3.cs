@@ -92,7 +92,7 @@ public partial class MainForm : ThemedRibbonForm
 			handler.AppendLiteral("当前时间已过,自动将开始时间延长");
 			handler.AppendFormatted(shift);
 			handler.AppendLiteral(" 变更为");
-			handler.AppendFormatted(MarketFormatting.FormatDateTime(target - shift, null));
+			handler.AppendFormatted(MarketFormatting.FormatDate(target - shift, null));
 			handler.AppendLiteral("?");
 			if (MessageBox.Show(this, new MessageOptions(handler.ToStringAndClear(), "计算采样长度提示", MessageIcon.Warning, MessageButtons.Yes | MessageButtons.No, delegate(MessageButtons button)
 			{

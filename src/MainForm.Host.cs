@@ -79,4 +79,11 @@ public partial class MainForm
                 item.Image = _viewImages[index];
         }
     }
+
+    /// <summary>Carries the trend-next-to-value choice of the view left behind over to the view now shown, and its ribbon button.</summary>
+    private void UpdateValidity(bool trendNextToValue)
+    {
+        ActiveView.Session.Config.TrendNextToValue = trendNextToValue;
+        trendNextToValueButton.Checked = trendNextToValue;
+    }
 }

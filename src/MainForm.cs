@@ -113,7 +113,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         if (ActiveView.ViewKind == booleanMode) return; // do not load the same view again
         TipsHost.RefreshTips(true);
-        if (ActiveView.Session.Config.AutoNavigate)
+        if (ActiveView.Session.Navigation.IsAutoNavigating)
             ToggleAutoNavigation();
 
         UnhookView(ActiveView);
@@ -227,7 +227,7 @@ public partial class MainForm : ThemedRibbonForm
         _dockItemContent.DockItem = panelDockContainer.DockContainerItem;
         RefreshNavigationView();
         RebuildEntryTabs(null, default, false);
-        ApplyPlotSettings(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
+        ApplyStyleToPages(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
     }
     private void OnDockTabChanged(object sender, DevComponents.DotNetBar.DockTabChangeEventArgs e)
     {
@@ -236,7 +236,7 @@ public partial class MainForm : ThemedRibbonForm
         {
             RefreshNavigationView();
             RebuildEntryTabs(null, default, false);
-            ApplyPlotSettings(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
+            ApplyStyleToPages(ActiveView.Session.Config.ValueFormat, ActiveView.Session.Config.TrendScale);
         }
     }
     private void OnViewTitleChanged(object sender, ExportableView view)
@@ -373,9 +373,9 @@ public partial class MainForm : ThemedRibbonForm
         else
         {
             if (range.IsEmpty)
-                NavigateTo(range.Start, view.Session.Anchor);
+                ApplyDateRangeToPages(range.Start, view.Session.Anchor);
             else
-                NavigateTo(range.Start, range);
+                ApplyDateRangeToPages(range.Start, range);
             if (_superTabControl.Tabs.Count > 1)
             {
                 if (filter.Args?.Scope != null)
@@ -389,7 +389,7 @@ public partial class MainForm : ThemedRibbonForm
     {
         DevComponents.DotNetBar.ButtonItem _Item = sender as DevComponents.DotNetBar.ButtonItem;
         if (_Item == null) return;
-        DateTime src = _currentItem.Range.Start;
+        DateTime src = _currentItem.Timestamp.Start;
         int profileId = _currentItem?.Profile?.Id ?? -1,
             cycleId = _currentItem?.Cycle?.Id ?? -1;
         string name = _Item.Name;
@@ -445,7 +445,7 @@ public partial class MainForm : ThemedRibbonForm
             _curveStyle5.Image = (Image)ActiveView.Session.Config.ValueFormat.GetBitmap(5, (FlagSet)1572888U, false);
             if (Guard<bool>.ValueOf(AccessChecker.Evaluate(ProductCatalog.ProductDefinitions.ThresholdSetting, Priority.Normal, default(AccessOptions), null)))
             {
-                DateTime rStart = _currentItem.Range.Start;
+                DateTime rStart = _currentItem.Timestamp.Start;
                 DataPoint result;
                 int profileId = _currentItem?.Profile?.Id ?? -1;
                 int cycleId = _currentItem?.Cycle?.Id ?? -1;

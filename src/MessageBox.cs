@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Microsoft.Extensions.Logging;
 
 /// <summary>The program's message boxes (shown as task dialogs), and plain ones for callers that pass WinForms arguments.</summary>
 public static class MessageBox
@@ -59,7 +60,16 @@ public static class MessageBox
 
         TaskDialogStartupLocation location = (flags & MessageFlags.Modal) != 0 && owner != null ? TaskDialogStartupLocation.CenterOwner : TaskDialogStartupLocation.CenterScreen;
         TaskDialogButton chosen = owner != null ? TaskDialog.ShowDialog(owner, page, location) : TaskDialog.ShowDialog(page, location);
-        return chosen != null && results.TryGetValue(chosen, out MessageResult answer) ? answer : MessageResult.Cancel;
+        MessageResult answer = chosen != null && results.TryGetValue(chosen, out MessageResult found) ? found : MessageResult.Cancel;
+        if (options.ResultText != null)
+        {
+            MessageButtons answered = MessageButtons.CnclButt;
+            foreach (var (flag, _, result) in standard)
+                if (result == answer) { answered = flag; break; }
+            if (CliApplication.Current is ILogger logger && logger.IsEnabled(LogLevel.Information))
+                logger.Log(LogLevel.Information, default, options.ResultText(answered) ?? "", null, static (state, _) => state);
+        }
+        return answer;
     }
 
     public static MessageResult agss(IWin32Window owner, MessageOptions options, DialogButtonInfo button, MessageFlags flags) => Show(owner, options, button, flags);

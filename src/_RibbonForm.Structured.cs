@@ -15,7 +15,7 @@ public partial class MainForm : ThemedRibbonForm {
         DiaryEntry entry = DiaryEntry.All[AppSettings2.AppSettings.CurrentEntryId];
         if (entry == null) {
             entry = new DiaryEntry();
-            AppSettings2.AppSettings.CurrentEntryId = DiaryEntry.All.Add(entry);
+            AppSettings2.AppSettings.CurrentEntryId = DiaryEntry.All.Insert(entry);
             AppSettings2.AppSettings.Save();
 
             MessageBox.Show(this, new MessageOptions($"「{entry.Name}」", string.Empty, MessageIcon.Information, MessageButtons.Ok, null), default(DialogButtonInfo), MessageFlags.None);

@@ -298,6 +298,8 @@ namespace DevComponents.DotNetBar
     public class TabStrip : System.Windows.Forms.TabControl
     {
         public ColorScheme ColorScheme { get; } = new ColorScheme();
+        /// <summary>The strip's inner margin (a control's Padding, not the tab captions' spacing).</summary>
+        public new System.Windows.Forms.Padding Padding { get => ((Control)this).Padding; set => ((Control)this).Padding = value; }
         public void RefreshColorScheme()
         {
             foreach (TabPage page in TabPages)
