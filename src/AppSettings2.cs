@@ -76,6 +76,9 @@ public static partial class AppSettings2
 
         /// <summary>The program's resources (icons, item styles, tips) beside it.</summary>
         public PhysicalDirectory ajna => ResourceDirectory;
+
+        /// <summary>The program's icon, shown by its prompts.</summary>
+        public System.Drawing.Icon ajns => System.Drawing.Icon.ExtractAssociatedIcon(Environment.ProcessPath);
     }
 
     /// <summary>The product's name and texts.</summary>

@@ -16,7 +16,7 @@ internal class IconExportPanel : ChartPanel
 	private void ExportIcons()
 	{
 		for (int i = 0; i <= 5; i++) {
-			using Icon icon = new Icon(FsPath.ToRawString(FsPath.JoinStringPart(Session.Config.Folders.IconFolder.EntryValue, $"{i}.{Strings.Lookup("")}")), PointConverter.ToSize(Session.Config.IconSize));
+			using Icon icon = new Icon(FsPath.ToRawString(FsPath.JoinStringPart(Session.Config.ValueFormat.Source.EntryValue, $"{i}.{Strings.Lookup("")}")), PointConverter.ToSize(Session.Config.LabelFont));
 			FileEntry target = FileEntry.FromPathValue(FsPath.JoinStringPart(AppSettings2.Current.OutputFolder.EntryValue, string.Concat(i.ToString(), Strings.Lookup(""))));
 			target.Prepare(FeatureFlags2.ReplaceExisting);
 			icon.ToBitmap().Save(target.PathText, ImageFormat.Png);

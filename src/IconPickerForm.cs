@@ -250,7 +250,7 @@ internal partial class IconPickerForm : ActivatableView
 
     internal void ReloadSelection()
     {
-        ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.ajax));
+        ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.SourceIds));
     }
 
     internal void RebuildItemGroups()
@@ -709,7 +709,7 @@ internal partial class IconPickerForm : ActivatableView
             }
             UpdateViewsAfterDelete(p);
             global::DiaryEntry.fsx.RemoveSilently(gcz);
-            ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.ajax));
+            ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.SourceIds));
         }
         gds.Refresh();
     }
@@ -722,10 +722,10 @@ internal partial class IconPickerForm : ActivatableView
         {
             var item = thing.Item1;
             var item2 = thing.Item2;
-            if (item.Session.ajat.ivw(id, global::DiaryEntry.fsx.FirstOtherThan(id)))
+            if (item.Session.Sources.RemoveCycle(id, global::DiaryEntry.fsx.FirstOtherThan(id)))
             {
-                item.jfu(true, false);
-                item2.Text = item.Session.amsb;
+                item.Reload(true, false);
+                item2.Text = item.Session.DisplayName;
                 if (item2.Id == mainForm.Controller.DockItem.Id)
                     mainForm.RebuildEntryTabs(null, null, false);
             }

@@ -1,4 +1,4 @@
-public ref struct SlotPair<T>
+public ref partial struct SlotPair<T>
 {
     private readonly ref T _ref;
     private readonly T _value;

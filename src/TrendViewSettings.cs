@@ -431,4 +431,7 @@ public class TrendViewSettings : SettingsBase
 
     [JsonIgnore]
     public bool IsDirty { get; set; }
+
+    /// <summary>Whether the icon export view also saves the icon set's images (0: it does not).</summary>
+    public int IconExportMode { get; set; }
 }
