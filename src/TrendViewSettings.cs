@@ -470,4 +470,6 @@ public class TrendViewSettings : SettingsBase
     public bool ShowPageSections { get; set; } = true;
 
     public bool FollowPointer { get; set; }
+    /// <summary>Whether the icon export view also saves the icon set's images (0: it does not).</summary>
+    public int IconExportMode { get; set; }
 }
