@@ -19,6 +19,13 @@ wine() { # wine64 under Xvfb unless a display is set
   if [ -n "${DISPLAY:-}" ]; then /usr/lib/wine/wine64 "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" /usr/lib/wine/wine64 "$@"; fi
 }
 
+fonts() { # under wine, GDI+'s generic sans-serif family (and the fallback of a font not found) is Tahoma: put wine's own copy in the prefix
+  local d="$WINEPREFIX/drive_c/windows/Fonts"
+  [ -f "$d/tahoma.ttf" ] && return 0
+  [ -d "$d" ] || /usr/lib/wine/wine64 wineboot -i >/dev/null 2>&1 || true
+  mkdir -p "$d" && cp /usr/share/wine/fonts/tahoma*.ttf "$d/" 2>/dev/null || true
+}
+
 publish() { dotnet publish "$1" -c Release -r "$rid" --self-contained -o "$2" -v quiet -nologo -clp:ErrorsOnly; }
 
 case "${1:-}" in
@@ -26,6 +33,7 @@ case "${1:-}" in
     dotnet build App.slnx -nologo -v quiet -clp:ErrorsOnly
     publish tests/Tests.csproj out/tests
     rm -f out/tests/results.xml
+    fonts
     set +e
     wine out/tests/Tests.exe -xml out/tests/results.xml 2>&1 | tr -d '\r'
     rc=${PIPESTATUS[0]}
@@ -39,6 +47,7 @@ case "${1:-}" in
   start)
     shift
     publish src/App.csproj out/app
+    fonts
     wine out/app/QuaraRa.exe "$@"
     ;;
   *) echo "usage: bash run.sh test | start [args]" >&2; exit 2 ;;

@@ -51,7 +51,14 @@ public partial class ButtonThemeFactory
     private static Styles Build(IServiceProvider serviceProvider, Action<IServiceProvider, Styles> populate)
     {
         var styles = new Styles();
-        populate(serviceProvider, styles);
+        // each style set is a document of its own: its deferred templates find their root through its context
+        var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+        context.aeag = styles;
+        context.aeah = styles;
+        context.aear(styles);
+        populate(context, styles);
+        context.aeas();
+        context.aeaq.Complete();
         return styles;
     }
 

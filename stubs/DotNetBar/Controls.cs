@@ -16,6 +16,7 @@ namespace DevComponents.DotNetBar
         private int updating;
         public ItemControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             var root = new BaseItem { HostControl = this };
             Items = new SubItemsCollection(root, RecalcLayout);
             Controls.Add(strip);
@@ -176,9 +177,12 @@ namespace DevComponents.DotNetBar
     public class ItemPanel : ItemControl { }
 
     /// <summary>A tool/status bar, or (LayoutType DockContainer) a document bar whose DockContainerItems show as tabs.</summary>
-    public class Bar : ItemControl
+    public class Bar : ItemControl, ISupportInitialize
     {
         private TabStrip tabs;
+
+        void ISupportInitialize.BeginInit() => SuspendLayout();
+        void ISupportInitialize.EndInit() => ResumeLayout(true);
 
         public bool AlwaysDisplayDockTab { get; set; }
         public eBarType BarType { get; set; }
