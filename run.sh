@@ -9,11 +9,17 @@ need=()
 [ -x /usr/lib/wine/wine64 ] || need+=(wine64)
 command -v xvfb-run >/dev/null || need+=(xvfb)
 command -v xauth >/dev/null || need+=(xauth)
+[ -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need+=(fonts-dejavu-core)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends "${need[@]}" >/dev/null
 fi
-export WINEPREFIX="${WINEPREFIX:-$PWD/.wine}" WINEDEBUG=-all
+# no crash debugger: an unhandled exception ends the program with its message instead of waiting on winedbg
+export WINEPREFIX="${WINEPREFIX:-$PWD/.wine}" WINEDEBUG=-all WINEDLLOVERRIDES="winedbg.exe=d"
 mkdir -p "$WINEPREFIX"
+# GDI+ asks for the Windows sans-serif font (FontFamily.GenericSansSerif), which Wine lacks: DejaVu Sans stands in
+if ! grep -qs 'Microsoft Sans Serif' "$WINEPREFIX/user.reg"; then
+  /usr/lib/wine/wine64 reg add 'HKCU\Software\Wine\Fonts\Replacements' /v 'Microsoft Sans Serif' /d 'DejaVu Sans' /f >/dev/null 2>&1
+fi
 
 wine() { # wine64 under Xvfb unless a display is set
   if [ -n "${DISPLAY:-}" ]; then /usr/lib/wine/wine64 "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" /usr/lib/wine/wine64 "$@"; fi

@@ -51,7 +51,8 @@ public partial class ButtonThemeFactory
     private static Styles Build(IServiceProvider serviceProvider, Action<IServiceProvider, Styles> populate)
     {
         var styles = new Styles();
-        populate(serviceProvider, styles);
+        // each style set is a document of its own: deferred templates read its root from the context
+        populate(new bxm.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, aeah = styles }, styles);
         return styles;
     }
 

@@ -559,6 +559,7 @@ internal partial class DateRangeDialog : TooltipHostForm
         // gridImages
         //		
         gridImages.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject((Strings.Lookup(""))));
+        ImagePlaceholders.Fill(gridImages, 6);
         gridImages.TransparentColor = System.Drawing.Color.Transparent;
         gridImages.Images.SetKeyName(0, Strings.Lookup(""));
         gridImages.Images.SetKeyName(1, Strings.Lookup(""));
@@ -590,6 +591,7 @@ internal partial class DateRangeDialog : TooltipHostForm
         // smallImages
         //		
         smallImages.ImageStream = (System.Windows.Forms.ImageListStreamer)(resources.GetObject((Strings.Lookup(""))));
+        ImagePlaceholders.Fill(smallImages, 4);
         smallImages.TransparentColor = System.Drawing.Color.Transparent;
         smallImages.Images.SetKeyName(0, Strings.Lookup(""));
         smallImages.Images.SetKeyName(1, Strings.Lookup(""));

@@ -537,6 +537,7 @@ internal class EntryEditorForm : TooltipHostForm
         this.editNoteType.TabIndex = 3;
         this.notesImages.ColorDepth = ColorDepth.Depth32Bit;
         this.notesImages.ImageStream = (ImageListStreamer)resources.GetObject("noteImages.ImageStream");
+        ImagePlaceholders.Fill(this.notesImages, 4);
         this.notesImages.TransparentColor = Color.Transparent;
         this.notesImages.Images.SetKeyName(0, string.Empty);
         this.notesImages.Images.SetKeyName(1, string.Empty);

@@ -835,6 +835,7 @@ internal class EntryListPanel : ActivatableView
         // imgDesel
         // 
         imgDesel.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imgDesel.ImageStream");
+        ImagePlaceholders.Fill(imgDesel, 10);
         imgDesel.TransparentColor = System.Drawing.Color.Transparent;
         imgDesel.Images.SetKeyName(0, "");
         imgDesel.Images.SetKeyName(1, "");

@@ -628,6 +628,7 @@ internal class EventGridPanel : GridExportBase
 		grid2.Name = Strings.Lookup("销");
 		grid2.TabIndex = 1;
 		imageList.ImageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("imgLst.ImageStream");
+		ImagePlaceholders.Fill(imageList, 4);
 		imageList.TransparentColor = System.Drawing.Color.Transparent;
 		imageList.Images.SetKeyName(0, Strings.Lookup("嫻"));
 		imageList.Images.SetKeyName(1, Strings.Lookup("銉"));

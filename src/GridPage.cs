@@ -298,6 +298,7 @@ internal partial class GridPage : GridExportBase {
 		// entryImages
 		// 
 		entryImages.ImageStream = (ImageListStreamer)resources.GetObject(Strings.Lookup(""));
+		ImagePlaceholders.Fill(entryImages, 2);
 		entryImages.TransparentColor = Color.Transparent;
 		entryImages.Images.SetKeyName(0, Strings.Lookup(""));
 		entryImages.Images.SetKeyName(1, Strings.Lookup(""));

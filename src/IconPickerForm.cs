@@ -966,6 +966,7 @@ internal partial class IconPickerForm : ActivatableView
         SuspendLayout();
         gdk.ColorDepth = global::System.Windows.Forms.ColorDepth.Depth32Bit;
         gdk.ImageStream = (global::System.Windows.Forms.ImageListStreamer)resources.GetObject(Strings.Lookup(""));
+        ImagePlaceholders.Fill(gdk, 6);
         gdk.TransparentColor = global::System.Drawing.Color.Transparent;
         gdk.Images.SetKeyName(0, Strings.Lookup(""));
         gdk.Images.SetKeyName(1, Strings.Lookup(""));

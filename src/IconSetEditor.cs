@@ -1254,6 +1254,7 @@ internal class IconSetEditor : TooltipHostForm
         setsTree.TabIndex = 4;
 
         treeImages.ImageStream = (ImageListStreamer)resources.GetObject(Strings.Lookup(""));
+        ImagePlaceholders.Fill(treeImages, 3);
         treeImages.TransparentColor = Color.Transparent;
         treeImages.Images.SetKeyName(0, Strings.Lookup(""));
         treeImages.Images.SetKeyName(1, Strings.Lookup(""));

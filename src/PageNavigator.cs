@@ -967,6 +967,7 @@ internal class PageNavigator : ActivatableView
 		// imageList1
 		// 
 		imageList1.ImageStream = (ImageListStreamer)resources.GetObject(Strings.Lookup(""));
+		ImagePlaceholders.Fill(imageList1, 2);
 		imageList1.TransparentColor = Color.Transparent;
 		imageList1.Images.SetKeyName(0, Strings.Lookup(""));
 		imageList1.Images.SetKeyName(1, Strings.Lookup(""));

@@ -103,6 +103,7 @@ partial class SchedulePanel
         grid2.TabIndex = 1;
 
         imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("flagsImageList.ImageStream")));
+        ImagePlaceholders.Fill(imageList, 2);
         imageList.TransparentColor = System.Drawing.Color.Transparent;
         imageList.Images.SetKeyName(0, "1-etat_FS_Reel.bmp");
         imageList.Images.SetKeyName(1, "2-etat_FS_Reel.bmp");

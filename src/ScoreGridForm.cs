@@ -405,6 +405,7 @@ internal sealed partial class ScoreGridForm : global::ProfileGridPanel
         // categoryImages
         // 
         this.categoryImages.ImageStream = ((global::System.Windows.Forms.ImageListStreamer)(resources.GetObject(global::Strings.Lookup("\0\0))\'+/.58<@DHL6Xaa003\u0015\u0007\u000b\u0019\u0018\u0012\u0004\f\u0004\b\u001b\u001b\u0019$#&&:<;N4789>;9#*+\u0001\u0001\u0004\u0001\u0001\0\0=\n\f||}{~ |jz~*-0&47\u0017\n\u0019< ,nu1U\u0007t >`/wD#ds59t#9Tov :vC8wOb|(\n\u001dpw{ 0Lmo{h~Er? }\u0014vK+,Zt|Sw/x\u0015y;<Z{w|,OLU{}|<\rhp\"e~j0mNk[p]m3n\u0006o~D6Wswwgr"))));
+        ImagePlaceholders.Fill(this.categoryImages, 2);
         this.categoryImages.TransparentColor = global::System.Drawing.Color.Transparent;
         this.categoryImages.Images.SetKeyName(0, global::Strings.Lookup("\0\0"));
         this.categoryImages.Images.SetKeyName(1, global::Strings.Lookup("\0\0"));

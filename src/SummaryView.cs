@@ -371,6 +371,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 		((System.ComponentModel.ISupportInitialize)statusBar).BeginInit();
 		SuspendLayout();
 		groupImages.ImageStream = (ImageListStreamer)resources.GetObject("lib.folder_view.resources");
+		ImagePlaceholders.Fill(groupImages, 2);
 		groupImages.TransparentColor = Color.Transparent;
 		groupImages.Images.SetKeyName(0, "");
 		groupImages.Images.SetKeyName(1, "");

@@ -66,6 +66,7 @@ internal partial class TimelineView
 		timeline.Text = Strings.Lookup("Участники повіткового оповіщення");
 		printDocument.TimeLine = timeline;
 		imageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject(Strings.Lookup("Параметри#2967"));
+		ImagePlaceholders.Fill(imageList, 2);
 		imageList.TransparentColor = Color.Transparent;
 		imageList.Images.SetKeyName(0, Strings.Lookup("३Ҳաߦ#579"));
 		imageList.Images.SetKeyName(1, Strings.Lookup("४Ҳաߦ#540"));

@@ -10,12 +10,13 @@ using System.Windows.Forms;
 namespace DevComponents.DotNetBar
 {
     /// <summary>A control that shows BaseItems on a ToolStrip.</summary>
-    public class ItemControl : Control
+    public class ItemControl : Control, ISupportInitialize
     {
         private readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = true };
         private int updating;
         public ItemControl()
         {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
             var root = new BaseItem { HostControl = this };
             Items = new SubItemsCollection(root, RecalcLayout);
             Controls.Add(strip);
@@ -23,6 +24,8 @@ namespace DevComponents.DotNetBar
         }
 
         public SubItemsCollection Items { get; }
+        void ISupportInitialize.BeginInit() => SuspendLayout();
+        void ISupportInitialize.EndInit() => ResumeLayout();
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eOrientation LayoutOrientation
         {
