@@ -188,7 +188,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                         FontFamily = SKTypeface.Default?.FamilyName
                     },
                     LabelSize = 50d,
-                    IsVisible = Session.Config.ShowElapsedSection
+                    IsVisible = Session.Config.ShowSections
                 };
                 sections.Add(elapsedSection);
             }

@@ -465,8 +465,6 @@ public class TrendViewSettings : SettingsBase
 
     public bool KeepCrosshair { get; set; }
 
-    public bool ShowElapsedSection { get; set; } = true;
-
     public bool ShowPageSections { get; set; } = true;
 
     public bool FollowPointer { get; set; }
