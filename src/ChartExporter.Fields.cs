@@ -29,7 +29,7 @@ internal abstract partial class ChartExporter
     private bool paintsFrozen;
     private bool notificationPending;
     private int notificationCount;
-    private LiveChartsCore.Defaults.DateTimePoint hoveredPoint;
+    private DateTimePoint hoveredPoint;
     private System.Drawing.Printing.PrintDocument _doc;
     private string _fileName;
 
