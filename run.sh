@@ -9,21 +9,20 @@ need=()
 [ -x /usr/lib/wine/wine64 ] || need+=(wine64)
 command -v xvfb-run >/dev/null || need+=(xvfb)
 command -v xauth >/dev/null || need+=(xauth)
+[ -f /usr/share/fonts/truetype/dejavu/DejaVuSans.ttf ] || need+=(fonts-dejavu-core)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends "${need[@]}" >/dev/null
 fi
-export WINEPREFIX="${WINEPREFIX:-$PWD/.wine}" WINEDEBUG=-all
+# no crash debugger: an unhandled exception ends the program with its message instead of waiting on winedbg
+export WINEPREFIX="${WINEPREFIX:-$PWD/.wine}" WINEDEBUG=-all WINEDLLOVERRIDES="winedbg.exe=d"
 mkdir -p "$WINEPREFIX"
+# GDI+ asks for the Windows sans-serif font (FontFamily.GenericSansSerif), which Wine lacks: DejaVu Sans stands in
+if ! grep -qs 'Microsoft Sans Serif' "$WINEPREFIX/user.reg"; then
+  /usr/lib/wine/wine64 reg add 'HKCU\Software\Wine\Fonts\Replacements' /v 'Microsoft Sans Serif' /d 'DejaVu Sans' /f >/dev/null 2>&1
+fi
 
 wine() { # wine64 under Xvfb unless a display is set
   if [ -n "${DISPLAY:-}" ]; then /usr/lib/wine/wine64 "$@"; else xvfb-run -a -s "-screen 0 1280x1024x24" /usr/lib/wine/wine64 "$@"; fi
-}
-
-fonts() { # under wine, GDI+'s generic sans-serif family (and the fallback of a font not found) is Tahoma: put wine's own copy in the prefix
-  local d="$WINEPREFIX/drive_c/windows/Fonts"
-  [ -f "$d/tahoma.ttf" ] && return 0
-  [ -d "$d" ] || /usr/lib/wine/wine64 wineboot -i >/dev/null 2>&1 || true
-  mkdir -p "$d" && cp /usr/share/wine/fonts/tahoma*.ttf "$d/" 2>/dev/null || true
 }
 
 publish() { dotnet publish "$1" -c Release -r "$rid" --self-contained -o "$2" -v quiet -nologo -clp:ErrorsOnly; }
@@ -33,7 +32,6 @@ case "${1:-}" in
     dotnet build App.slnx -nologo -v quiet -clp:ErrorsOnly
     publish tests/Tests.csproj out/tests
     rm -f out/tests/results.xml
-    fonts
     set +e
     wine out/tests/Tests.exe -xml out/tests/results.xml 2>&1 | tr -d '\r'
     rc=${PIPESTATUS[0]}
@@ -47,7 +45,6 @@ case "${1:-}" in
   start)
     shift
     publish src/App.csproj out/app
-    fonts
     wine out/app/QuaraRa.exe "$@"
     ;;
   *) echo "usage: bash run.sh test | start [args]" >&2; exit 2 ;;

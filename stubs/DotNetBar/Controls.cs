@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace DevComponents.DotNetBar
 {
     /// <summary>A control that shows BaseItems on a ToolStrip.</summary>
-    public class ItemControl : Control
+    public class ItemControl : Control, ISupportInitialize
     {
         private readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, CanOverflow = true };
         private int updating;
@@ -24,6 +24,8 @@ namespace DevComponents.DotNetBar
         }
 
         public SubItemsCollection Items { get; }
+        void ISupportInitialize.BeginInit() => SuspendLayout();
+        void ISupportInitialize.EndInit() => ResumeLayout();
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public eOrientation LayoutOrientation
         {
@@ -177,12 +179,9 @@ namespace DevComponents.DotNetBar
     public class ItemPanel : ItemControl { }
 
     /// <summary>A tool/status bar, or (LayoutType DockContainer) a document bar whose DockContainerItems show as tabs.</summary>
-    public class Bar : ItemControl, ISupportInitialize
+    public class Bar : ItemControl
     {
         private TabStrip tabs;
-
-        void ISupportInitialize.BeginInit() => SuspendLayout();
-        void ISupportInitialize.EndInit() => ResumeLayout(true);
 
         public bool AlwaysDisplayDockTab { get; set; }
         public eBarType BarType { get; set; }
