@@ -47,10 +47,10 @@ public partial class MainForm
     {
         _viewImages = new Image[Enum.GetValues<ItemKind>().Length];
         for (int i = 0; i < _viewImages.Length; i++)
-            _viewImages[i] = ImageResources2.Manager.GetObject($"Image{i + 1:00}") as Image;
+            _viewImages[i] = typeof(ImageResources2).GetProperty($"Image{i + 1:00}", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic)?.GetValue(null) as Image;
         RegisterDelegates();
         EnsureCurrentEntry();
-        CreateView(AppSettings2.AppSettings.AURecentAppMode, null);
+        CreateView(AppSettings2.AppSettings.AURecentAppMode, RestoreSession());
         BuildStyleGallery();
         ApplyBarColors();
         ApplyBasicMode(false, true, true);
@@ -85,5 +85,18 @@ public partial class MainForm
     {
         ActiveView.Session.Config.TrendNextToValue = trendNextToValue;
         trendNextToValueButton.Checked = trendNextToValue;
+    }
+
+    /// <summary>The first view's session, from what SaveSettings keeps: its profiles (else the current entry), cycles and
+    /// activities, its start, length and step (else the default viewport from today) and its chart style.</summary>
+    private static SeriesCollection RestoreSession()
+    {
+        UserPreferences settings = AppSettings2.AppSettings;
+        int[] profiles = settings.AUProfiles.Length > 0 ? settings.AUProfiles : new[] { settings.CurrentEntryId };
+        TimeSpan length = settings.AURelativeDuration > TimeSpan.Zero ? settings.AURelativeDuration : TimeSpan.FromSeconds(settings.DefaultViewportSeconds);
+        TimeSpan step = settings.AURelativeInterval > TimeSpan.Zero ? settings.AURelativeInterval : TimeSpan.FromSeconds(settings.DefaultStepSeconds);
+        DateTime start = settings.AURelativeStart != default ? settings.AURelativeStart : DateTime.Today;
+        return new SeriesCollection(DiaryEntry.All.GetItems(profiles), Cycle2.Registry.GetItems(settings.AUCycles), Activity.Instances.GetItems(settings.AUCyclesScope),
+            new DateTimeRange(start, length), step, settings.AURecentAppMode, settings.AUCurvePlot ?? new TrendViewSettings());
     }
 }

@@ -79,7 +79,7 @@ public abstract partial class abv
 
     public int[] AUCyclesScope { get; set; } = Array.Empty<int>();
 
-    public ItemKind AURecentAppMode { get; set; }
+    public ItemKind AURecentAppMode { get; set; } = ItemKind.DASHBOARD;
 
     public DateTime AURelativeStart { get; set; }
 

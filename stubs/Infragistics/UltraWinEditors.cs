@@ -203,20 +203,21 @@ namespace Infragistics.Win.UltraWinEditors
 
         public object Value
         {
-            get => upDown.DecimalPlaces > 0 ? (object)(double)upDown.Value : (int)upDown.Value;
+            get => Box(upDown.Value);
             set
             {
                 var v = value == null || value is DBNull ? 0m : Convert.ToDecimal(value, CultureInfo.InvariantCulture);
                 upDown.Value = Math.Max(upDown.Minimum, Math.Min(upDown.Maximum, v));
             }
         }
-        public object MinValue { get => upDown.Minimum; set { upDown.Minimum = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
-        public object MaxValue { get => upDown.Maximum; set { upDown.Maximum = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
-        /// <summary>The input mask ("nnn" or "nn.nn"): its decimals set the decimal places.</summary>
+        private object Box(decimal v) => upDown.DecimalPlaces > 0 ? (object)(double)v : (int)v;
+        public object MinValue { get => Box(upDown.Minimum); set { upDown.Minimum = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
+        public object MaxValue { get => Box(upDown.Maximum); set { upDown.Maximum = Convert.ToDecimal(value, CultureInfo.InvariantCulture); } }
+        /// <summary>The input mask ("nnn" or "nn.nn"): its decimals set the decimal places; several dots ("nn.nnn.nnn") group digits.</summary>
         public string MaskInput
         {
             get => maskInput;
-            set { maskInput = value ?? string.Empty; int dot = maskInput.IndexOf('.'); upDown.DecimalPlaces = dot < 0 ? 0 : maskInput.Length - dot - 1; }
+            set { maskInput = value ?? string.Empty; int dot = maskInput.IndexOf('.'); upDown.DecimalPlaces = dot < 0 || dot != maskInput.LastIndexOf('.') ? 0 : maskInput.Length - dot - 1; }
         }
         public char PromptChar { get; set; } = '_';
         public string FormatString { get; set; } = string.Empty;
