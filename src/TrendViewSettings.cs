@@ -99,6 +99,8 @@ public class TrendViewSettings : SettingsBase
         _showTrendMarkers = other._showTrendMarkers;
         _showTrendLabels = other._showTrendLabels;
         _showHighlights = other._showHighlights;
+        (ShowSections, CrossCursor, ShowPercentText, HideGridLines, ShowWeekNumbers, FillArea) = (other.ShowSections, other.CrossCursor, other.ShowPercentText, other.HideGridLines, other.ShowWeekNumbers, other.FillArea);
+        (ShowXLabels, ShowYLabels, FitToWidth, Orientation, KeepCrosshair, ShowPageSections, FollowPointer, IconExportMode) = (other.ShowXLabels, other.ShowYLabels, other.FitToWidth, other.Orientation, other.KeepCrosshair, other.ShowPageSections, other.FollowPointer, other.IconExportMode);
     }
 
     public bool IsTimeAxis => ScaleHelper.IsTime(_trendScale);
