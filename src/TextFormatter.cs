@@ -328,7 +328,6 @@ internal static class TextFormatter
 
 	internal static String dig(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
 
-	internal static String dim(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous) => DescribeTiming(cycle, moment, entry, value, previous);
 
 	internal static String FormatDetail(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous) => DescribeFull(cycle, moment, entry, value, previous);
 
