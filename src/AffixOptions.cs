@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Which affixes of its measure a formatted number carries (NumberFormat2).
+/// Which affixes of its measure a formatted number carries, and whether it is written with the invariant culture (NumberFormat2).
 /// </summary>
 [Flags]
 public enum AffixOptions
@@ -10,4 +10,5 @@ public enum AffixOptions
     Prefix = 1,
     Postfix = 2,
     Alternate = 4,
+    Invariant = 8,
 }

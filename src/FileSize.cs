@@ -60,7 +60,7 @@ public readonly struct FileSize : IEquatable<FileSize>, IComparable<FileSize>
 
     public override int GetHashCode() => bytes.GetHashCode();
 
-    public static explicit operator FileSize(long bytes) => new(bytes);
+    public static implicit operator FileSize(long bytes) => new(bytes);
 
     public static explicit operator long(FileSize size) => size.bytes;
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.Json.Serialization;
@@ -93,6 +94,8 @@ public readonly struct NumberFormat2 : IEquatable<NumberFormat2> {
     [MethodImpl(MethodImplOptions.AggressiveOptimization)]
     public string FormatValue(float value, Measure2? measure = null, IFormatProvider? provider = null) {
         string r;
+        if ((Options & AffixOptions.Invariant) != 0)
+            provider = CultureInfo.InvariantCulture;
 
         r = Kind switch {
             ValueKind.Percent => (value * 100).ToString(Format ?? Strings.Lookup(""), provider),

@@ -18,7 +18,7 @@ public readonly record struct TimeAmount : IComposable, IDefaultable<TimeAmount>
 	public TimeAmount(int years, IEnumerable<long> values, FileSize? offset = default)
 	{
 		Years = years;
-		var countAndSum = EnumerableExtensions2.CountAndSum(values, x => x);
+		var countAndSum = EnumerableExtensions2.SumWithCount(values, x => x);
 		Days = countAndSum.Item1;
 		Time = (FileSize)countAndSum.Item2;
 		Offset = offset;

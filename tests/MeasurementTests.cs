@@ -12,4 +12,14 @@ public class MeasurementTests
         Assert.Equal(1d, Measurement.ConvertUnit<double, int, float>(72d, AspectMode.pt, AspectMode.inch, default), 10);
         Assert.Equal(0, new Measurement(1, AspectMode.inch).CompareTo(new Measurement(2.54, AspectMode.cm)));
     }
+
+    // A pair asked for the invariant culture writes its channels with '.' whatever decimal separator the provider has.
+    [Fact]
+    public void PairFormatsInvariantWhenAsked()
+    {
+        var pair = new DimensionPair(new ColorValue(new ColorScheme2(0.5f, 0.25f, 1f), 1f));
+        var comma = new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," };
+        Assert.Equal("0.50.251", pair.Format(NumberFormat2.ForKind(ValueKind.Float), avp.Invariant, comma));
+        Assert.Equal("0,50,251", pair.Format(NumberFormat2.ForKind(ValueKind.Float), avp.None, comma));
+    }
 }

@@ -63,4 +63,16 @@ public class RangeTests
         Assert.False(NumericPairParser.uzo<double, byte>("12.5", ';', out _, out _, CultureInfo.InvariantCulture));
         Assert.Throws<System.FormatException>(() => NumericPairParser.uzn<double, byte>("x;3", ';', CultureInfo.InvariantCulture));
     }
+
+    // A time amount from values counts them as days and sums them as its time; a difference stops at zero in each part.
+    [Fact]
+    public void TimeAmountDifferenceStopsAtZero()
+    {
+        var amount = new TimeAmount(1, 2, FileSize.FromBytes(10));
+        var summed = new TimeAmount(0, [4L, 6L, 8L]);
+        Assert.Equal((3, 18L), (summed.Days, summed.Time.Bytes));
+        var difference = amount - summed;
+        Assert.Equal((1, 0, 0L), (difference.Years, difference.Days, difference.Time.Bytes));
+        Assert.True((difference - amount).IsZero);
+    }
 }

@@ -103,7 +103,7 @@ public partial struct DimensionPair(ColorValue? xyx, ColorValue? xyy = default) 
     {
         var effective = format;
         if ((options & avp.Invariant) != 0)
-            effective.Options = format.Options | bcw.Invariant;
+            effective = format with { Options = format.Options | AffixOptions.Invariant };
 
         string prefix = null;
         string suffix = null;
