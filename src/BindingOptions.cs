@@ -27,14 +27,21 @@ public readonly struct BindingOptions<T>
     public static BindingOptions<T> vfw(T value) => value is null ? default : new(value);
 
     /// <summary>
-    /// Возвращает значение, если оно задано.
+    /// Значение для вызывающего: заданное или, если оно не задано, <c>default</c> (вызывающий берёт своё значение по
+    /// умолчанию, как <see cref="BusExtensions"/> — <see cref="MessageBus.Default"/>). Ложь только для заданного <c>null</c>.
     /// </summary>
     public bool vft(out T result)
     {
         result = value;
-        return hasValue;
+        return !hasValue || value is not null;
     }
 
-    /// <inheritdoc cref="vft"/>
-    public bool __n794509fe35b54449e66e7524(out T result) => vft(out result);
+    /// <summary>
+    /// Возвращает значение, если оно задано.
+    /// </summary>
+    public bool __n794509fe35b54449e66e7524(out T result)
+    {
+        result = value;
+        return hasValue;
+    }
 }

@@ -6,7 +6,7 @@ public enum KeyGlyph
     None,
     Forward,
     Backward,
-    Back,
+    Back = Backward,
     Before,
     After,
     Ascending,

@@ -25,11 +25,14 @@ public abstract class cdq<T> : NavigationList<T>
         if (replace && Index2 >= 0 && Index2 < Count)
         {
             this[Index2] = item;
-            return;
+        }
+        else
+        {
+            HistoryLimit = ItemLimit;
+            Add(item);
         }
 
-        HistoryLimit = ItemLimit;
-        Add(item);
+        Raise(NavigationItemKind.Recorded, item);
     }
 
     /// <summary>
@@ -37,10 +40,22 @@ public abstract class cdq<T> : NavigationList<T>
     /// </summary>
     public T Step(KeyGlyph direction, int steps) => Move(direction, steps);
 
+    /// <inheritdoc cref="Step"/>
+    public new T Move(KeyGlyph direction, int steps = 1) => Raise(NavigationItemKind.Moved, base.Move(direction, steps));
+
     /// <summary>
     /// Переход к записи с индексом <paramref name="index"/>.
     /// </summary>
-    public T GoTo(int index) => MoveTo(index);
+    public T GoTo(int index) => Raise(NavigationItemKind.Moved, MoveTo(index));
+
+    /// <summary>
+    /// Сообщает об изменении истории на шине по умолчанию (<see cref="ChangeArgs{T}"/>).
+    /// </summary>
+    private T Raise(NavigationItemKind kind, T item)
+    {
+        ((IRaisable)new ChangeArgs<T>(kind, item, this)).Raise();
+        return item;
+    }
 
     /// <summary>
     /// Оставляет в истории только текущую запись.
@@ -53,5 +68,6 @@ public abstract class cdq<T> : NavigationList<T>
         T current = Current;
         Clear();
         Add(current);
+        Raise(NavigationItemKind.Recorded, current);
     }
 }

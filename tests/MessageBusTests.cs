@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using Xunit;
 
 public class MessageBusTests
@@ -39,5 +41,62 @@ public class MessageBusTests
         Assert.False(bus.__nb25051e45ed59c0d21e7ab3f<ValueChangedArgs<int>, Unit>("not a change", default));
         Assert.True(bus.__nb25051e45ed59c0d21e7ab3f<ValueChangedArgs<int>, Unit>(new ValueChangedArgs<int>("series", 1), default));
         Assert.Equal(1, view.Count);
+    }
+
+    // Collects what the bus delivers about one session or history, as the main window's handlers get it.
+    private sealed class Window(object source)
+    {
+        public readonly List<object> Changes = [];
+
+        public void Take(object change)
+        {
+            if ((change as StateChange<DateTimeRange>)?.Source == source || (change as StateChange<TimeSpan>)?.Source == source
+                || (change as StateChange<TimeViewport>)?.Source == source || (change as ChangeArgs<ReminderItem>)?.Collection == source)
+                Changes.Add(change);
+        }
+    }
+
+    private static SeriesCollection NewSession()
+        => new(Array.Empty<DiaryEntry>(), Array.Empty<Cycle2>(), Array.Empty<Activity>(), new DateTimeRange(new DateTime(2026, 1, 1), TimeSpan.FromDays(30)), TimeSpan.FromDays(1), ItemKind.Chart, new TrendViewSettings());
+
+    // A session's range, step and viewport setters publish on the default bus the messages MainForm subscribes to.
+    [Fact]
+    public void SessionChangesReachTheMainWindowsMessages()
+    {
+        var session = NewSession();
+        var window = new Window(session);
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<DateTimeRange, SeriesCollection>>(static (w, m) => w.Take(m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeSpan, SeriesCollection>>(static (w, m) => w.Take(m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeViewport, SeriesCollection>>(static (w, m) => w.Take(m)));
+
+        var february = new DateTimeRange(new DateTime(2026, 2, 1), TimeSpan.FromDays(30));
+        session.Range = february;
+        session.ZoomSpan = TimeSpan.FromHours(12);
+        session.Viewport = new TimeViewport(new DateTimeRange(new DateTime(2026, 3, 1), TimeSpan.FromDays(10)), TimeSpan.FromHours(6));
+
+        Assert.Equal(february, Assert.IsType<bqz<DateTimeRange, SeriesCollection>>(window.Changes[0]).Value);
+        Assert.Equal(TimeSpan.FromHours(12), Assert.IsType<bqz<TimeSpan, SeriesCollection>>(window.Changes[1]).Value);
+        Assert.Equal(TimeSpan.FromHours(6), Assert.IsType<bqz<TimeViewport, SeriesCollection>>(window.Changes[4]).Value.Step);
+        Assert.Equal(5, window.Changes.Count);
+        GC.KeepAlive(window);
+    }
+
+    // A step of a session's history reaches the handler type of MainForm.OnNavigationChanged; Back (the mouse's X1 button) steps back.
+    [Fact]
+    public void HistoryStepsReachTheNavigationHandler()
+    {
+        ItemQueue history = NewSession().History;
+        var window = new Window(history);
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeArgs<ReminderItem>>(static (w, m) => w.Take(m)));
+        history.Add(new ReminderItem(new DateTimeRange(new DateTime(2026, 2, 1), TimeSpan.FromDays(30)), TimeSpan.FromDays(1), ItemKind.Chart, ProcessPhase.DateChange));
+
+        Assert.Same(history.First, history.Step(KeyGlyph.Back, 1));
+        var move = Assert.IsType<ChangeArgs<ReminderItem>>(Assert.Single(window.Changes));
+        Assert.Equal(NavigationItemKind.Moved, move.Mode);
+        Assert.Equal(Pip.Start, move.Queue.Position);
+
+        history.GoTo(1);
+        Assert.Equal(Pip.End, ((ChangeArgs<ReminderItem>)window.Changes[1]).Queue.Position);
+        GC.KeepAlive(window);
     }
 }
