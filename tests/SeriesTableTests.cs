@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using Xunit;
+
+public class SeriesTableTests
+{
+    // A profile's cycles of 4 and 8 days, a row a day from the birth day: each cycle's column is 0 at the cycle's start,
+    // +100 a quarter period later, -100 at three quarters, and the same again one whole period later.
+    [Fact]
+    public void CycleColumnsPeakAndDipAtTheirQuarters()
+    {
+        var birth = new DateTime(1990, 1, 2, 0, 0, 0, DateTimeKind.Utc);
+        // Above id 1119, so the constructor keeps the birth time as given (no shift to noon).
+        var profile = new DiaryEntry(birth, AppointmentType.Birthday, "A", "", 1200, 5, false);
+        Cycle2[] cycles = [new(TimeSpan.FromDays(4), "Four", Level4.Internal, 101), new(TimeSpan.FromDays(8), "Eight", Level4.Internal, 102)];
+        var table = new SeriesTable(profile, new DateTimeRange(birth, birth.AddDays(14)), TimeSpan.FromDays(1), cycles);
+
+        EntryView[] rows = table.ToArray();
+        Assert.Equal((15, 15), (table.Count, rows.Length));
+        for (int column = 0; column < cycles.Length; column++)
+        {
+            int period = (int)cycles[column].Duration.TotalDays;
+            foreach (int start in new[] { 0, period })
+            {
+                Assert.Equal(birth.AddDays(start), rows[start].CreatedAt);
+                Assert.Equal(0, rows[start][column].CurrentValue, 9);
+                Assert.Equal(100, rows[start + period / 4][column].CurrentValue, 9);
+                Assert.Equal(-100, rows[start + period * 3 / 4][column].CurrentValue, 9);
+            }
+        }
+    }
+}
