@@ -48,10 +48,9 @@ public class MessageBusTests
     {
         public readonly List<object> Changes = [];
 
-        public void Take(object change)
+        public void Take(object owner, object change)
         {
-            if ((change as StateChange<DateTimeRange>)?.Source == source || (change as StateChange<TimeSpan>)?.Source == source
-                || (change as StateChange<TimeViewport>)?.Source == source || (change as ChangeArgs<ReminderItem>)?.Collection == source)
+            if (owner == source)
                 Changes.Add(change);
         }
     }
@@ -65,9 +64,9 @@ public class MessageBusTests
     {
         var session = NewSession();
         var window = new Window(session);
-        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<DateTimeRange, SeriesCollection>>(static (w, m) => w.Take(m)));
-        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeSpan, SeriesCollection>>(static (w, m) => w.Take(m)));
-        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeViewport, SeriesCollection>>(static (w, m) => w.Take(m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<DateTimeRange, SeriesCollection>>(static (w, m) => w.Take(m.Source, m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeSpan, SeriesCollection>>(static (w, m) => w.Take(m.Source, m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeMessage<TimeViewport, SeriesCollection>>(static (w, m) => w.Take(m.Source, m)));
 
         var february = new DateTimeRange(new DateTime(2026, 2, 1), TimeSpan.FromDays(30));
         session.Range = february;
@@ -87,7 +86,7 @@ public class MessageBusTests
     {
         ItemQueue history = NewSession().History;
         var window = new Window(history);
-        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeArgs<ReminderItem>>(static (w, m) => w.Take(m)));
+        BusExtensions.Dispatch(window, new ChangeHandler<Window, ChangeArgs<ReminderItem>>(static (w, m) => w.Take(m.Collection, m)));
         history.Add(new ReminderItem(new DateTimeRange(new DateTime(2026, 2, 1), TimeSpan.FromDays(30)), TimeSpan.FromDays(1), ItemKind.Chart, ProcessPhase.DateChange));
 
         Assert.Same(history.First, history.Step(KeyGlyph.Back, 1));
