@@ -58,6 +58,15 @@ public abstract class cdq<T> : NavigationList<T>
     }
 
     /// <summary>
+    /// Очищает историю и сообщает об этом (<see cref="NavigationItemKind.Recorded"/>, без записи).
+    /// </summary>
+    public new void Clear()
+    {
+        base.Clear();
+        Raise(NavigationItemKind.Recorded, default);
+    }
+
+    /// <summary>
     /// Оставляет в истории только текущую запись.
     /// </summary>
     public void Reset()
@@ -66,7 +75,7 @@ public abstract class cdq<T> : NavigationList<T>
             return;
 
         T current = Current;
-        Clear();
+        base.Clear();
         Add(current);
         Raise(NavigationItemKind.Recorded, current);
     }

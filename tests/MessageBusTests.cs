@@ -80,7 +80,7 @@ public class MessageBusTests
         GC.KeepAlive(window);
     }
 
-    // A step of a session's history reaches the handler type of MainForm.OnNavigationChanged; Back (the mouse's X1 button) steps back.
+    // A step of a session's history reaches the handler type of MainForm.OnNavigationChanged; Back (the mouse's X1 button) steps back; a clear is announced as a record.
     [Fact]
     public void HistoryStepsReachTheNavigationHandler()
     {
@@ -96,6 +96,11 @@ public class MessageBusTests
 
         history.GoTo(1);
         Assert.Equal(Pip.End, ((ChangeArgs<ReminderItem>)window.Changes[1]).Queue.Position);
+
+        history.Clear();
+        var clear = Assert.IsType<ChangeArgs<ReminderItem>>(window.Changes[^1]);
+        Assert.Equal(NavigationItemKind.Recorded, clear.Mode);
+        Assert.Null(clear.Queue.Position);
         GC.KeepAlive(window);
     }
 }
