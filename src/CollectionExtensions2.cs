@@ -124,9 +124,9 @@ public static partial class CollectionExtensions2
 			{
 				indexes.Add(index);
 				removed?.Add(item);
-				// Only the gap between this match and the previous one is checked, so the flag
-				// reflects the last pair of matches.
-				adjacent = thisLast < 0 || thisLast == index - 1;
+				// The gap between this match and the previous one is checked, and the flag stays
+				// false once any pair of matches is not adjacent.
+				adjacent = adjacent && (thisLast < 0 || thisLast == index - 1);
 				thisLast = index;
 			}
 		}
@@ -140,9 +140,9 @@ public static partial class CollectionExtensions2
 		}
 
 		// Returns the match count, the last matched index before removal, and whether each match
-		// directly followed the one before it. The last index is read from the list of matches, so
-		// a call with no match in other throws.
-		return (indexes.Count, indexes[^1], adjacent);
+		// directly followed the one before it. The last index is -1 when nothing in other
+		// matched.
+		return (indexes.Count, thisLast, adjacent);
 	}
 	public static int RemoveMatching<T>(ICollection<T> collection, Func<T, bool> predicate)
 	{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using Xunit;
 
@@ -31,6 +32,14 @@ public class CollectionTests
         Update(list, ["c", "b"], matched, removed);
         Assert.Equal(["b1", "c2"], list.Order());
         Assert.Equal([ResultCode.Update, ResultCode.Update], matched);
+
+        // Gone keys that are not side by side are announced without a start index.
+        var four = Update(null, ["a", "b", "c", "d"], matched, removed);
+        var changes = new List<NotifyCollectionChangedEventArgs>();
+        four.CollectionChanged += (sender, e) => changes.Add(e);
+        Update(four, ["b"], matched, removed);
+        Assert.Equal(-1, Assert.Single(changes).OldStartingIndex);
+        Assert.Equal(0, four.RemoveItemsFrom(["x2"]));
     }
 
     [Fact]
