@@ -9,7 +9,7 @@ public static class MoonPhaseCalculator
         {
             // Bounds sit one day either side of each quarter of a 29.530588853-day cycle, e.g.
             // 29.530588853/4 = 7.3826, giving 6.3826 and 8.3826. Negative remainders from dates
-            // before the reference also land here.
+            // before the reference are wrapped into the cycle first.
             case <= 1: return EntryCategory.Physical0;
             case <= 6.38264721325: return EntryCategory.PhysicalUp;
             case <= 8.38264721325: return EntryCategory.Hot;
@@ -25,6 +25,8 @@ public static class MoonPhaseCalculator
     }
     public static double GetCycleFraction(DateTime date)
     {
-        return (DateTimeHelpers.JulianDay(date) - 2449128.59) % DateTimeHelpers.MoonAgeEstimate(date);
+        var period = DateTimeHelpers.MoonAgeEstimate(date);
+        var fraction = (DateTimeHelpers.JulianDay(date) - 2449128.59) % period;
+        return fraction < 0 ? fraction + period : fraction;
     }
 }
