@@ -115,16 +115,16 @@ public static partial class ColorConversion
     return new ColorScheme2(1.0f -color.X,1.0f -color.Y,1.0f -color.Z);
   }
   /// <summary>
-  /// Gets the complementary color by mirroring the hue.
+  /// Gets the complementary color by rotating the hue half a turn.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   public static ColorScheme2 InvertLightness<T0>(T0 color)where T0:struct,IVector3
   {
     ResourceLookup v=ResourceLookup.FromColor(color);
     ResourceLookup ret=v;
-    // Hue is stored as a fraction of a turn, so 1 minus hue mirrors it about zero: a hue of 0.25
-    // becomes 0.75.
-    ret.Hue=1.0f - v.Hue;
+    // Hue is stored as a fraction of a turn, so adding half a turn gives the complement: a hue of
+    // 0.25 becomes 0.75.
+    ret.Hue=(v.Hue + 0.5f) % 1.0f;
     return ret.Rgb;
   }
   /// <summary>
@@ -135,7 +135,7 @@ public static partial class ColorConversion
   {
     ResourceLookup v=ResourceLookup.FromColor(color);
     ResourceLookup ret=v;
-    ret.Hue=1.0f - v.Hue;
+    ret.Hue=(v.Hue + 0.5f) % 1.0f;
     // Luminance is moved half the range while staying between 0 and 1: 0.3 becomes 0.8 and 0.7
     // becomes 0.2.
     ret.Luminance=v.Luminance < 0.5f ? v.Luminance + 0.5f : v.Luminance - 0.5f;
