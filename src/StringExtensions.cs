@@ -218,9 +218,10 @@ public static partial class StringExtensions
 
     if ((options & Pip.End) == Pip.End)
     {
-      // Walks back from the end while count is still below i, so characters already counted from
-      // the start are never counted twice. For example, "/a/" with both ends gives 2.
-      for (i = span.Length - 1; i >= count; count++, i--)
+      // Walks back from the end while i has not reached the characters counted from the start, so
+      // they are never counted twice. For example, "/a/" with both ends gives 2.
+      int startCount = count;
+      for (i = span.Length - 1; i >= startCount; count++, i--)
       {
         char c = span[i];
         if (c != forSlash && c != backSlash)
