@@ -13,7 +13,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
 public partial class ButtonThemeFactory
 {
-    /// <summary>Styles of the controls' text elements (paxt/UI/ButtonThemeFactory.xaml). A rule whose class name the strings table does not give is left out.</summary>
+    /// <summary>Styles of the controls' text elements (ButtonThemeFactory.xaml). A rule whose class name the strings table does not give is left out.</summary>
     public static void AddControlStyles(IServiceProvider serviceProvider, Styles styles)
     {
         AvaloniaProperty[] fontProperties = { TextBlock.FontSizeProperty, TextBlock.FontFamilyProperty, TextBlock.FontWeightProperty, TextBlock.FontStyleProperty };

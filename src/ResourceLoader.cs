@@ -7,9 +7,9 @@ using Avalonia.Styling;
 /// </summary>
 public static class ResourceLoader
 {
-    internal const string AssetsDocument = "Avalonia/QuaraRaUI_Avalonia/Avalonia/Assets.xaml";
+    internal const string AssetsDocument = "Assets.xaml";
 
-    internal const string ComponentResourcesDocument = "QuaraRa.UI.Legacy/lib/Pharmacokinetics/Pages/ComponentResources.xaml";
+    internal const string ComponentResourcesDocument = "ComponentResources.xaml";
 
     public static Styles CreateStyles(IServiceProvider serviceProvider) => LoadStyles(AssetsDocument);
 

@@ -5,7 +5,7 @@ using Avalonia.Styling;
 /// </summary>
 public static class XamlNamespaceRegistry
 {
-    internal const string GridTemplatesDocument = "Avalonia/QuaraRaUI_Avalonia/Avalonia/GridTemplates.xaml";
+    internal const string GridTemplatesDocument = "GridTemplates.xaml";
 
     public static Styles CreateStyles(IServiceProvider serviceProvider) => ResourceLoader.LoadStyles(GridTemplatesDocument);
 
