@@ -19,7 +19,7 @@ public sealed class SolidBrushConverter2 : ConverterBase2, ITypedValueConverter<
 
     public ImmutableSolidColorBrush? Convert(ColorScheme2 value, object? parameter, System.Globalization.CultureInfo culture)
     {
-        if (parameter is StatusCode3 status)
+        if (parameter is ColorAdjustment status)
         {
             value = ColorConversion.ApplyAdjustment(value, status);
         }
@@ -28,7 +28,7 @@ public sealed class SolidBrushConverter2 : ConverterBase2, ITypedValueConverter<
     }
     public ImmutableSolidColorBrush? Convert(ColorValue value, object? parameter, System.Globalization.CultureInfo culture)
     {
-        if(parameter is StatusCode3 status)
+        if(parameter is ColorAdjustment status)
         {
             value = new ColorValue(ColorConversion.ApplyAdjustment(value.Value, status), isOpacity ? 1 : value.Opacity);
         }

@@ -157,7 +157,7 @@ public partial class ButtonThemeFactory
                 new CompiledBindingExtension(CreateExtentColorPath())
                 {
                     Converter = SolidBrushConverter2.Instance,
-                    ConverterParameter = StatusCode3.Invert
+                    ConverterParameter = ColorAdjustment.Invert
                 });
             Set(originalText, ToolTip.TipProperty, (object?)Strings.Lookup(""));
             originalText.Inlines!.Add(Strings.Lookup(""));
@@ -179,7 +179,7 @@ public partial class ButtonThemeFactory
                 new TemplateBinding(RangeBase.AmountProperty)
                 {
                     Converter = SolidBrushConverter2.Instance,
-                    ConverterParameter = StatusCode3.Invert
+                    ConverterParameter = ColorAdjustment.Invert
                 });
             Set(currentText, ToolTip.TipProperty, (object?)Strings.Lookup(""));
             currentText.Inlines!.Add(Strings.Lookup(""));

@@ -5,7 +5,7 @@ using System.Numerics;
 // (Values, in the order the space names them), turns them back to RGB (Rgb, and the static Convert
 // of IColorTransform that ColorConversion's generic helpers call), and is made from an RGB colour
 // (FromColor). RGB channels are sRGB values from 0 to 1; hues of HSV are fractions of a turn as
-// in ResourceLookup (HSL), hues of LCh and OkLCh are radians as IPolarColor gives them.
+// in HslColor (HSL), hues of LCh and OkLCh are radians as IPolarColor gives them.
 
 /// <summary>Linear maps and the sRGB transfer curve the colour spaces below share.</summary>
 internal static class ColorSpaceMath

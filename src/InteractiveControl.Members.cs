@@ -39,7 +39,7 @@ public abstract partial class InteractiveControl
     public abstract Vector3 ColorVector { get; }
 
     /// <summary>Lightness of the colour, which decides the contrast of the thumb's lines.</summary>
-    protected float Brightness => Resource.Lightness;
+    protected float Brightness => Hsl.Lightness;
 
     /// <summary>The rectangle drawn around the control when it has the focus.</summary>
     protected abstract Rect FocusRect { get; }

@@ -60,8 +60,8 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
     public float SmallChange
         => smallChange;
 
-    public ResourceLookup Resource
-        => ResourceLookup.From(Fill);
+    public HslColor Hsl
+        => HslColor.From(Fill);
 
     protected void InvalidateStyle(bool syncPosition = false)
     {

@@ -411,7 +411,7 @@ public enum Stage4 : int
     Stage5 = 5,
 }
 
-public enum StatusCode3 : int
+public enum ColorAdjustment : int
 {
     Zero = 0,
     ZeroAlias = 0,

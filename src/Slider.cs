@@ -67,17 +67,17 @@ public abstract partial class Slider : ValueControl<float>
         thumbPosition = thumb;
 
         var bounds = ThumbBounds; // calcd rect, part of this control
-        var resource = Resource;
+        var hsl = Hsl;
 
         var whitePen = new ImmutablePen(Brushes.White, 1, null, PenLineCap.Round, PenLineJoin.Miter, 2);
         var blackPen = new ImmutablePen(Brushes.Black, 1, null, PenLineCap.Round, PenLineJoin.Miter, 2);
         IImmutableBrush fill;
         ImmutablePen linePen;
 
-        if (resource.Lightness < 0.78431374f)
+        if (hsl.Lightness < 0.78431374f)
             (linePen, fill) = (whitePen, Brushes.White);
-        else if (resource.Hue < 0.072222225f || resource.Hue > 0.5555556f)
-            if (!(resource.Saturation > 0.27450982f))
+        else if (hsl.Hue < 0.072222225f || hsl.Hue > 0.5555556f)
+            if (!(hsl.Saturation > 0.27450982f))
                 (linePen, fill) = (blackPen, Brushes.White);
             else
                 (linePen, fill) = (whitePen, Brushes.White);

@@ -14,7 +14,7 @@ public static partial class ColorConversion
     // first type argument; any value not listed, including a new enum member, throws instead of
     // falling back to RGB.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorVia<ColorScheme2,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsl=>ConvertColorVia<ResourceLookup,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
+    {SlotKind2.Rgb=>ConvertColorVia<ColorScheme2,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsl=>ConvertColorVia<HslColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
     };
   }
   public static BlockView<T0,T1>ConvertColorTo<T0,T1>(SlotKind2
@@ -23,7 +23,7 @@ public static partial class ColorConversion
     // Mirrors the dispatch in ConvertColor, so a space added to one switch has to be added to the
     // other or it will throw here only.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorToVia<ColorScheme2,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsl=>ConvertColorToVia<ResourceLookup,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),SlotKind2.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
+    {SlotKind2.Rgb=>ConvertColorToVia<ColorScheme2,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsl=>ConvertColorToVia<HslColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),SlotKind2.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
     };
   }
   public static ColorScheme2 FromVector(SlotKind2 
@@ -32,7 +32,7 @@ public static partial class ColorConversion
     // The values are read as coordinates of the named space and turned back to RGB; for Rgb they
     // are used directly with no conversion.
     return space switch
-    {SlotKind2.Rgb=>new ColorScheme2(values),SlotKind2.Hsv=>new HsvColor(values).Rgb,SlotKind2.Hsl=>new ResourceLookup(values).Rgb,SlotKind2.Cmyk=>new CmykColor(values).Rgb,SlotKind2.Cmy=>new CmyColor(values).Rgb,SlotKind2.Yiq=>new YiqColor(values).Rgb,SlotKind2.Yuv=>new YuvColor(values).Rgb,SlotKind2.Ycbcr=>new YCbCrColor(values).Rgb,SlotKind2.Pca=>new PcaColor(values).Rgb,SlotKind2.PcaRev=>new PcaReverseColor(values).Rgb,SlotKind2.Xyz=>new XyzColor(values).Rgb,SlotKind2.Xyl=>new XylColor(values).Rgb,SlotKind2.Lab=>new LabColor(values).Rgb,SlotKind2.Luv=>new LuvColor(values).Rgb,SlotKind2.Lch=>new LchColor(values).Rgb,SlotKind2.Oklab=>new OkLabColor(values).Rgb,SlotKind2.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
+    {SlotKind2.Rgb=>new ColorScheme2(values),SlotKind2.Hsv=>new HsvColor(values).Rgb,SlotKind2.Hsl=>new HslColor(values).Rgb,SlotKind2.Cmyk=>new CmykColor(values).Rgb,SlotKind2.Cmy=>new CmyColor(values).Rgb,SlotKind2.Yiq=>new YiqColor(values).Rgb,SlotKind2.Yuv=>new YuvColor(values).Rgb,SlotKind2.Ycbcr=>new YCbCrColor(values).Rgb,SlotKind2.Pca=>new PcaColor(values).Rgb,SlotKind2.PcaRev=>new PcaReverseColor(values).Rgb,SlotKind2.Xyz=>new XyzColor(values).Rgb,SlotKind2.Xyl=>new XylColor(values).Rgb,SlotKind2.Lab=>new LabColor(values).Rgb,SlotKind2.Luv=>new LuvColor(values).Rgb,SlotKind2.Lch=>new LchColor(values).Rgb,SlotKind2.Oklab=>new OkLabColor(values).Rgb,SlotKind2.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
     };
   }
   /// <summary>
@@ -50,7 +50,7 @@ public static partial class ColorConversion
       break;case SlotKind2.Hsv:
       values=HsvColor.FromColor(color).Values;
       break;case SlotKind2.Hsl:
-      values=ResourceLookup.FromColor(color).Values;
+      values=HslColor.FromColor(color).Values;
       break;case SlotKind2.Cmyk:
       values=CmykColor.FromColor(color).Values;
       break;case SlotKind2.Cmy:
@@ -94,13 +94,13 @@ public static partial class ColorConversion
   /// <summary>
   ///  Applies the given adjustment to the color.
   /// </summary>
-  public static ColorScheme2 ApplyAdjustment<T0>(T0 color,StatusCode3 adjustment)where T0:struct,IVector3
+  public static ColorScheme2 ApplyAdjustment<T0>(T0 color,ColorAdjustment adjustment)where T0:struct,IVector3
   {
     // The enum names and the methods they call do not line up one to one, so check the called
     // method rather than the name when changing an entry. Unlisted adjustments return the colour
     // unchanged as a new RGB value.
     return adjustment switch
-    {StatusCode3.Invert=>Invert(color),StatusCode3.Complement=>InvertLightness(color),StatusCode3.XComplement=>InvertLightnessShiftHue(color),StatusCode3.YComplement=>ContrastingTextColor(color),StatusCode3.Desaturate=>ToGrayscale(color,ChannelKind.Standard,1.0f/3.0f,1.0f/3.0f,1.0f/3.0f),StatusCode3.SaturateHalf=>IncreaseChroma(color,0.5f,0.0f,1.0f),StatusCode3.DesaturateHalf=>DecreaseChroma(color,0.5f,0.0f,1.0f),StatusCode3.LightenHalf=>IncreaseLuminance(color,0.5f,0.0f,1.0f),StatusCode3.DarkenHalf=>DecreaseLuminance(color,0.5f,0.0f,1.0f),StatusCode3.DarkenCmyk=>IncreaseSaturation(color,0.5f,0.0f,1.0f),StatusCode3.BrightenCmyk=>DecreaseSaturation(color,0.5f,0.0f,1.0f),StatusCode3.BrightenRgb=>IncreaseBrightness(color,0.5f,0.0f,1.0f),StatusCode3.DarkenRgb=>IncreaseValue(color,0.5f,0.0f,1.0f),_=>new ColorScheme2(color.X,color.Y,color.Z)
+    {ColorAdjustment.Invert=>Invert(color),ColorAdjustment.Complement=>Complement(color),ColorAdjustment.XComplement=>ComplementShiftLuminance(color),ColorAdjustment.YComplement=>ContrastingTextColor(color),ColorAdjustment.Desaturate=>ToGrayscale(color,ChannelKind.Standard,1.0f/3.0f,1.0f/3.0f,1.0f/3.0f),ColorAdjustment.SaturateHalf=>IncreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.DesaturateHalf=>DecreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.LightenHalf=>IncreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenHalf=>DecreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenCmyk=>IncreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenCmyk=>DecreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenRgb=>IncreaseBrightness(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenRgb=>IncreaseValue(color,0.5f,0.0f,1.0f),_=>new ColorScheme2(color.X,color.Y,color.Z)
     };
   }
   /// <summary>
@@ -118,10 +118,10 @@ public static partial class ColorConversion
   /// Gets the complementary color by rotating the hue half a turn.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 InvertLightness<T0>(T0 color)where T0:struct,IVector3
+  public static ColorScheme2 Complement<T0>(T0 color)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     // Hue is stored as a fraction of a turn, so adding half a turn gives the complement: a hue of
     // 0.25 becomes 0.75.
     ret.Hue=(v.Hue + 0.5f) % 1.0f;
@@ -131,10 +131,10 @@ public static partial class ColorConversion
   /// Same as the complementary color, but also shifts the luminance by half.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 InvertLightnessShiftHue<T0>(T0 color)where T0:struct,IVector3
+  public static ColorScheme2 ComplementShiftLuminance<T0>(T0 color)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     ret.Hue=(v.Hue + 0.5f) % 1.0f;
     // Luminance is moved half the range while staying between 0 and 1: 0.3 becomes 0.8 and 0.7
     // becomes 0.2.
@@ -147,7 +147,7 @@ public static partial class ColorConversion
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   public static ColorScheme2 ContrastingTextColor<T0>(T0 color)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
+    HslColor v=HslColor.FromColor(color);
     // Anything below a brightness of 200 out of 255 takes white text, before hue is considered at
     // all.
     if(v.Brightness < (200.0f/255.0f))
@@ -187,8 +187,8 @@ public static partial class ColorConversion
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   public static ColorScheme2 DecreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     // The chroma is scaled, not offset, so an amount of 0.5 halves it and an amount of 1 removes
     // it. The clamp keeps the result inside the min to max range.
     ret.Chroma=MathUtil.Clamp(v.Chroma * (1.0f -amount),min,max);
@@ -200,8 +200,8 @@ public static partial class ColorConversion
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   public static ColorScheme2 IncreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     // With an amount of 0.5, a chroma of 0.4 rises to 0.6, while 0.8 would reach 1.2 and is
     // clamped down to max.
     ret.Chroma=MathUtil.Clamp(v.Chroma * (1.0f + amount),min,max);
@@ -214,8 +214,8 @@ public static partial class ColorConversion
   public static ColorScheme2 DecreaseLuminance<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     // Because the change is multiplicative, zero luminance stays zero whatever the amount.
     ret.Luminance=MathUtil.Clamp(v.Luminance * (1.0f - amount),min,max);
     return ret.Rgb;
@@ -227,8 +227,8 @@ public static partial class ColorConversion
   public static ColorScheme2 IncreaseLuminance<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
-    ResourceLookup v=ResourceLookup.FromColor(color);
-    ResourceLookup ret=v;
+    HslColor v=HslColor.FromColor(color);
+    HslColor ret=v;
     // A luminance of 0.6 with an amount of 0.5 would reach 0.9; anything that would go past max is
     // clamped to max.
     ret.Luminance=MathUtil.Clamp(v.Luminance * (1.0f + amount),min,max);
@@ -306,7 +306,7 @@ public static partial class ColorConversion
       ChannelKind.Rec709 => Vector3.Dot(color.ToVector3(),Rec709Luma.Coefficients),
       ChannelKind.Rec2020 => Vector3.Dot(color.ToVector3(),Rec2020Luma.Coefficients),
       ChannelKind.Standard => Vector3.Dot(color.ToVector3(),ColorScheme2.Defaults.LumaWeights),
-      ChannelKind.Luminance => ResourceLookup.FromColor(color).Luminance,
+      ChannelKind.Luminance => HslColor.FromColor(color).Luminance,
       ChannelKind.Red => color.X,
       ChannelKind.Green => color.Y,
       ChannelKind.Blue => color.Z,

@@ -3,9 +3,9 @@ using System.Numerics;
 /// <summary>
 /// A colour in HSL form: hue as a fraction of a turn, chroma (HSL saturation) and luminance (HSL lightness), each 0 to 1.
 /// </summary>
-public struct ResourceLookup : IColorTransform
+public struct HslColor : IColorTransform
 {
-    public ResourceLookup(Vector3 values)
+    public HslColor(Vector3 values)
     {
         Hue = values.X;
         Chroma = values.Y;
@@ -57,12 +57,12 @@ public struct ResourceLookup : IColorTransform
         return p;
     }
 
-    public static ResourceLookup FromColor<T>(T color) where T : struct, IVector3
+    public static HslColor FromColor<T>(T color) where T : struct, IVector3
     {
         float r = color.X, g = color.Y, b = color.Z;
         float max = MathF.Max(r, MathF.Max(g, b)), min = MathF.Min(r, MathF.Min(g, b));
         float delta = max - min;
-        var result = new ResourceLookup { Luminance = (max + min) / 2f, Brightness = max };
+        var result = new HslColor { Luminance = (max + min) / 2f, Brightness = max };
         if (delta > 0f)
         {
             result.Chroma = result.Luminance < 0.5f ? delta / (max + min) : delta / (2f - max - min);
@@ -73,11 +73,11 @@ public struct ResourceLookup : IColorTransform
         return result;
     }
 
-    public static ResourceLookup From(ColorScheme2 color) => FromColor(color);
+    public static HslColor From(ColorScheme2 color) => FromColor(color);
 
     public static void Convert(float hue, float chroma, float luminance, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new ResourceLookup(new Vector3(hue, chroma, luminance)).Rgb;
+        ColorScheme2 rgb = new HslColor(new Vector3(hue, chroma, luminance)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }
