@@ -1,4 +1,4 @@
-public class ActivatableView : ceu
+public class ActivatableView : UserControlBase
 {
 	protected bool IsCurrent
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 
-public abstract partial class AppBase : aab
+public abstract partial class AppBase : IHasServiceHost
 {
     private static AppBase pbv;
 
@@ -21,7 +21,7 @@ public abstract partial class AppBase : aab
 
     private ShutdownHandler pcf;
 
-    private adv pcg;
+    private AppTheme pcg;
 
     private static Icon LoadAppIcon()
     {

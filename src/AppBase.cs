@@ -22,17 +22,17 @@ public abstract partial class AppBase : SingletonHelper
     {
         pbv = this;
         CachedFeatureCheck.Condition = static () => false;
-        cgw.afxs = static () => GlobalSettings.otv.ouq;
-        cgw.afxt = static () => static (control, image) =>
+        ControlImageHooks.afxs = static () => GlobalSettings.otv.ouq;
+        ControlImageHooks.afxt = static () => static (control, image) =>
         {
             GlobalSettings.otv.ouj(control).pag = image;
             GlobalSettings.otv.oul(control);
         };
-        StyledComboBox.DefaultFontProvider = static () => aed.phi(8f, FontStyle.Regular);
+        StyledComboBox.DefaultFontProvider = static () => FontCache.GetFont(8f, FontStyle.Regular);
     }
     public override SettingsProvider CreateSettings() => pbx ??= PersistentSettings.LoadSettings<SettingsProvider, LayoutOptions, TooltipOptions, ServiceOptions>(true, null, null, null, null);
-    ServiceHost aab.Host => akgb;
-    public override bct ProductInfo => mii ??= akgb.ajxs;
+    ServiceHost IHasServiceHost.Host => akgb;
+    public override ProductIdentity ProductInfo => mii ??= akgb.ajxs;
     public override System.Version Version => mij ??= akgb.ajxk.akmg;
     public virtual Icon AppIcon => pby;
     protected override void ConfigureCommands(RootCommand command)
@@ -42,7 +42,7 @@ public abstract partial class AppBase : SingletonHelper
         {
             base.ConfigureCommands(command);
             akgb.__nbc99a153e9a7e90d21ce3388(command);
-            if (bko.aarh(command, Strings.Lookup("")) is { } option)
+            if (CommandOptionFinder.FindOption(command, Strings.Lookup("")) is { } option)
                 option.IsHidden = true;
         }
         finally
@@ -125,7 +125,7 @@ public abstract partial class AppBase : SingletonHelper
             scope.tek();
         }
     }
-    protected sealed override bzd CreateMainWindow(vp context)
+    protected sealed override MainWindowView CreateMainWindow(MainWindowContext context)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
@@ -149,7 +149,7 @@ public abstract partial class AppBase : SingletonHelper
             scope.tek();
         }
     }
-    protected sealed override void Initialize(cig config) => Initialize(new ConfigWrapper(config));
+    protected sealed override void Initialize(InitializationContext config) => Initialize(new ConfigWrapper(config));
     protected virtual void Initialize(ConfigWrapper config)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), "-", null, true, null, null);
@@ -162,7 +162,7 @@ public abstract partial class AppBase : SingletonHelper
             scope.tek();
         }
     }
-    protected override bool CanStart(vr request)
+    protected override bool CanStart(StartRequest request)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
@@ -174,7 +174,7 @@ public abstract partial class AppBase : SingletonHelper
             scope.tek();
         }
     }
-    protected override bzd ResolveView(ExitResult result, bzd view)
+    protected override MainWindowView ResolveView(ExitResult result, MainWindowView view)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
@@ -242,7 +242,7 @@ public abstract partial class AppBase : SingletonHelper
         }
     }
     public override ShutdownHandler CreateOptions() => pcf ??= new ShutdownHandler();
-    public virtual adv Theme => pcg ??= new adv();
+    public virtual AppTheme Theme => pcg ??= new AppTheme();
     public void RestoreWindow(object? state)
     {
         Form? form = null;
@@ -275,13 +275,13 @@ public abstract partial class AppBase : SingletonHelper
         }
     }
 }
-public sealed class ConfigWrapper : cig
+public sealed class ConfigWrapper : InitializationContext
 {
-    public ConfigWrapper(cig config) : base(config)
+    public ConfigWrapper(InitializationContext config) : base(config)
     {
     }
 }
-public class AppSettings : chy
+public class AppSettings : AppSettingsBase
 {
     public AppSettings()
     {
@@ -304,7 +304,7 @@ public class AppSettings : chy
         ajpd.ajqk = LogLevel.Error;
     }
 }
-public class SettingsProvider : abv
+public class SettingsProvider : SettingsProviderBase
 {
     public static FsPath RoamingDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\");
     public static FsPath LocalDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\");
@@ -324,7 +324,7 @@ public class SettingsProvider : abv
             default(Quadrant));
     }
 }
-public class LayoutOptions : abw
+public class LayoutOptions : LayoutOptionsBase
 {
     public LayoutOptions()
     {
@@ -332,7 +332,7 @@ public class LayoutOptions : abw
         amlr = SlotKind.asrf;
     }
 }
-public partial class TooltipOptions : abx
+public partial class TooltipOptions : TooltipOptionsBase
 {
     public TooltipOptions()
     {
@@ -378,6 +378,6 @@ public partial class TooltipOptions : abx
         set => pdt = value;
     }
 }
-public class ServiceOptions : aby
+public class ServiceOptions : ServiceOptionsBase
 {
 }

@@ -9,19 +9,19 @@ public static class BusExtensions
         return target.__nb25051e45ed59c0d21e7ab3f<T0, Unit>(message, default);
     }
 
-    public static void Notify<T0, T1>(this BindingTarget target, arl<T0> handler, T1 message) where T0 : class
+    public static void Notify<T0, T1>(this BindingTarget target, IMessageReceiver<T0> handler, T1 message) where T0 : class
     {
         Guard2.ThrowIfAnyNull(target, handler, null);
         LazyException error = default;
         Guard2.ThrowIfNull(message, ref error, Strings.Lookup("缺少实例"));
 
-        if (target is btg bus)
+        if (target is DefaultMessageBus bus)
         {
             bus.addu<T0, T1>(handler, message);
             return;
         }
 
-        target.__ne03ae458fcebd80979684b4f<arl<T0>, T0, T1>(handler, message, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
+        target.__ne03ae458fcebd80979684b4f<IMessageReceiver<T0>, T0, T1>(handler, message, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
     }
 
     public static void Dispatch<T0, T1>(T0 sender, ChangeHandler<T0, T1> handler, BindingTarget? target = null) where T0 : class

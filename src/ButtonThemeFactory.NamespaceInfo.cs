@@ -6,6 +6,6 @@ public partial class ButtonThemeFactory
     {
         public static readonly NamespaceInfoProvider aecg;
 
-        public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => bxm.XmlNamespaces;
+        public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
     }
 }

@@ -16,7 +16,7 @@ public partial class ButtonThemeFactory
 {
     public static unsafe void BuildResourceDictionary(IServiceProvider serviceProvider, ResourceDictionary dictionary)
     {
-        var context = new bxm.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
+        var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
         context.aeag = dictionary;
         context.aeah = dictionary;
         context.aear(dictionary);
@@ -49,7 +49,7 @@ public partial class ButtonThemeFactory
 
     public static void BuildThemeStyles(IServiceProvider serviceProvider, Styles styles)
     {
-        var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
         context.aeag = styles;
         context.aeah = styles;
         context.aear(styles);
@@ -115,7 +115,7 @@ public partial class ButtonThemeFactory
             return theme;
         }
 
-        private static void AddResourceSetter(bxm.XamlContext<ResourceDictionary> context, ControlTheme theme, AvaloniaProperty property, string resourceKey)
+        private static void AddResourceSetter(XamlRuntime.XamlContext<ResourceDictionary> context, ControlTheme theme, AvaloniaProperty property, string resourceKey)
         {
             var setter = new Setter();
             context.aear(setter);
@@ -129,9 +129,9 @@ public partial class ButtonThemeFactory
             theme.Add(setter);
         }
 
-        public static bxm.XamlContext<ResourceDictionary> CreateRootContext(IServiceProvider serviceProvider)
+        public static XamlRuntime.XamlContext<ResourceDictionary> CreateRootContext(IServiceProvider serviceProvider)
         {
-            var context = new bxm.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
+            var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
             if (serviceProvider != null)
             {
                 object rootProvider = serviceProvider.GetService(typeof(IRootObjectProvider));

@@ -52,7 +52,7 @@ public partial class ButtonThemeFactory
     {
         var styles = new Styles();
         // each style set is a document of its own: deferred templates read its root from the context
-        populate(new bxm.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, aeah = styles }, styles);
+        populate(new XamlRuntime.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, aeah = styles }, styles);
         return styles;
     }
 
@@ -80,9 +80,9 @@ public partial class ButtonThemeFactory
     private partial class StylesLoader
     {
         /// <summary>Context of a template built in code: it registers names in the template's name scope.</summary>
-        public static bxm.XamlContext<Styles> CreateStyles(IServiceProvider serviceProvider)
+        public static XamlRuntime.XamlContext<Styles> CreateStyles(IServiceProvider serviceProvider)
         {
-            var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+            var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
             if (serviceProvider?.GetService(typeof(INameScope)) is INameScope nameScope)
             {
                 context.aeaq = nameScope;

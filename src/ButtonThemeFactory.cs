@@ -12,7 +12,7 @@ public partial class ButtonThemeFactory
 {
     public static void BuildTabTransitionStyles(IServiceProvider serviceProvider, Styles styles)
     {
-        var context = new bxm.XamlContext<Styles>(serviceProvider, new object[] { XmlNamespaceProviderCore.aedm }, "");
+        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { XmlNamespaceProviderCore.aedm }, "");
         context.aeag = styles;
         context.aeah = styles;
         var style = new Style

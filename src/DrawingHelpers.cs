@@ -14,7 +14,7 @@ public static class DrawingHelpers
 
     #region Drawing extension methods
     /// <summary>Creates a <see cref="GraphicsPath"/> from a <see cref="Rectangle"/>, using <paramref name="radii"/> to round the corners, where possible.</summary>
-    public static GraphicsPath CreateRoundedPath(Rectangle rectangle, sm<int> radii = default)
+    public static GraphicsPath CreateRoundedPath(Rectangle rectangle, CornerValues<int> radii = default)
     {
         GraphicsPath path = new();
         radii.__n0a2303d53c5400e955e5f7f4(out int topLeft, out int topRight, out int bottomRight, out int bottomLeft);

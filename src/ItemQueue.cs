@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ItemQueue : cdq<ReminderItem>
+internal sealed class ItemQueue : NavigationHistoryBase<ReminderItem>
 {
 	protected override int ItemLimit => AppSettings2.AppSettings.aidj;
 
@@ -11,7 +11,7 @@ internal sealed class ItemQueue : cdq<ReminderItem>
 
 	internal void AddEntry(DateTimeRange range, TimeSpan offset, ItemKind kind, ProcessPhase phase, bool y = false)
 	{
-		afcm(new ReminderItem(range, offset, kind, phase), y);
+		AddOrReplace(new ReminderItem(range, offset, kind, phase), y);
 	}
 
 	internal void Record(DateTimeRange range, TimeSpan offset, ItemKind kind, ProcessPhase phase, bool y = false) => AddEntry(range, offset, kind, phase, y);

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using System.Text.Json.Serialization;
 using SkiaSharp;
 
-public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, aso, IValueHolder<string>, IDisplayable2<string>
+public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, IValueHolder<string>, IDisplayable2<string>
 {
 	internal static readonly List<LocaleEntry> Entries;
 

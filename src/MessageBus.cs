@@ -10,7 +10,7 @@ public abstract class MessageBus : IChangeFlag, IToggleable
 
     public static MessageBus Default
     {
-        get => defaultBus ??= new btg();
+        get => defaultBus ??= new DefaultMessageBus();
         set
         {
             if (defaultBus != null)

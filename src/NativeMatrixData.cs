@@ -23,7 +23,7 @@ public struct NativeMatrixData
         length = (uint)sizeof(NativeMatrixData);
     }
 
-    public static brd ToNativeMatrix(NativeMatrixData data) => new()
+    public static MemoryStatus ToNativeMatrix(NativeMatrixData data) => new()
     {
         amgu = FileSize.sig(data.availablePageFile),
         amgq = FileSize.sig(data.availablePhysical),

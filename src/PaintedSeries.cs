@@ -13,7 +13,7 @@ using QuaraRa;
 
 #nullable enable
 
-public abstract class PaintedSeries : NamedModel, bdz
+public abstract class PaintedSeries : NamedModel, IPaintedSeries
 {
     [JsonPropertyName("Color")]
     public ColorValue

@@ -41,7 +41,7 @@ public class ServiceHost
     public ThemePresets Presets => presets ?? ThemePresets.Default;
 
     /// <summary>Product information of the application.</summary>
-    public bct ajxs => new bct(ajxk.Name, ajxk.akmg);
+    public ProductIdentity ajxs => new ProductIdentity(ajxk.Name, ajxk.akmg);
 
     public static ValueRef BeginStep(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)
         => CliApplication.BeginStep(name, group, separator, detail, log, foreground, background);
@@ -100,7 +100,7 @@ public class ServiceHost
     }
 
     /// <summary>Creates the main view around the application's main window.</summary>
-    public bzd nzh(vp context) => new bzd(App.CreateMainForm(context.Services));
+    public MainWindowView nzh(MainWindowContext context) => new MainWindowView(App.CreateMainForm(context.Services));
 
     /// <summary>Registers the application, its settings and configuration as services.</summary>
     public void __n9b8c57ee86ad08acbec8ff5d(HostBuilderContext context, IServiceCollection services)
@@ -113,7 +113,7 @@ public class ServiceHost
     }
 
     /// <summary>False when the application must run once only and another instance already runs.</summary>
-    public bool __n230c3859835744a6d1794b8d(vr request)
+    public bool __n230c3859835744a6d1794b8d(StartRequest request)
     {
         if (!request.Settings.SingleInstance)
             return true;
@@ -126,7 +126,7 @@ public class ServiceHost
     }
 
     /// <summary>The view to show after the command line ran: none when it ended with an error.</summary>
-    public bzd __nde30d60454a61a101b333bf2(ExitResult result, bzd view) => result.ExitCode == 0 ? view : null;
+    public MainWindowView __nde30d60454a61a101b333bf2(ExitResult result, MainWindowView view) => result.ExitCode == 0 ? view : null;
 
     /// <summary>Prepares WinForms: visual styles and the DPI mode.</summary>
     public void __n58a3c07be236ffd1dee4ae6f()
@@ -139,7 +139,7 @@ public class ServiceHost
     }
 
     /// <summary>When the main window closes: saves the settings (if asked to) and lets the next instance start.</summary>
-    public void __n07192e53270f82dd09a96864(bzd view, CancelEventArgs args)
+    public void __n07192e53270f82dd09a96864(MainWindowView view, CancelEventArgs args)
     {
         if (args?.Cancel == true)
             return;

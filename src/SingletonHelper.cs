@@ -25,13 +25,13 @@ public abstract class SingletonHelper : CliApplication
     protected ServiceHost akgb;
 
     /// <summary>Cached product information.</summary>
-    protected bct mii;
+    protected ProductIdentity mii;
 
     /// <summary>Cached version.</summary>
     protected Version mij;
 
     /// <summary>The main view.</summary>
-    protected bzd ammz;
+    protected MainWindowView ammz;
 
     /// <summary>The main window.</summary>
     protected Form ancr;
@@ -64,7 +64,7 @@ public abstract class SingletonHelper : CliApplication
 
     protected virtual string ApplicationName => ProductName;
 
-    public virtual bct ProductInfo => mii ??= new bct(ApplicationName, Version);
+    public virtual ProductIdentity ProductInfo => mii ??= new ProductIdentity(ApplicationName, Version);
 
     public override Version Version => mij ??= base.Version;
 
@@ -94,13 +94,13 @@ public abstract class SingletonHelper : CliApplication
     {
     }
 
-    protected virtual void Initialize(cig config)
+    protected virtual void Initialize(InitializationContext config)
     {
     }
 
-    protected virtual bool CanStart(vr request) => true;
+    protected virtual bool CanStart(StartRequest request) => true;
 
-    protected virtual bzd CreateMainWindow(vp context) => new bzd(CreateMainWindow(context.Services));
+    protected virtual MainWindowView CreateMainWindow(MainWindowContext context) => new MainWindowView(CreateMainWindow(context.Services));
 
     protected virtual Form CreateMainWindow(IServiceProvider provider) => null;
 
@@ -108,7 +108,7 @@ public abstract class SingletonHelper : CliApplication
 
     internal HighDpiMode? HighDpiModeToUse => ResolvedHighDpiMode;
 
-    protected virtual bzd ResolveView(ExitResult result, bzd view) => view;
+    protected virtual MainWindowView ResolveView(ExitResult result, MainWindowView view) => view;
 
     protected internal virtual void __nd2dadc96361dd2818236a9fd(CancellationToken cancellationToken)
     {
@@ -167,8 +167,8 @@ public abstract class SingletonHelper : CliApplication
 
         PersistentSettings settings = CreateSettings();
         UseSettings(settings);
-        Initialize(new cig(startSettings, settings, context));
-        if (!CanStart(new vr(CommandLineArguments, startSettings)))
+        Initialize(new InitializationContext(startSettings, settings, context));
+        if (!CanStart(new StartRequest(CommandLineArguments, startSettings)))
             return 1;
 
         host = new HostBuilder()
@@ -187,7 +187,7 @@ public abstract class SingletonHelper : CliApplication
             StartServices(cancellation.Token);
         OnStart();
 
-        ammz = ResolveView(result, CreateMainWindow(new vp(host.Services)));
+        ammz = ResolveView(result, CreateMainWindow(new MainWindowContext(host.Services)));
         ancr = ammz?.Window;
         try
         {

@@ -1,4 +1,4 @@
-public class StatusView : ces
+public class StatusView : FormBase
 {
 	public StatusView()
 	{

@@ -5,7 +5,7 @@ public sealed class ResourceKeys : IAvaloniaXamlIlXmlNamespaceInfoProvider
 {
     public static readonly ResourceKeys Provider = new ResourceKeys();
 
-    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => bxm.XmlNamespaces;
+    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
 }
 
 /// <summary>Namespace provider of the theme styles.</summary>
@@ -13,7 +13,7 @@ public sealed class bxt : IAvaloniaXamlIlXmlNamespaceInfoProvider
 {
     public static readonly bxt aecv = new bxt();
 
-    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => bxm.XmlNamespaces;
+    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
 }
 
 /// <summary>Namespace provider of the tab transition styles.</summary>
@@ -21,5 +21,5 @@ public sealed class XmlNamespaceProviderCore : IAvaloniaXamlIlXmlNamespaceInfoPr
 {
     public static readonly XmlNamespaceProviderCore aedm = new XmlNamespaceProviderCore();
 
-    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => bxm.XmlNamespaces;
+    public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
 }

@@ -10,13 +10,13 @@ public class MessageBusTests
         public int Count;
     }
 
-    private static void Subscribe(btg bus, View view)
+    private static void Subscribe(DefaultMessageBus bus, View view)
         => bus.__ne03ae458fcebd80979684b4f<View, ValueChangedArgs<int>, Unit>(view, default, static (v, change) => { v.Last = change; v.Count++; });
 
     [Fact]
     public void PublishedPropertyChangeReachesSubscribersOfItsBaseMessage()
     {
-        var bus = new btg();
+        var bus = new DefaultMessageBus();
         var view = new View();
         Subscribe(bus, view);
 
@@ -34,7 +34,7 @@ public class MessageBusTests
     [Fact]
     public void SendDeliversOnlyAMessageOfTheAskedType()
     {
-        var bus = new btg();
+        var bus = new DefaultMessageBus();
         var view = new View();
         Subscribe(bus, view);
 

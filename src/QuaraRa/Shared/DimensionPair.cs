@@ -99,15 +99,15 @@ public partial struct DimensionPair(ColorValue? xyx, ColorValue? xyy = default) 
     /// <param name="options">The format options.</param>
     /// <param name="provider">The format provider.</param>
     /// <returns>The formatted text.</returns>
-    public string Format(NumberFormat2 format, avp options = default, IFormatProvider provider = null)
+    public string Format(NumberFormat2 format, DimensionFormatOptions options = default, IFormatProvider provider = null)
     {
         var effective = format;
-        if ((options & avp.Invariant) != 0)
+        if ((options & DimensionFormatOptions.Invariant) != 0)
             effective = format with { Options = format.Options | AffixOptions.Invariant };
 
         string prefix = null;
         string suffix = null;
-        if ((options & avp.Bracketed) != 0)
+        if ((options & DimensionFormatOptions.Bracketed) != 0)
         {
             prefix = Strings.Lookup("");
             suffix = Strings.Lookup("");

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// The default message bus: a published message reaches every subscriber of its type or of one of its base types.
 /// Subscribers are held weakly; a subscriber that is gone is dropped.
 /// </summary>
-public sealed class btg : MessageBus
+public sealed class DefaultMessageBus : MessageBus
 {
     private readonly record struct Subscription(WeakReference<object> Sender, HandlerBase Handler);
 
@@ -54,7 +54,7 @@ public sealed class btg : MessageBus
 /// <summary>What a <see cref="BusExtensions"/> call asks of the bus.</summary>
 public static class MessageBusExtensions
 {
-    private static btg Bus(MessageBus bus) => (btg)bus;
+    private static DefaultMessageBus Bus(MessageBus bus) => (DefaultMessageBus)bus;
 
     /// <summary>Sends <paramref name="message"/> to the subscribers of <typeparamref name="T0"/>; whether any got it.</summary>
     public static bool __nb25051e45ed59c0d21e7ab3f<T0, T1>(this MessageBus bus, object message, T1 payload) where T0 : class

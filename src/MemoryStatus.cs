@@ -2,7 +2,7 @@
 /// The memory figures of the system (NativeMatrixData.ToNativeMatrix): physical, page file and virtual memory,
 /// total and available.
 /// </summary>
-public struct brd
+public struct MemoryStatus
 {
     public FileSize amgp;
     public FileSize amgq;

@@ -1,7 +1,7 @@
 /// <summary>
 /// Settings with layout (user), tooltip (roaming) and service (machine) parts.
 /// </summary>
-public abstract partial class abv : PersistentSettings
+public abstract partial class SettingsProviderBase : PersistentSettings
 {
     /// <summary>The user part.</summary>
     protected ServiceKind nfh => UserSettings;
@@ -12,9 +12,9 @@ public abstract partial class abv : PersistentSettings
     /// <summary>The machine part.</summary>
     protected ConfigurationValidator nfj => MachineSettings;
 
-    public abstract abw CreateLayoutOptions();
+    public abstract LayoutOptionsBase CreateLayoutOptions();
 
-    public abstract abx CreateTooltipOptions();
+    public abstract TooltipOptionsBase CreateTooltipOptions();
 
-    public abstract aby CreateServiceOptions();
+    public abstract ServiceOptionsBase CreateServiceOptions();
 }

@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>What the main window is created with: the application's services.</summary>
-public sealed class vp
+public sealed class MainWindowContext
 {
-    public vp(IServiceProvider services)
+    public MainWindowContext(IServiceProvider services)
     {
         Services = services;
     }

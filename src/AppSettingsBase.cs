@@ -5,7 +5,7 @@ using Microsoft.Extensions.Logging;
 /// <summary>
 /// Start settings of a windowed application: process model, DPI mode, splash, services and logging sections.
 /// </summary>
-public class chy
+public class AppSettingsBase
 {
     /// <summary>Service options: whether services start, which parts (bit mask), whether they start in the background, and the assemblies they come from.</summary>
     public readonly ServiceSection ajpa = new ServiceSection();

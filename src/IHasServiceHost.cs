@@ -1,5 +1,5 @@
 /// <summary>An application that runs on a <see cref="ServiceHost"/>.</summary>
-public interface aab
+public interface IHasServiceHost
 {
     ServiceHost Host { get; }
 }

@@ -1,9 +1,9 @@
 /// <summary>
 /// История переходов с ограничением длины (<see cref="ItemLimit"/>): запись, шаги назад и вперёд, переход к записи.
 /// </summary>
-public abstract class cdq<T> : NavigationList<T>
+public abstract class NavigationHistoryBase<T> : NavigationList<T>
 {
-    protected cdq(T item) : base(item)
+    protected NavigationHistoryBase(T item) : base(item)
     {
     }
 
@@ -20,7 +20,7 @@ public abstract class cdq<T> : NavigationList<T>
     /// <summary>
     /// Добавляет запись после текущей (отбрасывая записи впереди) или, при <paramref name="replace"/>, заменяет текущую.
     /// </summary>
-    protected void afcm(T item, bool replace)
+    protected void AddOrReplace(T item, bool replace)
     {
         if (replace && Index2 >= 0 && Index2 < Count)
         {

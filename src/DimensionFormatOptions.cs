@@ -4,7 +4,7 @@ using System;
 /// Options of DimensionPair.Format: invariant culture, and brackets around the second value.
 /// </summary>
 [Flags]
-public enum avp
+public enum DimensionFormatOptions
 {
     None = 0,
     Invariant = 1,
@@ -14,6 +14,6 @@ public enum avp
 /// <summary>
 /// Base of LocaleEntry: an entry of the locale lists.
 /// </summary>
-public interface aso
+public interface ILocaleEntry
 {
 }

@@ -8,7 +8,7 @@ public partial interface IRaisable
     void Raise() => Dispatcher?.__nd1c7ba05cf7652f1b6c52bd4(this);
 }
 
-public interface IPublishable<in T0> : arl<T0>, IConsumer<T0> where T0 : class
+public interface IPublishable<in T0> : IMessageReceiver<T0>, IConsumer<T0> where T0 : class
 {
     void Publish()
     {

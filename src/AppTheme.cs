@@ -1,4 +1,4 @@
 /// <summary>The application's theme.</summary>
-public class adv
+public class AppTheme
 {
 }

@@ -1,5 +1,5 @@
 /// <summary>Layout settings: the header style and the slot kind of the panels.</summary>
-public class abw : ServiceKind
+public class LayoutOptionsBase : ServiceKind
 {
     protected HeaderStyleSettings amlq;
 

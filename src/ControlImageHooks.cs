@@ -3,7 +3,7 @@ using Control = System.Windows.Forms.Control;
 using Image = System.Drawing.Image;
 
 /// <summary>Hooks through which controls get their images: the default image, and how an image is set on a control.</summary>
-public static class cgw
+public static class ControlImageHooks
 {
     /// <summary>Gives the image a control shows while none is set for it.</summary>
     public static Func<Image> afxs { get; set; }

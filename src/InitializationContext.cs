@@ -1,16 +1,16 @@
 using System.CommandLine.Invocation;
 
 /// <summary>What an application is initialised with: its start settings, its loaded settings and the parsed command line.</summary>
-public class cig
+public class InitializationContext
 {
-    public cig(AppSettings startSettings, PersistentSettings settings, InvocationContext context)
+    public InitializationContext(AppSettings startSettings, PersistentSettings settings, InvocationContext context)
     {
         StartSettings = startSettings;
         Settings = settings;
         Context = context;
     }
 
-    protected cig(cig config) : this(config.StartSettings, config.Settings, config.Context)
+    protected InitializationContext(InitializationContext config) : this(config.StartSettings, config.Settings, config.Context)
     {
     }
 

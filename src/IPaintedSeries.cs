@@ -1,6 +1,6 @@
 /// <summary>
 /// A chart series model that paints with its own colour (<see cref="PaintedSeries"/>).
 /// </summary>
-public interface bdz
+public interface IPaintedSeries
 {
 }

@@ -1,5 +1,5 @@
 /// <summary>Tooltip settings: the fonts of the tooltip's text and of its title.</summary>
-public class abx : ConfigBase
+public class TooltipOptionsBase : ConfigBase
 {
     protected FontContext ammd;
 

@@ -1,7 +1,7 @@
 /// <summary>A request to start the application: its arguments and start settings.</summary>
-public sealed class vr
+public sealed class StartRequest
 {
-    public vr(string[] arguments, AppSettings settings)
+    public StartRequest(string[] arguments, AppSettings settings)
     {
         Arguments = arguments;
         Settings = settings;

@@ -1,5 +1,5 @@
 /// <summary>Receives messages of <typeparamref name="T0"/> from the bus.</summary>
-public interface arl<in T0> : IHasDispatcher where T0 : class
+public interface IMessageReceiver<in T0> : IHasDispatcher where T0 : class
 {
     void __nbed2295b6080acaa3d332d46(T0 value);
 }
@@ -12,6 +12,6 @@ public partial interface IRaisable : IHasDispatcher
 public static class BusReceivers
 {
     /// <summary>Subscribes <paramref name="handler"/> to the messages of <typeparamref name="T0"/>.</summary>
-    public static void addu<T0, T1>(this btg bus, arl<T0> handler, T1 message) where T0 : class
-        => bus.Subscribe<arl<T0>, T0>(handler, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
+    public static void addu<T0, T1>(this DefaultMessageBus bus, IMessageReceiver<T0> handler, T1 message) where T0 : class
+        => bus.Subscribe<IMessageReceiver<T0>, T0>(handler, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
 }

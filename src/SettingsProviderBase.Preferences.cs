@@ -6,7 +6,7 @@ using System.Text.Json.Serialization;
 /// The user's preferences kept with the settings: what the main window restores (view, profiles, cycles, range,
 /// ribbon and panel state), numbers and formats, features switched on, backup and the remembered entries.
 /// </summary>
-public abstract partial class abv
+public abstract partial class SettingsProviderBase
 {
     /// <summary>Seconds of the first, second and third reminder offsets.</summary>
     public int aidm { get; set; } = 300;

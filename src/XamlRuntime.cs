@@ -5,7 +5,7 @@ using Avalonia.Markup.Xaml.XamlIl.Runtime;
 /// <summary>
 /// Runtime support of the compiled XAML code (styles and resource dictionaries built in C#).
 /// </summary>
-public static class bxm
+public static class XamlRuntime
 {
     /// <summary>
     /// Service provider handed to markup extensions and deferred content while a XAML object graph is built:
@@ -137,7 +137,7 @@ public static class bxm
                 Info("Avalonia.Styling", typeof(Avalonia.Styling.Style)),
                 Info("Avalonia.Markup.Xaml.MarkupExtensions", typeof(Avalonia.Markup.Xaml.MarkupExtensions.DynamicResourceExtension)),
             },
-            ["local"] = new[] { Info("", typeof(bxm)) },
+            ["local"] = new[] { Info("", typeof(XamlRuntime)) },
         };
     }
 }

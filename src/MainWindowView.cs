@@ -1,9 +1,9 @@
 using System.Windows.Forms;
 
 /// <summary>The application's main view: its window.</summary>
-public sealed class bzd
+public sealed class MainWindowView
 {
-    public bzd(Form window)
+    public MainWindowView(Form window)
     {
         Window = window;
     }

@@ -1,9 +1,9 @@
 using System;
 
 /// <summary>Product information: the product's name and version.</summary>
-public sealed class bct
+public sealed class ProductIdentity
 {
-    public bct(string name, Version version)
+    public ProductIdentity(string name, Version version)
     {
         Name = name;
         Version = version;

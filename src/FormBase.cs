@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
 /// <summary>Base of the program's dialog windows.</summary>
-public class ces : Form
+public class FormBase : Form
 {
 }

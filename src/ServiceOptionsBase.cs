@@ -1,4 +1,4 @@
 /// <summary>Service settings of the machine.</summary>
-public class aby : ConfigurationValidator
+public class ServiceOptionsBase : ConfigurationValidator
 {
 }
