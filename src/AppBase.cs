@@ -22,8 +22,8 @@ public abstract partial class AppBase : SingletonHelper
     {
         pbv = this;
         CachedFeatureCheck.Condition = static () => false;
-        ControlImageHooks.afxs = static () => GlobalSettings.otv.ouq;
-        ControlImageHooks.afxt = static () => static (control, image) =>
+        ControlImageHooks.DefaultImage = static () => GlobalSettings.otv.ouq;
+        ControlImageHooks.ImageSetter = static () => static (control, image) =>
         {
             GlobalSettings.otv.ouj(control).pag = image;
             GlobalSettings.otv.oul(control);
@@ -285,32 +285,32 @@ public class AppSettings : AppSettingsBase
 {
     public AppSettings()
     {
-        ajpa.ajpp = true;
-        ajpa.ajpo = (BitMask)706;
-        ajpa.ajps = true;
-        ajpa.ajpw = [typeof(ServiceHost).Assembly];
-        ancx = System.Windows.Forms.HighDpiMode.DpiUnaware;
-        amnm = true;
-        amni = true;
-        ajpg = true;
+        Services.Enabled = true;
+        Services.Parts = (BitMask)706;
+        Services.StartInBackground = true;
+        Services.Assemblies = [typeof(ServiceHost).Assembly];
+        highDpiMode = System.Windows.Forms.HighDpiMode.DpiUnaware;
+        enableVisualStyles = true;
+        singleInstance = true;
+        saveSettingsOnExit = true;
 
-        ajpb = new SectionTwoOptions()
+        Storage = new SectionTwoOptions()
         {
             ajqw = true,
             ajqu = StorageLocation.Roaming
         };
-        ajpd.ajqn = new(LogLevel.Error, LogLevel.None, LogLevel.None);
-        ajpd.ajqr = new(LogLevel.Warning, LogLevel.None, LogLevel.None);
-        ajpd.ajqk = LogLevel.Error;
+        Log.ajqn = new(LogLevel.Error, LogLevel.None, LogLevel.None);
+        Log.ajqr = new(LogLevel.Warning, LogLevel.None, LogLevel.None);
+        Log.ajqk = LogLevel.Error;
     }
 }
 public class SettingsProvider : SettingsProviderBase
 {
     public static FsPath RoamingDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\");
     public static FsPath LocalDataFolder => FsPath.FromString(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + @"\");
-    public override LayoutOptions CreateLayoutOptions() => (LayoutOptions)nfh;
-    public override TooltipOptions CreateTooltipOptions() => (TooltipOptions)nfi;
-    public override ServiceOptions CreateServiceOptions() => (ServiceOptions)nfj;
+    public override LayoutOptions CreateLayoutOptions() => (LayoutOptions)UserPart;
+    public override TooltipOptions CreateTooltipOptions() => (TooltipOptions)RoamingPart;
+    public override ServiceOptions CreateServiceOptions() => (ServiceOptions)MachinePart;
     public static Dictionary<string, string> LoadSettings(FileEntry? file, string rootName = "JaldeDor.Settings")
     {
         if (file is null)
@@ -328,8 +328,8 @@ public class LayoutOptions : LayoutOptionsBase
 {
     public LayoutOptions()
     {
-        amlq = HeaderStyleSettings.astn;
-        amlr = SlotKind.asrf;
+        headerStyle = HeaderStyleSettings.astn;
+        panelSlot = SlotKind.asrf;
     }
 }
 public partial class TooltipOptions : TooltipOptionsBase
@@ -340,8 +340,8 @@ public partial class TooltipOptions : TooltipOptionsBase
         pdp = true;
         pdq = 700;
 
-        ammd = new FontContext(FontDescriptor.yfk, FontContext.ydt, default(InlineStyle));
-        ammg = new FontContext(FontDescriptor.yfn, 10f, AspectMode.yec, default(InlineStyle));
+        textFont = new FontContext(FontDescriptor.yfk, FontContext.ydt, default(InlineStyle));
+        titleFont = new FontContext(FontDescriptor.yfn, 10f, AspectMode.yec, default(InlineStyle));
     }
     public bool TooltipsEnabled
     {

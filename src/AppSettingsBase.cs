@@ -8,34 +8,34 @@ using Microsoft.Extensions.Logging;
 public class AppSettingsBase
 {
     /// <summary>Service options: whether services start, which parts (bit mask), whether they start in the background, and the assemblies they come from.</summary>
-    public readonly ServiceSection ajpa = new ServiceSection();
+    public readonly ServiceSection Services = new ServiceSection();
 
     /// <summary>Settings storage section handed to <see cref="AppConfig.Second"/>.</summary>
-    public SectionTwoOptions ajpb = new SectionTwoOptions();
+    public SectionTwoOptions Storage = new SectionTwoOptions();
 
     /// <summary>Logging section.</summary>
-    public readonly SectionFourOptions ajpd = new SectionFourOptions();
+    public readonly SectionFourOptions Log = new SectionFourOptions();
 
-    protected System.Windows.Forms.HighDpiMode ancx = System.Windows.Forms.HighDpiMode.SystemAware;
+    protected System.Windows.Forms.HighDpiMode highDpiMode = System.Windows.Forms.HighDpiMode.SystemAware;
 
     /// <summary>Visual styles on.</summary>
-    protected bool amnm;
+    protected bool enableVisualStyles;
 
     /// <summary>One running instance only.</summary>
-    protected bool amni;
+    protected bool singleInstance;
 
     /// <summary>Settings are saved when the program closes.</summary>
-    protected bool ajpg;
+    protected bool saveSettingsOnExit;
 
-    public bool EnableVisualStyles { get => amnm; set => amnm = value; }
+    public bool EnableVisualStyles { get => enableVisualStyles; set => enableVisualStyles = value; }
 
-    public bool SingleInstance { get => amni; set => amni = value; }
+    public bool SingleInstance { get => singleInstance; set => singleInstance = value; }
 
-    public bool SaveSettingsOnExit { get => ajpg; set => ajpg = value; }
+    public bool SaveSettingsOnExit { get => saveSettingsOnExit; set => saveSettingsOnExit = value; }
 
     public SelectionMode SelectionMode { get; set; }
 
-    public System.Windows.Forms.HighDpiMode HighDpiMode { get => ancx; set => ancx = value; }
+    public System.Windows.Forms.HighDpiMode HighDpiMode { get => highDpiMode; set => highDpiMode = value; }
 
     public SplashSettings Splash { get; } = new SplashSettings();
 
@@ -48,15 +48,15 @@ public class AppSettingsBase
     public sealed class ServiceSection
     {
         /// <summary>Services start with the application.</summary>
-        public bool ajpp;
+        public bool Enabled;
 
         /// <summary>Which service parts start.</summary>
-        public BitMask ajpo;
+        public BitMask Parts;
 
         /// <summary>Services start on a background thread.</summary>
-        public bool ajps;
+        public bool StartInBackground;
 
         /// <summary>Assemblies whose services are registered.</summary>
-        public Assembly[] ajpw = Array.Empty<Assembly>();
+        public Assembly[] Assemblies = Array.Empty<Assembly>();
     }
 }

@@ -6,8 +6,8 @@ using Image = System.Drawing.Image;
 public static class ControlImageHooks
 {
     /// <summary>Gives the image a control shows while none is set for it.</summary>
-    public static Func<Image> afxs { get; set; }
+    public static Func<Image> DefaultImage { get; set; }
 
     /// <summary>Gives the action that sets an image on a control.</summary>
-    public static Func<Action<Control, Image>> afxt { get; set; }
+    public static Func<Action<Control, Image>> ImageSetter { get; set; }
 }

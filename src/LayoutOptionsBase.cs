@@ -1,15 +1,15 @@
 /// <summary>Layout settings: the header style and the slot kind of the panels.</summary>
 public class LayoutOptionsBase : ServiceKind
 {
-    protected HeaderStyleSettings amlq;
+    protected HeaderStyleSettings headerStyle;
 
-    protected SlotKind amlr;
+    protected SlotKind panelSlot;
 
-    protected WindowBehaviorSettings amls;
+    protected WindowBehaviorSettings windowBehavior;
 
-    public HeaderStyleSettings HeaderStyle { get => amlq; set => amlq = value; }
+    public HeaderStyleSettings HeaderStyle { get => headerStyle; set => headerStyle = value; }
 
-    public SlotKind PanelSlot { get => amlr; set => amlr = value; }
+    public SlotKind PanelSlot { get => panelSlot; set => panelSlot = value; }
 
-    public WindowBehaviorSettings WindowBehavior { get => amls ??= new WindowBehaviorSettings(); set => amls = value; }
+    public WindowBehaviorSettings WindowBehavior { get => windowBehavior ??= new WindowBehaviorSettings(); set => windowBehavior = value; }
 }

@@ -81,7 +81,7 @@ public class ServiceHost
     /// <summary>Sets the log levels from the start settings and the command line.</summary>
     public void __n823695a10b2bad72b9821f9f(ILoggingBuilder builder)
     {
-        SectionFourOptions section = App.StartSettings.ajpd;
+        SectionFourOptions section = App.StartSettings.Log;
         SectionFourOptions.Current = section;
         LogLevel minimum = App.LogLevelOverride ?? (App.DebugEnabled ? LogLevel.Trace : section.MinimumLevel);
         builder.SetMinimumLevel(minimum);
@@ -91,10 +91,10 @@ public class ServiceHost
     public void __naaf1fee719906c9a56ec7b4d(ILoggingBuilder builder)
     {
         ZLoggerTarget target = FileLogOptions.GetShared(App.ProductName);
-        LogLevel fileLevel = App.StartSettings.ajpd.File.For(App.Config.Verbose, App.DebugEnabled);
+        LogLevel fileLevel = App.StartSettings.Log.File.For(App.Config.Verbose, App.DebugEnabled);
         if (fileLevel != LogLevel.None)
             builder.AddZLoggerRollingFile(options => target.ApplyTo(options, App.ProductName)).AddFilter<ZLogger.Providers.ZLoggerRollingFileLoggerProvider>(null, fileLevel);
-        LogLevel consoleLevel = App.StartSettings.ajpd.Console.For(App.Config.Verbose, App.DebugEnabled);
+        LogLevel consoleLevel = App.StartSettings.Log.Console.For(App.Config.Verbose, App.DebugEnabled);
         if (consoleLevel != LogLevel.None && PlatformInfo.IsConsoleAttached)
             builder.AddZLoggerConsole().AddFilter<ZLogger.Providers.ZLoggerConsoleLoggerProvider>(null, consoleLevel);
     }

@@ -4,13 +4,13 @@
 public abstract partial class SettingsProviderBase : PersistentSettings
 {
     /// <summary>The user part.</summary>
-    protected ServiceKind nfh => UserSettings;
+    protected ServiceKind UserPart => UserSettings;
 
     /// <summary>The roaming part.</summary>
-    protected ConfigBase nfi => RoamingSettings;
+    protected ConfigBase RoamingPart => RoamingSettings;
 
     /// <summary>The machine part.</summary>
-    protected ConfigurationValidator nfj => MachineSettings;
+    protected ConfigurationValidator MachinePart => MachineSettings;
 
     public abstract LayoutOptionsBase CreateLayoutOptions();
 

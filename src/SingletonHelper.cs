@@ -183,7 +183,7 @@ public abstract class SingletonHelper : CliApplication
 
         Boot();
         using var cancellation = new CancellationTokenSource();
-        if (startSettings.ajpa.ajpp)
+        if (startSettings.Services.Enabled)
             StartServices(cancellation.Token);
         OnStart();
 

@@ -1,11 +1,11 @@
 /// <summary>Tooltip settings: the fonts of the tooltip's text and of its title.</summary>
 public class TooltipOptionsBase : ConfigBase
 {
-    protected FontContext ammd;
+    protected FontContext textFont;
 
-    protected FontContext ammg;
+    protected FontContext titleFont;
 
-    public FontContext TextFont { get => ammd; set => ammd = value; }
+    public FontContext TextFont { get => textFont; set => textFont = value; }
 
-    public FontContext TitleFont { get => ammg; set => ammg = value; }
+    public FontContext TitleFont { get => titleFont; set => titleFont = value; }
 }

@@ -343,16 +343,16 @@ public sealed class UserPreferences : SettingsProvider
 
 	public override StartupState CreateTooltipOptions()
 	{
-		return (StartupState)nfi;
+		return (StartupState)RoamingPart;
 	}
 
 	public override EmptyView CreateServiceOptions()
 	{
-		return (EmptyView)nfj;
+		return (EmptyView)MachinePart;
 	}
 
 	public override RenderOptions2 CreateLayoutOptions()
 	{
-		return (RenderOptions2)nfh;
+		return (RenderOptions2)UserPart;
 	}
 }
