@@ -41,7 +41,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.ConfigureCommands(command);
-            akgb.__nbc99a153e9a7e90d21ce3388(command);
+            akgb.AddConfigOptions(command);
             if (CommandOptionFinder.FindOption(command, Strings.Lookup("")) is { } option)
                 option.IsHidden = true;
         }
@@ -50,13 +50,13 @@ public abstract partial class AppBase : SingletonHelper
             scope.tek();
         }
     }
-    protected override void __n7e5132d2bbf8bd2ffee39abf(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
+    protected override void AdjustConfigProperties(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            base.__n7e5132d2bbf8bd2ffee39abf(properties);
-            akgb.__n8994474c5870abb55169b99a(properties);
+            base.AdjustConfigProperties(properties);
+            akgb.RemoveDisabledEntries(properties);
         }
         finally
         {
@@ -105,7 +105,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.ConfigureLogging(builder);
-            akgb.__n823695a10b2bad72b9821f9f(builder);
+            akgb.SetMinimumLogLevel(builder);
         }
         finally
         {
@@ -118,7 +118,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.ConfigureLoggingProviders(builder);
-            akgb.__naaf1fee719906c9a56ec7b4d(builder);
+            akgb.AddLoggingProviders(builder);
         }
         finally
         {
@@ -142,7 +142,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            akgb.__n9b8c57ee86ad08acbec8ff5d(context, services);
+            akgb.RegisterServices(context, services);
         }
         finally
         {
@@ -167,7 +167,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return akgb.__n230c3859835744a6d1794b8d(request);
+            return akgb.TryAcquireSingleInstance(request);
         }
         finally
         {
@@ -179,19 +179,19 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return akgb.__nde30d60454a61a101b333bf2(result, view);
+            return akgb.GetViewToShow(result, view);
         }
         finally
         {
             scope.tek();
         }
     }
-    protected internal override void __nd2dadc96361dd2818236a9fd(CancellationToken cancellationToken)
+    protected internal override void StartServicesCore(CancellationToken cancellationToken)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            base.__nd2dadc96361dd2818236a9fd(cancellationToken);
+            base.StartServicesCore(cancellationToken);
 
             var sharedAssembly = typeof(JALRERIX.LEGACY.SharedResources).Assembly;
             var ownAssembly = GetType().Assembly;
@@ -209,7 +209,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            akgb.__n58a3c07be236ffd1dee4ae6f();
+            akgb.PrepareWinForms();
         }
         finally
         {
@@ -234,7 +234,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.OnClosing(args);
-            akgb.__n07192e53270f82dd09a96864(ammz, args);
+            akgb.OnMainWindowClosing(ammz, args);
         }
         finally
         {

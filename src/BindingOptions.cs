@@ -39,7 +39,7 @@ public readonly struct BindingOptions<T>
     /// <summary>
     /// Возвращает значение, если оно задано.
     /// </summary>
-    public bool __n794509fe35b54449e66e7524(out T result)
+    public bool TryGetValue(out T result)
     {
         result = value;
         return hasValue;

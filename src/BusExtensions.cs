@@ -6,7 +6,7 @@ public static class BusExtensions
     {
         Guard2.ThrowIfAnyNull(target, message, null);
             
-        return target.__nb25051e45ed59c0d21e7ab3f<T0, Unit>(message, default);
+        return target.SendCore<T0, Unit>(message, default);
     }
 
     public static void Notify<T0, T1>(this BindingTarget target, IMessageReceiver<T0> handler, T1 message) where T0 : class
@@ -21,28 +21,28 @@ public static class BusExtensions
             return;
         }
 
-        target.__ne03ae458fcebd80979684b4f<IMessageReceiver<T0>, T0, T1>(handler, message, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
+        target.SubscribeCore<IMessageReceiver<T0>, T0, T1>(handler, message, static (receiver, value) => receiver.Receive(value));
     }
 
     public static void Dispatch<T0, T1>(T0 sender, ChangeHandler<T0, T1> handler, BindingTarget? target = null) where T0 : class
         where T1 : class
     {
         Guard2.ThrowIfAnyNull(sender, handler, null);
-        (target ?? MessageBus.Default).__ne03ae458fcebd80979684b4f<T0, T1, Unit>(sender, default, handler);
+        (target ?? MessageBus.Default).SubscribeCore<T0, T1, Unit>(sender, default, handler);
     }
 
     public static void DispatchTo<T0, T1, T2>(T0 sender, T2 message, ChangeHandler<T0, T1> handler, BindingTarget? target = null) where T0 : class
         where T1 : class
     {
         Guard2.ThrowIfAnyNull(sender, handler, null);
-        (target ?? MessageBus.Default).__ne03ae458fcebd80979684b4f<T0, T1, T2>(sender, message, handler);
+        (target ?? MessageBus.Default).SubscribeCore<T0, T1, T2>(sender, message, handler);
     }
 
     public static T0 Request<T0>(this BindingTarget target, T0 message) where T0 : class
     {
         Guard2.ThrowIfAnyNull(target, message, null);
 
-        return target.__n61b50c309a7eeea20a2ba886<T0, Unit>(message, default);
+        return target.RequestCore<T0, Unit>(message, default);
     }
 
     public static bool TrySet<T0, T1>(this T0 source, ref T1 field, T1 value, Transformer<T1, string>? transformer = null, IEqualityComparer<T1>? comparer = null, NotifyFlags flags = default, string? propertyName = null, BindingOptions<BindingTarget> bus = default) where T0 : ChangeTrackedBase
@@ -55,7 +55,7 @@ public static class BusExtensions
         if (changed && (differs || 0 != (flags & NotifyFlags.NoticingNoVariance)) && bus.vft(out var busTarget))
         {
             var change = new bqz<T1, T0>(source, propertyName, value, oldValue);
-            (busTarget ?? MessageBus.Default).__n61b50c309a7eeea20a2ba886<bqz<T1, T0>, T2>(change, payload);
+            (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);
         }
 
         return changed;
@@ -83,7 +83,7 @@ public static class BusExtensions
         if (changed && bus.vft(out var busTarget))
         {
             var change = new bqz<T1, T0>(source, propertyName, newValue, oldValue);
-            (busTarget ?? MessageBus.Default).__n61b50c309a7eeea20a2ba886<bqz<T1, T0>, T2>(change, payload);
+            (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);
         }
 
         return changed;

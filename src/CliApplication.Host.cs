@@ -128,13 +128,13 @@ public abstract partial class CliApplication
 			if (property.CanWrite && property.GetCustomAttribute<ConfigAttribute>(true) is { } attribute)
 				entries[property.Name] = (property, attribute);
 		}
-		__n7e5132d2bbf8bd2ffee39abf(entries);
+		AdjustConfigProperties(entries);
 		ConfigProperties = entries;
 		return entries;
 	}
 
 	/// <summary>Lets derived applications add, drop or disable entries of the [Config] property map.</summary>
-	protected virtual void __n7e5132d2bbf8bd2ffee39abf(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
+	protected virtual void AdjustConfigProperties(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
 	{
 		ParserCallbacks.Instance.RemoveEntry(nameof(ShowHelp), properties);
 	}

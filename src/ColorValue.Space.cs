@@ -17,7 +17,7 @@ public partial struct ColorValue : IVector3, IBuilderChecker
         => new(new ColorScheme2(color.X, color.Y, color.Z), alpha ?? (color is ColorValue colorValue ? colorValue.alpha : 1f));
 
     /// <summary>The RGB channels written with the given number format, then the opacity when the colour is not opaque.</summary>
-    public string __n2b37b4e013091997c4a455f5(NumberFormat2 format, IFormatProvider provider)
+    public string Format(NumberFormat2 format, IFormatProvider provider)
         => alpha >= 1f ? value.Format(format, provider) : string.Concat(value.Format(format, provider), format.FormatValue(alpha, null, provider));
 
     public bool CanAppend(StringBuilder builder)

@@ -3,6 +3,6 @@
 /// </summary>
 public readonly struct CornerValues<T>(T topLeft, T topRight, T bottomRight, T bottomLeft)
 {
-    public void __n0a2303d53c5400e955e5f7f4(out T topLeft2, out T topRight2, out T bottomRight2, out T bottomLeft2)
+    public void Deconstruct(out T topLeft2, out T topRight2, out T bottomRight2, out T bottomLeft2)
         => (topLeft2, topRight2, bottomRight2, bottomLeft2) = (topLeft, topRight, bottomRight, bottomLeft);
 }

@@ -27,7 +27,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 
     internal DateTime Timestamp { get => timestamp; private set => timestamp = value; }
 
-    DateTime IDateSource.__nd11eacccbb84d89612244a3e() => Timestamp;
+    DateTime IDateSource.GetDate() => Timestamp;
 
     public double Low { get => low; private set => low = value; }
 

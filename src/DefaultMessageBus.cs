@@ -57,23 +57,23 @@ public static class MessageBusExtensions
     private static DefaultMessageBus Bus(MessageBus bus) => (DefaultMessageBus)bus;
 
     /// <summary>Sends <paramref name="message"/> to the subscribers of <typeparamref name="T0"/>; whether any got it.</summary>
-    public static bool __nb25051e45ed59c0d21e7ab3f<T0, T1>(this MessageBus bus, object message, T1 payload) where T0 : class
+    public static bool SendCore<T0, T1>(this MessageBus bus, object message, T1 payload) where T0 : class
         => Bus(bus).Publish(message, typeof(T0)) != 0;
 
     /// <summary>Subscribes <paramref name="sender"/> with <paramref name="handler"/> to the messages of <typeparamref name="TMessage"/>.</summary>
-    public static void __ne03ae458fcebd80979684b4f<TSender, TMessage, TPayload>(this MessageBus bus, TSender sender, TPayload payload, ChangeHandler<TSender, TMessage> handler)
+    public static void SubscribeCore<TSender, TMessage, TPayload>(this MessageBus bus, TSender sender, TPayload payload, ChangeHandler<TSender, TMessage> handler)
         where TSender : class
         where TMessage : class
         => Bus(bus).Subscribe(sender, handler);
 
     /// <summary>Publishes <paramref name="message"/> and gives it back (subscribers may have filled it in).</summary>
-    public static T0 __n61b50c309a7eeea20a2ba886<T0, T1>(this MessageBus bus, T0 message, T1 payload) where T0 : class
+    public static T0 RequestCore<T0, T1>(this MessageBus bus, T0 message, T1 payload) where T0 : class
     {
         Bus(bus).Publish(message, message.GetType());
         return message;
     }
 
     /// <summary>Publishes <paramref name="message"/> to the subscribers of its type.</summary>
-    public static void __nd1c7ba05cf7652f1b6c52bd4(this MessageBus bus, object message)
+    public static void PublishCore(this MessageBus bus, object message)
         => Bus(bus).Publish(message, message.GetType());
 }

@@ -17,7 +17,7 @@ public static class DrawingHelpers
     public static GraphicsPath CreateRoundedPath(Rectangle rectangle, CornerValues<int> radii = default)
     {
         GraphicsPath path = new();
-        radii.__n0a2303d53c5400e955e5f7f4(out int topLeft, out int topRight, out int bottomRight, out int bottomLeft);
+        radii.Deconstruct(out int topLeft, out int topRight, out int bottomRight, out int bottomLeft);
         if (rectangle.Width > 0 && rectangle.Height > 0)
         {
             int maxRadius = rectangle.Height < rectangle.Width ? (int)Math.Round(Math.Floor(rectangle.Height / 2d)) : (int)Math.Round(Math.Floor(rectangle.Width / 2d));

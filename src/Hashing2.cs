@@ -325,7 +325,7 @@ public static class Hashing2
             return Array.Empty<byte>();
         }
         TextEncoding result;
-        if (encodingOption.__n794509fe35b54449e66e7524(out result))
+        if (encodingOption.TryGetValue(out result))
         {
             var encoding = result.Inner;
             // Four bytes per char is used as the upper bound for the encoded size. Up to 2048

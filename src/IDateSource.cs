@@ -6,9 +6,9 @@ using System;
 /// </summary>
 public interface IDateSource
 {
-    DateTime Date => __nd11eacccbb84d89612244a3e();
+    DateTime Date => GetDate();
 
-    DateTime __nd11eacccbb84d89612244a3e() => this switch
+    DateTime GetDate() => this switch
     {
         IFixedStamp fixedStamp => fixedStamp.FixedStamp,
         IMoment moment => moment.Moment,

@@ -4,10 +4,10 @@
 public interface IDisplayable2<T>
 {
     /// <summary>The value the item shows.</summary>
-    T DisplayValue => __n6d0f473c3786d65e80e061ac;
+    T DisplayValue => UnderlyingValue;
 
     /// <summary>The value the item stands for; items that hold none show the default of T.</summary>
-    T __n6d0f473c3786d65e80e061ac => default;
+    T UnderlyingValue => default;
 
     /// <summary>The text the item is shown with.</summary>
     string DisplayLabel() => DisplayValue?.ToString() ?? "";

@@ -1,7 +1,7 @@
 /// <summary>Receives messages of <typeparamref name="T0"/> from the bus.</summary>
 public interface IMessageReceiver<in T0> : IHasDispatcher where T0 : class
 {
-    void __nbed2295b6080acaa3d332d46(T0 value);
+    void Receive(T0 value);
 }
 
 public partial interface IRaisable : IHasDispatcher
@@ -13,5 +13,5 @@ public static class BusReceivers
 {
     /// <summary>Subscribes <paramref name="handler"/> to the messages of <typeparamref name="T0"/>.</summary>
     public static void addu<T0, T1>(this DefaultMessageBus bus, IMessageReceiver<T0> handler, T1 message) where T0 : class
-        => bus.Subscribe<IMessageReceiver<T0>, T0>(handler, static (receiver, value) => receiver.__nbed2295b6080acaa3d332d46(value));
+        => bus.Subscribe<IMessageReceiver<T0>, T0>(handler, static (receiver, value) => receiver.Receive(value));
 }

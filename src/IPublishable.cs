@@ -5,7 +5,7 @@ public interface IHasDispatcher
 
 public partial interface IRaisable
 {
-    void Raise() => Dispatcher?.__nd1c7ba05cf7652f1b6c52bd4(this);
+    void Raise() => Dispatcher?.PublishCore(this);
 }
 
 public interface IPublishable<in T0> : IMessageReceiver<T0>, IConsumer<T0> where T0 : class

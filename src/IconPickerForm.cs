@@ -578,7 +578,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void SaveSettings()
     {
-        global::AppSettings2.AppSettings.__n131d309ff99b854cecb05703();
+        global::AppSettings2.AppSettings.SaveChanges();
     }
 
     internal void ApplySelection(int[] ids)
@@ -905,7 +905,7 @@ internal partial class IconPickerForm : ActivatableView
     private void SetDefaultMenuItem_Click(object sender, global::System.EventArgs e)
     {
         global::AppSettings2.AppSettings.aiej = gcz;
-        global::AppSettings2.AppSettings.__n131d309ff99b854cecb05703();
+        global::AppSettings2.AppSettings.SaveChanges();
     }
 
     protected override void Dispose(bool disposing)

@@ -47,7 +47,7 @@ public class ServiceHost
         => CliApplication.BeginStep(name, group, separator, detail, log, foreground, background);
 
     /// <summary>Adds an option for each enabled [Config] property of the application to the command.</summary>
-    public void __nbc99a153e9a7e90d21ce3388(RootCommand command)
+    public void AddConfigOptions(RootCommand command)
     {
         foreach (var (name, (property, attribute)) in App.ConfigEntries)
         {
@@ -62,7 +62,7 @@ public class ServiceHost
     }
 
     /// <summary>Drops the [Config] entries that are switched off.</summary>
-    public void __n8994474c5870abb55169b99a(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
+    public void RemoveDisabledEntries(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
     {
         foreach (var name in properties.Where(static entry => !entry.Value.Item2.IsEnabled).Select(static entry => entry.Key).ToList())
             properties.Remove(name);
@@ -79,7 +79,7 @@ public class ServiceHost
     }
 
     /// <summary>Sets the log levels from the start settings and the command line.</summary>
-    public void __n823695a10b2bad72b9821f9f(ILoggingBuilder builder)
+    public void SetMinimumLogLevel(ILoggingBuilder builder)
     {
         SectionFourOptions section = App.StartSettings.Log;
         SectionFourOptions.Current = section;
@@ -88,7 +88,7 @@ public class ServiceHost
     }
 
     /// <summary>Adds the file log (ZLogger) whose target the file log options describe.</summary>
-    public void __naaf1fee719906c9a56ec7b4d(ILoggingBuilder builder)
+    public void AddLoggingProviders(ILoggingBuilder builder)
     {
         ZLoggerTarget target = FileLogOptions.GetShared(App.ProductName);
         LogLevel fileLevel = App.StartSettings.Log.File.For(App.Config.Verbose, App.DebugEnabled);
@@ -103,7 +103,7 @@ public class ServiceHost
     public MainWindowView nzh(MainWindowContext context) => new MainWindowView(App.CreateMainForm(context.Services));
 
     /// <summary>Registers the application, its settings and configuration as services.</summary>
-    public void __n9b8c57ee86ad08acbec8ff5d(HostBuilderContext context, IServiceCollection services)
+    public void RegisterServices(HostBuilderContext context, IServiceCollection services)
     {
         services.AddSingleton<CliApplication>(App);
         services.AddSingleton(App.GetType(), App);
@@ -113,7 +113,7 @@ public class ServiceHost
     }
 
     /// <summary>False when the application must run once only and another instance already runs.</summary>
-    public bool __n230c3859835744a6d1794b8d(StartRequest request)
+    public bool TryAcquireSingleInstance(StartRequest request)
     {
         if (!request.Settings.SingleInstance)
             return true;
@@ -126,10 +126,10 @@ public class ServiceHost
     }
 
     /// <summary>The view to show after the command line ran: none when it ended with an error.</summary>
-    public MainWindowView __nde30d60454a61a101b333bf2(ExitResult result, MainWindowView view) => result.ExitCode == 0 ? view : null;
+    public MainWindowView GetViewToShow(ExitResult result, MainWindowView view) => result.ExitCode == 0 ? view : null;
 
     /// <summary>Prepares WinForms: visual styles and the DPI mode.</summary>
-    public void __n58a3c07be236ffd1dee4ae6f()
+    public void PrepareWinForms()
     {
         AppSettings settings = App.StartSettings;
         Application.SetHighDpiMode(App.HighDpiModeToUse ?? settings.HighDpiMode);
@@ -139,7 +139,7 @@ public class ServiceHost
     }
 
     /// <summary>When the main window closes: saves the settings (if asked to) and lets the next instance start.</summary>
-    public void __n07192e53270f82dd09a96864(MainWindowView view, CancelEventArgs args)
+    public void OnMainWindowClosing(MainWindowView view, CancelEventArgs args)
     {
         if (args?.Cancel == true)
             return;

@@ -152,5 +152,5 @@ public abstract partial class SettingsProviderBase
     /// <summary>Saves all parts of the settings; false when one could not be saved.</summary>
     public bool Save(object sender = null) => HasChanges();
 
-    public void __n131d309ff99b854cecb05703() => Save();
+    public void SaveChanges() => Save();
 }

@@ -110,13 +110,13 @@ public abstract class SingletonHelper : CliApplication
 
     protected virtual MainWindowView ResolveView(ExitResult result, MainWindowView view) => view;
 
-    protected internal virtual void __nd2dadc96361dd2818236a9fd(CancellationToken cancellationToken)
+    protected internal virtual void StartServicesCore(CancellationToken cancellationToken)
     {
     }
 
     protected internal virtual void StartServices(CancellationToken cancellationToken)
     {
-        __nd2dadc96361dd2818236a9fd(cancellationToken);
+        StartServicesCore(cancellationToken);
     }
 
     protected virtual void Boot()

@@ -11,5 +11,5 @@ public class EnumValueHolder<T0, T1>(T0 mode, T1 value, object? state = null) : 
 {
     public T0 Mode { get; private set; } = mode;
 
-    T0 IDisplayable2<T0>.__n6d0f473c3786d65e80e061ac => Mode;
+    T0 IDisplayable2<T0>.UnderlyingValue => Mode;
 }

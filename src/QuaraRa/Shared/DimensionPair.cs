@@ -113,11 +113,11 @@ public partial struct DimensionPair(ColorValue? xyx, ColorValue? xyy = default) 
             suffix = Strings.Lookup("");
         }
 
-        var first = First?.__n2b37b4e013091997c4a455f5(effective, provider)
+        var first = First?.Format(effective, provider)
                     ?? StringFormat2.Slugify(Strings.Lookup(""), (Signature)3932222);
 
         var second = Second.HasValue && !Second.Value.alir
-            ? string.Concat(Strings.Lookup(""), Second.Value.__n2b37b4e013091997c4a455f5(effective, provider))
+            ? string.Concat(Strings.Lookup(""), Second.Value.Format(effective, provider))
             : "";
 
         return string.Concat(first, prefix, second, suffix);
