@@ -7,19 +7,19 @@ namespace QuaraRa.Shared;
 /// <summary>
 /// Represents a pair of optional values.
 /// </summary>
-/// <param name="xyx">The first value.</param>
-/// <param name="xyy">The second value.</param>
-public partial struct DimensionPair(ColorValue? xyx, ColorValue? xyy = default) : IAppendableValue<DimensionPair>, IParsable<DimensionPair>, IBuilderChecker, IDoubleTuple<ColorValue?>, ITuplePair<ColorValue?, ColorValue?>, ITuple, IKeyed3<ColorValue?, ColorValue?>, IElementList<ColorValue?>, IArity, ISpanCounter<ColorValue?>, IPairedTuple<DimensionPair, ColorValue?>, IPairAccessor<DimensionPair, ColorValue?>, ISpanParser<DimensionPair, ColorValue?>, IEquatable<DimensionPair>, IComposable, IPairFactory<DimensionPair, ColorValue?, ColorValue?>, IFromTuple<(ColorValue?, ColorValue?), DimensionPair>, IOperationFactory<(ColorValue?, ColorValue?), DimensionPair>, IComponentAccess<DimensionPair, ColorValue?>, ISpanParsable<DimensionPair>
+/// <param name="first">The first value.</param>
+/// <param name="second">The second value.</param>
+public partial struct DimensionPair(ColorValue? first, ColorValue? second = default) : IAppendableValue<DimensionPair>, IParsable<DimensionPair>, IBuilderChecker, IDoubleTuple<ColorValue?>, ITuplePair<ColorValue?, ColorValue?>, ITuple, IKeyed3<ColorValue?, ColorValue?>, IElementList<ColorValue?>, IArity, ISpanCounter<ColorValue?>, IPairedTuple<DimensionPair, ColorValue?>, IPairAccessor<DimensionPair, ColorValue?>, ISpanParser<DimensionPair, ColorValue?>, IEquatable<DimensionPair>, IComposable, IPairFactory<DimensionPair, ColorValue?, ColorValue?>, IFromTuple<(ColorValue?, ColorValue?), DimensionPair>, IOperationFactory<(ColorValue?, ColorValue?), DimensionPair>, IComponentAccess<DimensionPair, ColorValue?>, ISpanParsable<DimensionPair>
 {
     /// <summary>
     /// Gets or sets the first value.
     /// </summary>
-    [JsonIgnore] public ColorValue? First { get; set; } = xyx;
+    [JsonIgnore] public ColorValue? First { get; set; } = first;
 
     /// <summary>
     /// Gets or sets the second value.
     /// </summary>
-    [JsonIgnore] public ColorValue? Second { get; set; } = xyy;
+    [JsonIgnore] public ColorValue? Second { get; set; } = second;
 
     /// <summary>
     /// Gets a value indicating whether this pair is empty, i.e. both values are none.
@@ -74,16 +74,16 @@ public partial struct DimensionPair(ColorValue? xyx, ColorValue? xyy = default) 
     /// <summary>
     /// Creates a pair from a tuple.
     /// </summary>
-    /// <param name="theCast">The tuple to convert.</param>
+    /// <param name="tuple">The tuple to convert.</param>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static DimensionPair FromTuple((ColorValue? xyx, ColorValue? xyy) theCast) => new(theCast.xyx, theCast.xyy);
+    public static DimensionPair FromTuple((ColorValue? first, ColorValue? second) tuple) => new(tuple.first, tuple.second);
 
     /// <summary>
     /// Converts a pair to a tuple.
     /// </summary>
-    /// <param name="theCast">The <see cref="DimensionPair"/> to convert.</param>
+    /// <param name="tuple">The <see cref="DimensionPair"/> to convert.</param>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static (ColorValue? xyx, ColorValue? xyy) ToTuple(DimensionPair theCast) => (theCast.First, theCast.Second);
+    public static (ColorValue? first, ColorValue? second) ToTuple(DimensionPair tuple) => (tuple.First, tuple.Second);
 
     /// <summary>
     /// Creates a pair holding only a first value.

@@ -17,11 +17,11 @@ public readonly partial struct Measurement
     /// <param name="cursor">Vertical: the Y values of the pairs are used, else the X values.</param>
     /// <param name="secondDimension">The dimension used when <paramref name="dimension"/> has none on the axis.</param>
     /// <param name="secondDpi">The DPI used when <paramref name="dpi"/> has none on the axis.</param>
-    public static TSender yag<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode unit, Optional2<TUnitInt?> dimension, Optional2<TDataFloat?> dpi = default, ResizeCursor cursor = default, Optional2<TUnitInt?> secondDimension = default, Optional2<TDataFloat?> secondDpi = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
+    public static TSender ToBaseValue<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode unit, Optional2<TUnitInt?> dimension, Optional2<TDataFloat?> dpi = default, ResizeCursor cursor = default, Optional2<TUnitInt?> secondDimension = default, Optional2<TDataFloat?> secondDpi = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
         => TSender.CreateTruncating(double.CreateTruncating(value) * UnitFactor(unit, dimension, dpi, cursor, secondDimension, secondDpi));
 
-    /// <summary>Converts a base value (see <see cref="yag{TSender, TUnitInt, TDataFloat}"/>) to <paramref name="unit"/>.</summary>
-    public static TSender yah<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode unit, Optional2<TUnitInt?> dimension, Optional2<TDataFloat?> dpi = default, ResizeCursor cursor = default, Optional2<TUnitInt?> secondDimension = default, Optional2<TDataFloat?> secondDpi = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
+    /// <summary>Converts a base value (see <see cref="ToBaseValue{TSender, TUnitInt, TDataFloat}"/>) to <paramref name="unit"/>.</summary>
+    public static TSender FromBaseValue<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode unit, Optional2<TUnitInt?> dimension, Optional2<TDataFloat?> dpi = default, ResizeCursor cursor = default, Optional2<TUnitInt?> secondDimension = default, Optional2<TDataFloat?> secondDpi = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
         => TSender.CreateTruncating(double.CreateTruncating(value) / UnitFactor(unit, dimension, dpi, cursor, secondDimension, secondDpi));
 
     /// <summary>The base value of one <paramref name="unit"/>.</summary>
@@ -36,7 +36,7 @@ public readonly partial struct Measurement
         {
             TDataFloat? given = (vertical ? dpi.Y : dpi.X) ?? (vertical ? secondDpi.Y : secondDpi.X);
             double perInch = given.HasValue ? double.CreateTruncating(given.Value) : DefaultDpi;
-            return UnitUtilities.xyz(1d, unit, out double inches) ? inches * perInch : 1d;
+            return UnitUtilities.TryGetInches(1d, unit, out double inches) ? inches * perInch : 1d;
         }
         if (UnitUtilities.IsFontRelativeUnit(unit) || UnitUtilities.IsPercentageUnit(unit))
         {

@@ -6,7 +6,7 @@ public static partial class UnitUtilities
 {
     /// <summary>A unitless value as it compares with other unitless values: the value itself.</summary>
     /// <returns>False if <paramref name="unit"/> is not unitless.</returns>
-    public static bool xyy<T>(T value, AspectMode unit, out T result) where T : INumber<T>
+    public static bool TryGetUnitlessValue<T>(T value, AspectMode unit, out T result) where T : INumber<T>
     {
         result = value;
         return IsUnitless(unit);
@@ -14,7 +14,7 @@ public static partial class UnitUtilities
 
     /// <summary>A physical length in inches; pixels count at 96 DPI, points at 72 to the inch.</summary>
     /// <returns>False if <paramref name="unit"/> is not a length unit.</returns>
-    public static bool xyz<T>(T value, AspectMode unit, out T result) where T : INumber<T>
+    public static bool TryGetInches<T>(T value, AspectMode unit, out T result) where T : INumber<T>
     {
         double perInch = unit switch
         {

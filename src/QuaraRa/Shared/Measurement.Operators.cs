@@ -41,9 +41,9 @@ public readonly partial struct Measurement
         {
             double left, right;
 
-            if (IsUnitless && other.IsUnitless && UnitUtilities.xyy<double>(Value, Unit, out left) && UnitUtilities.xyy<double>(other.Value, other.Unit, out right))
+            if (IsUnitless && other.IsUnitless && UnitUtilities.TryGetUnitlessValue<double>(Value, Unit, out left) && UnitUtilities.TryGetUnitlessValue<double>(other.Value, other.Unit, out right))
                 result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
-            else if (IsPhysical && other.IsPhysical && UnitUtilities.xyz<double>(Value, Unit, out left) && UnitUtilities.xyz<double>(other.Value, other.Unit, out right))
+            else if (IsPhysical && other.IsPhysical && UnitUtilities.TryGetInches<double>(Value, Unit, out left) && UnitUtilities.TryGetInches<double>(other.Value, other.Unit, out right))
                 result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else if (IsPercentage && other.IsPercentage && UnitUtilities.xza<double>(Value, Unit, out left) && UnitUtilities.xza<double>(other.Value, other.Unit, out right))
                 result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
@@ -63,68 +63,68 @@ public readonly partial struct Measurement
     /// <param name="value">The value to convert.</param>
     /// <param name="from">The unit of <paramref name="value"/>.</param>
     /// <param name="to">The target unit.</param>
-    /// <param name="hurr">Dimension if need.</param>
-    /// <param name="durr">DPI if need.</param>
-    /// <param name="derp">Conversion algorithm to use when need to pull.</param>
-    /// <param name="waya">Second dimension if need.</param>
-    /// <param name="yeet">Second DPI if need.</param>
+    /// <param name="dimension">Dimension if need.</param>
+    /// <param name="dpi">DPI if need.</param>
+    /// <param name="algorithm">Conversion algorithm to use when need to pull.</param>
+    /// <param name="secondDimension">Second dimension if need.</param>
+    /// <param name="secondDpi">Second DPI if need.</param>
     /// <returns>Value in <paramref name="to"/>.</returns>
     [SuppressMessage("SonarQube", "S107:Methods should not have too many parameters")]
-    public static TSender ConvertUnit<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode from, AspectMode to, Optional2<TUnitInt?> hurr, Optional2<TDataFloat?> durr = default, ResizeCursor derp = default, Optional2<TUnitInt?> waya = default, Optional2<TDataFloat?> yeet = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
+    public static TSender ConvertUnit<TSender, TUnitInt, TDataFloat>(TSender value, AspectMode from, AspectMode to, Optional2<TUnitInt?> dimension, Optional2<TDataFloat?> dpi = default, ResizeCursor algorithm = default, Optional2<TUnitInt?> secondDimension = default, Optional2<TDataFloat?> secondDpi = default) where TSender : struct, IFloatingPoint<TSender> where TUnitInt : struct, INumber<TUnitInt> where TDataFloat : struct, IFloatingPoint<TDataFloat>
     {
         if (from == to)
             return value;
 
-        var baseValue = from == AspectMode.none ? value : yag<TSender, TUnitInt, TDataFloat>(value, from, hurr, durr, derp, waya, yeet);
+        var baseValue = from == AspectMode.none ? value : ToBaseValue<TSender, TUnitInt, TDataFloat>(value, from, dimension, dpi, algorithm, secondDimension, secondDpi);
 
         if (to == AspectMode.none)
             return baseValue;
 
-        return yah<TSender, TUnitInt, TDataFloat>(baseValue, to, hurr, durr, derp, waya, yeet);
+        return FromBaseValue<TSender, TUnitInt, TDataFloat>(baseValue, to, dimension, dpi, algorithm, secondDimension, secondDpi);
     }
 
     /// <summary>
     /// Converts this value to the given unit as a <see cref="float"/>.
     /// </summary>
     /// <param name="target">The target unit.</param>
-    /// <param name="hurr">Dimension if need.</param>
-    /// <param name="durr">DPI if need.</param>
-    /// <param name="derp">Conversion algorithm to use when need to pull.</param>
-    /// <param name="waya">Second dimension if need.</param>
-    /// <param name="yeet">Second DPI if need.</param>
+    /// <param name="dimension">Dimension if need.</param>
+    /// <param name="dpi">DPI if need.</param>
+    /// <param name="algorithm">Conversion algorithm to use when need to pull.</param>
+    /// <param name="secondDimension">Second dimension if need.</param>
+    /// <param name="secondDpi">Second DPI if need.</param>
     /// <returns>The value in <paramref name="target"/>.</returns>
-    public float ToFloatInUnit(AspectMode target, Optional2<int?> hurr = default, Optional2<float?> durr = default, ResizeCursor derp = default, Optional2<int?> waya = default, Optional2<float?> yeet = default) => ConvertUnit<float, int, float>((float)Value, Unit, target, hurr, durr, derp, waya, yeet);
+    public float ToFloatInUnit(AspectMode target, Optional2<int?> dimension = default, Optional2<float?> dpi = default, ResizeCursor algorithm = default, Optional2<int?> secondDimension = default, Optional2<float?> secondDpi = default) => ConvertUnit<float, int, float>((float)Value, Unit, target, dimension, dpi, algorithm, secondDimension, secondDpi);
 
     /// <summary>
     /// Converts this value to its base value at 96 DPI and rounds it to an <see cref="int"/>.
     /// </summary>
-    /// <param name="xyx">Dimension if need.</param>
-    /// <param name="durr">Conversion algorithm to use when need to pull.</param>
-    /// <param name="derp">Second dimension if need.</param>
+    /// <param name="dimension">Dimension if need.</param>
+    /// <param name="algorithm">Conversion algorithm to use when need to pull.</param>
+    /// <param name="secondDimension">Second dimension if need.</param>
     /// <returns>The rounded value.</returns>
-    public int RoundToPixels(Optional2<int?> xyx = default, ResizeCursor durr = default, Optional2<int?> derp = default) => Unit == AspectMode.none
+    public int RoundToPixels(Optional2<int?> dimension = default, ResizeCursor algorithm = default, Optional2<int?> secondDimension = default) => Unit == AspectMode.none
                  ? (int)double.Round(Value)
-                 : (int)double.Round(yag<double, int, float>(Value, Unit, xyx, Optional2<float?>.vhe(96f), durr, derp, Optional2<float?>.vhe(96f)));
+                 : (int)double.Round(ToBaseValue<double, int, float>(Value, Unit, dimension, Optional2<float?>.vhe(96f), algorithm, secondDimension, Optional2<float?>.vhe(96f)));
 
     /// <summary>
     /// Converts this value to <see cref="AspectMode.px"/>, using 72 DPI by default.
     /// </summary>
-    /// <param name="durr">The DPI value, 72 if not given.</param>
-    /// <param name="hurr">The dimension value.</param>
+    /// <param name="dpi">The DPI value, 72 if not given.</param>
+    /// <param name="dimension">The dimension value.</param>
     /// <returns>The converted value.</returns>
-    public float ToPoints(float? durr = default, int? hurr = default) => Unit == AspectMode.px || Unit == AspectMode.pin
+    public float ToPoints(float? dpi = default, int? dimension = default) => Unit == AspectMode.px || Unit == AspectMode.pin
                  ? (float)Value
-                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(hurr), Optional2<float?>.vhe(durr ?? 72f), default, Optional2<int?>.vhe(hurr), Optional2<float?>.vhe(durr ?? 72f));
+                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi ?? 72f), default, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi ?? 72f));
 
     /// <summary>
     /// Converts this value to <see cref="AspectMode.px"/>, using 96 DPI by default.
     /// </summary>
-    /// <param name="hurr">The dimension value.</param>
-    /// <param name="durr">The DPI value.</param>
+    /// <param name="dimension">The dimension value.</param>
+    /// <param name="dpi">The DPI value.</param>
     /// <returns>The converted value.</returns>
-    public float ToPixels(int? hurr = default, float durr = 96f) => Unit == AspectMode.px || Unit == AspectMode.pin
+    public float ToPixels(int? dimension = default, float dpi = 96f) => Unit == AspectMode.px || Unit == AspectMode.pin
                  ? (float)Value
-                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(hurr), Optional2<float?>.vhe(durr), default, Optional2<int?>.vhe(hurr), Optional2<float?>.vhe(durr));
+                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi), default, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi));
 
     /// <summary>
     /// Compares this instance with another one.
@@ -142,17 +142,17 @@ public readonly partial struct Measurement
     /// <summary>
     /// Determines whether this instance and another value are equal.
     /// </summary>
-    /// <param name="xyx">Other <see cref="Measurement"/> to compare to.</param>
+    /// <param name="other">Other <see cref="Measurement"/> to compare to.</param>
     /// <returns><c>TRUE</c> if both values are equal; otherwise, <c>FALSE</c>.</returns>
-    public bool Equals(Measurement xyx) => (IsZero && xyx.IsZero) || (Unit == xyx.Unit && (Value == xyx.Value || Math.Abs(Value - xyx.Value) <= 1e-10))
-                                  || (TryCompare(xyx, out var result) && result == 0);
+    public bool Equals(Measurement other) => (IsZero && other.IsZero) || (Unit == other.Unit && (Value == other.Value || Math.Abs(Value - other.Value) <= 1e-10))
+                                  || (TryCompare(other, out var result) && result == 0);
 
     /// <summary>
     /// Indicates whether this instance and a specified object are equal.
     /// </summary>
-    /// <param name="xyx"><see cref="Measurement"/> to compare to.</param>
-    /// <returns><c>TRUE</c> if <paramref name="xyx"/> and this instance are the same type and represent the same value; otherwise, <c>FALSE</c>.</returns>
-    public override bool Equals([NotNullWhen(true)] object xyx) => xyx is Measurement tuple && Equals(tuple);
+    /// <param name="obj"><see cref="Measurement"/> to compare to.</param>
+    /// <returns><c>TRUE</c> if <paramref name="obj"/> and this instance are the same type and represent the same value; otherwise, <c>FALSE</c>.</returns>
+    public override bool Equals([NotNullWhen(true)] object obj) => obj is Measurement tuple && Equals(tuple);
 
     /// <summary>
     /// Returns the hash code for this instance.
@@ -164,98 +164,98 @@ public readonly partial struct Measurement
     /// <summary>
     /// Returns a value that indicates whether the left value is less than the right value, and they can be compared.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if they can to be compared and the left operand is less than the right operand; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool LessThan(Measurement xyy, Measurement xyz) => xyy.TryCompare(xyz, out var result) && result < 0;
+    public static bool LessThan(Measurement left, Measurement right) => left.TryCompare(right, out var result) && result < 0;
 
     /// <summary>
     /// Returns a value that indicates whether the left value is less than or equal to the right value, and they can be compared.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if they can to be compared and the left operand is less than or equal to the right operand; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool LessThanOrEqual(Measurement xyy, Measurement xyz) => xyy.TryCompare(xyz, out var result) && result <= 0;
+    public static bool LessThanOrEqual(Measurement left, Measurement right) => left.TryCompare(right, out var result) && result <= 0;
 
     /// <summary>
     /// Returns a value that indicates whether the left value is greater than the right value, and they can be compared.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if they can to be compared and the left operand is greater than the right operand; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool GreaterThan(Measurement xyy, Measurement xyz) => xyy.TryCompare(xyz, out var result) && result > 0;
+    public static bool GreaterThan(Measurement left, Measurement right) => left.TryCompare(right, out var result) && result > 0;
 
     /// <summary>
     /// Returns a value that indicates whether the left value is greater than or equal to the right value, and they can be compared.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if they can to be compared and the left operand is greater than or equal to the right operand; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool GreaterThanOrEqual(Measurement xyy, Measurement xyz) => xyy.TryCompare(xyz, out var result) && result >= 0;
+    public static bool GreaterThanOrEqual(Measurement left, Measurement right) => left.TryCompare(right, out var result) && result >= 0;
 
     /// <summary>
     /// Determines whether two specified values are equal.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if the two values are equal; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool Equal(Measurement xyy, Measurement xyz) => (xyy.IsZero && xyz.IsZero) || (xyy.Unit == xyz.Unit && (xyy.Value == xyz.Value || Math.Abs(xyy.Value - xyz.Value) <= 1e-10))
-                                                        || (xyy.TryCompare(xyz, out var result) && result == 0);
+    public static bool Equal(Measurement left, Measurement right) => (left.IsZero && right.IsZero) || (left.Unit == right.Unit && (left.Value == right.Value || Math.Abs(left.Value - right.Value) <= 1e-10))
+                                                        || (left.TryCompare(right, out var result) && result == 0);
 
     /// <summary>
     /// Determines whether two specified values are unequal.
     /// </summary>
-    /// <param name="xyy">The left operand.</param>
-    /// <param name="xyz">The right operand.</param>
+    /// <param name="left">The left operand.</param>
+    /// <param name="right">The right operand.</param>
     /// <returns><c>TRUE</c> if the two values are unequal; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static bool NotEqual(Measurement xyy, Measurement xyz) => !(xyy.IsZero && xyz.IsZero) && (xyy.Unit != xyz.Unit || (xyy.Value != xyz.Value && !(Math.Abs(xyy.Value - xyz.Value) <= 1e-10)))
-                                                        && (!xyy.TryCompare(xyz, out var result) || result != 0);
+    public static bool NotEqual(Measurement left, Measurement right) => !(left.IsZero && right.IsZero) && (left.Unit != right.Unit || (left.Value != right.Value && !(Math.Abs(left.Value - right.Value) <= 1e-10)))
+                                                        && (!left.TryCompare(right, out var result) || result != 0);
 
     /// <summary>
     /// Wraps an <see cref="int"/> value into a unitless <see cref="Measurement"/> value.
     /// </summary>
-    /// <param name="xyx">A <see cref="int"/> value to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">A <see cref="int"/> value to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromInt(int xyx) => new(xyx, AspectMode.none);
+    public static Measurement FromInt(int value) => new(value, AspectMode.none);
 
     /// <summary>
     /// Unwraps an <see cref="int"/> value from the value.
     /// </summary>
-    /// <param name="xyx">The value from which to unwrap.</param>
+    /// <param name="value">The value from which to unwrap.</param>
     /// <returns>The unwrapped value.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static int ToInt(Measurement xyx) => checked((int)xyx.Value);
+    public static int ToInt(Measurement value) => checked((int)value.Value);
 
     /// <summary>
     /// Unwraps a <see cref="short"/> value from the value.
     /// </summary>
-    /// <param name="xyx">The value from which to unwrap.</param>
+    /// <param name="value">The value from which to unwrap.</param>
     /// <returns>The unwrapped value.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static short ToShort(Measurement xyx) => checked((short)xyx.Value);
+    public static short ToShort(Measurement value) => checked((short)value.Value);
 
     /// <summary>
     /// Wraps a <see cref="double"/> value into a <see cref="Measurement"/> value in <see cref="AspectMode.next"/> unit.
     /// </summary>
-    /// <param name="xyx">A <see cref="double"/> value to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">A <see cref="double"/> value to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromDouble(double xyx) => new(xyx, AspectMode.next);
+    public static Measurement FromDouble(double value) => new(value, AspectMode.next);
 
     /// <summary>
     /// Unwraps a <see cref="double"/> value from the value.
     /// </summary>
-    /// <param name="xyx">The value from which to unwrap.</param>
+    /// <param name="value">The value from which to unwrap.</param>
     /// <returns>The unwrapped value.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static double ToDouble(Measurement xyx) => xyx.Value;
+    public static double ToDouble(Measurement value) => value.Value;
 
     /// <summary>
     /// Wraps a <see cref="float"/> value into a <see cref="Measurement"/> value in <see cref="AspectMode.next"/> unit.
@@ -268,42 +268,42 @@ public readonly partial struct Measurement
     /// <summary>
     /// Unwraps a <see cref="float"/> value from the value.
     /// </summary>
-    /// <param name="xyx">The value from which to unwrap.</param>
+    /// <param name="value">The value from which to unwrap.</param>
     /// <returns>The unwrapped value.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static float ToFloat(Measurement xyx) => (float)xyx.Value;
+    public static float ToFloat(Measurement value) => (float)value.Value;
 
     /// <summary>
     /// Wraps an <see cref="int"/> value and its unit into a <see cref="Measurement"/> value.
     /// </summary>
-    /// <param name="xyx">The value and unit to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">The value and unit to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromIntTuple((int theValue, AspectMode theUnit) xyx) => new(xyx.theValue, xyx.theUnit);
+    public static Measurement FromIntTuple((int theValue, AspectMode theUnit) value) => new(value.theValue, value.theUnit);
 
     /// <summary>
     /// Wraps a <see cref="short"/> value and its unit into a <see cref="Measurement"/> value.
     /// </summary>
-    /// <param name="xyx">The value and unit to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">The value and unit to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromShortTuple((short theValue, AspectMode theUnit) xyx) => new(xyx.theValue, xyx.theUnit);
+    public static Measurement FromShortTuple((short theValue, AspectMode theUnit) value) => new(value.theValue, value.theUnit);
 
     /// <summary>
     /// Wraps a <see cref="float"/> value and its unit into a <see cref="Measurement"/> value.
     /// </summary>
-    /// <param name="xyx">The value and unit to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">The value and unit to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromFloatTuple((float theValue, AspectMode theUnit) xyx) => new(xyx.theValue, xyx.theUnit);
+    public static Measurement FromFloatTuple((float theValue, AspectMode theUnit) value) => new(value.theValue, value.theUnit);
 
     /// <summary>
     /// Wraps a <see cref="double"/> value and its unit into a <see cref="Measurement"/> value.
     /// </summary>
-    /// <param name="xyx">The value and unit to wrap.</param>
-    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="xyx"/>.</returns>
+    /// <param name="value">The value and unit to wrap.</param>
+    /// <returns>A <see cref="Measurement"/> value that wraps <paramref name="value"/>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static Measurement FromDoubleTuple((double theValue, AspectMode theUnit) xyx) => new(xyx.theValue, xyx.theUnit);
+    public static Measurement FromDoubleTuple((double theValue, AspectMode theUnit) value) => new(value.theValue, value.theUnit);
 
     /// <summary>
     /// Returns the value followed by the short name of its unit.
