@@ -36,8 +36,8 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
               case 0:
                 this.state = -1;
                 this.seriesEnumerator = Enumerable.OrderBy<ISeries, string>(
-                  Enumerable.Where<ISeries>(this.chart.Series, LegendSelectors.jar ?? (LegendSelectors.jar = new Func<ISeries, bool>(LegendSelectors.jap.IsSeriesVisible))),
-                  LegendSelectors.jas ?? (LegendSelectors.jas = new Func<ISeries, string>(LegendSelectors.jap.GetSeriesName))).GetEnumerator();
+                  Enumerable.Where<ISeries>(this.chart.Series, LegendSelectors.VisibleSeriesFilter ?? (LegendSelectors.VisibleSeriesFilter = new Func<ISeries, bool>(LegendSelectors.Instance.IsSeriesVisible))),
+                  LegendSelectors.SeriesNameSelector ?? (LegendSelectors.SeriesNameSelector = new Func<ISeries, string>(LegendSelectors.Instance.GetSeriesName))).GetEnumerator();
                 this.state = -3;
                 break;
               case 1:

@@ -15,11 +15,11 @@ public readonly struct ChartHost2<T>(T x, T y) : IEquatable<ChartHost2<T>>
     public T ajjt => Y;
 
     /// <summary>The origin (0, 0).</summary>
-    public static ChartHost2<T> lsd() => default;
+    public static ChartHost2<T> Zero() => default;
 
     public static ChartHost2<T> FromPoint(System.Drawing.Point point) => new(T.CreateTruncating(point.X), T.CreateTruncating(point.Y));
 
-    public static ChartHost2<T> lsi(System.Drawing.Point point) => FromPoint(point);
+    public static ChartHost2<T> FromDrawingPoint(System.Drawing.Point point) => FromPoint(point);
 
     /// <summary>The cell of a grid of <paramref name="step"/> units that holds <paramref name="point"/>, given by its upper left corner.</summary>
     public static ChartHost2<T> Snap(ChartHost2<T> point, T step) =>
@@ -27,7 +27,7 @@ public readonly struct ChartHost2<T>(T x, T y) : IEquatable<ChartHost2<T>>
 
     public static ChartHost2<T> Inflate(ChartHost2<T> point, T step) => Snap(point, step);
 
-    public static ChartHost2<T> ltd(ChartHost2<T> point, T step) => Snap(point, step);
+    public static ChartHost2<T> SnapToGrid(ChartHost2<T> point, T step) => Snap(point, step);
 
     private static T Floor(T value, T step)
     {

@@ -126,7 +126,7 @@ public partial class CurveState : JsonSettingsBase
 			origin = null;
 		}
 
-		bounds = new BoundsRect<int>(origin ?? ChartHost2<int>.lsd(), firstSize);
+		bounds = new BoundsRect<int>(origin ?? ChartHost2<int>.Zero(), firstSize);
 		if (autoFit)
 		{
 			scaleKind = (useSecond ? ScaleKind.Auto : ScaleMode);

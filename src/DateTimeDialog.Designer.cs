@@ -8,8 +8,8 @@ internal partial class DateTimeDialog
     internal void SetDateTime(DateTime H)
     {
         MarketFormatting.ToLocalTime(H);
-        flm.DateTime = H;
-        fll.DateTime = H;
+        dateEditor.DateTime = H;
+        timeEditor.DateTime = H;
     }
 
     /// <summary>
@@ -17,8 +17,8 @@ internal partial class DateTimeDialog
     /// </summary>
     protected override void Dispose(bool p)
     {
-        if (p && fli != null)
-            fli.Dispose();
+        if (p && components != null)
+            components.Dispose();
         base.Dispose(p);
     }
 
@@ -28,7 +28,7 @@ internal partial class DateTimeDialog
     /// Required method for Designer support - do not modify
     /// the contents of this method with the code editor.
     /// </summary>
-    private void fly()
+    private void InitializeComponent()
     {
         var editorButton170 = new Infragistics.Win.UltraWinEditors.EditorButton(Strings.Lookup(""));
         var appearance44 = new Infragistics.Win.Appearance();
@@ -42,56 +42,56 @@ internal partial class DateTimeDialog
         var appearance48 = new Infragistics.Win.Appearance();
         var editorButton175 = new Infragistics.Win.UltraWinEditors.EditorButton(Strings.Lookup(""));
         var appearance49 = new Infragistics.Win.Appearance();
-        flj = new DevComponents.DotNetBar.ButtonX();
-        flj.Click += flt;
-        flk = new DevComponents.DotNetBar.ButtonX();
-        flk.Click += fls;
-        flo = new Label();
-        fln = new Label();
-        flm = new Infragistics.Win.UltraWinEditors.UltraDateTimeEditor();
-        flm.EditorButtonClick += flx;
-        fll = new Infragistics.Win.UltraWinEditors.UltraDateTimeEditor();
-        fll.EditorButtonClick += flw;
-        flp = new Label();
-        flq = new Infragistics.Win.UltraWinEditors.UltraTimeZoneEditor();
-        ((System.ComponentModel.ISupportInitialize)flm).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)fll).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)flq).BeginInit();
+        cancelButton = new DevComponents.DotNetBar.ButtonX();
+        cancelButton.Click += OnCancelClick;
+        okButton = new DevComponents.DotNetBar.ButtonX();
+        okButton.Click += OnOkClick;
+        timeZoneLabel = new Label();
+        dateLabel = new Label();
+        dateEditor = new Infragistics.Win.UltraWinEditors.UltraDateTimeEditor();
+        dateEditor.EditorButtonClick += OnDateButtonClick;
+        timeEditor = new Infragistics.Win.UltraWinEditors.UltraDateTimeEditor();
+        timeEditor.EditorButtonClick += OnTimeButtonClick;
+        timeLabel = new Label();
+        timeZoneEditor = new Infragistics.Win.UltraWinEditors.UltraTimeZoneEditor();
+        ((System.ComponentModel.ISupportInitialize)dateEditor).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)timeEditor).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)timeZoneEditor).BeginInit();
         SuspendLayout();
-        flj.AccessibleRole = AccessibleRole.PushButton;
-        flj.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
-        flj.BackColor = Color.Transparent;
-        flj.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-        flj.DialogResult = DialogResult.Cancel;
-        flj.Location = new Point(213, 96);
-        flj.Name = Strings.Lookup("");
-        flj.Size = new Size(74, 25);
-        flj.TabIndex = 8;
-        flj.Text = Strings.Lookup("");
-        flk.AccessibleRole = AccessibleRole.PushButton;
-        flk.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
-        flk.BackColor = Color.Transparent;
-        flk.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
-        flk.DialogResult = DialogResult.OK;
-        flk.Location = new Point(133, 96);
-        flk.Name = Strings.Lookup("");
-        flk.Size = new Size(74, 25);
-        flk.TabIndex = 7;
-        flk.Text = Strings.Lookup("");
-        flo.AutoSize = true;
-        flo.BackColor = Color.Transparent;
-        flo.Location = new Point(12, 15);
-        flo.Name = Strings.Lookup("");
-        flo.Size = new Size(61, 13);
-        flo.TabIndex = 10;
-        flo.Text = Strings.Lookup("");
-        fln.AutoSize = true;
-        fln.BackColor = Color.Transparent;
-        fln.Location = new Point(12, 43);
-        fln.Name = Strings.Lookup("");
-        fln.Size = new Size(58, 13);
-        fln.TabIndex = 11;
-        fln.Text = Strings.Lookup("");
+        cancelButton.AccessibleRole = AccessibleRole.PushButton;
+        cancelButton.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
+        cancelButton.BackColor = Color.Transparent;
+        cancelButton.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+        cancelButton.DialogResult = DialogResult.Cancel;
+        cancelButton.Location = new Point(213, 96);
+        cancelButton.Name = Strings.Lookup("");
+        cancelButton.Size = new Size(74, 25);
+        cancelButton.TabIndex = 8;
+        cancelButton.Text = Strings.Lookup("");
+        okButton.AccessibleRole = AccessibleRole.PushButton;
+        okButton.Anchor = (AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Right);
+        okButton.BackColor = Color.Transparent;
+        okButton.ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+        okButton.DialogResult = DialogResult.OK;
+        okButton.Location = new Point(133, 96);
+        okButton.Name = Strings.Lookup("");
+        okButton.Size = new Size(74, 25);
+        okButton.TabIndex = 7;
+        okButton.Text = Strings.Lookup("");
+        timeZoneLabel.AutoSize = true;
+        timeZoneLabel.BackColor = Color.Transparent;
+        timeZoneLabel.Location = new Point(12, 15);
+        timeZoneLabel.Name = Strings.Lookup("");
+        timeZoneLabel.Size = new Size(61, 13);
+        timeZoneLabel.TabIndex = 10;
+        timeZoneLabel.Text = Strings.Lookup("");
+        dateLabel.AutoSize = true;
+        dateLabel.BackColor = Color.Transparent;
+        dateLabel.Location = new Point(12, 43);
+        dateLabel.Name = Strings.Lookup("");
+        dateLabel.Size = new Size(58, 13);
+        dateLabel.TabIndex = 11;
+        dateLabel.Text = Strings.Lookup("");
         appearance44.FontData.Name = Strings.Lookup("");
         appearance44.FontData.SizeInPoints = 13f;
         appearance44.TextHAlignAsString = Strings.Lookup("");
@@ -116,15 +116,15 @@ internal partial class DateTimeDialog
         editorButton172.Key = Strings.Lookup("");
         editorButton172.Text = "�";
         editorButton172.Width = 19;
-        flm.ButtonsRight.Add(editorButton170);
-        flm.ButtonsRight.Add(editorButton171);
-        flm.ButtonsRight.Add(editorButton172);
-        flm.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-        flm.Location = new Point(79, 39);
-        flm.Name = Strings.Lookup("");
-        flm.Size = new Size(208, 21);
-        flm.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
-        flm.TabIndex = 12;
+        dateEditor.ButtonsRight.Add(editorButton170);
+        dateEditor.ButtonsRight.Add(editorButton171);
+        dateEditor.ButtonsRight.Add(editorButton172);
+        dateEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+        dateEditor.Location = new Point(79, 39);
+        dateEditor.Name = Strings.Lookup("");
+        dateEditor.Size = new Size(208, 21);
+        dateEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+        dateEditor.TabIndex = 12;
         appearance47.FontData.Name = Strings.Lookup("");
         appearance47.FontData.SizeInPoints = 13f;
         appearance47.TextHAlignAsString = Strings.Lookup("");
@@ -149,45 +149,45 @@ internal partial class DateTimeDialog
         editorButton175.Key = Strings.Lookup("");
         editorButton175.Text = "�";
         editorButton175.Width = 19;
-        fll.ButtonsRight.Add(editorButton173);
-        fll.ButtonsRight.Add(editorButton174);
-        fll.ButtonsRight.Add(editorButton175);
-        fll.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-        fll.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.OnMouseEnter;
-        fll.Location = new Point(79, 66);
-        fll.Name = Strings.Lookup("");
-        fll.Size = new Size(208, 21);
-        fll.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
-        fll.TabIndex = 13;
-        flp.AutoSize = true;
-        flp.BackColor = Color.Transparent;
-        flp.Location = new Point(12, 70);
-        flp.Name = Strings.Lookup("");
-        flp.Size = new Size(58, 13);
-        flp.TabIndex = 14;
-        flp.Text = Strings.Lookup("");
-        flq.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-        flq.Location = new Point(79, 12);
-        flq.Name = "TZ";
-        flq.Size = new Size(208, 21);
-        flq.TabIndex = 21;
-        AcceptButton = flk;
+        timeEditor.ButtonsRight.Add(editorButton173);
+        timeEditor.ButtonsRight.Add(editorButton174);
+        timeEditor.ButtonsRight.Add(editorButton175);
+        timeEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+        timeEditor.DropDownButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.OnMouseEnter;
+        timeEditor.Location = new Point(79, 66);
+        timeEditor.Name = Strings.Lookup("");
+        timeEditor.Size = new Size(208, 21);
+        timeEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+        timeEditor.TabIndex = 13;
+        timeLabel.AutoSize = true;
+        timeLabel.BackColor = Color.Transparent;
+        timeLabel.Location = new Point(12, 70);
+        timeLabel.Name = Strings.Lookup("");
+        timeLabel.Size = new Size(58, 13);
+        timeLabel.TabIndex = 14;
+        timeLabel.Text = Strings.Lookup("");
+        timeZoneEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+        timeZoneEditor.Location = new Point(79, 12);
+        timeZoneEditor.Name = "TZ";
+        timeZoneEditor.Size = new Size(208, 21);
+        timeZoneEditor.TabIndex = 21;
+        AcceptButton = okButton;
         AutoScaleMode = AutoScaleMode.Font;
-        CancelButton = flj;
+        CancelButton = cancelButton;
         this.ClientSize = new Size(297, 133);
-        this.Controls.Add(flq);
-        this.Controls.Add(flp);
-        this.Controls.Add(fll);
-        this.Controls.Add(flm);
-        this.Controls.Add(fln);
-        this.Controls.Add(flo);
-        this.Controls.Add(flj);
-        this.Controls.Add(flk);
+        this.Controls.Add(timeZoneEditor);
+        this.Controls.Add(timeLabel);
+        this.Controls.Add(timeEditor);
+        this.Controls.Add(dateEditor);
+        this.Controls.Add(dateLabel);
+        this.Controls.Add(timeZoneLabel);
+        this.Controls.Add(cancelButton);
+        this.Controls.Add(okButton);
         Name = Strings.Lookup("");
         Text = Strings.Lookup("");
-        ((System.ComponentModel.ISupportInitialize)flm).EndInit();
-        ((System.ComponentModel.ISupportInitialize)fll).EndInit();
-        ((System.ComponentModel.ISupportInitialize)flq).EndInit();
+        ((System.ComponentModel.ISupportInitialize)dateEditor).EndInit();
+        ((System.ComponentModel.ISupportInitialize)timeEditor).EndInit();
+        ((System.ComponentModel.ISupportInitialize)timeZoneEditor).EndInit();
         ResumeLayout(false);
         PerformLayout();
     }

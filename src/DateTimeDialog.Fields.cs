@@ -3,27 +3,27 @@ using Label = System.Windows.Forms.Label;
 
 internal partial class DateTimeDialog
 {
-    private IContainer fli;
-    private DevComponents.DotNetBar.ButtonX flj;
-    private DevComponents.DotNetBar.ButtonX flk;
-    private Infragistics.Win.UltraWinEditors.UltraDateTimeEditor fll;
-    private Infragistics.Win.UltraWinEditors.UltraDateTimeEditor flm;
-    private Label fln;
-    private Label flo;
-    private Label flp;
-    private Infragistics.Win.UltraWinEditors.UltraTimeZoneEditor flq;
+    private IContainer components;
+    private DevComponents.DotNetBar.ButtonX cancelButton;
+    private DevComponents.DotNetBar.ButtonX okButton;
+    private Infragistics.Win.UltraWinEditors.UltraDateTimeEditor timeEditor;
+    private Infragistics.Win.UltraWinEditors.UltraDateTimeEditor dateEditor;
+    private Label dateLabel;
+    private Label timeZoneLabel;
+    private Label timeLabel;
+    private Infragistics.Win.UltraWinEditors.UltraTimeZoneEditor timeZoneEditor;
 
     /// <summary>The date's buttons: "~" today, "+" the next day, the last one the day before.</summary>
-    private void flx(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
+    private void OnDateButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
     {
-        int index = flm.ButtonsRight.IndexOf(e.Button);
-        flm.DateTime = index == 0 ? System.DateTime.Today + flm.DateTime.TimeOfDay : flm.DateTime.AddDays(index == 1 ? 1 : -1);
+        int index = dateEditor.ButtonsRight.IndexOf(e.Button);
+        dateEditor.DateTime = index == 0 ? System.DateTime.Today + dateEditor.DateTime.TimeOfDay : dateEditor.DateTime.AddDays(index == 1 ? 1 : -1);
     }
 
     /// <summary>The time's buttons: "~" now, "+" an hour later, the last one an hour earlier.</summary>
-    private void flw(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
+    private void OnTimeButtonClick(object sender, Infragistics.Win.UltraWinEditors.EditorButtonEventArgs e)
     {
-        int index = fll.ButtonsRight.IndexOf(e.Button);
-        fll.DateTime = index == 0 ? fll.DateTime.Date + System.DateTime.Now.TimeOfDay : fll.DateTime.AddHours(index == 1 ? 1 : -1);
+        int index = timeEditor.ButtonsRight.IndexOf(e.Button);
+        timeEditor.DateTime = index == 0 ? timeEditor.DateTime.Date + System.DateTime.Now.TimeOfDay : timeEditor.DateTime.AddHours(index == 1 ? 1 : -1);
     }
 }

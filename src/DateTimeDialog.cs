@@ -8,13 +8,13 @@ internal partial class DateTimeDialog : TooltipHostForm
 /// </summary>
 public DateTimeDialog()
     {
-        fly();
+        InitializeComponent();
         StartPosition = FormStartPosition.CenterParent;
-        flm.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)7, false);
-        fll.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)120, false);
+        dateEditor.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)7, false);
+        timeEditor.MaskInput = DateTimeHelper.GetEditMask((AccessFlags2)120, false);
         try
         {
-            flq.Value = flq.FindByStandardName(MarketFormatting.LocalTimeZone.StandardName);
+            timeZoneEditor.Value = timeZoneEditor.FindByStandardName(MarketFormatting.LocalTimeZone.StandardName);
         }
         catch (Exception ex)
         {
@@ -28,11 +28,11 @@ public DateTimeDialog()
     {
         get
         {
-            var H = new DateTime(flm.DateTime.Year, flm.DateTime.Month, flm.DateTime.Day, fll.DateTime.Hour, fll.DateTime.Minute, fll.DateTime.Second, DateTimeKind.Utc);
+            var H = new DateTime(dateEditor.DateTime.Year, dateEditor.DateTime.Month, dateEditor.DateTime.Day, timeEditor.DateTime.Hour, timeEditor.DateTime.Minute, timeEditor.DateTime.Second, DateTimeKind.Utc);
             var ts = TimeSpan.Zero;
             try
             {
-                ts = ((Infragistics.Win.TimeZoneInfo)flq.Value).UtcOffset;
+                ts = ((Infragistics.Win.TimeZoneInfo)timeZoneEditor.Value).UtcOffset;
             }
             catch (Exception ex)
             {
@@ -44,7 +44,7 @@ public DateTimeDialog()
     /// <summary>
 /// Set the dialog result and close.
 /// </summary>
-    private void fls(object c, EventArgs e)
+    private void OnOkClick(object c, EventArgs e)
     {
         DialogResult = DialogResult.OK;
         Close();
@@ -53,7 +53,7 @@ public DateTimeDialog()
     /// <summary>
 /// Set the dialog result and close.
 /// </summary>
-    private void flt(object c, EventArgs e)
+    private void OnCancelClick(object c, EventArgs e)
     {
         DialogResult = DialogResult.Cancel;
         Close();

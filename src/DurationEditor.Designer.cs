@@ -14,18 +14,18 @@ internal partial class DurationEditor : ActivatableView
 		Duration = DateTimeHelpers.Day;
 	}
 
-	private System.TimeSpan ReadDuration() => new System.TimeSpan((int)fsh.Value, (int)fsi.Value, (int)fsj.Value, 0);
+	private System.TimeSpan ReadDuration() => new System.TimeSpan((int)daysEditor.Value, (int)hoursEditor.Value, (int)minutesEditor.Value, 0);
 
 	[JsonPropertyName("aipz")]
 	public System.TimeSpan Duration
 	{
 		get
 		{
-			return fsd;
+			return duration;
 		}
 		set
 		{
-			fsd = value;
+			duration = value;
 			UpdateEditors();
 		}
 	}
@@ -41,108 +41,108 @@ internal partial class DurationEditor : ActivatableView
 
 	private void UpdateDays()
 	{
-		fsc = true;
-		fsh.Value = fsd.Days;
-		fsc = false;
+		isUpdating = true;
+		daysEditor.Value = duration.Days;
+		isUpdating = false;
 	}
 
 	private void UpdateHours()
 	{
-		fsc = true;
-		fsi.Value = fsd.Hours;
-		fsc = false;
+		isUpdating = true;
+		hoursEditor.Value = duration.Hours;
+		isUpdating = false;
 	}
 
 	private void UpdateMinutes()
 	{
-		fsc = true;
-		fsj.Value = fsd.Minutes;
-		fsc = false;
+		isUpdating = true;
+		minutesEditor.Value = duration.Minutes;
+		isUpdating = false;
 	}
 
 	private void MinutesValueChanged(object sender, System.EventArgs e)
 	{
-		if (fsc)
+		if (isUpdating)
 		{
 			return;
 		}
-		fsc = true;
-		int num = (int)fsj.Value;
+		isUpdating = true;
+		int num = (int)minutesEditor.Value;
 		if (num == 60)
 		{
-			num = (int)fsi.Value;
+			num = (int)hoursEditor.Value;
 			if (num < 23)
 			{
-				fsj.Value = 0;
-				fsi.Value = (int)fsi.Value + 1;
+				minutesEditor.Value = 0;
+				hoursEditor.Value = (int)hoursEditor.Value + 1;
 			}
 			else
 			{
-				num = (int)fsh.Value;
-				if (num < (int)fsh.MaxValue)
+				num = (int)daysEditor.Value;
+				if (num < (int)daysEditor.MaxValue)
 				{
-					fsh.Value = (int)fsh.Value + 1;
-					fsi.Value = 0;
-					fsj.Value = 0;
+					daysEditor.Value = (int)daysEditor.Value + 1;
+					hoursEditor.Value = 0;
+					minutesEditor.Value = 0;
 				}
 				else
 				{
-					fsi.Value = 23;
-					fsj.Value = 59;
+					hoursEditor.Value = 23;
+					minutesEditor.Value = 59;
 				}
 			}
 		}
-		fsj.Editor.ExitEditMode(true, true);
-		fsj.EndUpdate();
-		fsc = false;
-		fsd = ReadDuration();
-		DurationChanged?.Invoke(fsd);
+		minutesEditor.Editor.ExitEditMode(true, true);
+		minutesEditor.EndUpdate();
+		isUpdating = false;
+		duration = ReadDuration();
+		DurationChanged?.Invoke(duration);
 	}
 
 	private void HoursValueChanged(object sender, System.EventArgs e)
 	{
-		if (fsc)
+		if (isUpdating)
 		{
 			return;
 		}
-		fsc = true;
-		int num = (int)fsi.Value;
+		isUpdating = true;
+		int num = (int)hoursEditor.Value;
 		if (num == 24)
 		{
-			num = (int)fsh.Value;
-			if (num < (int)fsh.MaxValue)
+			num = (int)daysEditor.Value;
+			if (num < (int)daysEditor.MaxValue)
 			{
-				fsh.Value = (int)fsh.Value + 1;
-				fsi.Value = 0;
+				daysEditor.Value = (int)daysEditor.Value + 1;
+				hoursEditor.Value = 0;
 			}
 			else
 			{
-				fsi.Value = 23;
+				hoursEditor.Value = 23;
 			}
 		}
-		fsi.Editor.ExitEditMode(true, true);
-		fsi.EndUpdate();
-		fsc = false;
-		fsd = ReadDuration();
-		DurationChanged?.Invoke(fsd);
+		hoursEditor.Editor.ExitEditMode(true, true);
+		hoursEditor.EndUpdate();
+		isUpdating = false;
+		duration = ReadDuration();
+		DurationChanged?.Invoke(duration);
 	}
 
 	private void DaysValueChanged(object sender, System.EventArgs e)
 	{
-		if (!fsc)
+		if (!isUpdating)
 		{
-			fsh.Editor.ExitEditMode(true, true);
-			fsh.EndUpdate();
-			fsd = ReadDuration();
-			DurationChanged?.Invoke(fsd);
+			daysEditor.Editor.ExitEditMode(true, true);
+			daysEditor.EndUpdate();
+			duration = ReadDuration();
+			DurationChanged?.Invoke(duration);
 		}
 	}
 
 	protected override void Dispose(bool disposing)
 	{
-		if (disposing && fsf != null)
+		if (disposing && components != null)
 		{
-			fsf.Dispose();
+			components.Dispose();
 		}
 		base.Dispose(disposing);
 	}
@@ -152,79 +152,79 @@ internal partial class DurationEditor : ActivatableView
 		DevComponents.DotNetBar.SuperTooltipInfo daysTooltip = new DevComponents.DotNetBar.SuperTooltipInfo();
 		DevComponents.DotNetBar.SuperTooltipInfo hoursTooltip = new DevComponents.DotNetBar.SuperTooltipInfo();
 		DevComponents.DotNetBar.SuperTooltipInfo minutesTooltip = new DevComponents.DotNetBar.SuperTooltipInfo();
-		fsg = new DevComponents.DotNetBar.SuperTooltip();
-		fsh = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		fsh.ValueChanged += DaysValueChanged;
-		fsi = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		fsi.ValueChanged += HoursValueChanged;
-		fsj = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		fsj.ValueChanged += MinutesValueChanged;
-		((System.ComponentModel.ISupportInitialize)fsh).BeginInit();
-		((System.ComponentModel.ISupportInitialize)fsi).BeginInit();
-		((System.ComponentModel.ISupportInitialize)fsj).BeginInit();
+		superTooltip = new DevComponents.DotNetBar.SuperTooltip();
+		daysEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		daysEditor.ValueChanged += DaysValueChanged;
+		hoursEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		hoursEditor.ValueChanged += HoursValueChanged;
+		minutesEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		minutesEditor.ValueChanged += MinutesValueChanged;
+		((System.ComponentModel.ISupportInitialize)daysEditor).BeginInit();
+		((System.ComponentModel.ISupportInitialize)hoursEditor).BeginInit();
+		((System.ComponentModel.ISupportInitialize)minutesEditor).BeginInit();
 		SuspendLayout();
-		fsg.DefaultFont = new System.Drawing.Font("Arial ", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
-		fsg.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
-		fsg.MinimumTooltipSize = new System.Drawing.Size(150, 50);
-		fsh.AutoSize = false;
-		fsh.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		fsh.Location = new System.Drawing.Point(0, 0);
-		fsh.MaskInput = "nn.nnn.nnn.nnn";
-		fsh.MaximumSize = new System.Drawing.Size(45, 24);
-		fsh.MaxValue = 730;
-		fsh.MinValue = 0;
-		fsh.Name = "d";
-		fsh.PromptChar = ' ';
-		fsh.Size = new System.Drawing.Size(45, 24);
-		fsh.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.DefaultFont = new System.Drawing.Font("Arial ", 8f, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point);
+		superTooltip.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
+		superTooltip.MinimumTooltipSize = new System.Drawing.Size(150, 50);
+		daysEditor.AutoSize = false;
+		daysEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		daysEditor.Location = new System.Drawing.Point(0, 0);
+		daysEditor.MaskInput = "nn.nnn.nnn.nnn";
+		daysEditor.MaximumSize = new System.Drawing.Size(45, 24);
+		daysEditor.MaxValue = 730;
+		daysEditor.MinValue = 0;
+		daysEditor.Name = "d";
+		daysEditor.PromptChar = ' ';
+		daysEditor.Size = new System.Drawing.Size(45, 24);
+		daysEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
 		daysTooltip.BodyText = "";
 		daysTooltip.FooterVisible = false;
 		daysTooltip.HeaderText = "";
-		fsg.SetSuperTooltip(fsh, daysTooltip);
-		fsh.TabIndex = 0;
-		fsh.Value = 1;
-		fsi.AutoSize = false;
-		fsi.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		fsi.Location = new System.Drawing.Point(44, 0);
-		fsi.MaskInput = "nn";
-		fsi.MaximumSize = new System.Drawing.Size(45, 24);
-		fsi.MaxValue = 24;
-		fsi.MinValue = 0;
-		fsi.Name = "h";
-		fsi.PromptChar = ' ';
-		fsi.Size = new System.Drawing.Size(45, 24);
-		fsi.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.SetSuperTooltip(daysEditor, daysTooltip);
+		daysEditor.TabIndex = 0;
+		daysEditor.Value = 1;
+		hoursEditor.AutoSize = false;
+		hoursEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		hoursEditor.Location = new System.Drawing.Point(44, 0);
+		hoursEditor.MaskInput = "nn";
+		hoursEditor.MaximumSize = new System.Drawing.Size(45, 24);
+		hoursEditor.MaxValue = 24;
+		hoursEditor.MinValue = 0;
+		hoursEditor.Name = "h";
+		hoursEditor.PromptChar = ' ';
+		hoursEditor.Size = new System.Drawing.Size(45, 24);
+		hoursEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
 		hoursTooltip.BodyText = "";
 		hoursTooltip.FooterVisible = false;
 		hoursTooltip.HeaderText = "";
-		fsg.SetSuperTooltip(fsi, hoursTooltip);
-		fsi.TabIndex = 1;
-		fsj.AutoSize = false;
-		fsj.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		fsj.Location = new System.Drawing.Point(87, 0);
-		fsj.MaskInput = "nn";
-		fsj.MaximumSize = new System.Drawing.Size(45, 24);
-		fsj.MaxValue = 60;
-		fsj.MinValue = 0;
-		fsj.Name = "m";
-		fsj.PromptChar = ' ';
-		fsj.Size = new System.Drawing.Size(45, 24);
-		fsj.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.SetSuperTooltip(hoursEditor, hoursTooltip);
+		hoursEditor.TabIndex = 1;
+		minutesEditor.AutoSize = false;
+		minutesEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		minutesEditor.Location = new System.Drawing.Point(87, 0);
+		minutesEditor.MaskInput = "nn";
+		minutesEditor.MaximumSize = new System.Drawing.Size(45, 24);
+		minutesEditor.MaxValue = 60;
+		minutesEditor.MinValue = 0;
+		minutesEditor.Name = "m";
+		minutesEditor.PromptChar = ' ';
+		minutesEditor.Size = new System.Drawing.Size(45, 24);
+		minutesEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
 		minutesTooltip.BodyText = "";
 		minutesTooltip.FooterVisible = false;
 		minutesTooltip.HeaderText = "";
-		fsg.SetSuperTooltip(fsj, minutesTooltip);
-		fsj.TabIndex = 2;
+		superTooltip.SetSuperTooltip(minutesEditor, minutesTooltip);
+		minutesEditor.TabIndex = 2;
 		base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 		BackColor = System.Drawing.Color.Transparent;
-		base.Controls.Add(fsj);
-		base.Controls.Add(fsi);
-		base.Controls.Add(fsh);
+		base.Controls.Add(minutesEditor);
+		base.Controls.Add(hoursEditor);
+		base.Controls.Add(daysEditor);
 		Name = "DurationEditor";
 		Size = new System.Drawing.Size(132, 24);
-		((System.ComponentModel.ISupportInitialize)fsh).EndInit();
-		((System.ComponentModel.ISupportInitialize)fsi).EndInit();
-		((System.ComponentModel.ISupportInitialize)fsj).EndInit();
+		((System.ComponentModel.ISupportInitialize)daysEditor).EndInit();
+		((System.ComponentModel.ISupportInitialize)hoursEditor).EndInit();
+		((System.ComponentModel.ISupportInitialize)minutesEditor).EndInit();
 		ResumeLayout(false);
 	}
 }

@@ -5,11 +5,11 @@ using Infragistics.Win.UltraWinEditors;
 
 internal partial class DurationEditor
 {
-	private bool fsc;
-	private TimeSpan fsd;
-	private IContainer fsf;
-	private SuperTooltip fsg;
-	private UltraNumericEditor fsh;
-	private UltraNumericEditor fsi;
-	private UltraNumericEditor fsj;
+	private bool isUpdating;
+	private TimeSpan duration;
+	private IContainer components;
+	private SuperTooltip superTooltip;
+	private UltraNumericEditor daysEditor;
+	private UltraNumericEditor hoursEditor;
+	private UltraNumericEditor minutesEditor;
 }

@@ -11,65 +11,65 @@ using Panel = System.Windows.Forms.Panel;
 internal partial class IconPickerForm
 {
     // state: search history, the item under the context menu, the selection (ids and their Id2), search position
-    private List<string> gcx;
-    private int gcz;
+    private List<string> searchHistory;
+    private int contextItemId;
     private List<int> gda;
     private List<int> gdb;
-    private ButtonItem gdc;
-    private int gdi;
+    private ButtonItem contextItemButton;
+    private int searchPosition;
 
     // images the item thumbnails are drawn with (loaded once)
-    private static Image gdd;
-    private static Image gde;
-    private static Image gdf;
-    private static Image gdg;
-    private static Image gdh;
+    private static Image frameImage;
+    private static Image placeholderImage;
+    private static Image firstCategoryImage;
+    private static Image otherCategoryImage;
+    private static Image flagImage;
 
-    private IContainer gdj;
-    private ImageList gdk;
-    private Panel gdl;
-    private SuperTooltip gdp;
-    private UltraComboEditor gdq;
+    private IContainer components;
+    private ImageList imageList;
+    private Panel contentPanel;
+    private SuperTooltip superTooltip;
+    private UltraComboEditor searchBox;
 
     // tool bar: new/pick, view and sort menus, search box
-    private Bar gdr;
-    private ItemContainer gdm;
-    private ButtonItem gdn;
-    private ButtonItem gew;
-    private ItemContainer gdo;
-    private ButtonItem gdt;
-    private ButtonItem gdv;
-    private ButtonItem gdw;
-    private ButtonItem ger;
-    private ButtonItem gdu;
-    private LabelItem gdx;
-    private ButtonItem gdy;
-    private ButtonItem gdz;
-    private ButtonItem gea;
-    private LabelItem geb;
-    private ButtonItem gec;
-    private ButtonItem ged;
+    private Bar toolBar;
+    private ItemContainer newPickContainer;
+    private ButtonItem newButton;
+    private ButtonItem pickButton;
+    private ItemContainer viewSortContainer;
+    private ButtonItem viewMenuButton;
+    private ButtonItem groupByCategoryButton;
+    private ButtonItem groupByZodiacSignButton;
+    private ButtonItem groupByTypeButton;
+    private ButtonItem sortMenuButton;
+    private LabelItem sortByLabel;
+    private ButtonItem sortByTitleButton;
+    private ButtonItem sortByKeyButton;
+    private ButtonItem sortByDateButton;
+    private LabelItem sortOrderLabel;
+    private ButtonItem ascendingButton;
+    private ButtonItem descendingButton;
     private ComboBoxItem gex;
-    private ControlContainerItem gey;
+    private ControlContainerItem searchBoxHostItem;
 
     // the item panel and its caption
-    private ItemPanel gds;
-    private LabelX gev;
+    private ItemPanel itemPanel;
+    private LabelX captionLabel;
 
     // context menu bar: select, edit, default, delete, category, flag, icons, image
-    private Bar ges;
-    private ButtonItem gee;
+    private Bar contextMenuBar;
+    private ButtonItem itemContextMenu;
     private LabelItem gef;
-    private ButtonItem geg;
-    private ButtonItem geh;
-    private ButtonItem geu;
+    private ButtonItem selectMenuItem;
+    private ButtonItem editMenuItem;
+    private ButtonItem setDefaultMenuItem;
     private LabelItem gei;
-    private ButtonItem gej;
-    private ButtonItem gek;
-    private ButtonItem gel;
-    private ButtonItem gem;
-    private LabelItem gen;
-    private ItemContainer geo;
-    private ButtonItem gep;
-    private ButtonItem geq;
+    private ButtonItem deleteMenuItem;
+    private ButtonItem categoryMenuItem;
+    private ButtonItem newCategoryMenuItem;
+    private ButtonItem flagMenuItem;
+    private LabelItem imageSectionLabel;
+    private ItemContainer iconGalleryContainer;
+    private ButtonItem loadImageMenuItem;
+    private ButtonItem clearImageMenuItem;
 }

@@ -5,8 +5,8 @@ internal partial class IconPickerForm : ActivatableView
 
     public IconPickerForm()
     {
-        gcx = global::AppSettings2.AppSettings.ajth[Strings.Lookup("")];
-        gcz = -1;
+        searchHistory = global::AppSettings2.AppSettings.ajth[Strings.Lookup("")];
+        contextItemId = -1;
         gda = new global::System.Collections.Generic.List<int>();
         gdb = new global::System.Collections.Generic.List<int>();
         global::SlotPair<global::ControlStateStore> guard = global::LifecycleGuard.afdt<IconPickerForm>(this, default(bool?));
@@ -14,28 +14,28 @@ internal partial class IconPickerForm : ActivatableView
         {
             InitializeComponent();
             SuspendLayout();
-            gev.Text = Strings.Lookup("");
-            gey.Control = gdq;
+            captionLabel.Text = Strings.Lookup("");
+            searchBoxHostItem.Control = searchBox;
             var state = global::AppSettings2.AppSettings.aidv;
-            gdw.Visible = state;
+            groupByZodiacSignButton.Visible = state;
             if (global::AppSettings2.AppSettings.opSaveWindowElements)
             {
                 if (global::AppSettings2.AppSettings.aifa == (global::Channel2)3)
-                    ger.Checked = true;
+                    groupByTypeButton.Checked = true;
                 else if (global::AppSettings2.AppSettings.aifa == (global::Channel2)2 & state)
-                    gdw.Checked = true;
+                    groupByZodiacSignButton.Checked = true;
                 else
-                    gdv.Checked = true;
+                    groupByCategoryButton.Checked = true;
                 if (global::AppSettings2.AppSettings.aiey == (global::RunPhase)3)
-                    gea.Checked = true;
+                    sortByDateButton.Checked = true;
                 else if (global::AppSettings2.AppSettings.aiey == (global::RunPhase)2)
-                    gdz.Checked = true;
+                    sortByKeyButton.Checked = true;
                 else
-                    gdy.Checked = true;
+                    sortByTitleButton.Checked = true;
                 if (global::AppSettings2.AppSettings.aiez == (global::KeyGlyph)(-1))
-                    ged.Checked = true;
+                    descendingButton.Checked = true;
                 else
-                    gec.Checked = true;
+                    ascendingButton.Checked = true;
             }
             BuildIconGallery();
             UpdateVisibility();
@@ -90,7 +90,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void IconMenuItem_Click(object sender, global::System.EventArgs e)
     {
-        SetThumbnail(gdc, global::DiaryEntry.fsx[gcz], new global::System.Drawing.Icon(((global::DevComponents.DotNetBar.BaseItem)((global::DevComponents.DotNetBar.ButtonItem)sender)).Tag.ToString(), global::BitmapLoader.Size48x48).ToBitmap());
+        SetThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId], new global::System.Drawing.Icon(((global::DevComponents.DotNetBar.BaseItem)((global::DevComponents.DotNetBar.ButtonItem)sender)).Tag.ToString(), global::BitmapLoader.Size48x48).ToBitmap());
     }
 
     private void SetThumbnail(global::DevComponents.DotNetBar.ButtonItem button, global::DiaryEntry entry, global::System.Drawing.Bitmap bitmap)
@@ -109,7 +109,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ClearSelectedThumbnail()
     {
-        ClearThumbnail(gdc, global::DiaryEntry.fsx[gcz]);
+        ClearThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId]);
     }
 
     private void ItemButton_DoubleClick(object sender, global::System.EventArgs e)
@@ -165,7 +165,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void UncheckAll()
     {
-        var dotNetBarManagerItems = gds.Items;
+        var dotNetBarManagerItems = itemPanel.Items;
         foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
         {
             if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -186,19 +186,19 @@ internal partial class IconPickerForm : ActivatableView
         if (e.Button == global::System.Windows.Forms.MouseButtons.Right)
         {
             var buttonItem = (global::DevComponents.DotNetBar.ButtonItem)sender;
-            gcz = (int)buttonItem.Tag;
-            gdc = buttonItem;
+            contextItemId = (int)buttonItem.Tag;
+            contextItemButton = buttonItem;
             buttonItem.Focus();
-            gee.Popup(gds.PointToScreen(new global::System.Drawing.Point(buttonItem.DisplayRectangle.X, buttonItem.DisplayRectangle.Y + buttonItem.DisplayRectangle.Height)));
+            itemContextMenu.Popup(itemPanel.PointToScreen(new global::System.Drawing.Point(buttonItem.DisplayRectangle.X, buttonItem.DisplayRectangle.Y + buttonItem.DisplayRectangle.Height)));
         }
     }
 
     internal void BuildIconGallery()
     {
         global::FileEntry[] array;
-        if (geo.SubItems.Count > 0)
+        if (iconGalleryContainer.SubItems.Count > 0)
         {
-            var dotNetBarManagerItems = geo.SubItems;
+            var dotNetBarManagerItems = iconGalleryContainer.SubItems;
             foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
             {
                 if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -212,7 +212,7 @@ internal partial class IconPickerForm : ActivatableView
                     baseItem.SubItems.Clear();
                 }
             }
-            geo.SubItems.Clear();
+            iconGalleryContainer.SubItems.Clear();
         }
         array = global::System.Linq.Enumerable.ToArray(global::FileAccessHelper.EnumerateEntries<global::CatalogSource, global::FileSystemEntry, global::PhysicalDirectory, global::FileEntry>(new global::PhysicalDirectory(global::FsPath.JoinStringPart(global::AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")), false), global::FileType.ico, (global::Pattern)0u));
         int column = 0;
@@ -229,7 +229,7 @@ internal partial class IconPickerForm : ActivatableView
                 {
                     LayoutOrientation = global::DevComponents.DotNetBar.eOrientation.Horizontal
                 };
-                geo.SubItems.Add(itemContainer);
+                iconGalleryContainer.SubItems.Add(itemContainer);
             }
 
             var buttonItem = new global::DevComponents.DotNetBar.ButtonItem
@@ -237,15 +237,15 @@ internal partial class IconPickerForm : ActivatableView
                 Image = new global::System.Drawing.Icon(fileEntry.PathText, global::BitmapLoader.Size24x24).ToBitmap()
             };
             buttonItem.Tag = fileEntry.PathText;
-            gdp.SetSuperTooltip(buttonItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup("") + global::StringExtensions.Capitalize(fileEntry.NameWithoutExtension, (global::Pip)1, false, null) + Strings.Lookup(""), "", "", new global::System.Drawing.Icon(fileEntry.PathText, global::BitmapLoader.Size48x48).ToBitmap(), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+            superTooltip.SetSuperTooltip(buttonItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup("") + global::StringExtensions.Capitalize(fileEntry.NameWithoutExtension, (global::Pip)1, false, null) + Strings.Lookup(""), "", "", new global::System.Drawing.Icon(fileEntry.PathText, global::BitmapLoader.Size48x48).ToBitmap(), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
             buttonItem.Click += IconMenuItem_Click;
-            geo.SubItems[geo.SubItems.Count - 1].SubItems.Add(buttonItem);
+            iconGalleryContainer.SubItems[iconGalleryContainer.SubItems.Count - 1].SubItems.Add(buttonItem);
         }
     }
 
     internal void UpdateVisibility()
     {
-        gdw.Visible = global::AppSettings2.AppSettings.aidv;
+        groupByZodiacSignButton.Visible = global::AppSettings2.AppSettings.aidv;
     }
 
     internal void ReloadSelection()
@@ -256,11 +256,11 @@ internal partial class IconPickerForm : ActivatableView
     internal void RebuildItemGroups()
     {
         var doingTips = global::AppSettings2.AppSettings.TipsDataTipsEnabled;
-        gdi = 0;
+        searchPosition = 0;
         var showAll = global::AppSettings2.AppSettings.aidz;
         var groups = new global::System.Collections.Generic.List<global::ImageGroup<global::DiaryEntry>>();
         global::System.Collections.Generic.IComparer<global::ImageGroup<global::DiaryEntry>> comparerMainCategory = null;
-        var dotNetBarManagerItems = gds.Items;
+        var dotNetBarManagerItems = itemPanel.Items;
         foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
         {
             if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -279,8 +279,8 @@ internal partial class IconPickerForm : ActivatableView
                 }
             }
         }
-        gds.Items.Clear();
-        if (gdv.Checked)
+        itemPanel.Items.Clear();
+        if (groupByCategoryButton.Checked)
         {
             foreach (var keyValuePair in global::DiaryEntry.fsx)
             {
@@ -329,7 +329,7 @@ internal partial class IconPickerForm : ActivatableView
                 return 1;
             });
         }
-        if (gdw.Checked)
+        if (groupByZodiacSignButton.Checked)
         {
             foreach (var keyValuePair2 in global::DiaryEntry.fsx)
             {
@@ -358,7 +358,7 @@ internal partial class IconPickerForm : ActivatableView
                     return c.Id.CompareTo(e.Id);
                 });
         }
-        if (ger.Checked)
+        if (groupByTypeButton.Checked)
         {
             global::System.Drawing.Bitmap categoryImage = null;
             foreach (var keyValuePair3 in global::DiaryEntry.fsx)
@@ -405,12 +405,12 @@ internal partial class IconPickerForm : ActivatableView
         }
         if (comparerMainCategory != null)
         {
-            if (ged.Checked)
+            if (descendingButton.Checked)
                 comparerMainCategory = global::ComparisonHelpers.WrapComparer(comparerMainCategory);
             groups.Sort(comparerMainCategory);
         }
         global::System.Collections.Generic.IComparer<global::DiaryEntry> comparerSubCategory = null;
-        if (gdy.Checked)
+        if (sortByTitleButton.Checked)
         {
             comparerSubCategory = new global::DelegateComparer<global::DiaryEntry>((x, y) =>
                 {
@@ -418,7 +418,7 @@ internal partial class IconPickerForm : ActivatableView
                     return result == 0 ? global::System.String.Compare(x?.CompareKey, y?.CompareKey, global::System.StringComparison.InvariantCulture) : result;
                 });
         }
-        else if (gdz.Checked)
+        else if (sortByKeyButton.Checked)
         {
             comparerSubCategory = new global::DelegateComparer<global::DiaryEntry>((x, y) =>
                 {
@@ -426,7 +426,7 @@ internal partial class IconPickerForm : ActivatableView
                     return result == 0 ? global::System.String.Compare(x?.NormalizedTitle, y?.NormalizedTitle, global::System.StringComparison.InvariantCulture) : result;
                 });
         }
-        else if (gea.Checked)
+        else if (sortByDateButton.Checked)
         {
             comparerSubCategory = new global::DelegateComparer<global::DiaryEntry>((x, y) =>
                 {
@@ -435,7 +435,7 @@ internal partial class IconPickerForm : ActivatableView
         }
         if (comparerSubCategory != null)
         {
-            if (ged.Checked)
+            if (descendingButton.Checked)
                 comparerSubCategory = global::ComparisonHelpers.WrapComparer(comparerSubCategory);
             for (int i = 0, loopTo = groups.Count - 1; i <= loopTo; i++)
                 groups[i].Items.Sort(comparerSubCategory);
@@ -464,7 +464,7 @@ internal partial class IconPickerForm : ActivatableView
                 Text = group.Name,
                 Stretch = true
             };
-            gds.Items.Add(labelItem);
+            itemPanel.Items.Add(labelItem);
             for (int k = 0, loopTo2 = group.Items.Count - 1; k <= loopTo2; k++)
             {
                 var buttonItem = new global::DevComponents.DotNetBar.ButtonItem();
@@ -487,20 +487,20 @@ internal partial class IconPickerForm : ActivatableView
                 buttonItem.MouseDown += ItemButton_MouseDown;
                 itemContainer.SubItems.Add(buttonItem);
             }
-            gds.Items.Add(itemContainer);
+            itemPanel.Items.Add(itemContainer);
         }
     }
 
     private void ApplyTooltip(global::DevComponents.DotNetBar.ButtonItem button, global::DiaryEntry entry)
     {
-        gdp.SetSuperTooltip(button, new global::DevComponents.DotNetBar.SuperTooltipInfo(entry.Name, Strings.Lookup(""), entry.BulletText, button.Image, null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        superTooltip.SetSuperTooltip(button, new global::DevComponents.DotNetBar.SuperTooltipInfo(entry.Name, Strings.Lookup(""), entry.BulletText, button.Image, null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
     }
 
     private static global::System.Drawing.Image FrameImage
     {
         get
         {
-            return gdd ?? (gdd = global::ImageResources2.Image54);
+            return frameImage ?? (frameImage = global::ImageResources2.Image54);
         }
     }
 
@@ -508,7 +508,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         get
         {
-            return gde ?? (gde = global::ImageResources2.Image50);
+            return placeholderImage ?? (placeholderImage = global::ImageResources2.Image50);
         }
     }
 
@@ -516,7 +516,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         get
         {
-            return gdf ?? (gdf = global::ImageResources2.Image41);
+            return firstCategoryImage ?? (firstCategoryImage = global::ImageResources2.Image41);
         }
     }
 
@@ -524,7 +524,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         get
         {
-            return gdg ?? (gdg = global::ImageResources2.Image30);
+            return otherCategoryImage ?? (otherCategoryImage = global::ImageResources2.Image30);
         }
     }
 
@@ -532,7 +532,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         get
         {
-            return gdh ?? (gdh = global::ImageResources2.Image35);
+            return flagImage ?? (flagImage = global::ImageResources2.Image35);
         }
     }
 
@@ -557,21 +557,21 @@ internal partial class IconPickerForm : ActivatableView
 
     private void LoadSearchHistory()
     {
-        gdq.Items.Clear();
+        searchBox.Items.Clear();
         var num2 = 0;
-        var num3 = gcx.Count - 1;
+        var num3 = searchHistory.Count - 1;
         for (var i = num2; i <= num3; ++i)
-            gdq.Items.Add(gcx[i]);
-        if (gcx != null && gcx.Count > 0)
-            gdq.Text = gcx[gcx.Count - 1];
+            searchBox.Items.Add(searchHistory[i]);
+        if (searchHistory != null && searchHistory.Count > 0)
+            searchBox.Text = searchHistory[searchHistory.Count - 1];
     }
 
     private void AddSearchHistory(string text)
     {
-        if (!gcx.Contains(text))
+        if (!searchHistory.Contains(text))
         {
-            gcx.Add(text);
-            gdq.Items.Add(text);
+            searchHistory.Add(text);
+            searchBox.Items.Add(text);
             SaveSettings();
         }
     }
@@ -585,7 +585,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         SelectedIds = ids;
         var flag = false;
-        var dotNetBarManagerItems = gds.Items;
+        var dotNetBarManagerItems = itemPanel.Items;
         foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
         {
             if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -606,7 +606,7 @@ internal partial class IconPickerForm : ActivatableView
                             {
                                 if (!flag)
                                 {
-                                    gds.EnsureVisible(baseItem2);
+                                    itemPanel.EnsureVisible(baseItem2);
                                     flag = true;
                                 }
                             }
@@ -634,7 +634,7 @@ internal partial class IconPickerForm : ActivatableView
     private void FindNext(string text)
     {
         var l = 0;
-        var dotNetBarManagerItems = gds.Items;
+        var dotNetBarManagerItems = itemPanel.Items;
         foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
         {
             if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -647,18 +647,18 @@ internal partial class IconPickerForm : ActivatableView
                     if (baseItem2 is global::DevComponents.DotNetBar.ButtonItem buttonItem)
                     {
                         l++;
-                        if (l > gdi && buttonItem.Text.IndexOf(text, global::System.StringComparison.OrdinalIgnoreCase) > -1)
+                        if (l > searchPosition && buttonItem.Text.IndexOf(text, global::System.StringComparison.OrdinalIgnoreCase) > -1)
                         {
-                            gdi = l;
+                            searchPosition = l;
                             buttonItem.Focus();
-                            gds.EnsureVisible(baseItem2);
+                            itemPanel.EnsureVisible(baseItem2);
                             return;
                         }
                     }
                 }
             }
         }
-        gdi = 0;
+        searchPosition = 0;
     }
 
     private void DeleteSelectedItem()
@@ -668,7 +668,7 @@ internal partial class IconPickerForm : ActivatableView
             global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
             return;
         }
-        var entry = global::DiaryEntry.fsx[gcz];
+        var entry = global::DiaryEntry.fsx[contextItemId];
         global::MessageResult result;
         if (global::AppSettings2.AppSettings.UIShowConfirmations)
             result = global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry?.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
@@ -676,7 +676,7 @@ internal partial class IconPickerForm : ActivatableView
             result = (global::MessageResult)3;
         if (result == (global::MessageResult)3)
         {
-            var p = gcz;
+            var p = contextItemId;
             if (global::AppSettings2.AppSettings.aiej == entry.Id2)
             {
                 var replacement = global::DiaryEntry.fsx.FirstOtherThan(p);
@@ -686,7 +686,7 @@ internal partial class IconPickerForm : ActivatableView
                 global::AppSettings2.AppSettings.aiej = replacement.Id2;
             }
             var flag = false;
-            var dotNetBarManagerItems = gds.Items;
+            var dotNetBarManagerItems = itemPanel.Items;
             foreach (global::DevComponents.DotNetBar.BaseItem baseItem in dotNetBarManagerItems)
             {
                 if (baseItem is global::DevComponents.DotNetBar.ItemContainer)
@@ -696,7 +696,7 @@ internal partial class IconPickerForm : ActivatableView
                     for (var i = num2; i <= num3; ++i)
                     {
                         var baseItem2 = baseItem.SubItems[i];
-                        if (baseItem2 is global::DevComponents.DotNetBar.ButtonItem buttonItem && (int)buttonItem.Tag == gcz)
+                        if (baseItem2 is global::DevComponents.DotNetBar.ButtonItem buttonItem && (int)buttonItem.Tag == contextItemId)
                         {
                             baseItem.SubItems.Remove(baseItem2);
                             flag = true;
@@ -708,10 +708,10 @@ internal partial class IconPickerForm : ActivatableView
                 }
             }
             UpdateViewsAfterDelete(p);
-            global::DiaryEntry.fsx.RemoveSilently(gcz);
+            global::DiaryEntry.fsx.RemoveSilently(contextItemId);
             ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.SourceIds));
         }
-        gds.Refresh();
+        itemPanel.Refresh();
     }
 
     private void UpdateViewsAfterDelete(int id)
@@ -734,12 +734,12 @@ internal partial class IconPickerForm : ActivatableView
 
     private void SearchBox_Click(object sender, global::System.EventArgs e)
     {
-        gdq.SelectionLength = gdq.Text.Length;
+        searchBox.SelectionLength = searchBox.Text.Length;
     }
 
     private void SearchBox_KeyUp(object sender, global::System.Windows.Forms.KeyEventArgs e)
     {
-        var text = gdq.Text;
+        var text = searchBox.Text;
         if (e.KeyCode == global::System.Windows.Forms.Keys.Return && text != Strings.Lookup(""))
         {
             AddSearchHistory(text);
@@ -751,8 +751,8 @@ internal partial class IconPickerForm : ActivatableView
     {
         if (global::LifecycleGuard.afdu<IconPickerForm>(this))
             return;
-        gdi = 0;
-        var text = gdq.Text;
+        searchPosition = 0;
+        var text = searchBox.Text;
         if (text != null && text != Strings.Lookup(""))
             FindNext(text);
     }
@@ -773,23 +773,23 @@ internal partial class IconPickerForm : ActivatableView
     {
         RebuildItemGroups();
         ReloadSelection();
-        gds.Refresh();
+        itemPanel.Refresh();
     }
 
     private void EditMenuItem_Click(object sender, global::System.EventArgs e)
     {
-        global::DateTimeHelper.ShowItemDialog(gcz);
+        global::DateTimeHelper.ShowItemDialog(contextItemId);
     }
 
     private void ItemPanel_MouseEnter(object sender, global::System.EventArgs e)
     {
-        gds.Focus();
+        itemPanel.Focus();
     }
 
     private void SelectMenuItem_Click(object sender, global::System.EventArgs e)
     {
-        if (gdc != null)
-            ToggleItem(gdc);
+        if (contextItemButton != null)
+            ToggleItem(contextItemButton);
     }
 
     private void DeleteMenuItem_Click(object sender, global::System.EventArgs e)
@@ -799,11 +799,11 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ToggleFlag()
     {
-        gem.Checked = !gem.Checked;
-        var entry = global::DiaryEntry.fsx[gcz];
-        entry.Flagged = gem.Checked;
-        gdc.Image = RenderItemImage(entry);
-        ApplyTooltip(gdc, entry);
+        flagMenuItem.Checked = !flagMenuItem.Checked;
+        var entry = global::DiaryEntry.fsx[contextItemId];
+        entry.Flagged = flagMenuItem.Checked;
+        contextItemButton.Image = RenderItemImage(entry);
+        ApplyTooltip(contextItemButton, entry);
     }
 
     private void FlagMenuItem_Click(object sender, global::System.EventArgs e)
@@ -813,14 +813,14 @@ internal partial class IconPickerForm : ActivatableView
 
     private void CategoryMenu_PopupOpen(object sender, global::DevComponents.DotNetBar.PopupOpenEventArgs e)
     {
-        if (gek.SubItems.Count > 1)
+        if (categoryMenuItem.SubItems.Count > 1)
         {
             var num2 = 1;
-            var num3 = gek.SubItems.Count - 1;
+            var num3 = categoryMenuItem.SubItems.Count - 1;
             for (var i = num2; i <= num3; ++i)
             {
-                gek.SubItems[0].Click -= CategoryMenuItem_Click;
-                gek.SubItems.RemoveAt(0);
+                categoryMenuItem.SubItems[0].Click -= CategoryMenuItem_Click;
+                categoryMenuItem.SubItems.RemoveAt(0);
             }
         }
 
@@ -837,7 +837,7 @@ internal partial class IconPickerForm : ActivatableView
             buttonItem.ButtonStyle = global::DevComponents.DotNetBar.eButtonStyle.ImageAndText;
             buttonItem.AutoExpandOnClick = false;
             buttonItem.Click += CategoryMenuItem_Click;
-            gek.SubItems.Insert(0, buttonItem);
+            categoryMenuItem.SubItems.Insert(0, buttonItem);
         }
     }
 
@@ -861,12 +861,12 @@ internal partial class IconPickerForm : ActivatableView
 
     private void SetCategory(int level)
     {
-        global::DiaryEntry.fsx[gcz].Level = level;
-        if (gdv.Checked)
+        global::DiaryEntry.fsx[contextItemId].Level = level;
+        if (groupByCategoryButton.Checked)
         {
             RebuildItemGroups();
-            gds.EnsureVisible(gdc);
-            gds.Refresh();
+            itemPanel.EnsureVisible(contextItemButton);
+            itemPanel.Refresh();
         }
     }
 
@@ -889,7 +889,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         var image = global::DateTimeHelper.LoadIconBitmap(global::MainForm.Instance);
         if (image != null)
-            SetThumbnail(gdc, global::DiaryEntry.fsx[gcz], image);
+            SetThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId], image);
     }
 
     private void LoadImageMenuItem_Click(object sender, global::System.EventArgs e)
@@ -899,279 +899,279 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ContextMenu_PopupOpen(object sender, global::DevComponents.DotNetBar.PopupOpenEventArgs e)
     {
-        gem.Visible = global::AppSettings2.AppSettings.aidy;
+        flagMenuItem.Visible = global::AppSettings2.AppSettings.aidy;
     }
 
     private void SetDefaultMenuItem_Click(object sender, global::System.EventArgs e)
     {
-        global::AppSettings2.AppSettings.aiej = gcz;
+        global::AppSettings2.AppSettings.aiej = contextItemId;
         global::AppSettings2.AppSettings.SaveChanges();
     }
 
     protected override void Dispose(bool disposing)
     {
-        if (disposing && gdj != null)
-            gdj.Dispose();
+        if (disposing && components != null)
+            components.Dispose();
         base.Dispose(disposing);
     }
 
     private void InitializeComponent()
     {
-        gdj = new global::System.ComponentModel.Container();
+        components = new global::System.ComponentModel.Container();
         var resources = new global::System.ComponentModel.ComponentResourceManager(typeof(global::IconPickerForm));
-        gdk = new global::System.Windows.Forms.ImageList(gdj);
-        gdq = new global::Infragistics.Win.UltraWinEditors.UltraComboEditor();
-        gdm = new global::DevComponents.DotNetBar.ItemContainer();
-        gdn = new global::DevComponents.DotNetBar.ButtonItem();
-        gew = new global::DevComponents.DotNetBar.ButtonItem();
-        gdo = new global::DevComponents.DotNetBar.ItemContainer();
-        gdt = new global::DevComponents.DotNetBar.ButtonItem();
-        gdv = new global::DevComponents.DotNetBar.ButtonItem();
-        gdw = new global::DevComponents.DotNetBar.ButtonItem();
-        ger = new global::DevComponents.DotNetBar.ButtonItem();
-        gdu = new global::DevComponents.DotNetBar.ButtonItem();
-        gdx = new global::DevComponents.DotNetBar.LabelItem();
-        gdy = new global::DevComponents.DotNetBar.ButtonItem();
-        gdz = new global::DevComponents.DotNetBar.ButtonItem();
-        gea = new global::DevComponents.DotNetBar.ButtonItem();
-        geb = new global::DevComponents.DotNetBar.LabelItem();
-        gec = new global::DevComponents.DotNetBar.ButtonItem();
-        ged = new global::DevComponents.DotNetBar.ButtonItem();
-        gdl = new global::System.Windows.Forms.Panel();
-        gds = new global::DevComponents.DotNetBar.ItemPanel();
-        gev = new global::DevComponents.DotNetBar.LabelX();
-        gdr = new global::DevComponents.DotNetBar.Bar();
+        imageList = new global::System.Windows.Forms.ImageList(components);
+        searchBox = new global::Infragistics.Win.UltraWinEditors.UltraComboEditor();
+        newPickContainer = new global::DevComponents.DotNetBar.ItemContainer();
+        newButton = new global::DevComponents.DotNetBar.ButtonItem();
+        pickButton = new global::DevComponents.DotNetBar.ButtonItem();
+        viewSortContainer = new global::DevComponents.DotNetBar.ItemContainer();
+        viewMenuButton = new global::DevComponents.DotNetBar.ButtonItem();
+        groupByCategoryButton = new global::DevComponents.DotNetBar.ButtonItem();
+        groupByZodiacSignButton = new global::DevComponents.DotNetBar.ButtonItem();
+        groupByTypeButton = new global::DevComponents.DotNetBar.ButtonItem();
+        sortMenuButton = new global::DevComponents.DotNetBar.ButtonItem();
+        sortByLabel = new global::DevComponents.DotNetBar.LabelItem();
+        sortByTitleButton = new global::DevComponents.DotNetBar.ButtonItem();
+        sortByKeyButton = new global::DevComponents.DotNetBar.ButtonItem();
+        sortByDateButton = new global::DevComponents.DotNetBar.ButtonItem();
+        sortOrderLabel = new global::DevComponents.DotNetBar.LabelItem();
+        ascendingButton = new global::DevComponents.DotNetBar.ButtonItem();
+        descendingButton = new global::DevComponents.DotNetBar.ButtonItem();
+        contentPanel = new global::System.Windows.Forms.Panel();
+        itemPanel = new global::DevComponents.DotNetBar.ItemPanel();
+        captionLabel = new global::DevComponents.DotNetBar.LabelX();
+        toolBar = new global::DevComponents.DotNetBar.Bar();
         gex = new global::DevComponents.DotNetBar.ComboBoxItem();
-        gey = new global::DevComponents.DotNetBar.ControlContainerItem();
-        gee = new global::DevComponents.DotNetBar.ButtonItem();
+        searchBoxHostItem = new global::DevComponents.DotNetBar.ControlContainerItem();
+        itemContextMenu = new global::DevComponents.DotNetBar.ButtonItem();
         gef = new global::DevComponents.DotNetBar.LabelItem();
-        geg = new global::DevComponents.DotNetBar.ButtonItem();
-        geh = new global::DevComponents.DotNetBar.ButtonItem();
-        geu = new global::DevComponents.DotNetBar.ButtonItem();
+        selectMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        editMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        setDefaultMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
         gei = new global::DevComponents.DotNetBar.LabelItem();
-        gej = new global::DevComponents.DotNetBar.ButtonItem();
-        gek = new global::DevComponents.DotNetBar.ButtonItem();
-        gel = new global::DevComponents.DotNetBar.ButtonItem();
-        gem = new global::DevComponents.DotNetBar.ButtonItem();
-        gen = new global::DevComponents.DotNetBar.LabelItem();
-        geo = new global::DevComponents.DotNetBar.ItemContainer();
-        gep = new global::DevComponents.DotNetBar.ButtonItem();
-        geq = new global::DevComponents.DotNetBar.ButtonItem();
-        gdp = new global::DevComponents.DotNetBar.SuperTooltip();
-        ges = new global::DevComponents.DotNetBar.Bar();
-        ((global::System.ComponentModel.ISupportInitialize)gdq).BeginInit();
-        gdl.SuspendLayout();
-        ((global::System.ComponentModel.ISupportInitialize)gdr).BeginInit();
-        ((global::System.ComponentModel.ISupportInitialize)ges).BeginInit();
+        deleteMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        categoryMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        newCategoryMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        flagMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        imageSectionLabel = new global::DevComponents.DotNetBar.LabelItem();
+        iconGalleryContainer = new global::DevComponents.DotNetBar.ItemContainer();
+        loadImageMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        clearImageMenuItem = new global::DevComponents.DotNetBar.ButtonItem();
+        superTooltip = new global::DevComponents.DotNetBar.SuperTooltip();
+        contextMenuBar = new global::DevComponents.DotNetBar.Bar();
+        ((global::System.ComponentModel.ISupportInitialize)searchBox).BeginInit();
+        contentPanel.SuspendLayout();
+        ((global::System.ComponentModel.ISupportInitialize)toolBar).BeginInit();
+        ((global::System.ComponentModel.ISupportInitialize)contextMenuBar).BeginInit();
         SuspendLayout();
-        gdk.ColorDepth = global::System.Windows.Forms.ColorDepth.Depth32Bit;
-        gdk.ImageStream = (global::System.Windows.Forms.ImageListStreamer)resources.GetObject(Strings.Lookup(""));
-        ImagePlaceholders.Fill(gdk, 6);
-        gdk.TransparentColor = global::System.Drawing.Color.Transparent;
-        gdk.Images.SetKeyName(0, Strings.Lookup(""));
-        gdk.Images.SetKeyName(1, Strings.Lookup(""));
-        gdk.Images.SetKeyName(2, Strings.Lookup(""));
-        gdk.Images.SetKeyName(3, Strings.Lookup(""));
-        gdk.Images.SetKeyName(4, Strings.Lookup(""));
-        gdk.Images.SetKeyName(5, Strings.Lookup(""));
-        gdq.Anchor = global::System.Windows.Forms.AnchorStyles.Top | global::System.Windows.Forms.AnchorStyles.Left | global::System.Windows.Forms.AnchorStyles.Right;
-        gdq.AutoSize = false;
-        gdq.DisplayStyle = global::Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-        gdq.Location = new global::System.Drawing.Point(130, 2);
-        gdq.Name = Strings.Lookup("");
-        gdq.NullText = Strings.Lookup("");
-        gdq.Size = new global::System.Drawing.Size(149, 20);
-        gdp.SetSuperTooltip(gdq, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
-        gdq.TabIndex = 9;
-        gdq.ValueChanged += SearchBox_TextChanged;
-        gdq.TextChanged += SearchBox_TextChanged;
-        gdq.Click += SearchBox_Click;
-        gdq.KeyUp += SearchBox_KeyUp;
-        gdm.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gdm.BeginGroup = true;
-        gdm.Name = Strings.Lookup("");
-        gdm.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        imageList.ColorDepth = global::System.Windows.Forms.ColorDepth.Depth32Bit;
+        imageList.ImageStream = (global::System.Windows.Forms.ImageListStreamer)resources.GetObject(Strings.Lookup(""));
+        ImagePlaceholders.Fill(imageList, 6);
+        imageList.TransparentColor = global::System.Drawing.Color.Transparent;
+        imageList.Images.SetKeyName(0, Strings.Lookup(""));
+        imageList.Images.SetKeyName(1, Strings.Lookup(""));
+        imageList.Images.SetKeyName(2, Strings.Lookup(""));
+        imageList.Images.SetKeyName(3, Strings.Lookup(""));
+        imageList.Images.SetKeyName(4, Strings.Lookup(""));
+        imageList.Images.SetKeyName(5, Strings.Lookup(""));
+        searchBox.Anchor = global::System.Windows.Forms.AnchorStyles.Top | global::System.Windows.Forms.AnchorStyles.Left | global::System.Windows.Forms.AnchorStyles.Right;
+        searchBox.AutoSize = false;
+        searchBox.DisplayStyle = global::Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+        searchBox.Location = new global::System.Drawing.Point(130, 2);
+        searchBox.Name = Strings.Lookup("");
+        searchBox.NullText = Strings.Lookup("");
+        searchBox.Size = new global::System.Drawing.Size(149, 20);
+        superTooltip.SetSuperTooltip(searchBox, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
+        searchBox.TabIndex = 9;
+        searchBox.ValueChanged += SearchBox_TextChanged;
+        searchBox.TextChanged += SearchBox_TextChanged;
+        searchBox.Click += SearchBox_Click;
+        searchBox.KeyUp += SearchBox_KeyUp;
+        newPickContainer.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        newPickContainer.BeginGroup = true;
+        newPickContainer.Name = Strings.Lookup("");
+        newPickContainer.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gdn,
-            gew
+            newButton,
+            pickButton
         });
-        gdm.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gdn.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gdn.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(gdn, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
-        gdn.Text = Strings.Lookup("");
-        gdn.Click += NewButton_Click;
-        gew.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gew.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(gew, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
-        gew.Text = Strings.Lookup("");
-        gew.Click += PickButton_Click;
-        gdo.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gdo.BeginGroup = true;
-        gdo.Name = Strings.Lookup("");
-        gdo.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        newPickContainer.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        newButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        newButton.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(newButton, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
+        newButton.Text = Strings.Lookup("");
+        newButton.Click += NewButton_Click;
+        pickButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        pickButton.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(pickButton, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.Cream, true, false, new global::System.Drawing.Size(0, 0)));
+        pickButton.Text = Strings.Lookup("");
+        pickButton.Click += PickButton_Click;
+        viewSortContainer.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        viewSortContainer.BeginGroup = true;
+        viewSortContainer.Name = Strings.Lookup("");
+        viewSortContainer.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gdt,
-            gdu
+            viewMenuButton,
+            sortMenuButton
         });
-        gdo.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gdt.AutoExpandOnClick = true;
-        gdt.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gdt.Name = Strings.Lookup("");
-        gdt.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        viewSortContainer.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        viewMenuButton.AutoExpandOnClick = true;
+        viewMenuButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        viewMenuButton.Name = Strings.Lookup("");
+        viewMenuButton.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gdv,
-            gdw,
-            ger
+            groupByCategoryButton,
+            groupByZodiacSignButton,
+            groupByTypeButton
         });
-        gdp.SetSuperTooltip(gdt, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        gdt.Text = Strings.Lookup("");
-        gdv.Checked = true;
-        gdv.Name = Strings.Lookup("");
-        gdv.OptionGroup = Strings.Lookup("");
-        gdv.Text = Strings.Lookup("");
-        gdv.Click += ViewOption_Click;
-        gdw.Name = Strings.Lookup("");
-        gdw.OptionGroup = Strings.Lookup("");
-        gdw.Text = Strings.Lookup("");
-        gdw.Click += ViewOption_Click;
-        ger.Name = Strings.Lookup("");
-        ger.OptionGroup = Strings.Lookup("");
-        ger.Text = Strings.Lookup("");
-        ger.Click += ViewOption_Click;
-        gdu.AutoExpandOnClick = true;
-        gdu.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gdu.Name = Strings.Lookup("");
-        gdu.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        superTooltip.SetSuperTooltip(viewMenuButton, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        viewMenuButton.Text = Strings.Lookup("");
+        groupByCategoryButton.Checked = true;
+        groupByCategoryButton.Name = Strings.Lookup("");
+        groupByCategoryButton.OptionGroup = Strings.Lookup("");
+        groupByCategoryButton.Text = Strings.Lookup("");
+        groupByCategoryButton.Click += ViewOption_Click;
+        groupByZodiacSignButton.Name = Strings.Lookup("");
+        groupByZodiacSignButton.OptionGroup = Strings.Lookup("");
+        groupByZodiacSignButton.Text = Strings.Lookup("");
+        groupByZodiacSignButton.Click += ViewOption_Click;
+        groupByTypeButton.Name = Strings.Lookup("");
+        groupByTypeButton.OptionGroup = Strings.Lookup("");
+        groupByTypeButton.Text = Strings.Lookup("");
+        groupByTypeButton.Click += ViewOption_Click;
+        sortMenuButton.AutoExpandOnClick = true;
+        sortMenuButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        sortMenuButton.Name = Strings.Lookup("");
+        sortMenuButton.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gdx,
-            gdy,
-            gdz,
-            gea,
-            geb,
-            gec,
-            ged
+            sortByLabel,
+            sortByTitleButton,
+            sortByKeyButton,
+            sortByDateButton,
+            sortOrderLabel,
+            ascendingButton,
+            descendingButton
         });
-        gdp.SetSuperTooltip(gdu, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        gdu.Text = Strings.Lookup("");
-        gdx.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
-        gdx.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
-        gdx.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
-        gdx.Font = new global::System.Drawing.Font(Strings.Lookup(""), 8.25f, global::System.Drawing.FontStyle.Bold);
-        gdx.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
-        gdx.Name = Strings.Lookup("");
-        gdx.PaddingBottom = 3;
-        gdx.PaddingLeft = 10;
-        gdx.PaddingTop = 3;
-        gdx.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
-        gdx.Text = Strings.Lookup("");
-        gdy.Checked = true;
-        gdy.Name = Strings.Lookup("");
-        gdy.OptionGroup = Strings.Lookup("");
-        gdy.Text = Strings.Lookup("");
-        gdy.Click += ViewOption_Click;
-        gdz.Name = Strings.Lookup("");
-        gdz.OptionGroup = Strings.Lookup("");
-        gdz.Text = Strings.Lookup("");
-        gdz.Click += ViewOption_Click;
-        gea.Name = Strings.Lookup("");
-        gea.OptionGroup = Strings.Lookup("");
-        gea.Text = Strings.Lookup("");
-        gea.Click += ViewOption_Click;
-        geb.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
-        geb.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
-        geb.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
-        geb.Font = new global::System.Drawing.Font(Strings.Lookup(""), 8.25f, global::System.Drawing.FontStyle.Bold);
-        geb.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
-        geb.Name = Strings.Lookup("");
-        geb.PaddingBottom = 3;
-        geb.PaddingLeft = 10;
-        geb.PaddingTop = 3;
-        geb.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
-        geb.Text = Strings.Lookup("");
-        gec.Checked = true;
-        gec.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gec.Name = Strings.Lookup("");
-        gec.OptionGroup = Strings.Lookup("");
-        gec.Text = Strings.Lookup("");
-        gec.Click += ViewOption_Click;
-        ged.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        ged.Name = Strings.Lookup("");
-        ged.OptionGroup = Strings.Lookup("");
-        ged.Text = Strings.Lookup("");
-        ged.Click += ViewOption_Click;
-        gdl.BackColor = global::System.Drawing.Color.FromArgb(167, 200, 236);
-        gdl.Controls.Add(gds);
-        gdl.Controls.Add(gev);
-        gdl.Dock = global::System.Windows.Forms.DockStyle.Fill;
-        gdl.Location = new global::System.Drawing.Point(0, 55);
-        gdl.Name = Strings.Lookup("");
-        gdl.Padding = new global::System.Windows.Forms.Padding(1);
-        gdl.Size = new global::System.Drawing.Size(281, 292);
-        gdl.TabIndex = 16;
-        gds.AutoScroll = true;
-        gds.BackgroundStyle.BackColor = global::System.Drawing.Color.White;
-        gds.BackgroundStyle.BorderColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
-        gds.BackgroundStyle.BorderLeft = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gds.BackgroundStyle.BorderRight = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gds.BackgroundStyle.BorderTop = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gds.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gds.BackgroundStyle.PaddingBottom = 1;
-        gds.BackgroundStyle.PaddingLeft = 1;
-        gds.BackgroundStyle.PaddingRight = 1;
-        gds.BackgroundStyle.PaddingTop = 1;
-        gds.ContainerControlProcessDialogKey = true;
-        gds.Dock = global::System.Windows.Forms.DockStyle.Fill;
-        gds.ItemSpacing = 4;
-        gds.LayoutOrientation = global::DevComponents.DotNetBar.eOrientation.Vertical;
-        gds.LicenseKey = Strings.Lookup("");
-        gds.Location = new global::System.Drawing.Point(1, 1);
-        gds.Name = "IP";
-        gds.Size = new global::System.Drawing.Size(279, 250);
-        gds.Style = global::DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
-        gds.TabIndex = 0;
-        gds.Text = Strings.Lookup("");
-        gds.MouseEnter += ItemPanel_MouseEnter;
-        gev.AntiAlias = false;
-        gev.BackColor = global::System.Drawing.Color.White;
-        gev.BackgroundStyle.BackColor = global::System.Drawing.Color.FromArgb(255, 255, 255);
-        gev.BackgroundStyle.BorderBottom = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gev.BackgroundStyle.BorderBottomColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
-        gev.BackgroundStyle.BorderLeft = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gev.BackgroundStyle.BorderLeftColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
-        gev.BackgroundStyle.BorderRight = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
-        gev.BackgroundStyle.BorderRightColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
-        gev.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gev.Dock = global::System.Windows.Forms.DockStyle.Bottom;
-        gev.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gev.Location = new global::System.Drawing.Point(1, 251);
-        gev.Name = Strings.Lookup("");
-        gev.PaddingBottom = 3;
-        gev.Size = new global::System.Drawing.Size(279, 40);
-        gev.TabIndex = 19;
-        gev.WordWrap = true;
-        gdr.BackColor = global::System.Drawing.Color.Transparent;
-        gdr.Dock = global::System.Windows.Forms.DockStyle.Top;
-        gdr.DockLine = 1;
-        gdr.FadeEffect = true;
-        gdr.Font = new global::System.Drawing.Font(Strings.Lookup(""), 9f);
-        gdr.Items.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        superTooltip.SetSuperTooltip(sortMenuButton, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        sortMenuButton.Text = Strings.Lookup("");
+        sortByLabel.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
+        sortByLabel.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
+        sortByLabel.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
+        sortByLabel.Font = new global::System.Drawing.Font(Strings.Lookup(""), 8.25f, global::System.Drawing.FontStyle.Bold);
+        sortByLabel.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
+        sortByLabel.Name = Strings.Lookup("");
+        sortByLabel.PaddingBottom = 3;
+        sortByLabel.PaddingLeft = 10;
+        sortByLabel.PaddingTop = 3;
+        sortByLabel.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
+        sortByLabel.Text = Strings.Lookup("");
+        sortByTitleButton.Checked = true;
+        sortByTitleButton.Name = Strings.Lookup("");
+        sortByTitleButton.OptionGroup = Strings.Lookup("");
+        sortByTitleButton.Text = Strings.Lookup("");
+        sortByTitleButton.Click += ViewOption_Click;
+        sortByKeyButton.Name = Strings.Lookup("");
+        sortByKeyButton.OptionGroup = Strings.Lookup("");
+        sortByKeyButton.Text = Strings.Lookup("");
+        sortByKeyButton.Click += ViewOption_Click;
+        sortByDateButton.Name = Strings.Lookup("");
+        sortByDateButton.OptionGroup = Strings.Lookup("");
+        sortByDateButton.Text = Strings.Lookup("");
+        sortByDateButton.Click += ViewOption_Click;
+        sortOrderLabel.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
+        sortOrderLabel.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
+        sortOrderLabel.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
+        sortOrderLabel.Font = new global::System.Drawing.Font(Strings.Lookup(""), 8.25f, global::System.Drawing.FontStyle.Bold);
+        sortOrderLabel.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
+        sortOrderLabel.Name = Strings.Lookup("");
+        sortOrderLabel.PaddingBottom = 3;
+        sortOrderLabel.PaddingLeft = 10;
+        sortOrderLabel.PaddingTop = 3;
+        sortOrderLabel.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
+        sortOrderLabel.Text = Strings.Lookup("");
+        ascendingButton.Checked = true;
+        ascendingButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        ascendingButton.Name = Strings.Lookup("");
+        ascendingButton.OptionGroup = Strings.Lookup("");
+        ascendingButton.Text = Strings.Lookup("");
+        ascendingButton.Click += ViewOption_Click;
+        descendingButton.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        descendingButton.Name = Strings.Lookup("");
+        descendingButton.OptionGroup = Strings.Lookup("");
+        descendingButton.Text = Strings.Lookup("");
+        descendingButton.Click += ViewOption_Click;
+        contentPanel.BackColor = global::System.Drawing.Color.FromArgb(167, 200, 236);
+        contentPanel.Controls.Add(itemPanel);
+        contentPanel.Controls.Add(captionLabel);
+        contentPanel.Dock = global::System.Windows.Forms.DockStyle.Fill;
+        contentPanel.Location = new global::System.Drawing.Point(0, 55);
+        contentPanel.Name = Strings.Lookup("");
+        contentPanel.Padding = new global::System.Windows.Forms.Padding(1);
+        contentPanel.Size = new global::System.Drawing.Size(281, 292);
+        contentPanel.TabIndex = 16;
+        itemPanel.AutoScroll = true;
+        itemPanel.BackgroundStyle.BackColor = global::System.Drawing.Color.White;
+        itemPanel.BackgroundStyle.BorderColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
+        itemPanel.BackgroundStyle.BorderLeft = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        itemPanel.BackgroundStyle.BorderRight = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        itemPanel.BackgroundStyle.BorderTop = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        itemPanel.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        itemPanel.BackgroundStyle.PaddingBottom = 1;
+        itemPanel.BackgroundStyle.PaddingLeft = 1;
+        itemPanel.BackgroundStyle.PaddingRight = 1;
+        itemPanel.BackgroundStyle.PaddingTop = 1;
+        itemPanel.ContainerControlProcessDialogKey = true;
+        itemPanel.Dock = global::System.Windows.Forms.DockStyle.Fill;
+        itemPanel.ItemSpacing = 4;
+        itemPanel.LayoutOrientation = global::DevComponents.DotNetBar.eOrientation.Vertical;
+        itemPanel.LicenseKey = Strings.Lookup("");
+        itemPanel.Location = new global::System.Drawing.Point(1, 1);
+        itemPanel.Name = "IP";
+        itemPanel.Size = new global::System.Drawing.Size(279, 250);
+        itemPanel.Style = global::DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
+        itemPanel.TabIndex = 0;
+        itemPanel.Text = Strings.Lookup("");
+        itemPanel.MouseEnter += ItemPanel_MouseEnter;
+        captionLabel.AntiAlias = false;
+        captionLabel.BackColor = global::System.Drawing.Color.White;
+        captionLabel.BackgroundStyle.BackColor = global::System.Drawing.Color.FromArgb(255, 255, 255);
+        captionLabel.BackgroundStyle.BorderBottom = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        captionLabel.BackgroundStyle.BorderBottomColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
+        captionLabel.BackgroundStyle.BorderLeft = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        captionLabel.BackgroundStyle.BorderLeftColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
+        captionLabel.BackgroundStyle.BorderRight = global::DevComponents.DotNetBar.eStyleBorderType.Solid;
+        captionLabel.BackgroundStyle.BorderRightColor = global::System.Drawing.Color.FromArgb(127, 157, 185);
+        captionLabel.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        captionLabel.Dock = global::System.Windows.Forms.DockStyle.Bottom;
+        captionLabel.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        captionLabel.Location = new global::System.Drawing.Point(1, 251);
+        captionLabel.Name = Strings.Lookup("");
+        captionLabel.PaddingBottom = 3;
+        captionLabel.Size = new global::System.Drawing.Size(279, 40);
+        captionLabel.TabIndex = 19;
+        captionLabel.WordWrap = true;
+        toolBar.BackColor = global::System.Drawing.Color.Transparent;
+        toolBar.Dock = global::System.Windows.Forms.DockStyle.Top;
+        toolBar.DockLine = 1;
+        toolBar.FadeEffect = true;
+        toolBar.Font = new global::System.Drawing.Font(Strings.Lookup(""), 9f);
+        toolBar.Items.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gdm,
-            gdo,
+            newPickContainer,
+            viewSortContainer,
             gex,
-            gey
+            searchBoxHostItem
         });
-        gdr.Location = new global::System.Drawing.Point(0, 0);
-        gdr.Name = Strings.Lookup("");
-        gdr.RoundCorners = false;
-        gdr.Size = new global::System.Drawing.Size(281, 55);
-        gdr.Stretch = true;
-        gdr.Style = global::DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
-        gdr.TabIndex = 17;
-        gdr.TabStop = false;
-        gdr.Text = Strings.Lookup("");
-        gdr.WrapItemsDock = true;
+        toolBar.Location = new global::System.Drawing.Point(0, 0);
+        toolBar.Name = Strings.Lookup("");
+        toolBar.RoundCorners = false;
+        toolBar.Size = new global::System.Drawing.Size(281, 55);
+        toolBar.Stretch = true;
+        toolBar.Style = global::DevComponents.DotNetBar.eDotNetBarStyle.Office2007;
+        toolBar.TabIndex = 17;
+        toolBar.TabStop = false;
+        toolBar.Text = Strings.Lookup("");
+        toolBar.WrapItemsDock = true;
         gex.ComboWidth = 150;
         gex.DropDownHeight = 106;
         gex.DropDownStyle = global::System.Windows.Forms.ComboBoxStyle.DropDown;
@@ -1179,29 +1179,29 @@ internal partial class IconPickerForm : ActivatableView
         gex.Name = Strings.Lookup("");
         gex.Visible = false;
         gex.WatermarkText = Strings.Lookup("");
-        gey.AllowItemResize = true;
-        gey.MenuVisibility = global::DevComponents.DotNetBar.eMenuVisibility.VisibleAlways;
-        gey.Name = Strings.Lookup("");
-        gey.Stretch = true;
-        gee.Name = Strings.Lookup("");
-        gee.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        searchBoxHostItem.AllowItemResize = true;
+        searchBoxHostItem.MenuVisibility = global::DevComponents.DotNetBar.eMenuVisibility.VisibleAlways;
+        searchBoxHostItem.Name = Strings.Lookup("");
+        searchBoxHostItem.Stretch = true;
+        itemContextMenu.Name = Strings.Lookup("");
+        itemContextMenu.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
             gef,
-            geg,
-            geh,
-            geu,
+            selectMenuItem,
+            editMenuItem,
+            setDefaultMenuItem,
             gei,
-            gej,
-            gek,
-            gem,
-            gen,
-            geo,
-            gep,
-            geq
+            deleteMenuItem,
+            categoryMenuItem,
+            flagMenuItem,
+            imageSectionLabel,
+            iconGalleryContainer,
+            loadImageMenuItem,
+            clearImageMenuItem
         });
-        gee.Text = Strings.Lookup("");
-        gee.Visible = false;
-        gee.PopupOpen += ContextMenu_PopupOpen;
+        itemContextMenu.Text = Strings.Lookup("");
+        itemContextMenu.Visible = false;
+        itemContextMenu.PopupOpen += ContextMenu_PopupOpen;
         gef.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
         gef.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
         gef.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
@@ -1212,21 +1212,21 @@ internal partial class IconPickerForm : ActivatableView
         gef.PaddingTop = 2;
         gef.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
         gef.Text = Strings.Lookup("");
-        geg.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        geg.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(geg, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        geg.Text = Strings.Lookup("");
-        geg.Click += SelectMenuItem_Click;
-        geh.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        geh.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(geh, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        geh.Text = Strings.Lookup("");
-        geh.Click += EditMenuItem_Click;
-        geu.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        geu.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(geu, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        geu.Text = Strings.Lookup("");
-        geu.Click += SetDefaultMenuItem_Click;
+        selectMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        selectMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(selectMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        selectMenuItem.Text = Strings.Lookup("");
+        selectMenuItem.Click += SelectMenuItem_Click;
+        editMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        editMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(editMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        editMenuItem.Text = Strings.Lookup("");
+        editMenuItem.Click += EditMenuItem_Click;
+        setDefaultMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        setDefaultMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(setDefaultMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        setDefaultMenuItem.Text = Strings.Lookup("");
+        setDefaultMenuItem.Click += SetDefaultMenuItem_Click;
         gei.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
         gei.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
         gei.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
@@ -1237,85 +1237,85 @@ internal partial class IconPickerForm : ActivatableView
         gei.PaddingTop = 2;
         gei.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
         gei.Text = Strings.Lookup("");
-        gej.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gej.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(gej, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        gej.Text = Strings.Lookup("");
-        gej.Click += DeleteMenuItem_Click;
-        gek.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gek.Name = Strings.Lookup("");
-        gek.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        deleteMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        deleteMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(deleteMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        deleteMenuItem.Text = Strings.Lookup("");
+        deleteMenuItem.Click += DeleteMenuItem_Click;
+        categoryMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        categoryMenuItem.Name = Strings.Lookup("");
+        categoryMenuItem.SubItems.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gel
+            newCategoryMenuItem
         });
-        gdp.SetSuperTooltip(gek, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        gek.Text = Strings.Lookup("");
-        gek.PopupOpen += CategoryMenu_PopupOpen;
-        gel.BeginGroup = true;
-        gel.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gel.Name = Strings.Lookup("");
-        gel.Text = Strings.Lookup("");
-        gel.Click += NewCategoryMenuItem_Click;
-        gem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gem.Name = Strings.Lookup("");
-        gem.Text = Strings.Lookup("");
-        gem.Click += FlagMenuItem_Click;
-        gen.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
-        gen.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
-        gen.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
-        gen.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
-        gen.Name = Strings.Lookup("");
-        gen.PaddingBottom = 2;
-        gen.PaddingLeft = 10;
-        gen.PaddingTop = 2;
-        gen.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
-        gen.Text = Strings.Lookup("");
-        geo.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        geo.LayoutOrientation = global::DevComponents.DotNetBar.eOrientation.Vertical;
-        geo.Name = Strings.Lookup("");
-        geo.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
-        gep.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        gep.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(gep, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        gep.Text = Strings.Lookup("");
-        gep.Click += LoadImageMenuItem_Click;
-        geq.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
-        geq.Name = Strings.Lookup("");
-        gdp.SetSuperTooltip(geq, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
-        geq.Text = Strings.Lookup("");
-        geq.Click += ClearImageMenuItem_Click;
-        gdp.DefaultFont = new global::System.Drawing.Font(Strings.Lookup(""), 8f);
-        gdp.LicenseKey = Strings.Lookup("");
-        gdp.MinimumTooltipSize = new global::System.Drawing.Size(150, 50);
-        gdp.PositionBelowControl = false;
-        ges.Font = new global::System.Drawing.Font(Strings.Lookup(""), 9f);
-        ges.Items.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
+        superTooltip.SetSuperTooltip(categoryMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        categoryMenuItem.Text = Strings.Lookup("");
+        categoryMenuItem.PopupOpen += CategoryMenu_PopupOpen;
+        newCategoryMenuItem.BeginGroup = true;
+        newCategoryMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        newCategoryMenuItem.Name = Strings.Lookup("");
+        newCategoryMenuItem.Text = Strings.Lookup("");
+        newCategoryMenuItem.Click += NewCategoryMenuItem_Click;
+        flagMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        flagMenuItem.Name = Strings.Lookup("");
+        flagMenuItem.Text = Strings.Lookup("");
+        flagMenuItem.Click += FlagMenuItem_Click;
+        imageSectionLabel.BackColor = global::System.Drawing.Color.FromArgb(221, 231, 238);
+        imageSectionLabel.BorderSide = global::DevComponents.DotNetBar.eBorderSide.Bottom;
+        imageSectionLabel.BorderType = global::DevComponents.DotNetBar.eBorderType.SingleLine;
+        imageSectionLabel.ForeColor = global::System.Drawing.Color.FromArgb(0, 21, 110);
+        imageSectionLabel.Name = Strings.Lookup("");
+        imageSectionLabel.PaddingBottom = 2;
+        imageSectionLabel.PaddingLeft = 10;
+        imageSectionLabel.PaddingTop = 2;
+        imageSectionLabel.SingleLineColor = global::System.Drawing.Color.FromArgb(197, 197, 197);
+        imageSectionLabel.Text = Strings.Lookup("");
+        iconGalleryContainer.BackgroundStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        iconGalleryContainer.LayoutOrientation = global::DevComponents.DotNetBar.eOrientation.Vertical;
+        iconGalleryContainer.Name = Strings.Lookup("");
+        iconGalleryContainer.TitleStyle.CornerType = global::DevComponents.DotNetBar.eCornerType.Square;
+        loadImageMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        loadImageMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(loadImageMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        loadImageMenuItem.Text = Strings.Lookup("");
+        loadImageMenuItem.Click += LoadImageMenuItem_Click;
+        clearImageMenuItem.Image = (global::System.Drawing.Image)resources.GetObject(Strings.Lookup(""));
+        clearImageMenuItem.Name = Strings.Lookup("");
+        superTooltip.SetSuperTooltip(clearImageMenuItem, new global::DevComponents.DotNetBar.SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), (global::System.Drawing.Image)resources.GetObject(Strings.Lookup("")), null, global::DevComponents.DotNetBar.eTooltipColor.DarkTourquaise));
+        clearImageMenuItem.Text = Strings.Lookup("");
+        clearImageMenuItem.Click += ClearImageMenuItem_Click;
+        superTooltip.DefaultFont = new global::System.Drawing.Font(Strings.Lookup(""), 8f);
+        superTooltip.LicenseKey = Strings.Lookup("");
+        superTooltip.MinimumTooltipSize = new global::System.Drawing.Size(150, 50);
+        superTooltip.PositionBelowControl = false;
+        contextMenuBar.Font = new global::System.Drawing.Font(Strings.Lookup(""), 9f);
+        contextMenuBar.Items.AddRange(new global::DevComponents.DotNetBar.BaseItem[]
         {
-            gee
+            itemContextMenu
         });
-        ges.Location = new global::System.Drawing.Point(25, 46);
-        ges.Name = Strings.Lookup("");
-        ges.SaveLayoutChanges = false;
-        ges.Size = new global::System.Drawing.Size(137, 25);
-        ges.Stretch = true;
-        ges.Style = (global::DevComponents.DotNetBar.eDotNetBarStyle)4;
-        ges.TabIndex = 18;
-        ges.TabStop = false;
-        ges.Text = Strings.Lookup("");
-        ges.Visible = false;
+        contextMenuBar.Location = new global::System.Drawing.Point(25, 46);
+        contextMenuBar.Name = Strings.Lookup("");
+        contextMenuBar.SaveLayoutChanges = false;
+        contextMenuBar.Size = new global::System.Drawing.Size(137, 25);
+        contextMenuBar.Stretch = true;
+        contextMenuBar.Style = (global::DevComponents.DotNetBar.eDotNetBarStyle)4;
+        contextMenuBar.TabIndex = 18;
+        contextMenuBar.TabStop = false;
+        contextMenuBar.Text = Strings.Lookup("");
+        contextMenuBar.Visible = false;
         AutoScaleDimensions = new global::System.Drawing.SizeF(6f, 13f);
         AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
         BackColor = global::System.Drawing.Color.FromArgb(207, 228, 248);
-        Controls.Add(gdl);
-        Controls.Add(gdq);
-        Controls.Add(gdr);
-        Controls.Add(ges);
+        Controls.Add(contentPanel);
+        Controls.Add(searchBox);
+        Controls.Add(toolBar);
+        Controls.Add(contextMenuBar);
         Name = Strings.Lookup("");
         Size = new global::System.Drawing.Size(281, 347);
-        ((global::System.ComponentModel.ISupportInitialize)gdq).EndInit();
-        gdl.ResumeLayout(false);
-        ((global::System.ComponentModel.ISupportInitialize)gdr).EndInit();
-        ((global::System.ComponentModel.ISupportInitialize)ges).EndInit();
+        ((global::System.ComponentModel.ISupportInitialize)searchBox).EndInit();
+        contentPanel.ResumeLayout(false);
+        ((global::System.ComponentModel.ISupportInitialize)toolBar).EndInit();
+        ((global::System.ComponentModel.ISupportInitialize)contextMenuBar).EndInit();
         ResumeLayout(false);
     }
 }

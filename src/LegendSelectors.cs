@@ -7,11 +7,11 @@ namespace QuaraRa.Bioquímicos.Gráficos
     /// </summary>
     internal sealed class LegendSelectors
     {
-        public static readonly LegendSelectors jap = new LegendSelectors();
+        public static readonly LegendSelectors Instance = new LegendSelectors();
 
-        public static Func<ISeries, bool> jar;
+        public static Func<ISeries, bool> VisibleSeriesFilter;
 
-        public static Func<ISeries, string> jas;
+        public static Func<ISeries, string> SeriesNameSelector;
 
         internal bool IsSeriesVisible(ISeries series) => series.IsVisible && series.IsVisibleAtLegend;
 

@@ -37,8 +37,8 @@ internal partial class PageViewerForm : Form
 
 	internal void BindViewModel()
 	{
-		DateRangeChart dataContext = new DateRangeChart(this.hsn, this.referenceDate, DateTimeRange.FromPoint(this.referenceDate), new ItemList<Cycle2>(Cycle2.Registry.GetItems(this.cycleIds), true), new ItemList<Activity>(), this.hsh.amlj.CartesianChartEx1, LocaleEntry.Current, null, Slot.Third, false, true, false);
-		this.hsh.DataContext = dataContext;
+		DateRangeChart dataContext = new DateRangeChart(this.chartEntry, this.referenceDate, DateTimeRange.FromPoint(this.referenceDate), new ItemList<Cycle2>(Cycle2.Registry.GetItems(this.cycleIds), true), new ItemList<Activity>(), this.chartHost.amlj.CartesianChartEx1, LocaleEntry.Current, null, Slot.Third, false, true, false);
+		this.chartHost.DataContext = dataContext;
 	}
 
 	private void OnDismissClick(object sender, EventArgs e)

@@ -270,7 +270,7 @@ internal partial class PageViewerForm : Form
         this.MenuButtonThree.TabIndex = 54;
         this.MenuButtonThree.Text = Strings.Lookup("");
         this.MenuButtonThree.TextAlignment = eButtonTextAlignment.Left;
-        this.MenuButtonThree.Click += this.huu;
+        this.MenuButtonThree.Click += this.OnMenuButtonThreeClick;
         this.MenuButtonTwo.AccessibleRole = AccessibleRole.PushButton;
         this.MenuButtonTwo.BackColor = Color.Transparent;
         this.MenuButtonTwo.ColorTable = eButtonColor.Flat;

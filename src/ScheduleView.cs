@@ -618,7 +618,7 @@ internal partial class ScheduleView : ExportableView
             return;
         }
 
-        ChartHost2<int> hoverArea = ChartHost2<int>.ltd(PointConverter.lqg(control.PointToScreen(e.Location)), 20);
+        ChartHost2<int> hoverArea = ChartHost2<int>.SnapToGrid(PointConverter.lqg(control.PointToScreen(e.Location)), 20);
         if (!hoverGate.SetIfChanged(hoverArea))
         {
             return;

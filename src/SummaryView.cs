@@ -271,7 +271,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			}
 
 			var location = PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
-			TipsHost.dau(pageValue, Session.Anchor.Date, entry, ChartHost2<int>.lsi(location), Session.Config.ValueFormat);
+			TipsHost.dau(pageValue, Session.Anchor.Date, entry, ChartHost2<int>.FromDrawingPoint(location), Session.Config.ValueFormat);
 			return true;
 		} catch {
 			return false;

@@ -12,15 +12,15 @@ internal partial class TimeSpanEditor : ActivatableView
 		InitializeComponent();
 	}
 
-	private System.TimeSpan GetSpan() => new System.TimeSpan((int)frp.Value, (int)frq.Value, (int)frr.Value, 0);
+	private System.TimeSpan GetSpan() => new System.TimeSpan((int)daysEditor.Value, (int)hoursEditor.Value, (int)minutesEditor.Value, 0);
 
 	private void SetSpan(System.TimeSpan span, bool silent = false)
 	{
-		frl = true;
-		frr.Value = span.Minutes;
-		frq.Value = span.Hours;
-		frp.Value = span.Days;
-		frl = false;
+		isUpdating = true;
+		minutesEditor.Value = span.Minutes;
+		hoursEditor.Value = span.Hours;
+		daysEditor.Value = span.Days;
+		isUpdating = false;
 		if (!silent)
 		{
 			SpanChanged?.Invoke(GetSpan());
@@ -37,7 +37,7 @@ internal partial class TimeSpanEditor : ActivatableView
 
 	private void MinutesValueChanged(object sender, System.EventArgs e)
 	{
-		if (!frl)
+		if (!isUpdating)
 		{
 			SpanChanged?.Invoke(GetSpan());
 		}
@@ -45,25 +45,25 @@ internal partial class TimeSpanEditor : ActivatableView
 
 	private void HoursValueChanged(object sender, System.EventArgs e)
 	{
-		int num = (int)frq.Value;
+		int num = (int)hoursEditor.Value;
 		if (num == 1)
 		{
-			num = (int)frp.Value;
+			num = (int)daysEditor.Value;
 			if (num == 0)
 			{
-				frq.MinValue = 1;
+				hoursEditor.MinValue = 1;
 			}
 			else
 			{
-				frq.MinValue = 0;
+				hoursEditor.MinValue = 0;
 			}
 		}
-		num = (int)frq.Value;
+		num = (int)hoursEditor.Value;
 		if (num > 0)
 		{
-			frp.MinValue = 0;
+			daysEditor.MinValue = 0;
 		}
-		if (!frl)
+		if (!isUpdating)
 		{
 			SpanChanged?.Invoke(GetSpan());
 		}
@@ -71,20 +71,20 @@ internal partial class TimeSpanEditor : ActivatableView
 
 	private void DaysValueChanged(object sender, System.EventArgs e)
 	{
-		int num = (int)frp.Value;
+		int num = (int)daysEditor.Value;
 		if (num == 1)
 		{
-			num = (int)frq.Value;
+			num = (int)hoursEditor.Value;
 			if (num == 0)
 			{
-				frp.MinValue = 1;
+				daysEditor.MinValue = 1;
 			}
 			else
 			{
-				frp.MinValue = 0;
+				daysEditor.MinValue = 0;
 			}
 		}
-		if (!frl)
+		if (!isUpdating)
 		{
 			SpanChanged?.Invoke(GetSpan());
 		}
@@ -92,73 +92,73 @@ internal partial class TimeSpanEditor : ActivatableView
 
 	protected override void Dispose(bool disposing)
 	{
-		if (disposing && frn != null)
+		if (disposing && components != null)
 		{
-			frn.Dispose();
+			components.Dispose();
 		}
 		base.Dispose(disposing);
 	}
 
 	private void InitializeComponent()
 	{
-		fro = new DevComponents.DotNetBar.SuperTooltip();
-		frp = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		frp.ValueChanged += DaysValueChanged;
-		frq = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		frq.ValueChanged += HoursValueChanged;
-		frr = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
-		frr.ValueChanged += MinutesValueChanged;
-		((System.ComponentModel.ISupportInitialize)frp).BeginInit();
-		((System.ComponentModel.ISupportInitialize)frq).BeginInit();
-		((System.ComponentModel.ISupportInitialize)frr).BeginInit();
+		superTooltip = new DevComponents.DotNetBar.SuperTooltip();
+		daysEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		daysEditor.ValueChanged += DaysValueChanged;
+		hoursEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		hoursEditor.ValueChanged += HoursValueChanged;
+		minutesEditor = new Infragistics.Win.UltraWinEditors.UltraNumericEditor();
+		minutesEditor.ValueChanged += MinutesValueChanged;
+		((System.ComponentModel.ISupportInitialize)daysEditor).BeginInit();
+		((System.ComponentModel.ISupportInitialize)hoursEditor).BeginInit();
+		((System.ComponentModel.ISupportInitialize)minutesEditor).BeginInit();
 		SuspendLayout();
-		fro.DefaultFont = new System.Drawing.Font("Tahoma", 8f);
-		fro.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
-		fro.MinimumTooltipSize = new System.Drawing.Size(150, 50);
-		frp.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		frp.Location = new System.Drawing.Point(0, 0);
-		frp.MaskInput = "nn.nnn.nnn";
-		frp.MaxValue = 730;
-		frp.MinValue = 0;
-		frp.Name = "d";
-		frp.PromptChar = ' ';
-		frp.Size = new System.Drawing.Size(45, 20);
-		frp.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
-		fro.SetSuperTooltip(frp, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
-		frp.TabIndex = 0;
-		frp.Value = 1;
-		frq.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		frq.Location = new System.Drawing.Point(44, 0);
-		frq.MaskInput = "nn";
-		frq.MaxValue = 23;
-		frq.MinValue = 0;
-		frq.Name = "h";
-		frq.PromptChar = ' ';
-		frq.Size = new System.Drawing.Size(45, 20);
-		frq.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
-		fro.SetSuperTooltip(frq, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
-		frq.TabIndex = 1;
-		frr.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
-		frr.Location = new System.Drawing.Point(87, 0);
-		frr.MaskInput = "nn";
-		frr.MaxValue = 59;
-		frr.MinValue = 0;
-		frr.Name = "m";
-		frr.PromptChar = ' ';
-		frr.Size = new System.Drawing.Size(45, 20);
-		frr.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
-		fro.SetSuperTooltip(frr, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
-		frr.TabIndex = 2;
+		superTooltip.DefaultFont = new System.Drawing.Font("Tahoma", 8f);
+		superTooltip.LicenseKey = "F962CEC7-CD8F-4911-A9E9-CAB39962FC1F";
+		superTooltip.MinimumTooltipSize = new System.Drawing.Size(150, 50);
+		daysEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		daysEditor.Location = new System.Drawing.Point(0, 0);
+		daysEditor.MaskInput = "nn.nnn.nnn";
+		daysEditor.MaxValue = 730;
+		daysEditor.MinValue = 0;
+		daysEditor.Name = "d";
+		daysEditor.PromptChar = ' ';
+		daysEditor.Size = new System.Drawing.Size(45, 20);
+		daysEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.SetSuperTooltip(daysEditor, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
+		daysEditor.TabIndex = 0;
+		daysEditor.Value = 1;
+		hoursEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		hoursEditor.Location = new System.Drawing.Point(44, 0);
+		hoursEditor.MaskInput = "nn";
+		hoursEditor.MaxValue = 23;
+		hoursEditor.MinValue = 0;
+		hoursEditor.Name = "h";
+		hoursEditor.PromptChar = ' ';
+		hoursEditor.Size = new System.Drawing.Size(45, 20);
+		hoursEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.SetSuperTooltip(hoursEditor, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
+		hoursEditor.TabIndex = 1;
+		minutesEditor.DisplayStyle = Infragistics.Win.EmbeddableElementDisplayStyle.Office2007;
+		minutesEditor.Location = new System.Drawing.Point(87, 0);
+		minutesEditor.MaskInput = "nn";
+		minutesEditor.MaxValue = 59;
+		minutesEditor.MinValue = 0;
+		minutesEditor.Name = "m";
+		minutesEditor.PromptChar = ' ';
+		minutesEditor.Size = new System.Drawing.Size(45, 20);
+		minutesEditor.SpinButtonDisplayStyle = Infragistics.Win.ButtonDisplayStyle.Always;
+		superTooltip.SetSuperTooltip(minutesEditor, new DevComponents.DotNetBar.SuperTooltipInfo("", "", "", null, null, DevComponents.DotNetBar.eTooltipColor.Lime, true, false, new System.Drawing.Size(0, 0)));
+		minutesEditor.TabIndex = 2;
 		base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 		BackColor = System.Drawing.Color.FromArgb(204, 210, 224);
-		base.Controls.Add(frr);
-		base.Controls.Add(frq);
-		base.Controls.Add(frp);
+		base.Controls.Add(minutesEditor);
+		base.Controls.Add(hoursEditor);
+		base.Controls.Add(daysEditor);
 		Name = "TimeSpanEditor";
 		Size = new System.Drawing.Size(132, 20);
-		((System.ComponentModel.ISupportInitialize)frp).EndInit();
-		((System.ComponentModel.ISupportInitialize)frq).EndInit();
-		((System.ComponentModel.ISupportInitialize)frr).EndInit();
+		((System.ComponentModel.ISupportInitialize)daysEditor).EndInit();
+		((System.ComponentModel.ISupportInitialize)hoursEditor).EndInit();
+		((System.ComponentModel.ISupportInitialize)minutesEditor).EndInit();
 		ResumeLayout(false);
 		PerformLayout();
 	}

@@ -4,10 +4,10 @@ using Infragistics.Win.UltraWinEditors;
 
 internal partial class TimeSpanEditor
 {
-	private bool frl;
-	private IContainer frn;
-	private SuperTooltip fro;
-	private UltraNumericEditor frp;
-	private UltraNumericEditor frq;
-	private UltraNumericEditor frr;
+	private bool isUpdating;
+	private IContainer components;
+	private SuperTooltip superTooltip;
+	private UltraNumericEditor daysEditor;
+	private UltraNumericEditor hoursEditor;
+	private UltraNumericEditor minutesEditor;
 }
