@@ -3,25 +3,25 @@ using System.Drawing;
 
 public abstract partial class AppBase : IHasServiceHost
 {
-    private static AppBase pbv;
+    private static AppBase instance;
 
-    private SettingsProvider pbx;
+    private SettingsProvider settingsProvider;
 
-    private Icon pby = LoadAppIcon();
+    private Icon appIcon = LoadAppIcon();
 
-    private string pbz;
+    private string userDataFolder;
 
-    private string pca;
+    private string pluginFolder;
 
-    private bool pcb;
+    private bool enableTelemetry;
 
-    private string pcc;
+    private string logFolder;
 
-    private int? pce;
+    private int? highDpiMode;
 
-    private ShutdownHandler pcf;
+    private ShutdownHandler shutdownHandler;
 
-    private AppTheme pcg;
+    private AppTheme theme;
 
     private static Icon LoadAppIcon()
     {

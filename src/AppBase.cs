@@ -17,31 +17,31 @@ using Microsoft.Extensions.Logging;
 
 public abstract partial class AppBase : SingletonHelper
 {
-    public static AppBase Instance => pbv;
+    public static AppBase Instance => instance;
     protected AppBase(string[] args, AppSettings settings) : base(args, settings)
     {
-        pbv = this;
+        instance = this;
         CachedFeatureCheck.Condition = static () => false;
-        ControlImageHooks.DefaultImage = static () => GlobalSettings.otv.ouq;
+        ControlImageHooks.DefaultImage = static () => GlobalSettings.Images.DefaultImage;
         ControlImageHooks.ImageSetter = static () => static (control, image) =>
         {
-            GlobalSettings.otv.ouj(control).pag = image;
-            GlobalSettings.otv.oul(control);
+            GlobalSettings.Images.GetEntry(control).Image = image;
+            GlobalSettings.Images.Redraw(control);
         };
         StyledComboBox.DefaultFontProvider = static () => FontCache.GetFont(8f, FontStyle.Regular);
     }
-    public override SettingsProvider CreateSettings() => pbx ??= PersistentSettings.LoadSettings<SettingsProvider, LayoutOptions, TooltipOptions, ServiceOptions>(true, null, null, null, null);
-    ServiceHost IHasServiceHost.Host => akgb;
-    public override ProductIdentity ProductInfo => mii ??= akgb.ajxs;
-    public override System.Version Version => mij ??= akgb.ajxk.akmg;
-    public virtual Icon AppIcon => pby;
+    public override SettingsProvider CreateSettings() => settingsProvider ??= PersistentSettings.LoadSettings<SettingsProvider, LayoutOptions, TooltipOptions, ServiceOptions>(true, null, null, null, null);
+    ServiceHost IHasServiceHost.Host => serviceHost;
+    public override ProductIdentity ProductInfo => productInfo ??= serviceHost.ProductInfo;
+    public override System.Version Version => version ??= serviceHost.Descriptor.akmg;
+    public virtual Icon AppIcon => appIcon;
     protected override void ConfigureCommands(RootCommand command)
     {
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.ConfigureCommands(command);
-            akgb.AddConfigOptions(command);
+            serviceHost.AddConfigOptions(command);
             if (CommandOptionFinder.FindOption(command, Strings.Lookup("")) is { } option)
                 option.IsHidden = true;
         }
@@ -56,7 +56,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.AdjustConfigProperties(properties);
-            akgb.RemoveDisabledEntries(properties);
+            serviceHost.RemoveDisabledEntries(properties);
         }
         finally
         {
@@ -67,35 +67,35 @@ public abstract partial class AppBase : SingletonHelper
     [JsonPropertyName("")]
     public string UserDataFolder
     {
-        get => pbz;
-        set => pbz = value;
+        get => userDataFolder;
+        set => userDataFolder = value;
     }
     [ConfigAttribute("", "", "")]
     [JsonPropertyName("")]
     public string PluginFolder
     {
-        get => pca;
-        set => pca = value;
+        get => pluginFolder;
+        set => pluginFolder = value;
     }
     [ConfigAttribute("", "", "")]
     [JsonPropertyName("")]
     public bool EnableTelemetry
     {
-        get => pcb;
-        set => pcb = value;
+        get => enableTelemetry;
+        set => enableTelemetry = value;
     }
     [ConfigAttribute("", "", "")]
     [JsonPropertyName("")]
     public string LogFolder
     {
-        get => pcc;
-        set => pcc = value;
+        get => logFolder;
+        set => logFolder = value;
     }
     [ConfigAttribute("", "", "")]
     public int? HighDpiMode
     {
-        get => pce;
-        set => pce = value;
+        get => highDpiMode;
+        set => highDpiMode = value;
     }
     protected sealed override System.Windows.Forms.HighDpiMode? ResolvedHighDpiMode
         => HighDpiMode is { } mode && Enum.IsDefined(CoreUtilities.SetAndReturn((System.Windows.Forms.HighDpiMode)mode, out var resolved)) ? resolved : null;
@@ -105,7 +105,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.ConfigureLogging(builder);
-            akgb.SetMinimumLogLevel(builder);
+            serviceHost.SetMinimumLogLevel(builder);
         }
         finally
         {
@@ -118,7 +118,7 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.ConfigureLoggingProviders(builder);
-            akgb.AddLoggingProviders(builder);
+            serviceHost.AddLoggingProviders(builder);
         }
         finally
         {
@@ -130,7 +130,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return akgb.nzh(context);
+            return serviceHost.CreateMainView(context);
         }
         finally
         {
@@ -142,7 +142,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            akgb.RegisterServices(context, services);
+            serviceHost.RegisterServices(context, services);
         }
         finally
         {
@@ -167,7 +167,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return akgb.TryAcquireSingleInstance(request);
+            return serviceHost.TryAcquireSingleInstance(request);
         }
         finally
         {
@@ -179,7 +179,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            return akgb.GetViewToShow(result, view);
+            return serviceHost.GetViewToShow(result, view);
         }
         finally
         {
@@ -209,7 +209,7 @@ public abstract partial class AppBase : SingletonHelper
         var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            akgb.PrepareWinForms();
+            serviceHost.PrepareWinForms();
         }
         finally
         {
@@ -234,15 +234,15 @@ public abstract partial class AppBase : SingletonHelper
         try
         {
             base.OnClosing(args);
-            akgb.OnMainWindowClosing(ammz, args);
+            serviceHost.OnMainWindowClosing(mainView, args);
         }
         finally
         {
             scope.tek();
         }
     }
-    public override ShutdownHandler CreateOptions() => pcf ??= new ShutdownHandler();
-    public virtual AppTheme Theme => pcg ??= new AppTheme();
+    public override ShutdownHandler CreateOptions() => shutdownHandler ??= new ShutdownHandler();
+    public virtual AppTheme Theme => theme ??= new AppTheme();
     public void RestoreWindow(object? state)
     {
         Form? form = null;
@@ -251,7 +251,7 @@ public abstract partial class AppBase : SingletonHelper
 
         try
         {
-            form ??= ancr;
+            form ??= mainWindow;
 
             if (form?.InvokeRequired == true)
             {
@@ -296,12 +296,12 @@ public class AppSettings : AppSettingsBase
 
         Storage = new SectionTwoOptions()
         {
-            ajqw = true,
-            ajqu = StorageLocation.Roaming
+            ReadStrictly = true,
+            PrimaryFolderKind = StorageLocation.Roaming
         };
-        Log.ajqn = new(LogLevel.Error, LogLevel.None, LogLevel.None);
-        Log.ajqr = new(LogLevel.Warning, LogLevel.None, LogLevel.None);
-        Log.ajqk = LogLevel.Error;
+        Log.ConsoleLevels = new(LogLevel.Error, LogLevel.None, LogLevel.None);
+        Log.FileLevels = new(LogLevel.Warning, LogLevel.None, LogLevel.None);
+        Log.OverallMinimumLevel = LogLevel.Error;
     }
 }
 public class SettingsProvider : SettingsProviderBase
@@ -336,46 +336,46 @@ public partial class TooltipOptions : TooltipOptionsBase
 {
     public TooltipOptions()
     {
-        pdo = true;
-        pdp = true;
-        pdq = 700;
+        tooltipsEnabled = true;
+        tooltipsPinnable = true;
+        tooltipsDelay = 700;
 
-        textFont = new FontContext(FontDescriptor.yfk, FontContext.ydt, default(InlineStyle));
-        titleFont = new FontContext(FontDescriptor.yfn, 10f, AspectMode.yec, default(InlineStyle));
+        textFont = new FontContext(FontDescriptor.SystemUI, FontContext.DefaultSize, default(InlineStyle));
+        titleFont = new FontContext(FontDescriptor.SystemMonospace, 10f, AspectMode.yec, default(InlineStyle));
     }
     public bool TooltipsEnabled
     {
-        get => pdo;
-        set => pdo = value;
+        get => tooltipsEnabled;
+        set => tooltipsEnabled = value;
     }
     public bool TooltipsPinnable
     {
-        get => pdp;
-        set => pdp = value;
+        get => tooltipsPinnable;
+        set => tooltipsPinnable = value;
     }
     public int TooltipsDelay
     {
-        get => pdq;
-        set => pdq = value;
+        get => tooltipsDelay;
+        set => tooltipsDelay = value;
     }
 
     [JsonPropertyName("")]
     public bool ShowIcons
     {
-        get => pdr;
-        set => pdr = value;
+        get => showIcons;
+        set => showIcons = value;
     }
     [JsonPropertyName("")]
     public bool ShowHints
     {
-        get => pds;
-        set => pds = value;
+        get => showHints;
+        set => showHints = value;
     }
     [JsonPropertyName("")]
-    public GlobalSettings.acu DefaultStyle
+    public GlobalSettings.TooltipStyle DefaultStyle
     {
-        get => pdt;
-        set => pdt = value;
+        get => defaultStyle;
+        set => defaultStyle = value;
     }
 }
 public class ServiceOptions : ServiceOptionsBase

@@ -24,7 +24,7 @@ public static partial class AppSettings2
 
     public static AppFolders Current => folders;
 
-    public static AppFolders aict => folders;
+    public static AppFolders Directories => folders;
 
     public static ProductText About { get; } = new ProductText();
 
@@ -75,10 +75,10 @@ public static partial class AppSettings2
         public PhysicalDirectory ResourceDirectory => new PhysicalDirectory(AppContext.BaseDirectory, false);
 
         /// <summary>The program's resources (icons, item styles, tips) beside it.</summary>
-        public PhysicalDirectory ajna => ResourceDirectory;
+        public PhysicalDirectory ResourcesFolder => ResourceDirectory;
 
         /// <summary>The program's icon, shown by its prompts.</summary>
-        public System.Drawing.Icon ajns => System.Drawing.Icon.ExtractAssociatedIcon(Environment.ProcessPath);
+        public System.Drawing.Icon ProgramIcon => System.Drawing.Icon.ExtractAssociatedIcon(Environment.ProcessPath);
     }
 
     /// <summary>The product's name and texts.</summary>

@@ -28,7 +28,7 @@ public partial class AppSettings3 : ConfigBase
 		}
 		set
 		{
-			PrimaryRange.yel(out var font, out _, out var style);
+			PrimaryRange.Deconstruct(out var font, out _, out var style);
 			int current = PrimaryStart;
 			if (this.SetProperty(ref current, value, null, default(NotifyFlags), global::Strings.Lookup("")))
 			{
@@ -46,11 +46,11 @@ public partial class AppSettings3 : ConfigBase
 		}
 		set
 		{
-			PrimaryRange.yel(out var font, out var measurement, out var style);
+			PrimaryRange.Deconstruct(out var font, out var measurement, out var style);
 			string current = font.allp;
 			if (this.SetProperty(ref current, value, null, default(NotifyFlags), global::Strings.Lookup(""), 0))
 			{
-				PrimaryRange = new FontContext(FontDescriptor.yfz(value), measurement, style);
+				PrimaryRange = new FontContext(FontDescriptor.Create(value), measurement, style);
 			}
 		}
 	}
@@ -79,7 +79,7 @@ public partial class AppSettings3 : ConfigBase
 		}
 		set
 		{
-			SecondaryRange.yel(out var font, out _, out var style);
+			SecondaryRange.Deconstruct(out var font, out _, out var style);
 			SecondaryRange = new FontContext(font, Measurement.FromInt(value), style);
 		}
 	}
@@ -250,8 +250,8 @@ public partial class AppSettings3 : ConfigBase
 
 	public AppSettings3()
 	{
-		aehg = new FontContext(FontDescriptor.yfe, FontContext.ydt, 0);
-		aehh = new FontContext(FontDescriptor.yfh, FontContext.ydt, 0);
+		aehg = new FontContext(FontDescriptor.PrimaryText, FontContext.DefaultSize, 0);
+		aehh = new FontContext(FontDescriptor.SecondaryText, FontContext.DefaultSize, 0);
 		aehj = 10;
 		aehl = true;
 		aehm = true;

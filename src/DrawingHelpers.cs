@@ -92,7 +92,7 @@ public static class DrawingHelpers
         bool found = TryFindFontFamily(family, out FontFamily? match);
         string name = found ? match!.Name : fallbackName;
         float emSize = !found && fallbackSize.HasValue ? fallbackSize.Value : size;
-        if (Math.Abs(0 - emSize) <= float.Epsilon) emSize = FontContext.ydt.ToPixels(default, 96f);
+        if (Math.Abs(0 - emSize) <= float.Epsilon) emSize = FontContext.DefaultSize.ToPixels(default, 96f);
         Font font;
         try { font = new(name, emSize, ToFontStyle(style)); }
         catch { font = new(fallbackName, emSize, ToFontStyle(style)); }

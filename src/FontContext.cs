@@ -7,7 +7,7 @@ using QuaraRa.Shared;
 public readonly struct FontContext : IEquatable<FontContext>
 {
     /// <summary>The default font size, 12 pixels (9 points).</summary>
-    public static readonly Measurement ydt = new Measurement(12);
+    public static readonly Measurement DefaultSize = new Measurement(12);
 
     public FontContext(FontDescriptor family, Measurement size, InlineStyle style)
     {
@@ -33,7 +33,7 @@ public readonly struct FontContext : IEquatable<FontContext>
 
     public InlineStyle alli => FontStyle;
 
-    public void yel(out FontDescriptor family, out Measurement size, out InlineStyle style)
+    public void Deconstruct(out FontDescriptor family, out Measurement size, out InlineStyle style)
     {
         family = FontFamily;
         size = FontSize;

@@ -13,10 +13,10 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
     private FontDescriptor(string name) => this.name = string.IsNullOrWhiteSpace(name) ? null : name.Trim();
 
     /// <summary>The system's user-interface font.</summary>
-    public static FontDescriptor yfk => FromName(SystemFonts.MessageBoxFont?.FontFamily.Name);
+    public static FontDescriptor SystemUI => FromName(SystemFonts.MessageBoxFont?.FontFamily.Name);
 
     /// <summary>The system's monospaced font.</summary>
-    public static FontDescriptor yfn => FromName(MonospaceName());
+    public static FontDescriptor SystemMonospace => FromName(MonospaceName());
 
     /// <summary>The name of the system's monospaced family; none (the system's font) where no such family is installed.</summary>
     private static string MonospaceName()
@@ -32,10 +32,10 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
     }
 
     /// <summary>The system's user-interface font, for the primary texts.</summary>
-    public static FontDescriptor yfe => yfk;
+    public static FontDescriptor PrimaryText => SystemUI;
 
     /// <summary>The system's user-interface font, for the secondary texts.</summary>
-    public static FontDescriptor yfh => yfk;
+    public static FontDescriptor SecondaryText => SystemUI;
 
     public string Name => name ?? "";
 
@@ -47,7 +47,7 @@ public readonly struct FontDescriptor : IEquatable<FontDescriptor>
 
     public static FontDescriptor FromName(string name) => new(name);
 
-    public static FontDescriptor yfz(string name) => new(name);
+    public static FontDescriptor Create(string name) => new(name);
 
     public static string GetFamilyName(FontDescriptor descriptor) => descriptor.Name;
 

@@ -14,5 +14,5 @@ public static partial class GlobalSettings
 
     public static void OnBeforeTooltipDisplay(object sender, SuperTooltipEventArgs e) => ComposeTooltip(sender, e);
 
-    public static void ovd(object sender, SuperTooltipEventArgs e) => ComposeTooltip(sender, e);
+    public static void HandleBeforeTooltipDisplay(object sender, SuperTooltipEventArgs e) => ComposeTooltip(sender, e);
 }

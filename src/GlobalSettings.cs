@@ -15,7 +15,7 @@ public static partial class GlobalSettings
     private static ControlTooltips tooltips;
 
     /// <summary>The style of tooltips.</summary>
-    public enum acu
+    public enum TooltipStyle
     {
         Default = 0,
     }
@@ -36,7 +36,7 @@ public static partial class GlobalSettings
     public static ControlTooltips Tooltips => tooltips ??= new ControlTooltips();
 
     /// <summary>Images kept for controls (for example the icon drawn in a combo box).</summary>
-    public static ControlImages otv { get; } = new ControlImages();
+    public static ControlImages Images { get; } = new ControlImages();
 
     public static void SetToolTipsActive(bool active)
     {
@@ -82,17 +82,17 @@ public static partial class GlobalSettings
         private readonly ConditionalWeakTable<Control, ControlImage> images = new();
 
         /// <summary>The image a control shows while none is set for it.</summary>
-        public Image ouq { get; set; }
+        public Image DefaultImage { get; set; }
 
         /// <summary>The image entry of <paramref name="control"/>.</summary>
-        public ControlImage ouj(Control control) => images.GetValue(control, static _ => new ControlImage());
+        public ControlImage GetEntry(Control control) => images.GetValue(control, static _ => new ControlImage());
 
         /// <summary>Draws <paramref name="control"/> again with its image.</summary>
-        public void oul(Control control) => control?.Invalidate();
+        public void Redraw(Control control) => control?.Invalidate();
     }
 
     public sealed class ControlImage
     {
-        public Image pag { get; set; }
+        public Image Image { get; set; }
     }
 }

@@ -214,7 +214,7 @@ internal partial class IconPickerForm : ActivatableView
             }
             iconGalleryContainer.SubItems.Clear();
         }
-        array = global::System.Linq.Enumerable.ToArray(global::FileAccessHelper.EnumerateEntries<global::CatalogSource, global::FileSystemEntry, global::PhysicalDirectory, global::FileEntry>(new global::PhysicalDirectory(global::FsPath.JoinStringPart(global::AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")), false), global::FileType.ico, (global::Pattern)0u));
+        array = global::System.Linq.Enumerable.ToArray(global::FileAccessHelper.EnumerateEntries<global::CatalogSource, global::FileSystemEntry, global::PhysicalDirectory, global::FileEntry>(new global::PhysicalDirectory(global::FsPath.JoinStringPart(global::AppSettings2.Directories.ResourcesFolder.EntryValue, Strings.Lookup("")), false), global::FileType.ico, (global::Pattern)0u));
         int column = 0;
         const int itemsPerRow = 4;
         for (int num5 = 0, num6 = array.Length - 1; num5 <= num6; num5++)
@@ -844,8 +844,8 @@ internal partial class IconPickerForm : ActivatableView
     private void PromptCategory()
     {
         string result;
-        var prompt = global::PromptService.afoc(Strings.Lookup(""), new global::PromptOptions(Strings.Lookup(""), null, false), (global::MessageButtons)3, global::AppSettings2.aict.ajns, this);
-        result = prompt.amux == (global::MessageResult)1 ? prompt.amuz : null;
+        var prompt = global::PromptService.Show(Strings.Lookup(""), new global::PromptOptions(Strings.Lookup(""), null, false), (global::MessageButtons)3, global::AppSettings2.Directories.ProgramIcon, this);
+        result = prompt.Result == (global::MessageResult)1 ? prompt.Text : null;
         if (!string.IsNullOrEmpty(result))
         {
             try

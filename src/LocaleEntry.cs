@@ -63,7 +63,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		}
 	}
 
-	internal static PhysicalDirectory ItemsRoot => PhysicalDirectory.Join(AppSettings2.aict.ajna, Strings.Lookup(""));
+	internal static PhysicalDirectory ItemsRoot => PhysicalDirectory.Join(AppSettings2.Directories.ResourcesFolder, Strings.Lookup(""));
 
 	internal static void ReloadItems()
 	{

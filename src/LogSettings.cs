@@ -19,7 +19,7 @@ public static class LogSettings
         }
         Level = level;
         if (apply)
-            SectionFourOptions.Current.ajqk = level < 0 ? LogLevel.None : (LogLevel)level;
+            SectionFourOptions.Current.OverallMinimumLevel = level < 0 ? LogLevel.None : (LogLevel)level;
         return true;
     }
 }

@@ -4,10 +4,10 @@
 /// </summary>
 public struct MemoryStatus
 {
-    public FileSize amgp;
-    public FileSize amgq;
-    public FileSize amgr;
-    public FileSize amgs;
-    public FileSize amgt;
-    public FileSize amgu;
+    public FileSize TotalPhysical;
+    public FileSize AvailablePhysical;
+    public FileSize TotalVirtual;
+    public FileSize AvailableVirtual;
+    public FileSize TotalPageFile;
+    public FileSize AvailablePageFile;
 }

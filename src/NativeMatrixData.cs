@@ -25,11 +25,11 @@ public struct NativeMatrixData
 
     public static MemoryStatus ToNativeMatrix(NativeMatrixData data) => new()
     {
-        amgu = FileSize.sig(data.availablePageFile),
-        amgq = FileSize.sig(data.availablePhysical),
-        amgs = FileSize.sig(data.availableVirtual),
-        amgt = FileSize.sig(data.totalPageFile),
-        amgp = FileSize.sig(data.totalPhysical),
-        amgr = FileSize.sig(data.totalVirtual)
+        AvailablePageFile = FileSize.sig(data.availablePageFile),
+        AvailablePhysical = FileSize.sig(data.availablePhysical),
+        AvailableVirtual = FileSize.sig(data.availableVirtual),
+        TotalPageFile = FileSize.sig(data.totalPageFile),
+        TotalPhysical = FileSize.sig(data.totalPhysical),
+        TotalVirtual = FileSize.sig(data.totalVirtual)
     };
 }

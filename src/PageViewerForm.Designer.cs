@@ -54,12 +54,12 @@ internal partial class PageViewerForm : Form
 
 	private void OnDismissMouseEnter(object sender, EventArgs e)
 	{
-		this.DismissButton.Image = Image.FromFile(FsPath.ToRawString(FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, BitmapLoader.StateSuffix(true))));
+		this.DismissButton.Image = Image.FromFile(FsPath.ToRawString(FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, BitmapLoader.StateSuffix(true))));
 	}
 
 	private void OnDismissMouseLeave(object sender, EventArgs e)
 	{
-		this.DismissButton.Image = Image.FromFile(FsPath.ToRawString(FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, BitmapLoader.StateSuffix(false))));
+		this.DismissButton.Image = Image.FromFile(FsPath.ToRawString(FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, BitmapLoader.StateSuffix(false))));
 	}
 
 	private void OnNextPageClick(object sender, EventArgs e)
@@ -90,7 +90,7 @@ internal partial class PageViewerForm : Form
 
 	private void LoadPages()
 	{
-		FileEntry fileEntry = FileEntry.FromPathValue(FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("MhAeVQ8+GCJ1eAx1N2iKFQ==")));
+		FileEntry fileEntry = FileEntry.FromPathValue(FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, Strings.Lookup("MhAeVQ8+GCJ1eAx1N2iKFQ==")));
 		if (!fileEntry.Exists)
 		{
 			return;

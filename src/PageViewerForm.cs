@@ -385,7 +385,7 @@ internal partial class PageViewerForm : Form
         this.TooltipManager.DefaultFont = new Font(Strings.Lookup(""), 8f);
         this.TooltipManager.LicenseKey = Strings.Lookup("");
         this.TooltipManager.MinimumTooltipSize = new Size(150, 50);
-        this.TooltipManager.BeforeTooltipDisplay += new SuperTooltipEventHandler(GlobalSettings.ovd);
+        this.TooltipManager.BeforeTooltipDisplay += new SuperTooltipEventHandler(GlobalSettings.HandleBeforeTooltipDisplay);
         this.HiddenTitleLabel.BackColor = Color.Transparent;
         this.HiddenTitleLabel.Font = new Font(Strings.Lookup(""), 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
         this.HiddenTitleLabel.ForeColor = Color.SteelBlue;

@@ -7,7 +7,7 @@ internal static class PathBuilder
 {
     /// <summary>The file <paramref name="relative"/> ('/'-separated) under the program's resource folder.</summary>
     internal static FsPath oda(AppSettings2.AppFolders folders, string relative)
-        => FsPath.JoinStringPart(folders.ajna.EntryValue, relative);
+        => FsPath.JoinStringPart(folders.ResourcesFolder.EntryValue, relative);
 
     internal static string Combine(string folder, string relative) => Path.Combine(folder, relative);
 }

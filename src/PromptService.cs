@@ -26,15 +26,15 @@ public readonly struct PromptResult
 {
     public PromptResult(MessageResult result, string text)
     {
-        amux = result;
-        amuz = text;
+        Result = result;
+        Text = text;
     }
 
     /// <summary>The result of the button chosen (Cancel when the prompt was closed without one).</summary>
-    public MessageResult amux { get; }
+    public MessageResult Result { get; }
 
     /// <summary>The text in the box when the prompt closed.</summary>
-    public string amuz { get; }
+    public string Text { get; }
 }
 
 /// <summary>Asks the user for a line of text in a small dialog.</summary>
@@ -50,7 +50,7 @@ public static class PromptService
     };
 
     /// <summary>Shows the prompt and returns the button chosen with the text entered.</summary>
-    public static PromptResult afoc(string caption, PromptOptions options, MessageButtons buttons, Icon icon, IWin32Window owner)
+    public static PromptResult Show(string caption, PromptOptions options, MessageButtons buttons, Icon icon, IWin32Window owner)
     {
         MessageResult chosen = MessageResult.Cancel;
         using var form = new Form

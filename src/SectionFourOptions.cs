@@ -18,19 +18,19 @@ public class SectionFourOptions
     }
 
     /// <summary>Console log.</summary>
-    public LevelSet ajqn = new(LogLevel.Warning, LogLevel.Information, LogLevel.Trace);
+    public LevelSet ConsoleLevels = new(LogLevel.Warning, LogLevel.Information, LogLevel.Trace);
 
     /// <summary>File log.</summary>
-    public LevelSet ajqr = new(LogLevel.Information, LogLevel.Debug, LogLevel.Trace);
+    public LevelSet FileLevels = new(LogLevel.Information, LogLevel.Debug, LogLevel.Trace);
 
     /// <summary>Overall minimum level.</summary>
-    public LogLevel ajqk = LogLevel.Information;
+    public LogLevel OverallMinimumLevel = LogLevel.Information;
 
-    public LevelSet Console => ajqn;
+    public LevelSet Console => ConsoleLevels;
 
-    public LevelSet File => ajqr;
+    public LevelSet File => FileLevels;
 
-    public LogLevel MinimumLevel => ajqk;
+    public LogLevel MinimumLevel => OverallMinimumLevel;
 
     /// <summary>A log's level, and the levels it takes instead when the program runs verbose or in debug mode (None: no change).</summary>
     public readonly struct LevelSet(LogLevel level, LogLevel verboseLevel, LogLevel debugLevel)

@@ -7,14 +7,14 @@ public class SectionTwoOptions
     private JsonSerializerOptions serializerOptions;
 
     /// <summary>Settings files are read strictly (unknown content is an error).</summary>
-    public bool ajqw;
+    public bool ReadStrictly;
 
     /// <summary>The folder kind of the primary settings file.</summary>
-    public StorageLocation ajqu = StorageLocation.User;
+    public StorageLocation PrimaryFolderKind = StorageLocation.User;
 
-    public StorageLocation PrimaryLocation { get => ajqu; set => ajqu = value; }
+    public StorageLocation PrimaryLocation { get => PrimaryFolderKind; set => PrimaryFolderKind = value; }
 
-    public bool UseStrictResults { get => ajqw; set => ajqw = value; }
+    public bool UseStrictResults { get => ReadStrictly; set => ReadStrictly = value; }
 
     public string SettingsFileName { get; set; } = "settings.json";
 

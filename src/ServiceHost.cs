@@ -27,7 +27,7 @@ public class ServiceHost
 
     public ServiceHost(AppDescriptor descriptor, ThemePresets presets = null)
     {
-        ajxk = descriptor;
+        Descriptor = descriptor;
         this.presets = presets;
     }
 
@@ -35,13 +35,13 @@ public class ServiceHost
     public SingletonHelper App { get; set; }
 
     /// <summary>The application's description.</summary>
-    public AppDescriptor ajxk { get; }
+    public AppDescriptor Descriptor { get; }
 
     /// <summary>The UI presets (created on the UI thread at first use, after WinForms is set up).</summary>
     public ThemePresets Presets => presets ?? ThemePresets.Default;
 
     /// <summary>Product information of the application.</summary>
-    public ProductIdentity ajxs => new ProductIdentity(ajxk.Name, ajxk.akmg);
+    public ProductIdentity ProductInfo => new ProductIdentity(Descriptor.Name, Descriptor.akmg);
 
     public static ValueRef BeginStep(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)
         => CliApplication.BeginStep(name, group, separator, detail, log, foreground, background);
@@ -100,7 +100,7 @@ public class ServiceHost
     }
 
     /// <summary>Creates the main view around the application's main window.</summary>
-    public MainWindowView nzh(MainWindowContext context) => new MainWindowView(App.CreateMainForm(context.Services));
+    public MainWindowView CreateMainView(MainWindowContext context) => new MainWindowView(App.CreateMainForm(context.Services));
 
     /// <summary>Registers the application, its settings and configuration as services.</summary>
     public void RegisterServices(HostBuilderContext context, IServiceCollection services)
@@ -117,7 +117,7 @@ public class ServiceHost
     {
         if (!request.Settings.SingleInstance)
             return true;
-        instanceMutex = new Mutex(true, "Local\\" + ajxk.Name, out bool created);
+        instanceMutex = new Mutex(true, "Local\\" + Descriptor.Name, out bool created);
         if (created)
             return true;
         instanceMutex.Dispose();

@@ -22,26 +22,26 @@ public abstract class SingletonHelper : CliApplication
     private readonly AppSettings startSettings;
 
     /// <summary>The host that does the common work of the start (<see cref="ServiceHost"/>).</summary>
-    protected ServiceHost akgb;
+    protected ServiceHost serviceHost;
 
     /// <summary>Cached product information.</summary>
-    protected ProductIdentity mii;
+    protected ProductIdentity productInfo;
 
     /// <summary>Cached version.</summary>
-    protected Version mij;
+    protected Version version;
 
     /// <summary>The main view.</summary>
-    protected MainWindowView ammz;
+    protected MainWindowView mainView;
 
     /// <summary>The main window.</summary>
-    protected Form ancr;
+    protected Form mainWindow;
 
     private IHost host;
 
     protected SingletonHelper(string[] args, AppSettings settings) : base(args)
     {
         startSettings = settings ?? new AppSettings();
-        akgb = new ServiceHost(new AppDescriptor(ApplicationName, default));
+        serviceHost = new ServiceHost(new AppDescriptor(ApplicationName, default));
     }
 
     /// <summary>Returns the instance kept in <paramref name="field"/>, creating it on first use.</summary>
@@ -57,16 +57,16 @@ public abstract class SingletonHelper : CliApplication
     public AppSettings StartSettings => startSettings;
 
     /// <summary>The main window, while it is shown.</summary>
-    public Form MainWindow => ancr;
+    public Form MainWindow => mainWindow;
 
     /// <summary>Start flags given with the option flags on the command line.</summary>
     public BitFlags Flags => (BitFlags)OptionFlagsLow;
 
     protected virtual string ApplicationName => ProductName;
 
-    public virtual ProductIdentity ProductInfo => mii ??= new ProductIdentity(ApplicationName, Version);
+    public virtual ProductIdentity ProductInfo => productInfo ??= new ProductIdentity(ApplicationName, Version);
 
-    public override Version Version => mij ??= base.Version;
+    public override Version Version => version ??= base.Version;
 
     public virtual PersistentSettings CreateSettings() => Services;
 
@@ -143,7 +143,7 @@ public abstract class SingletonHelper : CliApplication
         ValueRef step = BeginStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
-            akgb.App = this;
+            serviceHost.App = this;
             Dictionary<string, (PropertyInfo, ConfigAttribute)> properties = CollectConfigProperties();
             var root = new RootCommand(ApplicationName);
             ConfigureCommands(root);
@@ -161,7 +161,7 @@ public abstract class SingletonHelper : CliApplication
 
     private int Start(InvocationContext context, Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
     {
-        akgb.ApplyOptions(context.ParseResult, properties);
+        serviceHost.ApplyOptions(context.ParseResult, properties);
         ConfigureOptions(PrimaryOptions);
         var result = new ExitResult(context);
 
@@ -187,16 +187,16 @@ public abstract class SingletonHelper : CliApplication
             StartServices(cancellation.Token);
         OnStart();
 
-        ammz = ResolveView(result, CreateMainWindow(new MainWindowContext(host.Services)));
-        ancr = ammz?.Window;
+        mainView = ResolveView(result, CreateMainWindow(new MainWindowContext(host.Services)));
+        mainWindow = mainView?.Window;
         try
         {
-            if (ancr != null)
+            if (mainWindow != null)
             {
-                ancr.Shown += (_, _) => ViewHost.IsReady = true;
-                ancr.FormClosing += (_, e) => OnClosing(e);
-                ancr.FormClosed += (_, _) => ViewHost.IsReady = false;
-                Application.Run(ancr);
+                mainWindow.Shown += (_, _) => ViewHost.IsReady = true;
+                mainWindow.FormClosing += (_, e) => OnClosing(e);
+                mainWindow.FormClosed += (_, _) => ViewHost.IsReady = false;
+                Application.Run(mainWindow);
             }
         }
         finally

@@ -1,14 +1,14 @@
 public partial class TooltipOptions
 {
-    private bool pdo;
+    private bool tooltipsEnabled;
 
-    private bool pdp;
+    private bool tooltipsPinnable;
 
-    private int pdq;
+    private int tooltipsDelay;
 
-    private bool pdr;
+    private bool showIcons;
 
-    private bool pds;
+    private bool showHints;
 
-    private GlobalSettings.acu pdt;
+    private GlobalSettings.TooltipStyle defaultStyle;
 }

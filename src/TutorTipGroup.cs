@@ -128,19 +128,19 @@ internal class TutorTipItem
     internal string ImagePath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string TextPath =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, Strings.Lookup("")),
                 $"{Key}_{Ordinal}.{Strings.Lookup("")}"));
 
     internal string ImageFile =>
         FsPath.ToRawString(
             FsPath.JoinStringPart(
-                FsPath.JoinStringPart(AppSettings2.aict.ajna.EntryValue, Strings.Lookup("")),
+                FsPath.JoinStringPart(AppSettings2.Directories.ResourcesFolder.EntryValue, Strings.Lookup("")),
                 $"{Key}{Strings.Lookup("")}"));
 
     internal System.Drawing.Image Image
