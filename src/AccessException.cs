@@ -4,7 +4,7 @@
 public sealed class AccessException : ValuedException<FsPath, AccessException.ErrorCode>
 {
     public AccessException(ErrorCode code, FsPath path, string message)
-        : base(BindingOptions<FsPath>.vfw(path), code, StringExtensions.JoinWithSeparator(code.ToString(), message, ": ", false), null)
+        : base(BindingOptions<FsPath>.FromNotNull(path), code, StringExtensions.JoinWithSeparator(code.ToString(), message, ": ", false), null)
     {
         Code = code;
         Path = path;

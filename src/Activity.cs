@@ -15,7 +15,7 @@ public class Activity : PaintedSeries, IEntity2<Activity>, IDisplayable2<string>
 
     internal static readonly ActivityCollection Instances = new();
     internal static readonly TimeSpan DefaultInterval = DateTimeHelpers.Hour;
-    internal static readonly ColorValue DefaultMode = ColorValue.xeq;
+    internal static readonly ColorValue DefaultMode = ColorValue.NewItemColor;
 
     internal Activity()
     {

@@ -25,7 +25,7 @@ internal class ActivityCollection : IdKeyedCollection<Activity>
                     [
                         ObjectValue.FromString(activity.Name), ObjectValue.FromString(activity.Label4),
                         ObjectValue.FromInt32(activity.SortOrder), ObjectValue.FromBoolean(activity.IsEnabled),
-                        ObjectValue.FromBoolean(activity.IsRecurring), ObjectValue.FromInt32(activity.Color.xga()),
+                        ObjectValue.FromBoolean(activity.IsRecurring), ObjectValue.FromInt32(activity.Color.ToPackedArgb()),
                         ObjectValue.FromInt64((long) activity.Flags)
                     ])));
 

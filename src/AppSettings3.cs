@@ -240,7 +240,7 @@ public partial class AppSettings3 : ConfigBase
 
 	public void SetEntry(string stringTT, MessageResult num, bool hide)
 	{
-		Entries[stringTT].nih(num, hide);
+		Entries[stringTT].Remember(num, hide);
 	}
 
 	public bool RemoveEntry(string newstring)

@@ -116,7 +116,7 @@ public static class BaseConverter
         switch (fromBase)
         {
             case 10:
-                return MathUtil.ufa(value, 0L, 10, false);
+                return MathUtil.ParseLong(value, 0L, 10, false);
             default:
             {
                 long result = 0;

@@ -24,13 +24,13 @@ public readonly struct BindingOptions<T>
     /// <summary>
     /// Значение, заданное только если оно не <c>null</c>.
     /// </summary>
-    public static BindingOptions<T> vfw(T value) => value is null ? default : new(value);
+    public static BindingOptions<T> FromNotNull(T value) => value is null ? default : new(value);
 
     /// <summary>
     /// Значение для вызывающего: заданное или, если оно не задано, <c>default</c> (вызывающий берёт своё значение по
     /// умолчанию, как <see cref="BusExtensions"/> — <see cref="MessageBus.Default"/>). Ложь только для заданного <c>null</c>.
     /// </summary>
-    public bool vft(out T result)
+    public bool TryGetOrDefault(out T result)
     {
         result = value;
         return !hasValue || value is not null;

@@ -52,7 +52,7 @@ public static class BusExtensions
     {
         var oldValue = field;
         var changed = SetIfChanged(source, ref field, value, comparer, out bool differs, transformer, flags, propertyName); 
-        if (changed && (differs || 0 != (flags & NotifyFlags.NoticingNoVariance)) && bus.vft(out var busTarget))
+        if (changed && (differs || 0 != (flags & NotifyFlags.NoticingNoVariance)) && bus.TryGetOrDefault(out var busTarget))
         {
             var change = new bqz<T1, T0>(source, propertyName, value, oldValue);
             (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);
@@ -77,10 +77,10 @@ public static class BusExtensions
             return false;
         }
 
-        var changed = comparer.vft(out var equalityComparer)
+        var changed = comparer.TryGetOrDefault(out var equalityComparer)
             ? source.SetWithComparer(oldValue, newValue, equalityComparer, transformer, propertyName)
             : source.NotifyIfValid(oldValue, newValue, transformer, propertyName);
-        if (changed && bus.vft(out var busTarget))
+        if (changed && bus.TryGetOrDefault(out var busTarget))
         {
             var change = new bqz<T1, T0>(source, propertyName, newValue, oldValue);
             (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);

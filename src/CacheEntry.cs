@@ -5,7 +5,7 @@ public class CacheEntry<T> where T : struct
 
     public bool ajut { get; set; } = true;
 
-    public void nih(T value, bool hide)
+    public void Remember(T value, bool hide)
     {
         ajuo = value;
         ajut = !hide;

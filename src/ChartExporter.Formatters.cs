@@ -154,7 +154,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
         if (!nullable.HasValue)
           return "";
         fa valueOrDefault = nullable.GetValueOrDefault();
-        return TextFormatter.dis(valueOrDefault.CurrentValue, AppSettings2.AppSettings.ViewsValueDecimalPlaces, "", false, false);
+        return TextFormatter.FormatDisplayNumber(valueOrDefault.CurrentValue, AppSettings2.AppSettings.ViewsValueDecimalPlaces, "", false, false);
       }
 
       internal string FormatRoundedPointValue(ChartPoint<DateTimePoint, RoundedRectangleGeometry, LabelGeometry> c)
@@ -163,7 +163,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
         if (!nullable.HasValue)
           return "";
         fa valueOrDefault = nullable.GetValueOrDefault();
-        return TextFormatter.dis(valueOrDefault.CurrentValue, AppSettings2.AppSettings.ViewsValueDecimalPlaces, "", false, false);
+        return TextFormatter.FormatDisplayNumber(valueOrDefault.CurrentValue, AppSettings2.AppSettings.ViewsValueDecimalPlaces, "", false, false);
       }
 
       internal IEnumerable<ValueTuple<DiaryEntry, Activity, DateTimeRange>> SelectSeriesPoints(SourceCollection c)
@@ -190,7 +190,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
       internal string FormatValue(double value)
       {
-        return TextFormatter.dis(value, AppSettings2.AppSettings.ViewsValueDecimalPlaces, null, false, false);
+        return TextFormatter.FormatDisplayNumber(value, AppSettings2.AppSettings.ViewsValueDecimalPlaces, null, false, false);
       }
 
       internal ValueTuple<bool, DashEffect> TryGetDashEffect(ValueTuple<ValueSeries, ISeries> item)
@@ -240,7 +240,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
       internal void Execute()
       {
-        this.jcj.ShowPointDetails(this.jck, this.jcl, this.jcm);
+        this.Owner.ShowPointDetails(this.Point, this.Series, this.Host);
       }
     }
 
@@ -252,13 +252,13 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
       internal AxisTick CreateTimeLabel(int c, DateTime o)
       {
-        int num = (int) (this.jco * c);
-        long ticks = this.jcp - num * this.jcq;
+        int num = (int) (this.ModeStep * c);
+        long ticks = this.Spacing - num * this.TicksPerPixel;
         DateTime dateTime = new DateTime(o.Ticks + ticks, DateTimeKind.Utc);
-        LvcPointD timeToPixels = this.jcr.ScaleDataToPixels(new LvcPointD((double) dateTime.Ticks, 0.0));
+        LvcPointD timeToPixels = this.Chart.ScaleDataToPixels(new LvcPointD((double) dateTime.Ticks, 0.0));
         timeToPixels.X -= (double) num;
-        timeToPixels.Y = (double) this.jcs;
-        return new AxisTick(dateTime, this.jcr, timeToPixels, this.jct.Session.Config.LabelFont);
+        timeToPixels.Y = (double) this.LabelsTop;
+        return new AxisTick(dateTime, this.Chart, timeToPixels, this.Owner.Session.Config.LabelFont);
       }
     }
 
@@ -270,7 +270,7 @@ using LiveChartsCore.SkiaSharpView.SKCharts;
 
       internal Stream CreateReadWriteStream()
       {
-        return this.jcv.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
+        return this.TargetFile.Open(FileMode.Create, FileAccess.ReadWrite, FileShare.Read, FileOptions.None);
       }
     }
   }

@@ -11,24 +11,24 @@ using LiveChartsCore.Defaults;
 
     private sealed partial class DeferredInvoker<T0, T1, T2>
     {
-      public ChartExporter jcj;
-      public DateTimePoint jck;
-      public ValueSeries jcl;
-      public ChartHost2<int> jcm;
+      public ChartExporter Owner;
+      public DateTimePoint Point;
+      public ValueSeries Series;
+      public ChartHost2<int> Host;
     }
 
     private sealed partial class TimeLabelFactory
     {
-      public double jco;
-      public long jcp;
-      public long jcq;
-      public ICartesianChartView jcr;
-      public double jcs;
-      public ChartExporter jct;
+      public double ModeStep;
+      public long Spacing;
+      public long TicksPerPixel;
+      public ICartesianChartView Chart;
+      public double LabelsTop;
+      public ChartExporter Owner;
     }
 
     private sealed partial class ExportOptions
     {
-      public FileEntry jcv;
+      public FileEntry TargetFile;
     }
   }

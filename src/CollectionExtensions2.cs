@@ -391,17 +391,17 @@ public static partial class CollectionExtensions2
 	{
 		if (!CoreUtilities.sbo<int, T, TList>(ref range, values, out int start, out int ignored, out int length))
 		{
-			return Maybe<int>.uin(-1);
+			return Maybe<int>.FromPoint(-1);
 		}
 
 		int first = LowerBound<T, TList, TComparer>(values, value, comparer, out ignored, start, length);
 		if (first < 0)
 		{
-			return Maybe<int>.uin(-1);
+			return Maybe<int>.FromPoint(-1);
 		}
 
 		int last = UpperBound<T, TList, TComparer>(values, value, comparer, out ignored, first, length - (first - start));
-		return Maybe<int>.uim((first, last));
+		return Maybe<int>.FromBounds((first, last));
 	}
 	public static IList<T> AppendRange<T>(IList<T> list, ReadOnlySpan<T> items)
 	{

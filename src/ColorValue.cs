@@ -14,7 +14,7 @@ public partial struct ColorValue : IEquatable<ColorValue>
     public static readonly ColorValue Black = new(ColorScheme2.Black, 1f);
 
     /// <summary>The default colour of a new item: opaque black.</summary>
-    public static ColorValue xeq => Black;
+    public static ColorValue NewItemColor => Black;
 
     private readonly ColorScheme2 value;
     private readonly float alpha;
@@ -63,16 +63,16 @@ public partial struct ColorValue : IEquatable<ColorValue>
     private static ColorScheme2 Unpack(int rgb) => new((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
 
     /// <summary>The colour as 32-bit ARGB.</summary>
-    public int xga() => (ToByte(alpha) << 24) | (ToByte(value.X) << 16) | (ToByte(value.Y) << 8) | ToByte(value.Z);
+    public int ToPackedArgb() => (ToByte(alpha) << 24) | (ToByte(value.X) << 16) | (ToByte(value.Y) << 8) | ToByte(value.Z);
 
     /// <summary>The colour as 32-bit ARGB, as the store keeps it.</summary>
-    public int ToArgb() => xga();
+    public int ToArgb() => ToPackedArgb();
 
     /// <summary>A colour from 32-bit ARGB, as the store keeps it.</summary>
     public static ColorValue FromArgb(int argb) => FromSystemColor(System.Drawing.Color.FromArgb(argb));
 
     /// <summary>The colour, made opaque when asked.</summary>
-    public ColorValue xfs(bool opaque) => opaque ? new ColorValue(value, 1f) : this;
+    public ColorValue MakeOpaque(bool opaque) => opaque ? new ColorValue(value, 1f) : this;
 
     /// <summary>This colour moved the given amount (0 to 1) towards the other; the opacity too unless keepOpacity.</summary>
     public ColorValue Mix(ColorValue other, float amount, bool keepOpacity)
@@ -83,15 +83,15 @@ public partial struct ColorValue : IEquatable<ColorValue>
 
     public static ColorValue FromGray(byte gray, byte alpha) => new(new ColorScheme2(gray, gray, gray), alpha / 255f);
 
-    public static ColorValue xfd(byte gray, byte alpha) => FromGray(gray, alpha);
+    public static ColorValue FromGrayLevel(byte gray, byte alpha) => FromGray(gray, alpha);
 
     public static ColorValue FromSystemColor(System.Drawing.Color color) => new(new ColorScheme2(color.R, color.G, color.B), color.A / 255f);
 
-    public static System.Drawing.Color ToSystemColor(ColorValue color) => System.Drawing.Color.FromArgb(color.xga());
+    public static System.Drawing.Color ToSystemColor(ColorValue color) => System.Drawing.Color.FromArgb(color.ToPackedArgb());
 
-    public static System.Drawing.Color xgb(ColorValue color) => ToSystemColor(color);
+    public static System.Drawing.Color ToDrawingColor(ColorValue color) => ToSystemColor(color);
 
-    public static ColorValue xgd(System.Drawing.Color color) => FromSystemColor(color);
+    public static ColorValue FromDrawingColor(System.Drawing.Color color) => FromSystemColor(color);
 
     /// <summary>The light tint of a colour that cells of its bucket are filled with.</summary>
     public static System.Drawing.Color ForBucket(ColorValue color) => ToSystemColor(color.Mix(White, 0.17f, true));
@@ -109,7 +109,7 @@ public partial struct ColorValue : IEquatable<ColorValue>
     public static string ToHex(System.Drawing.Color color)
         => color.A == 255 ? $"#{color.R:X2}{color.G:X2}{color.B:X2}" : $"#{color.A:X2}{color.R:X2}{color.G:X2}{color.B:X2}";
 
-    public static bool xgp(ColorValue left, ColorValue right) => left.Equals(right);
+    public static bool AreEqual(ColorValue left, ColorValue right) => left.Equals(right);
 
     public bool Equals(ColorValue other) => value.Equals(other.value) && alpha == other.alpha;
 

@@ -157,7 +157,7 @@ public static class DrawingHelpers
         try
         {
             return layoutSize.IsEmpty ? format is null ? graphics.MeasureString(text, font, maxWidth) : graphics.MeasureString(text, font, maxWidth, format)
-                : format is null ? graphics.MeasureString(text, font, PointConverter.lqv(layoutSize)) : graphics.MeasureString(text, font, PointConverter.lqv(layoutSize), format);
+                : format is null ? graphics.MeasureString(text, font, PointConverter.ToSizeF(layoutSize)) : graphics.MeasureString(text, font, PointConverter.ToSizeF(layoutSize), format);
         }
         finally { scope.FlushAndDispose(); }
     } // MeasureText(text, font, maxWidth, settings, format, layoutSize)

@@ -69,7 +69,7 @@ internal class EntryEditForm : TooltipHostForm
         {
             isAdd = true;
             chkEnabled.Checked = true;
-            colorPicker.Color = ColorValue.xgb(Activity.DefaultMode);
+            colorPicker.Color = ColorValue.ToDrawingColor(Activity.DefaultMode);
             cboFolder.SelectedIndex = 0;
             Text = Strings.Lookup("");
             return;
@@ -80,7 +80,7 @@ internal class EntryEditForm : TooltipHostForm
         txtName.Text = activity.Name;
         txtDescription.Text = activity.Label4;
         cboFolder.Value = activity.SortOrder;
-        colorPicker.Color = ColorValue.xgb(activity.Color);
+        colorPicker.Color = ColorValue.ToDrawingColor(activity.Color);
         chkEnabled.Checked = activity.IsEnabled;
         chkRecurring.Checked = activity.IsRecurring;
         chkCustomised.Checked = activity.IsCustomised;
@@ -147,7 +147,7 @@ internal class EntryEditForm : TooltipHostForm
         if (isAdd) // добавляем новую активность
         {
             Activity activity = new Activity(txtName.Text, txtDescription.Text, criteria, chkEnabled.Checked, 0, folderId,
-                                             chkRecurring.Checked, ColorValue.xgd(colorPicker.Color), flags);
+                                             chkRecurring.Checked, ColorValue.FromDrawingColor(colorPicker.Color), flags);
             Activity.Instances.Insert(activity);
         }
         else // редактируем существующую активность
@@ -158,7 +158,7 @@ internal class EntryEditForm : TooltipHostForm
                 activity.Name = txtName.Text;
                 activity.Label4 = txtDescription.Text;
                 activity.SortOrder = folderId;
-                activity.Color = ColorValue.xgd(colorPicker.Color);
+                activity.Color = ColorValue.FromDrawingColor(colorPicker.Color);
                 activity.IsEnabled = chkEnabled.Checked;
                 activity.IsRecurring = chkRecurring.Checked;
                 activity.Flags = flags;

@@ -33,8 +33,8 @@ internal class EventGridPanel : GridExportBase
 		{
 			foreach (FlagSet flags in BitmapLoader.aisl)
 			{
-				activeIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image16, PointConverter.lqk(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
-				inactiveIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image03, PointConverter.lqk(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
+				activeIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image16, PointConverter.UnpackSize(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
+				inactiveIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image03, PointConverter.UnpackSize(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
 			}
 		}
 		catch
@@ -246,7 +246,7 @@ internal class EventGridPanel : GridExportBase
 						break;
 					}
 					var row = table.NewRow();
-					string cnt = ((kind == (ByteMask)14) ? TextFormatter.dit(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : ((kind != (ByteMask)224) ? ((kind != (ByteMask)131) ? ((kind == (ByteMask)56) ? TextFormatter.diw(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : null) : TextFormatter.div(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)) : TextFormatter.diu(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)));
+					string cnt = ((kind == (ByteMask)14) ? TextFormatter.DescribeBelowWindow(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : ((kind != (ByteMask)224) ? ((kind != (ByteMask)131) ? ((kind == (ByteMask)56) ? TextFormatter.DescribePeakWindow(ev4, MarketFormatting.ToLocalRange(dtcond), gr2) : null) : TextFormatter.DescribeTroughWindow(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)) : TextFormatter.DescribeAboveWindow(ev4, MarketFormatting.ToLocalRange(dtcond), gr2)));
 					MeasurementCell item = new MeasurementCell(ev4, kind, dtcond, gr2, null, cnt);
 					row[Strings.Lookup("媐")] = MarketFormatting.ToLocalTime(dtcond.Start);
 					row[Strings.Lookup("媑")] = MarketFormatting.ToLocalTime(dtcond.End);
@@ -529,7 +529,7 @@ internal class EventGridPanel : GridExportBase
 				if (target != null)
 				{
 					lastMouseLocation = e.Location;
-					RaiseSelectionChanged(new ItemTarget(target, PointConverter.lqg(grid2.PointToScreen(e.Location))));
+					RaiseSelectionChanged(new ItemTarget(target, PointConverter.AsPair(grid2.PointToScreen(e.Location))));
 				}
 			}
 			else
@@ -567,7 +567,7 @@ internal class EventGridPanel : GridExportBase
 			}
 			try
 			{
-				tag.dnk(PointConverter.lqg(PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ValueFormat);
+				tag.dnk(PointConverter.AsPair(PointConverter.OffsetXY(grid2.PointToScreen(PointConverter.GetTopLeft(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ValueFormat);
 			}
 			catch
 			{

@@ -96,7 +96,7 @@ public static class ImageOperations
     public static Bitmap? ResizeToBitmap(this Image? image, int width, int height, GraphicsSettings settings = default, ImageOptions options = default, Mode2 mode = Mode2.Default)
     {
         if (image is null) return null; // Can't resize a null image...
-        Size size = PointConverter.lqq(image.Size, MathUtil.ueo(image.Width, 1, width), MathUtil.ueo(image.Height, 1, height), 1, 1);
+        Size size = PointConverter.ScaleToFit(image.Size, MathUtil.ClampInt(image.Width, 1, width), MathUtil.ClampInt(image.Height, 1, height), 1, 1);
         ScopedBitmap copy = options.CreateContext(size.Width, size.Height, image, mode); // Copy our source into a new image so we can resize it
         try
         {
@@ -109,7 +109,7 @@ public static class ImageOperations
             GraphicsScope scope = settings.BeginDrawing(bitmap, out Graphics graphics);
             try
             {
-                graphics.DrawImage(image, PointConverter.lqu(size, 0, 0), GetDrawRectangle(image), GraphicsUnit.Pixel);
+                graphics.DrawImage(image, PointConverter.RectangleAt(size, 0, 0), GetDrawRectangle(image), GraphicsUnit.Pixel);
                 return bitmap; // Return the now-resized copy
             }
             finally { scope.FlushAndDispose(); }

@@ -53,7 +53,7 @@ public readonly struct IndexRange<T> where T : struct, IBinaryInteger<T>
     public bool IsWhole => !isSet || !counting && !hasTo && from == T.Zero;
 
     /// <inheritdoc cref="IsWhole"/>
-    public bool albt => IsWhole;
+    public bool CoversAll => IsWhole;
 
     /// <summary>
     /// Переводит диапазон в индексы последовательности длины <paramref name="length"/>: первый, последний (включительно)
@@ -98,7 +98,7 @@ public readonly struct IndexRange<T> where T : struct, IBinaryInteger<T>
     /// <summary>
     /// Как <see cref="TryResolve"/>, но без признака успеха (пустой диапазон даёт нули).
     /// </summary>
-    public void umb(int length, out int first, out int last, out int count) => TryResolve(length, out first, out last, out count);
+    public void Resolve(int length, out int first, out int last, out int count) => TryResolve(length, out first, out last, out count);
 
     private static int Position(int value, int length) => value < 0 ? length + 1 + value : value;
 }

@@ -255,7 +255,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		Bitmap value;
 		if (!(separateCache ? detachedCache : cache).TryGetValue(FsPath.ToRawString(path), out value))
 		{
-			using Icon icon = new Icon(FsPath.ToRawString(path), PointConverter.lqk(size));
+			using Icon icon = new Icon(FsPath.ToRawString(path), PointConverter.UnpackSize(size));
 			if (separateCache)
 			{
 				detachedCache[FsPath.ToRawString(path)] = value = icon.ToBitmap();
@@ -289,7 +289,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		{
 			return new Icon(FsPath.ToRawString(this[index]));
 		}
-		return new Icon(FsPath.ToRawString(this[index]), PointConverter.lqk(size.Value));
+		return new Icon(FsPath.ToRawString(this[index]), PointConverter.UnpackSize(size.Value));
 	}
 
 	internal static Bitmap RenderIconGrid(FsPath folder, int cellSize = 24)
@@ -424,7 +424,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		using Graphics graphics = Graphics.FromImage(bitmap2);
 		for (int i = 0; i < count; i++)
 		{
-			using SolidBrush brush = new SolidBrush(ColorValue.xgb(quartet[i].Page.Color));
+			using SolidBrush brush = new SolidBrush(ColorValue.ToDrawingColor(quartet[i].Page.Color));
 			graphics.FillRectangle(brush, i * num, 0, num, bitmap2.Height);
 		}
 		graphics.CompositingMode = CompositingMode.SourceOver;
@@ -479,7 +479,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 
 	internal static double GetBucketCenter(int bucket)
 	{
-		return (bucket == 0) ? 0.0 : Buckets[bucket].alax;
+		return (bucket == 0) ? 0.0 : Buckets[bucket].Midpoint;
 	}
 
 	static LocaleEntry()
@@ -487,12 +487,12 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		Entries = new List<LocaleEntry>();
 		Buckets = new Maybe<int>[6]
 		{
-			Maybe<int>.uim((0, 0)),
-			Maybe<int>.uim((-100, -60)),
-			Maybe<int>.uim((-59, -20)),
-			Maybe<int>.uim((-19, 20)),
-			Maybe<int>.uim((21, 60)),
-			Maybe<int>.uim((61, 100))
+			Maybe<int>.FromBounds((0, 0)),
+			Maybe<int>.FromBounds((-100, -60)),
+			Maybe<int>.FromBounds((-59, -20)),
+			Maybe<int>.FromBounds((-19, 20)),
+			Maybe<int>.FromBounds((21, 60)),
+			Maybe<int>.FromBounds((61, 100))
 		};
 		s_iconCache16 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
 		s_iconCache24 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);

@@ -41,17 +41,17 @@ public static class MathUtil
         => TTo.CreateSaturating(Math.Round(double.CreateTruncating(value), (MidpointRounding)round));
 
     /// <inheritdoc cref="ConvertTo{TFrom, TTo}(TFrom, Orbit)"/>
-    public static TTo ufd<TFrom, TTo>(TFrom value, Orbit round = Orbit.Nearest) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
+    public static TTo ConvertToNearest<TFrom, TTo>(TFrom value, Orbit round = Orbit.Nearest) where TFrom : INumber<TFrom> where TTo : INumber<TTo>
         => ConvertTo<TFrom, TTo>(value, round);
 
-    public static int ueo(int value, int min, int max) => Clamp(value, min, max);
+    public static int ClampInt(int value, int min, int max) => Clamp(value, min, max);
 
     public static T Min<T>(T left, T right) where T : INumber<T> => right < left ? right : left;
 
     public static T Max<T>(T left, T right) where T : INumber<T> => right > left ? right : left;
 
     /// <summary>Largest of three values.</summary>
-    public static T ued<T>(T a, T b, T c) where T : INumber<T> => Max(Max(a, b), c);
+    public static T MaxOfThree<T>(T a, T b, T c) where T : INumber<T> => Max(Max(a, b), c);
 
     /// <summary>Middle one of three values.</summary>
     public static T Median<T>(T a, T b, T c) where T : INumber<T> => Max(Min(a, b), Min(Max(a, b), c));
@@ -59,13 +59,13 @@ public static class MathUtil
     public static double Floor(double value) => Math.Floor(value);
 
     /// <summary>Whole count that covers <paramref name="value"/> (rounded up).</summary>
-    public static int uen(double value) => (int)Math.Ceiling(value);
+    public static int CeilingToInt(double value) => (int)Math.Ceiling(value);
 
     public static bool AreClose(double left, double right, double tolerance) => Math.Abs(left - right) <= tolerance;
 
     public static bool AreEqual(double left, double right, double tolerance) => AreClose(left, right, tolerance);
 
-    public static bool uek(double left, double right, double tolerance) => AreClose(left, right, tolerance);
+    public static bool NearlyEqual(double left, double right, double tolerance) => AreClose(left, right, tolerance);
 
     /// <summary>Value at fraction <paramref name="fraction"/> (0..1) of the sorted values, interpolated between neighbours; zero when there are none.</summary>
     public static T Percentile<T>(double fraction, ReadOnlySpan<T> values) where T : INumber<T>
@@ -90,7 +90,7 @@ public static class MathUtil
          : -1;
 
     /// <summary>Parses <paramref name="text"/> in base <paramref name="radix"/>; <paramref name="fallback"/> (or a <see cref="FormatException"/> when <paramref name="throwOnError"/>) when it is no number.</summary>
-    public static long ufa(string text, long fallback, int radix, bool throwOnError)
+    public static long ParseLong(string text, long fallback, int radix, bool throwOnError)
     {
         ReadOnlySpan<char> s = (text ?? "").AsSpan().Trim();
         bool negative = s.Length > 0 && s[0] == '-';
@@ -114,14 +114,14 @@ public static class MathUtil
 
     public static int ParseInt(string text, int fallback, int radix, bool throwOnError)
     {
-        long value = ufa(text, fallback, radix, throwOnError);
+        long value = ParseLong(text, fallback, radix, throwOnError);
         return value is >= int.MinValue and <= int.MaxValue ? (int)value
             : throwOnError ? throw new OverflowException(text) : fallback;
     }
 
     public static int IntFromString(string text, int fallback, int radix, bool throwOnError) => ParseInt(text, fallback, radix, throwOnError);
 
-    public static int uey(string text, int fallback, int radix, bool throwOnError) => ParseInt(text, fallback, radix, throwOnError);
+    public static int StringToInt(string text, int fallback, int radix, bool throwOnError) => ParseInt(text, fallback, radix, throwOnError);
 
     /// <summary>Sums the digits (in base <paramref name="radix"/>) again and again until the value is at most <paramref name="max"/>.</summary>
     public static int ReduceDigits(int value, uint max, int radix)

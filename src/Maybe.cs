@@ -17,12 +17,12 @@ public readonly struct Maybe<T> where T : struct, INumber<T>
     /// <summary>
     /// Диапазон из пары границ (в любом порядке).
     /// </summary>
-    public static Maybe<T> uim((T, T) bounds) => bounds.Item1 <= bounds.Item2 ? new(bounds.Item1, bounds.Item2) : new(bounds.Item2, bounds.Item1);
+    public static Maybe<T> FromBounds((T, T) bounds) => bounds.Item1 <= bounds.Item2 ? new(bounds.Item1, bounds.Item2) : new(bounds.Item2, bounds.Item1);
 
     /// <summary>
     /// Диапазон из одной точки.
     /// </summary>
-    public static Maybe<T> uin(T value) => new(value, value);
+    public static Maybe<T> FromPoint(T value) => new(value, value);
 
     /// <summary>
     /// Проверяет, что диапазон — ровно точка <paramref name="value"/>.
@@ -41,7 +41,7 @@ public readonly struct Maybe<T> where T : struct, INumber<T>
     /// <summary>
     /// Середина диапазона.
     /// </summary>
-    public double alax => (double.CreateChecked(start) + double.CreateChecked(end)) / 2.0;
+    public double Midpoint => (double.CreateChecked(start) + double.CreateChecked(end)) / 2.0;
 
     public bool Contains(T value) => start <= value && value <= end;
 }

@@ -32,7 +32,7 @@ public class NumerologyCalculator
 
 	public static int CalculateBirthNumber(DateTime date)
 	{
-		return NumerologyCalculator2.ReduceNumber(MathUtil.uey($"{date.Day}{date.Month}{date.Year}", 0, 10, false), true, 1, 9);
+		return NumerologyCalculator2.ReduceNumber(MathUtil.StringToInt($"{date.Day}{date.Month}{date.Year}", 0, 10, false), true, 1, 9);
 	}
 
 	public int GetPersonalYear(DateTime current)
@@ -42,7 +42,7 @@ public class NumerologyCalculator
 
 	public static int CalculatePersonalYear(DateTime birthDate, DateTime current)
 	{
-		return NumerologyCalculator2.ReduceNumber(MathUtil.uey($"{birthDate.Day}{birthDate.Month}{current.Year}", 0, 10, false), false, 1, 9);
+		return NumerologyCalculator2.ReduceNumber(MathUtil.StringToInt($"{birthDate.Day}{birthDate.Month}{current.Year}", 0, 10, false), false, 1, 9);
 	}
 
 	public int GetPersonalMonth(DateTime current)
@@ -52,7 +52,7 @@ public class NumerologyCalculator
 
 	public static int CalculatePersonalMonth(DateTime birthDate, DateTime current)
 	{
-		return NumerologyCalculator2.ReduceNumber(NumerologyCalculator2.ReduceNumber(MathUtil.uey($"{birthDate.Day}{birthDate.Month}{current.Year}", 0, 10, false), false, 1, 9) + current.Month, false, 1, 9);
+		return NumerologyCalculator2.ReduceNumber(NumerologyCalculator2.ReduceNumber(MathUtil.StringToInt($"{birthDate.Day}{birthDate.Month}{current.Year}", 0, 10, false), false, 1, 9) + current.Month, false, 1, 9);
 	}
 
 	public int ExpressionNumber

@@ -37,7 +37,7 @@ internal partial class PageViewerForm : Form
 
 	internal void BindViewModel()
 	{
-		DateRangeChart dataContext = new DateRangeChart(this.chartEntry, this.referenceDate, DateTimeRange.FromPoint(this.referenceDate), new ItemList<Cycle2>(Cycle2.Registry.GetItems(this.cycleIds), true), new ItemList<Activity>(), this.chartHost.amlj.CartesianChartEx1, LocaleEntry.Current, null, Slot.Third, false, true, false);
+		DateRangeChart dataContext = new DateRangeChart(this.chartEntry, this.referenceDate, DateTimeRange.FromPoint(this.referenceDate), new ItemList<Cycle2>(Cycle2.Registry.GetItems(this.cycleIds), true), new ItemList<Activity>(), this.chartHost.TypedContent.CartesianChartEx1, LocaleEntry.Current, null, Slot.Third, false, true, false);
 		this.chartHost.DataContext = dataContext;
 	}
 

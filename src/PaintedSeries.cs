@@ -26,7 +26,7 @@ public abstract class PaintedSeries : NamedModel, IPaintedSeries
             {
                 InvalidatePaints();
                 if (PersistEnabled)
-                    SqliteHelpers.ExecuteNonQuery2(LegacyDataImporter.Connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(SqlFragments.SetValue<IWhereQuery, IDefaultEntity>(SqliteHelpers.SelectWhereEquals(TableName.FromString(EntityName), ColumnName.FromString(Strings.Lookup("Color")), ObjectValue.FromInt32(value.xga())), ColumnName.FromString("ID"), ObjectValue.FromInt32(Id2))));
+                    SqliteHelpers.ExecuteNonQuery2(LegacyDataImporter.Connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(SqlFragments.SetValue<IWhereQuery, IDefaultEntity>(SqliteHelpers.SelectWhereEquals(TableName.FromString(EntityName), ColumnName.FromString(Strings.Lookup("Color")), ObjectValue.FromInt32(value.ToPackedArgb())), ColumnName.FromString("ID"), ObjectValue.FromInt32(Id2))));
             }
         }
     }
@@ -56,7 +56,7 @@ public abstract class PaintedSeries : NamedModel, IPaintedSeries
     LightGradientPaint => lightGradientPaintCache ??= new ExpiringCache<LinearGradientPaint>(CreateLightGradientPaint, DateTimeHelpers.Day);
 
     SolidColorPaint
-    CreateColorPaint() => new(ColorExtensions.ToSkColor(Color.xfs(true)));
+    CreateColorPaint() => new(ColorExtensions.ToSkColor(Color.MakeOpaque(true)));
 
     SolidColorPaint
     CreateBoldLabelPaint() => new(ColorExtensions.ToSkColorWithAlpha(AdjustedColor, 1F)) { SKFontStyle = SKFontStyle.Bold, FontFamily = Strings.Lookup("Consolas") };

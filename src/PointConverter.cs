@@ -15,17 +15,17 @@ public static class PointConverter
 
     public static ChartHost2<int> ToIntPoint(Point point) => ToPair(point);
 
-    public static ChartHost2<int> lqg(Point point) => ToPair(point);
+    public static ChartHost2<int> AsPair(Point point) => ToPair(point);
 
     public static Point ToDrawingPoint(ChartHost2<int> point) => new(point.X, point.Y);
 
     public static Point ToPoint(ChartHost2<int> point) => ToDrawingPoint(point);
 
-    public static Point lqi(ChartHost2<int> point) => ToDrawingPoint(point);
+    public static Point ToGdiPoint(ChartHost2<int> point) => ToDrawingPoint(point);
 
     public static BoundsRect<int> FromRectangle(Rectangle rectangle) => new(rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
 
-    public static BoundsRect<int> lqf(Rectangle rectangle) => FromRectangle(rectangle);
+    public static BoundsRect<int> ToBounds(Rectangle rectangle) => FromRectangle(rectangle);
 
     /// <summary>
     /// Точка, сдвинутая на <paramref name="offset"/> по обеим осям.
@@ -33,7 +33,7 @@ public static class PointConverter
     public static Point Offset(Point point, int offset) => new(point.X + offset, point.Y + offset);
 
     /// <inheritdoc cref="Offset"/>
-    public static Point lqo(Point point, int offset) => Offset(point, offset);
+    public static Point OffsetXY(Point point, int offset) => Offset(point, offset);
 
     /// <inheritdoc cref="Offset"/>
     public static Point Location(Point point, int offset) => Offset(point, offset);
@@ -58,7 +58,7 @@ public static class PointConverter
     public static Point ToPoint(Rectangle rectangle) => rectangle.Location;
 
     /// <inheritdoc cref="TopLeft"/>
-    public static Point lqr(Rectangle rectangle) => rectangle.Location;
+    public static Point GetTopLeft(Rectangle rectangle) => rectangle.Location;
 
     /// <summary>
     /// Левый нижний угол прямоугольника.
@@ -80,11 +80,11 @@ public static class PointConverter
     public static Rectangle ToRectangle(Size size, int x, int y) => new(new Point(x, y), size);
 
     /// <inheritdoc cref="ToRectangle"/>
-    public static Rectangle lqu(Size size, int x, int y) => ToRectangle(size, x, y);
+    public static Rectangle RectangleAt(Size size, int x, int y) => ToRectangle(size, x, y);
 
     public static RectangleF ToRectangleF(Rectangle rectangle) => rectangle;
 
-    public static SizeF lqv(Size size) => size;
+    public static SizeF ToSizeF(Size size) => size;
 
     /// <summary>
     /// Размер значка, упакованный в <see cref="FlagSet"/>: ширина в старших 16 битах, высота в младших.
@@ -92,7 +92,7 @@ public static class PointConverter
     public static Size ToSize(FlagSet size) => new(PackedPairHelper.High(size), PackedPairHelper.Low(size));
 
     /// <inheritdoc cref="ToSize(FlagSet)"/>
-    public static Size lqk(FlagSet size) => ToSize(size);
+    public static Size UnpackSize(FlagSet size) => ToSize(size);
 
     public static Dimensions<int> ToSize(Size size) => new(size.Width, size.Height);
 
@@ -112,7 +112,7 @@ public static class PointConverter
     /// Размер <paramref name="size"/>, вписанный с сохранением пропорций в <paramref name="maxWidth"/> × <paramref name="maxHeight"/>,
     /// но не меньше <paramref name="minWidth"/> × <paramref name="minHeight"/>.
     /// </summary>
-    public static Size lqq(Size size, int maxWidth, int maxHeight, int minWidth, int minHeight)
+    public static Size ScaleToFit(Size size, int maxWidth, int maxHeight, int minWidth, int minHeight)
     {
         if (size.Width <= 0 || size.Height <= 0)
             return new Size(Math.Max(minWidth, maxWidth), Math.Max(minHeight, maxHeight));

@@ -36,8 +36,8 @@ using Image = System.Drawing.Image;
         for (int index = 0; index < readOnlySpan.Length; ++index)
         {
           FlagSet status = readOnlySpan[index];
-          smallIcons.Add(status, ImageOperations.ResizeToSize(ImageResources2.Image42, PointConverter.lqk(status), GraphicsSettings.FromInterpolationMode(InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
-          largeIcons.Add(status, ImageOperations.ResizeToSize(ImageResources2.Image31, PointConverter.lqk(status), GraphicsSettings.FromInterpolationMode(InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
+          smallIcons.Add(status, ImageOperations.ResizeToSize(ImageResources2.Image42, PointConverter.UnpackSize(status), GraphicsSettings.FromInterpolationMode(InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
+          largeIcons.Add(status, ImageOperations.ResizeToSize(ImageResources2.Image31, PointConverter.UnpackSize(status), GraphicsSettings.FromInterpolationMode(InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
         }
       }
       catch
@@ -183,7 +183,7 @@ using Image = System.Drawing.Image;
       int num = ComparisonHelpers.Min<int>(999, AppSettings2.AppSettings.MaxMultiProfileViewsProfiles);
       string str = num < 999 ? Strings.Lookup("") + 999.ToString() + Strings.Lookup("") : "";
       this.tooltip.SetSuperTooltip((IComponent) this.profileCombo, new SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup("") + num.ToString() + Strings.Lookup("") + str, (Image) AlertStyle.aker, (Image) null, (eTooltipColor) 17));
-      Point point = PointConverter.lqi(PointConverter.lqf(MainForm.Instance.Bounds).ajko);
+      Point point = PointConverter.ToGdiPoint(PointConverter.ToBounds(MainForm.Instance.Bounds).ajko);
       this.tooltip.TooltipDuration = 10;
       this.tooltip.ShowTooltip((object) this.profileCombo, point);
       this.tooltip.SetSuperTooltip((IComponent) this.profileCombo, (SuperTooltipInfo) null);
@@ -234,7 +234,7 @@ using Image = System.Drawing.Image;
       {
         try
         {
-          GridEXGroup group = new GridEXGroup((GridEXColumn) this.grid2.RootTable.Columns[keyValuePair.Key], (Janus.Windows.GridEX.SortOrder) MathUtil.ueo(keyValuePair.Value, 1, 2));
+          GridEXGroup group = new GridEXGroup((GridEXColumn) this.grid2.RootTable.Columns[keyValuePair.Key], (Janus.Windows.GridEX.SortOrder) MathUtil.ClampInt(keyValuePair.Value, 1, 2));
           string key = keyValuePair.Key;
           bool prefixed = key == Strings.Lookup("") || key == Strings.Lookup("") || key == Strings.Lookup("") || key == Strings.Lookup("");
           if (prefixed)

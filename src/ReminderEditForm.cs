@@ -46,7 +46,7 @@ internal class ReminderEditForm : TooltipHostForm
             editedId = id;
             txtName.Text = cycle.Name;
             txtDescription.Text = cycle.Label4;
-            colorPicker.Color = ColorValue.xgb(cycle.Color);
+            colorPicker.Color = ColorValue.ToDrawingColor(cycle.Color);
             chkLocked.Checked = cycle.IsLocked;
             cboGroupKind.SelectedIndex = Math.Max(0, (int)(cycle.Template?.Kind ?? default(Stage3)) - 1);
             Level4 p = cycle.Kind;
@@ -213,13 +213,13 @@ internal class ReminderEditForm : TooltipHostForm
             if (!isCyclic)
             {
                 cycle = new Cycle2(GetDuration(), txtName.Text, SelectedKind, 1, new PageGroup(default(Stage3), Array.Empty<int>(), 0),
-                    txtDescription.Text, ColorValue.xgd(colorPicker.Color), z, "", "");
+                    txtDescription.Text, ColorValue.FromDrawingColor(colorPicker.Color), z, "", "");
             }
             else
             {
                 PageGroup group = new PageGroup((Stage3)(cboGroupKind.SelectedIndex + 1), GetCheckedIds(), 0);
                 PageGroup.Repository.Insert(group);
-                cycle = new Cycle2(TimeSpan.Zero, txtName.Text, SelectedKind, 1, PageGroup.Repository[PageGroup.Repository.MaxId], txtDescription.Text, ColorValue.xgd(colorPicker.Color), z, "", "");
+                cycle = new Cycle2(TimeSpan.Zero, txtName.Text, SelectedKind, 1, PageGroup.Repository[PageGroup.Repository.MaxId], txtDescription.Text, ColorValue.FromDrawingColor(colorPicker.Color), z, "", "");
             }
 
             Cycle2.Registry.Insert(cycle);
@@ -229,7 +229,7 @@ internal class ReminderEditForm : TooltipHostForm
             Cycle2 existing = Cycle2.Registry[editedId];
             existing.Name = txtName.Text;
             existing.Label4 = txtDescription.Text;
-            existing.Color = ColorValue.xgd(colorPicker.Color);
+            existing.Color = ColorValue.FromDrawingColor(colorPicker.Color);
             existing.Kind = SelectedKind;
             if (AppSettings2.AppSettings.aidy)
             {

@@ -220,7 +220,7 @@ internal partial class ScheduleView : ExportableView
             dayView.Dock = System.Windows.Forms.DockStyle.Fill;
             dayView.GroupingStyle = (Infragistics.Win.UltraWinSchedule.DayViewGroupingStyle)2;
             dayView.MinimumColumnWidth = 150;
-            dayView.MaximumVisibleDays = MathUtil.uen(Session.Anchor.Duration.TotalDays);
+            dayView.MaximumVisibleDays = MathUtil.CeilingToInt(Session.Anchor.Duration.TotalDays);
             dayView.CurrentTimeIndicatorVisible = Infragistics.Win.DefaultableBoolean.True;
             activeView = dayView;
             return;
@@ -308,7 +308,7 @@ internal partial class ScheduleView : ExportableView
                     row = table.NewRow();
                     row[2] = row[3] = MarketFormatting.ToLocalTime(entry.CreatedAt);
                     var currentValue = value.CurrentValue;
-                    var valueText = TextFormatter.dis(currentValue, decimalPlaces, showUnits ? value.Unit : null, false, false);
+                    var valueText = TextFormatter.FormatDisplayNumber(currentValue, decimalPlaces, showUnits ? value.Unit : null, false, false);
                     string subject;
                     int subjectStyle;
                     switch (Session.Config.PointStyle)
@@ -341,7 +341,7 @@ internal partial class ScheduleView : ExportableView
                     }
 
                     row[0] = subject;
-                    row[1] = TextFormatter.dig(value.Page, currentValue);
+                    row[1] = TextFormatter.FormatPageLine(value.Page, currentValue);
                     row[4] = "p" + series.Source.Id2;
                     row[5] = allDay;
                     MeasurementCell cell = new MeasurementCell(value, entry.CreatedAt, series.Source, null);
@@ -522,19 +522,19 @@ internal partial class ScheduleView : ExportableView
                     switch (kind)
                     {
                         case ByteMask.Below:
-                            description = TextFormatter.dit(cycle, MarketFormatting.ToLocalRange(window), source);
+                            description = TextFormatter.DescribeBelowWindow(cycle, MarketFormatting.ToLocalRange(window), source);
                             break;
 
                         case ByteMask.Above:
-                            description = TextFormatter.diu(cycle, MarketFormatting.ToLocalRange(window), source);
+                            description = TextFormatter.DescribeAboveWindow(cycle, MarketFormatting.ToLocalRange(window), source);
                             break;
 
                         case ByteMask.Trough:
-                            description = TextFormatter.div(cycle, MarketFormatting.ToLocalRange(window), source);
+                            description = TextFormatter.DescribeTroughWindow(cycle, MarketFormatting.ToLocalRange(window), source);
                             break;
 
                         case ByteMask.Peak:
-                            description = TextFormatter.diw(cycle, MarketFormatting.ToLocalRange(window), source);
+                            description = TextFormatter.DescribePeakWindow(cycle, MarketFormatting.ToLocalRange(window), source);
                             break;
 
                         default:
@@ -618,7 +618,7 @@ internal partial class ScheduleView : ExportableView
             return;
         }
 
-        ChartHost2<int> hoverArea = ChartHost2<int>.SnapToGrid(PointConverter.lqg(control.PointToScreen(e.Location)), 20);
+        ChartHost2<int> hoverArea = ChartHost2<int>.SnapToGrid(PointConverter.AsPair(control.PointToScreen(e.Location)), 20);
         if (!hoverGate.SetIfChanged(hoverArea))
         {
             return;
@@ -652,7 +652,7 @@ internal partial class ScheduleView : ExportableView
         }
 
         hit.Selected = true;
-        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.dnk(PointConverter.lqg(PointConverter.lqo(control.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
+        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.dnk(PointConverter.AsPair(PointConverter.OffsetXY(control.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
     }
 
     void OnScheduleMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -692,7 +692,7 @@ internal partial class ScheduleView : ExportableView
                     }
 
                     contextAppointment.Selected = true;
-                    RaiseSelectionChanged(new ItemTarget(GetContextCell(), PointConverter.lqg(screenPoint)));
+                    RaiseSelectionChanged(new ItemTarget(GetContextCell(), PointConverter.AsPair(screenPoint)));
                 }
             }
         }

@@ -41,7 +41,7 @@ public readonly struct StringSegment : IEquatable<StringSegment>
         _length = Math.Clamp(length, 0, text.Length - start);
     }
 
-    public static StringSegment uxg => Empty;
+    public static StringSegment None => Empty;
 
     public string Source => _source ?? "";
 
@@ -51,17 +51,17 @@ public readonly struct StringSegment : IEquatable<StringSegment>
 
     public bool IsEmpty => _length == 0;
 
-    public bool alcn => _length == 0;
+    public bool IsZeroLength => _length == 0;
 
     /// <summary>Index in Source of the first char.</summary>
     public int Start => _offset;
 
     public int End => _offset + _length - 1;
 
-    public int alch => _offset;
+    public int FirstIndex => _offset;
 
     /// <summary>Index in Source of the last char.</summary>
-    public int alci => _offset + _length - 1;
+    public int LastIndex => _offset + _length - 1;
 
     public char this[int index] => (uint)index < (uint)_length ? _source[_offset + index] : throw new IndexOutOfRangeException();
 
@@ -73,12 +73,12 @@ public readonly struct StringSegment : IEquatable<StringSegment>
 
     public static StringSegment FromString(string text) => new(text, 0);
 
-    public static StringSegment uyo(string text) => new(text, 0);
+    public static StringSegment FromText(string text) => new(text, 0);
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public ReadOnlySpan<char> AsSpan() => _source == null ? default : _source.AsSpan(_offset, _length);
 
-    public ReadOnlySpan<char> uyr() => AsSpan();
+    public ReadOnlySpan<char> GetSpan() => AsSpan();
 
     public static ReadOnlySpan<char> ToSpan(StringSegment segment) => segment.AsSpan();
 
@@ -101,10 +101,10 @@ public readonly struct StringSegment : IEquatable<StringSegment>
         return index < 0 ? -1 : index + start;
     }
 
-    public int uza(char value, int start, int count) => IndexOf(value, start, count);
+    public int IndexOfChar(char value, int start, int count) => IndexOf(value, start, count);
 
     /// <summary>Index (in this segment) of the text, searched in count chars from start; -1 when missing.</summary>
-    public int uyz(ReadOnlySpan<char> value, int start, int count, StringComparison comparison)
+    public int IndexOfSpan(ReadOnlySpan<char> value, int start, int count, StringComparison comparison)
     {
         if (start < 0 || start > _length)
             return -1;
@@ -112,7 +112,7 @@ public readonly struct StringSegment : IEquatable<StringSegment>
         return index < 0 ? -1 : index + start;
     }
 
-    public int uzb(string value, int start, int count, StringComparison comparison) => uyz(value.AsSpan(), start, count, comparison);
+    public int IndexOfText(string value, int start, int count, StringComparison comparison) => IndexOfSpan(value.AsSpan(), start, count, comparison);
 
     /// <summary>The slice from start, its other bound read as Tier says.</summary>
     public StringSegment Slice(int start, int bound, Tier mode)
@@ -128,18 +128,18 @@ public readonly struct StringSegment : IEquatable<StringSegment>
         return new StringSegment(_source, _offset + start, length, true);
     }
 
-    public StringSegment uyu(int start, int bound, Tier mode) => Slice(start, bound, mode);
+    public StringSegment SliceByMode(int start, int bound, Tier mode) => Slice(start, bound, mode);
 
-    public StringSegment uyx(int start, int bound, Tier mode) => Slice(start, bound, mode);
+    public StringSegment SliceWithTier(int start, int bound, Tier mode) => Slice(start, bound, mode);
 
     /// <summary>The slice from start to the end.</summary>
-    public StringSegment uyt(int start) => start >= _length ? Empty : new StringSegment(_source, _offset + start, _length - start, true);
+    public StringSegment SliceFrom(int start) => start >= _length ? Empty : new StringSegment(_source, _offset + start, _length - start, true);
 
     /// <summary>The slice of the given length from offset.</summary>
-    public StringSegment uyv(int offset, int length) => Slice(offset, length, Tier.Shared);
+    public StringSegment SliceOfLength(int offset, int length) => Slice(offset, length, Tier.Shared);
 
     /// <summary>The slice the range marks in this segment; the whole segment when the range is unset and whole is true.</summary>
-    public StringSegment uyw(IndexRange<int> range, Tier mode, bool whole)
+    public StringSegment SliceRange(IndexRange<int> range, Tier mode, bool whole)
     {
         if (whole && range.Equals(default(IndexRange<int>)))
             return this;

@@ -223,7 +223,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			e.Row.Cells[5].Image = IconItem.ivc((e.Row.Cells[5].Value)?.ToString(), Session.Config.LabelFont, null);
 		}
 
-		var arrowColor = ColorValue.xfd(100, 255);
+		var arrowColor = ColorValue.FromGrayLevel(100, 255);
 		for (int index = 1, count = Session.Targets.Count; index <= count; index++) {
 			var valueCell = e.Row.Cells[5 + (index - 1)*2 + 1];
 			value = e.Row.Cells[5 + (index - 1)*2 + 2].Value;
@@ -239,9 +239,9 @@ internal sealed class SummaryView : ProfileGridPanel {
 				averageCell.Image = (Image)Session.Config.ValueFormat.GetBitmapByValue(average.Current, Session.Config.LabelFont, true);
 			}
 
-			averageCell.Text = TextFormatter.dis(average.Current, decimalPlaces, CoreUtilities.GetTrendArrow(average.CompareCurrent<double>()), false, false);
+			averageCell.Text = TextFormatter.FormatDisplayNumber(average.Current, decimalPlaces, CoreUtilities.GetTrendArrow(average.CompareCurrent<double>()), false, false);
 			if (Session.Config.ShowGridLines) {
-				(averageCell.FormatStyle ?? (averageCell.FormatStyle = new())).BackColor = ColorValue.xgb(MarketFormatting.CreateArrowShape(average.Current, arrowColor));
+				(averageCell.FormatStyle ?? (averageCell.FormatStyle = new())).BackColor = ColorValue.ToDrawingColor(MarketFormatting.CreateArrowShape(average.Current, arrowColor));
 			}
 		}
 	}
@@ -270,7 +270,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 				return false;
 			}
 
-			var location = PointConverter.lqo(grid2.PointToScreen(PointConverter.lqr(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
+			var location = PointConverter.OffsetXY(grid2.PointToScreen(PointConverter.GetTopLeft(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
 			TipsHost.dau(pageValue, Session.Anchor.Date, entry, ChartHost2<int>.FromDrawingPoint(location), Session.Config.ValueFormat);
 			return true;
 		} catch {

@@ -24,14 +24,14 @@ public static class Text2 {
         IndexRange<int> range = default)
     {
         if (!Alphabets.uxb(ref range, segment, out var start, out var end, out var length))
-            return (StringSegment.uxg, StringSegment.uxg);
+            return (StringSegment.None, StringSegment.None);
         if (!separator.IsEmpty &&
-            CoreUtilities.SetAndReturn<int>(segment.uyz(separator, start, length, comparison), out var index) >= 0)
-            return (index == start ? StringSegment.uxg : segment.uyx(start, index - 1, Tier.Inclusive),
-                index + separator.Length > end ? StringSegment.uxg : segment.uyx(index + separator.Length, end, Tier.Inclusive));
+            CoreUtilities.SetAndReturn<int>(segment.IndexOfSpan(separator, start, length, comparison), out var index) >= 0)
+            return (index == start ? StringSegment.None : segment.SliceWithTier(start, index - 1, Tier.Inclusive),
+                index + separator.Length > end ? StringSegment.None : segment.SliceWithTier(index + separator.Length, end, Tier.Inclusive));
         if (!headWhenMissing)
-            return (StringSegment.uxg, segment.uyw(range, Tier.Inclusive, true));
-        return (segment.uyw(range, Tier.Inclusive, true), StringSegment.uxg);
+            return (StringSegment.None, segment.SliceRange(range, Tier.Inclusive, true));
+        return (segment.SliceRange(range, Tier.Inclusive, true), StringSegment.None);
     }
 
     public static (StringSegment head, StringSegment tail) PartitionFirst(
@@ -40,15 +40,15 @@ public static class Text2 {
         StringComparison comparison = StringComparison.Ordinal,
         bool headWhenMissing = true)
     {
-        if (segment.alcn)
-            return (StringSegment.uxg, StringSegment.uxg);
+        if (segment.IsZeroLength)
+            return (StringSegment.None, StringSegment.None);
         if (!string.IsNullOrEmpty(separator) &&
-            CoreUtilities.SetAndReturn<int>(segment.uzb(separator, 0, segment.Length, comparison), out var index) >= 0)
-            return (index == 0 ? StringSegment.uxg : segment.uyu(0, index, Tier.Exclusive),
-                index + separator.Length >= segment.Length ? StringSegment.uxg : segment.uyt(index + separator.Length));
+            CoreUtilities.SetAndReturn<int>(segment.IndexOfText(separator, 0, segment.Length, comparison), out var index) >= 0)
+            return (index == 0 ? StringSegment.None : segment.SliceByMode(0, index, Tier.Exclusive),
+                index + separator.Length >= segment.Length ? StringSegment.None : segment.SliceFrom(index + separator.Length));
         if (!headWhenMissing)
-            return (StringSegment.uxg, segment);
-        return (segment, StringSegment.uxg);
+            return (StringSegment.None, segment);
+        return (segment, StringSegment.None);
     }
 
     public static (string @out, string remain) PartitionLast(
@@ -92,11 +92,11 @@ public static class Text2 {
         StringComparison comparison = StringComparison.Ordinal,
         StringSplitOptions options = StringSplitOptions.None)
     {
-        if (segment.alcn)
+        if (segment.IsZeroLength)
         {
             if (options != StringSplitOptions.None)
                 return Array.Empty<StringSegment>();
-            return new SingleList<StringSegment>(StringSegment.uxg);
+            return new SingleList<StringSegment>(StringSegment.None);
         }
 
         if (separator.IsEmpty)
@@ -107,12 +107,12 @@ public static class Text2 {
 
         if (comparison == StringComparison.Ordinal)
         {
-            foreach (var part in MemoryExtensions.Split(segment.uyr(), separator))
+            foreach (var part in MemoryExtensions.Split(segment.GetSpan(), separator))
             {
                 var (offset, length) = part.GetOffsetAndLength(segment.Length);
                 if (removeEmpty && length < 1)
                     continue;
-                var piece = segment.uyv(offset, length);
+                var piece = segment.SliceOfLength(offset, length);
                 parts.Add(piece);
             }
         }
@@ -122,19 +122,19 @@ public static class Text2 {
             int start = 0, separatorLength = separator.Length, index;
             do
             {
-                index = MemoryExtensions.IndexOf(segment.uyt(start).uyr(), separator, comparison);
+                index = MemoryExtensions.IndexOf(segment.SliceFrom(start).GetSpan(), separator, comparison);
                 if (index <= -1)
                     break;
                 index += start;
                 if (index > start)
-                    parts.Add(segment.uyx(start, index - 1, Tier.Inclusive));
+                    parts.Add(segment.SliceWithTier(start, index - 1, Tier.Inclusive));
                 else if (options == StringSplitOptions.None && index == start)
-                    parts.Add(StringSegment.uxg);
+                    parts.Add(StringSegment.None);
                 start = index + separatorLength;
             }
             while (true);
 
-            parts.Add(segment.uyt(start));
+            parts.Add(segment.SliceFrom(start));
         }
 
         return parts;
@@ -143,10 +143,10 @@ public static class Text2 {
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static StringSegment SliceByRange(this string text, IndexRange<int> range)
     {
-        if (!range.albt)
-            return CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out _) ? new StringSegment(text, start, end) : StringSegment.uxg;
+        if (!range.CoversAll)
+            return CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out _) ? new StringSegment(text, start, end) : StringSegment.None;
         string? source = text;
-        return source == null ? StringSegment.uxg : StringSegment.uyo(source);
+        return source == null ? StringSegment.None : StringSegment.FromText(source);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -155,7 +155,7 @@ public static class Text2 {
         int start,
         int length,
         bool throwOnError = false)
-        => !StringExtensions.IsEmpty(text) ? start + length - 1 >= text.Length ? throwOnError ? ResultException.Fail<StringSegment>(ResultException.ResultCode.OutOfRange, null) : new StringSegment(text, start) : new StringSegment(text, start, (uint)length) : throwOnError ? ResultException.Fail<StringSegment>(ResultException.ResultCode.OutOfRange, null) : StringSegment.uxg;
+        => !StringExtensions.IsEmpty(text) ? start + length - 1 >= text.Length ? throwOnError ? ResultException.Fail<StringSegment>(ResultException.ResultCode.OutOfRange, null) : new StringSegment(text, start) : new StringSegment(text, start, (uint)length) : throwOnError ? ResultException.Fail<StringSegment>(ResultException.ResultCode.OutOfRange, null) : StringSegment.None;
 
     public static StringSegment[] ExtractBetween(
         this string text,
@@ -204,14 +204,14 @@ public static class Text2 {
         IndexRange<int> range = default)
     {
         if (string.IsNullOrEmpty(value))
-            return !range.albt ? text.SliceByRange(range) : StringSegment.uyo(text);
+            return !range.CoversAll ? text.SliceByRange(range) : StringSegment.FromText(text);
         if (!CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out var length))
-            return StringSegment.uxg;
+            return StringSegment.None;
         if (start > end - value.Length + 1)
-            return length == text.Length ? StringSegment.uyo(text) : text.SliceByLength(start, length);
+            return length == text.Length ? StringSegment.FromText(text) : text.SliceByLength(start, length);
         var include = (options & Weight2.Inclusive) != 0;
         var index = (options & Weight2.Reverse) != 0 ? text.LastIndexOf(value, end, length, comparison) : text.IndexOf(value, start, length, comparison);
-        return index < 0 ? ( length == text.Length ? StringSegment.uyo(text) : text.SliceByLength(start, length) ) : text.SliceByLength(start, index - start + (include ? value.Length : 0));
+        return index < 0 ? ( length == text.Length ? StringSegment.FromText(text) : text.SliceByLength(start, length) ) : text.SliceByLength(start, index - start + (include ? value.Length : 0));
     }
 
     public static StringSegment FindCharSegment(
@@ -222,7 +222,7 @@ public static class Text2 {
         IndexRange<int> range = default)
     {
        if (!CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out var length))
-           return StringSegment.uxg;
+           return StringSegment.None;
        var include = (options & Weight2.Inclusive) != 0;
        var reverse = (options & Weight2.Reverse) != 0;
        var wanted = ignoreCase ? Alphabets.uwr(target) : target;
@@ -247,8 +247,8 @@ public static class Text2 {
         if (StringExtensions.IsEmpty(text) || text!.Length < 2)
             return fallback ?? text!;
         int start = 0, length = text.Length;
-        if (!range.albt)
-            range.umb(length, out start, out _, out length);
+        if (!range.CoversAll)
+            range.Resolve(length, out start, out _, out length);
         if (length < 2)
             return fallback ?? text.Substring(start, length);
         var span = text.AsSpan(start, length);

@@ -316,7 +316,7 @@ internal static class TextFormatter
 
 	internal static String Describe(IEnumerable<DiaryEntry> entries) => JoinOrderedNames(entries);
 
-	internal static String dis(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
+	internal static String FormatDisplayNumber(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
 
 	internal static String Format(Double value, Int32 decimals = 0, String? suffix = null, Boolean showPlusSign = false, Boolean approximate = false) => FormatNumber(value, decimals, suffix, showPlusSign, approximate);
 
@@ -326,7 +326,7 @@ internal static class TextFormatter
 
 	internal static String DescribeValue(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
 
-	internal static String dig(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
+	internal static String FormatPageLine(Cycle2 cycle, Double value) => FormatValueLine(cycle, value);
 
 
 	internal static String FormatDetail(Cycle2 cycle, DateTime? moment, DiaryEntry entry, Double value, Double previous) => DescribeFull(cycle, moment, entry, value, previous);
@@ -349,13 +349,13 @@ internal static class TextFormatter
 
 	internal static String DescribePeak(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeWindow(cycle, range, entry, Labels.MaximumLabel);
 
-	internal static String dit(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeBelow(cycle, range, entry);
+	internal static String DescribeBelowWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeBelow(cycle, range, entry);
 
-	internal static String diu(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeAbove(cycle, range, entry);
+	internal static String DescribeAboveWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeAbove(cycle, range, entry);
 
-	internal static String div(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeTrough(cycle, range, entry);
+	internal static String DescribeTroughWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribeTrough(cycle, range, entry);
 
-	internal static String diw(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribePeak(cycle, range, entry);
+	internal static String DescribePeakWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry) => DescribePeak(cycle, range, entry);
 
 	private static String DescribeWindow(Cycle2 cycle, DateTimeRange range, DiaryEntry? entry, String state)
 	{

@@ -13,7 +13,7 @@ public sealed class TemplateException : ValuedException<string, ErrorCode>
 {
     public TemplateException(ErrorCode code, string name = null, string detail = null, Exception inner = null)
         : base(
-            BindingOptions<string>.vfw(name),
+            BindingOptions<string>.FromNotNull(name),
             code,
             StringExtensions.JoinWithSeparator(
                 StringExtensions.JoinWithSeparator(code.ToString(), StringExtensions.EncloseWithPair(name, (Signature)3932222, true), ": ", false),
@@ -217,15 +217,15 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
         int position = 0;
         foreach (StringSegment placeholder in placeholders)
         {
-            int gap = placeholder.alch - position;
+            int gap = placeholder.FirstIndex - position;
             if (gap > 0)
             {
                 builder.Append(template.AsSpan(position, gap));
             }
             if (placeholder.Length >= 3)
             {
-                StringSegment name = SplitAtPipe(placeholder.uyu(1, placeholder.Length - 2, (Tier)1), out StringSegment format);
-                if (name.alcn)
+                StringSegment name = SplitAtPipe(placeholder.SliceByMode(1, placeholder.Length - 2, (Tier)1), out StringSegment format);
+                if (name.IsZeroLength)
                 {
                     if (fallback == null)
                     {
@@ -253,7 +253,7 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
                             builder.Append(fallback);
                         }
                     }
-                    position = placeholder.alci + 1;
+                    position = placeholder.LastIndex + 1;
                 }
             }
         }
@@ -266,11 +266,11 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
 
     public static StringSegment SplitAtPipe(StringSegment segment, out StringSegment rest)
     {
-        int pipe = segment.uza('|', 0, int.MaxValue);
-        rest = pipe < 0 ? StringSegment.uxg : segment.uyt(pipe + 1);
+        int pipe = segment.IndexOfChar('|', 0, int.MaxValue);
+        rest = pipe < 0 ? StringSegment.None : segment.SliceFrom(pipe + 1);
         if (pipe >= 0)
         {
-            return segment.uyx(0, pipe - 1, (Tier)1);
+            return segment.SliceWithTier(0, pipe - 1, (Tier)1);
         }
         return segment;
     }
@@ -351,21 +351,21 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
 
     public static void RegisterFormatter(string name, FormatHandler handler)
     {
-        Formatters2.Handlers.Add(StringSegment.uyo(name), handler);
+        Formatters2.Handlers.Add(StringSegment.FromText(name), handler);
     }
 
     public static class Formatters2
     {
         internal static readonly Dictionary<StringSegment, FormatHandler> Handlers = new Dictionary<StringSegment, FormatHandler>(StringSegment.IgnoreCase)
         {
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendNow),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendUtcNow),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendStartLocal),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendStart),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendEndLocal),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendEnd),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendStampLocal),
-            [StringSegment.uyo(Strings.Lookup(""))] = new FormatHandler(AppendStamp),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendNow),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendUtcNow),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendStartLocal),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendStart),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendEndLocal),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendEnd),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendStampLocal),
+            [StringSegment.FromText(Strings.Lookup(""))] = new FormatHandler(AppendStamp),
         };
 
         private static void AppendNow(StringBuilder builder, StringSegment format, FormatArgs args, string fallback = "", IFormatProvider provider = null)
@@ -428,13 +428,13 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
             }
             Span<char> buffer = stackalloc char[256];
             T item = value.Value;
-            if (item.TryFormat(buffer, out int written, format.alcn ? Strings.Lookup("").AsSpan() : format.uyr(), provider) && written > 0)
+            if (item.TryFormat(buffer, out int written, format.IsZeroLength ? Strings.Lookup("").AsSpan() : format.GetSpan(), provider) && written > 0)
             {
                 StringExtensions.AppendIfAbsent(builder, prefix, false).Append(buffer.Slice(0, written)).Append(suffix);
                 return;
             }
             item = value.Value;
-            string text = item.ToString(format.alcn ? Strings.Lookup("") : format.ToString(), provider);
+            string text = item.ToString(format.IsZeroLength ? Strings.Lookup("") : format.ToString(), provider);
             if (StringExtensions.HasValue(text))
             {
                 StringExtensions.AppendIfAbsent(builder, prefix, false).Append(text).Append(suffix);

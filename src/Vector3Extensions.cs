@@ -43,7 +43,7 @@ public static class Vector3Extensions
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static float MaxComponent(Vector3 vector)
     {
-        return MathUtil.ued<float>(vector.X, vector.Y, vector.Z);
+        return MathUtil.MaxOfThree<float>(vector.X, vector.Y, vector.Z);
     }
     
     /// <summary>

@@ -15,9 +15,9 @@ public class TypedEmbeddedAvaloniaHost<T0> : EmbeddedAvaloniaHost, IValueSource2
     {
     }
 
-    public T0 amlj => (base.Content as T0);
+    public T0 TypedContent => (base.Content as T0);
 
-    T0 IValueSource2<T0>.Value => amlj;
+    T0 IValueSource2<T0>.Value => TypedContent;
 }
 
 internal sealed class SingleItemReadOnlyList<T0>(T0 item) : IEnumerable, ICollection, IList, IEnumerable<T0>, IReadOnlyCollection<T0>, IReadOnlyList<T0>, ICollection<T0>, IList<T0>

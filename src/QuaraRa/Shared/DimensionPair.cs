@@ -60,9 +60,9 @@ public partial struct DimensionPair(ColorValue? first, ColorValue? second = defa
     /// <returns><c>TRUE</c> if both values are equal; otherwise, <c>FALSE</c>.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public bool Equals(DimensionPair other) => First.HasValue == other.First.HasValue
-        && (!First.HasValue || ColorValue.xgp(First.Value, other.First.Value))
+        && (!First.HasValue || ColorValue.AreEqual(First.Value, other.First.Value))
         && Second.HasValue == other.Second.HasValue
-        && (!Second.HasValue || ColorValue.xgp(Second.Value, other.Second.Value));
+        && (!Second.HasValue || ColorValue.AreEqual(Second.Value, other.Second.Value));
 
     /// <summary>
     /// Returns the hash code for this instance.

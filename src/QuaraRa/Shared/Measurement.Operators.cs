@@ -19,7 +19,7 @@ public readonly partial struct Measurement
 
         if (Unit == other.Unit)
         {
-            result = MathUtil.uek(Value, other.Value, 1e-10) ? 0 : Value.CompareTo(other.Value);
+            result = MathUtil.NearlyEqual(Value, other.Value, 1e-10) ? 0 : Value.CompareTo(other.Value);
         }
         else if (IsZero)
         {
@@ -42,11 +42,11 @@ public readonly partial struct Measurement
             double left, right;
 
             if (IsUnitless && other.IsUnitless && UnitUtilities.TryGetUnitlessValue<double>(Value, Unit, out left) && UnitUtilities.TryGetUnitlessValue<double>(other.Value, other.Unit, out right))
-                result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
+                result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else if (IsPhysical && other.IsPhysical && UnitUtilities.TryGetInches<double>(Value, Unit, out left) && UnitUtilities.TryGetInches<double>(other.Value, other.Unit, out right))
-                result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
+                result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else if (IsPercentage && other.IsPercentage && UnitUtilities.xza<double>(Value, Unit, out left) && UnitUtilities.xza<double>(other.Value, other.Unit, out right))
-                result = MathUtil.uek(left, right, 1e-10) ? 0 : left.CompareTo(right);
+                result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else
                 return false;
         }

@@ -26,14 +26,14 @@ public static partial class UnitUtilities
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static int ConvertToInt<TValue>(TValue value, AspectMode unit, Orbit rounding = Orbit.Nearest, Optional2<int?> dimension = default, Optional2<float?> dpi = default, ResizeCursor cursor = default, Optional2<int?> secondDimension = default, Optional2<float?> secondDpi = default) where TValue : struct, IFloatingPointIeee754<TValue>
-        => MathUtil.ufd<TValue, int>(Measurement.ToBaseValue<TValue, int, float>(value, unit, dimension, dpi, cursor, secondDimension, secondDpi), rounding);
+        => MathUtil.ConvertToNearest<TValue, int>(Measurement.ToBaseValue<TValue, int, float>(value, unit, dimension, dpi, cursor, secondDimension, secondDpi), rounding);
 
     /// <summary>
     /// Converts an <see cref="int"/> base value to the given unit and rounds it to the requested number type.
     /// </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static TNumber ConvertToNumber<TNumber>(int value, AspectMode unit, Orbit rounding = Orbit.Nearest, Optional2<int?> dimension = default, Optional2<float?> dpi = default, ResizeCursor cursor = default, Optional2<int?> secondDimension = default, Optional2<float?> secondDpi = default) where TNumber : struct, INumber<TNumber>
-        => MathUtil.ufd<double, TNumber>(Measurement.FromBaseValue<double, int, float>(value, unit, dimension, dpi, cursor, secondDimension, secondDpi), rounding);
+        => MathUtil.ConvertToNearest<double, TNumber>(Measurement.FromBaseValue<double, int, float>(value, unit, dimension, dpi, cursor, secondDimension, secondDpi), rounding);
 
     /// <summary>
     /// Determines whether the unit carries no dimension.
