@@ -17,7 +17,7 @@ public sealed class SolidBrushConverter2 : ConverterBase2, ITypedValueConverter<
     }
 
 
-    public ImmutableSolidColorBrush? Convert(ColorScheme2 value, object? parameter, System.Globalization.CultureInfo culture)
+    public ImmutableSolidColorBrush? Convert(RgbColor value, object? parameter, System.Globalization.CultureInfo culture)
     {
         if (parameter is ColorAdjustment status)
         {
@@ -39,7 +39,7 @@ public sealed class SolidBrushConverter2 : ConverterBase2, ITypedValueConverter<
     {
         return value switch
         {
-            ColorScheme2 scheme => Convert(scheme, parameter, culture),
+            RgbColor scheme => Convert(scheme, parameter, culture),
             ColorValue color => Convert(color, parameter, culture),
             _ => Transparent
         };

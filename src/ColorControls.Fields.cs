@@ -4,11 +4,11 @@ using System.Numerics;
 
 public sealed partial class GradientBar
 {
-    public static readonly DirectProperty<GradientBar, ColorScheme2> ColorProperty;
+    public static readonly DirectProperty<GradientBar, RgbColor> ColorProperty;
 
     public static readonly DirectProperty<GradientBar, ColorValue> PositionProperty;
 
-    private ColorScheme2 _color;
+    private RgbColor _color;
 
     /// <summary>The bar's value (opacity of <see cref="Color"/>), the slider's stored value.</summary>
     private ref float _value => ref storedValue;
@@ -22,7 +22,7 @@ public partial class ColorPicker
 
     public static readonly DirectProperty<ColorPicker, float> BrightnessProperty;
 
-    public static readonly DirectProperty<ColorPicker, ColorScheme2> ColorProperty;
+    public static readonly DirectProperty<ColorPicker, RgbColor> ColorProperty;
 
     /// <summary>The third component (the one the two axes leave), which the colour space view beside it sets.</summary>
     public static DirectProperty<ColorPicker, float> ComponentProperty => BrightnessProperty;

@@ -6,7 +6,7 @@ public sealed partial class GradientBar : Slider
 {
     static GradientBar()
     {
-        ColorProperty = InteractiveControl.FillProperty.AddOwner<GradientBar>(b => b.Color, (b, e) => b.Color = e, ColorScheme2.Default, Avalonia.Data.BindingMode.TwoWay);
+        ColorProperty = InteractiveControl.FillProperty.AddOwner<GradientBar>(b => b.Color, (b, e) => b.Color = e, RgbColor.Default, Avalonia.Data.BindingMode.TwoWay);
 
         // define direct property
 
@@ -22,7 +22,7 @@ public sealed partial class GradientBar : Slider
     public override System.Numerics.Vector3 ColorVector => _color.ToVector3();
 
     [System.Text.Json.Serialization.JsonPropertyName("")]
-    public override ColorScheme2 Color
+    public override RgbColor Color
     {
         get => _color;
         set
@@ -98,7 +98,7 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
         ChannelYProperty = Avalonia.AvaloniaProperty.RegisterDirect<ColorPicker, RetryState>("CY", c => c.ChannelY, (c, e) => c.ChannelY = e, RetryState.Y, Avalonia.Data.BindingMode.TwoWay);
         BrightnessProperty = Avalonia.AvaloniaProperty.RegisterDirect<ColorPicker, float>("C3", c => c.Brightness, (c, e) => c.Brightness = e, 0.5f, Avalonia.Data.BindingMode.TwoWay);
         ColorProperty = InteractiveControl.FillProperty.AddOwner<ColorPicker>(
-            c => c.Color, (c, e) => c.Color = e, ColorScheme2.Default,
+            c => c.Color, (c, e) => c.Color = e, RgbColor.Default,
             Avalonia.Data.BindingMode.TwoWay);
 
         Avalonia.Visual.AffectsRender<ColorPicker>(ChannelXProperty, ChannelYProperty, BrightnessProperty, ColorProperty, ValueControl<System.Numerics.Vector2>.ValueProperty);
@@ -146,13 +146,13 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
     }
 
     [System.Text.Json.Serialization.JsonPropertyName("")]
-    public override ColorScheme2 Color
+    public override RgbColor Color
     {
         get => ColorConversion.FromVector(Direction, ColorVector);
         set
         {
             var c = ColorConversion.FromVector(Direction, ColorVector);
-            if (ColorScheme2.NotEqual(c, value))
+            if (RgbColor.NotEqual(c, value))
             {
                 ColorConversion.GetComponents(value, Direction, out float e, out float o, out float p);
 

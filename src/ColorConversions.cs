@@ -15,7 +15,7 @@ public static class ColorConversions
             (int)(byte)(vector.Z * byte.MaxValue));
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static ColorScheme2 ToRgb(Color color)
+    public static RgbColor ToRgb(Color color)
         => new(color.R, color.G, color.B);
     #endregion // Colour conversions
 } // ColorConversions

@@ -17,7 +17,7 @@ public sealed partial class ColorSpaceView : Slider
     public static readonly DirectProperty<ColorSpaceView, float> ThirdComponentProperty;
     public static readonly DirectProperty<ColorSpaceView, Vector2> ComponentsProperty;
     public static readonly DirectProperty<ColorSpaceView, bool> SwapAxesProperty;
-    public static readonly DirectProperty<ColorSpaceView, ColorScheme2> ColorProperty;
+    public static readonly DirectProperty<ColorSpaceView, RgbColor> ColorProperty;
 
     private RetryState lumaAxis;
     private float secondComponent;
@@ -38,7 +38,7 @@ public sealed partial class ColorSpaceView : Slider
         ThirdComponentProperty = AvaloniaProperty.RegisterDirect<ColorSpaceView, float>("C3", o => o.ThirdComponent, (o, v) => o.ThirdComponent = v, 0.5f, BindingMode.TwoWay);
         ComponentsProperty = AvaloniaProperty.RegisterDirect<ColorSpaceView, Vector2>(nameof(Components), o => o.Components, (o, v) => o.Components = v, new Vector2(0.5f, 0.5f), BindingMode.TwoWay);
         SwapAxesProperty = AvaloniaProperty.RegisterDirect<ColorSpaceView, bool>(nameof(SwapAxes), o => o.SwapAxes, (o, v) => o.SwapAxes = v, false, BindingMode.OneWay);
-        ColorProperty = InteractiveControl.FillProperty.AddOwner<ColorSpaceView>(o => o.Color, (o, v) => o.Color = v, ColorScheme2.Default, BindingMode.TwoWay);
+        ColorProperty = InteractiveControl.FillProperty.AddOwner<ColorSpaceView>(o => o.Color, (o, v) => o.Color = v, RgbColor.Default, BindingMode.TwoWay);
 
         AffectsRender<ColorSpaceView>(SecondComponentProperty, ThirdComponentProperty, ColorProperty, ValueControl<float>.ValueProperty);
     }
@@ -130,13 +130,13 @@ public sealed partial class ColorSpaceView : Slider
     }
 
     [JsonPropertyName(nameof(Color))]
-    public override ColorScheme2 Color
+    public override RgbColor Color
     {
         get => ColorConversion.FromVector(Direction, ColorVector);
         set
         {
             var color = ColorConversion.FromVector(Direction, ColorVector);
-            if (!ColorScheme2.Differ(color, value))
+            if (!RgbColor.Differ(color, value))
             {
                 return;
             }

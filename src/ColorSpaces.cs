@@ -68,12 +68,12 @@ public struct HsvColor : IColorTransform
 
     public Vector3 Values => new(Hue, Saturation, Value);
 
-    public ColorScheme2 Rgb
+    public RgbColor Rgb
     {
         get
         {
             Convert(Hue, Saturation, Value, out float r, out float g, out float b);
-            return new ColorScheme2(r, g, b);
+            return new RgbColor(r, g, b);
         }
     }
 
@@ -103,7 +103,7 @@ public struct CmyColor : IColorTransform
 
     public float Yellow => Values.Z;
 
-    public ColorScheme2 Rgb => new(Vector3.One - Values);
+    public RgbColor Rgb => new(Vector3.One - Values);
 
     public static CmyColor FromColor<T>(T color) where T : struct, IVector3 => new(Vector3.One - color.ToVector3());
 
@@ -134,13 +134,13 @@ public struct CmykColor : IColorTransform
 
     public Vector3 Values => new Vector3(Cyan, Magenta, Yellow) * (1f - Key) + new Vector3(Key);
 
-    public ColorScheme2 Rgb => new((Vector3.One - new Vector3(Cyan, Magenta, Yellow)) * (1f - Key));
+    public RgbColor Rgb => new((Vector3.One - new Vector3(Cyan, Magenta, Yellow)) * (1f - Key));
 
     public static CmykColor FromColor<T>(T color) where T : struct, IVector3 => new(Vector3.One - color.ToVector3());
 
     public static void Convert(float cyan, float magenta, float yellow, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new CmykColor(new Vector3(cyan, magenta, yellow)).Rgb;
+        RgbColor rgb = new CmykColor(new Vector3(cyan, magenta, yellow)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }
@@ -165,7 +165,7 @@ public struct YiqColor : IColorTransform
 
     public Vector3 Values => new(Luma, InPhase, Quadrature);
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
+    public RgbColor Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
 
     public static YiqColor FromColor<T>(T color) where T : struct, IVector3 => new(ColorSpaceMath.Apply(FromRgb, color.ToVector3()));
 
@@ -192,7 +192,7 @@ public struct YuvColor : IColorTransform
 
     public float Luma => Values.X;
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
+    public RgbColor Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
 
     public static YuvColor FromColor<T>(T color) where T : struct, IVector3 => new(ColorSpaceMath.Apply(FromRgb, color.ToVector3()));
 
@@ -219,13 +219,13 @@ public struct YCbCrColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.Apply(ToRgb, Values - Offset));
+    public RgbColor Rgb => new(ColorSpaceMath.Apply(ToRgb, Values - Offset));
 
     public static YCbCrColor FromColor<T>(T color) where T : struct, IVector3 => new(ColorSpaceMath.Apply(FromRgb, color.ToVector3()) + Offset);
 
     public static void Convert(float luma, float blue, float red, out float r, out float g, out float b)
     {
-        ColorScheme2 rgb = new YCbCrColor(new Vector3(luma, blue, red)).Rgb;
+        RgbColor rgb = new YCbCrColor(new Vector3(luma, blue, red)).Rgb;
         (r, g, b) = (rgb.X, rgb.Y, rgb.Z);
     }
 }
@@ -247,7 +247,7 @@ public struct PcaColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
+    public RgbColor Rgb => new(ColorSpaceMath.Apply(ToRgb, Values));
 
     public static PcaColor FromColor<T>(T color) where T : struct, IVector3 => new(ColorSpaceMath.Apply(FromRgb, color.ToVector3()));
 
@@ -265,7 +265,7 @@ public struct PcaReverseColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new PcaColor(Reverse(Values)).Rgb;
+    public RgbColor Rgb => new PcaColor(Reverse(Values)).Rgb;
 
     private static Vector3 Reverse(Vector3 values) => new(values.Z, values.Y, values.X);
 
@@ -284,7 +284,7 @@ public struct XyzColor : IColorTransform
 
     public float Luminance => Values.Y;
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.FromXyz(Values));
+    public RgbColor Rgb => new(ColorSpaceMath.FromXyz(Values));
 
     public static XyzColor FromColor<T>(T color) where T : struct, IVector3 => new(ColorSpaceMath.ToXyz(color.ToVector3()));
 
@@ -302,7 +302,7 @@ public struct XylColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
+    public RgbColor Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
 
     private static Vector3 ToXyz(Vector3 xyl)
         => xyl.Y > 0f ? new Vector3(xyl.X * xyl.Z / xyl.Y, xyl.Z, (1f - xyl.X - xyl.Y) * xyl.Z / xyl.Y) : Vector3.Zero;
@@ -319,7 +319,7 @@ public struct XylColor : IColorTransform
 
     public static void Convert(float x, float y, float luminance, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new XylColor(new Vector3(x, y, luminance)).Rgb;
+        RgbColor rgb = new XylColor(new Vector3(x, y, luminance)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }
@@ -339,7 +339,7 @@ public struct LabColor : IColorTransform
 
     public float B => Values.Z;
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
+    public RgbColor Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
 
     private static float F(float t) => t > Delta * Delta * Delta ? MathF.Cbrt(t) : t / (3f * Delta * Delta) + 4f / 29f;
 
@@ -376,7 +376,7 @@ public struct LuvColor : IColorTransform
 
     public float Lightness => Values.X;
 
-    public ColorScheme2 Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
+    public RgbColor Rgb => new(ColorSpaceMath.FromXyz(ToXyz(Values)));
 
     private static Vector2 Chromaticity(Vector3 xyz)
     {
@@ -425,7 +425,7 @@ public struct LchColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new LabColor(ToLab(Values)).Rgb;
+    public RgbColor Rgb => new LabColor(ToLab(Values)).Rgb;
 
     internal static Vector3 ToLab(Vector3 lch)
     {
@@ -443,7 +443,7 @@ public struct LchColor : IColorTransform
 
     public static void Convert(float l, float c, float h, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new LchColor(new Vector3(l, c, h)).Rgb;
+        RgbColor rgb = new LchColor(new Vector3(l, c, h)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }
@@ -469,7 +469,7 @@ public struct OkLabColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new(ToRgb(Values));
+    public RgbColor Rgb => new(ToRgb(Values));
 
     internal static Vector3 ToRgb(Vector3 lab)
     {
@@ -499,13 +499,13 @@ public struct OkLchColor : IColorTransform
 
     public Vector3 Values { get; }
 
-    public ColorScheme2 Rgb => new OkLabColor(LchColor.ToLab(Values)).Rgb;
+    public RgbColor Rgb => new OkLabColor(LchColor.ToLab(Values)).Rgb;
 
     public static OkLchColor FromColor<T>(T color) where T : struct, IVector3 => new(LchColor.FromLab(OkLabColor.FromColor(color).Values));
 
     public static void Convert(float l, float c, float h, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new OkLchColor(new Vector3(l, c, h)).Rgb;
+        RgbColor rgb = new OkLchColor(new Vector3(l, c, h)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }

@@ -14,7 +14,7 @@ public partial struct ColorValue : IVector3, IBuilderChecker
 
     /// <summary>A colour from another colour (ColorValue keeps its opacity unless one is given).</summary>
     public static ColorValue CreateValue<T>(T color, float? alpha = null) where T : IVector3
-        => new(new ColorScheme2(color.X, color.Y, color.Z), alpha ?? (color is ColorValue colorValue ? colorValue.alpha : 1f));
+        => new(new RgbColor(color.X, color.Y, color.Z), alpha ?? (color is ColorValue colorValue ? colorValue.alpha : 1f));
 
     /// <summary>The RGB channels written with the given number format, then the opacity when the colour is not opaque.</summary>
     public string Format(NumberFormat2 format, IFormatProvider provider)

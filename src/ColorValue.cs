@@ -3,23 +3,23 @@ using System.Globalization;
 using System.Numerics;
 
 /// <summary>
-/// A colour with opacity: an RGB value (ColorScheme2) and an alpha (A), all from 0 to 1.
+/// A colour with opacity: an RGB value (RgbColor) and an alpha (A), all from 0 to 1.
 /// X carries the RGB value packed into one number (red * 65536 + green * 256 + blue, of 8-bit channels),
 /// so that a colour and its opacity can be handled as a pair of numbers (X, Y).
 /// </summary>
 public partial struct ColorValue : IEquatable<ColorValue>
 {
-    public static readonly ColorValue White = new(ColorScheme2.White, 1f);
+    public static readonly ColorValue White = new(RgbColor.White, 1f);
 
-    public static readonly ColorValue Black = new(ColorScheme2.Black, 1f);
+    public static readonly ColorValue Black = new(RgbColor.Black, 1f);
 
     /// <summary>The default colour of a new item: opaque black.</summary>
     public static ColorValue NewItemColor => Black;
 
-    private readonly ColorScheme2 value;
+    private readonly RgbColor value;
     private readonly float alpha;
 
-    public ColorValue(ColorScheme2 value, float opacity)
+    public ColorValue(RgbColor value, float opacity)
     {
         this.value = value;
         alpha = opacity;
@@ -31,9 +31,9 @@ public partial struct ColorValue : IEquatable<ColorValue>
     {
     }
 
-    public ColorScheme2 Value => value;
+    public RgbColor Value => value;
 
-    public ColorScheme2 Rgb => value;
+    public RgbColor Rgb => value;
 
     public float Opacity => alpha;
 
@@ -54,13 +54,13 @@ public partial struct ColorValue : IEquatable<ColorValue>
     /// <summary>Whether the colour is fully transparent.</summary>
     public bool alir => alpha <= 0f;
 
-    public static implicit operator ColorScheme2(ColorValue color) => color.value;
+    public static implicit operator RgbColor(ColorValue color) => color.value;
 
-    public static implicit operator ColorValue(ColorScheme2 color) => new(color, 1f);
+    public static implicit operator ColorValue(RgbColor color) => new(color, 1f);
 
     private static int ToByte(float channel) => (int)MathF.Round(Math.Clamp(channel, 0f, 1f) * 255f);
 
-    private static ColorScheme2 Unpack(int rgb) => new((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
+    private static RgbColor Unpack(int rgb) => new((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
 
     /// <summary>The colour as 32-bit ARGB.</summary>
     public int ToPackedArgb() => (ToByte(alpha) << 24) | (ToByte(value.X) << 16) | (ToByte(value.Y) << 8) | ToByte(value.Z);
@@ -78,14 +78,14 @@ public partial struct ColorValue : IEquatable<ColorValue>
     public ColorValue Mix(ColorValue other, float amount, bool keepOpacity)
     {
         Vector3 mixed = Vector3.Lerp(value.ToVector3(), other.value.ToVector3(), amount);
-        return new ColorValue(new ColorScheme2(mixed), keepOpacity ? alpha : alpha + (other.alpha - alpha) * amount);
+        return new ColorValue(new RgbColor(mixed), keepOpacity ? alpha : alpha + (other.alpha - alpha) * amount);
     }
 
-    public static ColorValue FromGray(byte gray, byte alpha) => new(new ColorScheme2(gray, gray, gray), alpha / 255f);
+    public static ColorValue FromGray(byte gray, byte alpha) => new(new RgbColor(gray, gray, gray), alpha / 255f);
 
     public static ColorValue FromGrayLevel(byte gray, byte alpha) => FromGray(gray, alpha);
 
-    public static ColorValue FromSystemColor(System.Drawing.Color color) => new(new ColorScheme2(color.R, color.G, color.B), color.A / 255f);
+    public static ColorValue FromSystemColor(System.Drawing.Color color) => new(new RgbColor(color.R, color.G, color.B), color.A / 255f);
 
     public static System.Drawing.Color ToSystemColor(ColorValue color) => System.Drawing.Color.FromArgb(color.ToPackedArgb());
 

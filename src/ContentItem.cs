@@ -188,7 +188,7 @@ public sealed partial class ContentItem : LocalizedText, IDisposable
       this.text = this.text.Replace(Strings.Lookup(""), Strings.Lookup(""), StringComparison.Ordinal);
       this.text = this.text.Replace(Strings.Lookup(""), Strings.Lookup(""), StringComparison.Ordinal);
       this.text = this.text.Replace(Strings.Lookup(""), Strings.Lookup(""), StringComparison.Ordinal);
-      this.text = this.text.Replace(Strings.Lookup(""), $"{Strings.Lookup("")}{ColorConversion.ToHex<ColorScheme2>(ColorConversions.ToRgb(Color.FromArgb((int) byte.MaxValue, (int) Math.Round((double) this.HighlightColor.R * 0.78), (int) Math.Round((double) this.HighlightColor.G * 0.86), (int) Math.Round((double) this.HighlightColor.B * 0.92))))}{Strings.Lookup("")}", StringComparison.Ordinal);
+      this.text = this.text.Replace(Strings.Lookup(""), $"{Strings.Lookup("")}{ColorConversion.ToHex<RgbColor>(ColorConversions.ToRgb(Color.FromArgb((int) byte.MaxValue, (int) Math.Round((double) this.HighlightColor.R * 0.78), (int) Math.Round((double) this.HighlightColor.G * 0.86), (int) Math.Round((double) this.HighlightColor.B * 0.92))))}{Strings.Lookup("")}", StringComparison.Ordinal);
     }
     else
     {

@@ -339,7 +339,7 @@ internal class EventGridPanel : GridExportBase
 							}
 							if (visSLB)
 							{
-								stySLB.ForeColor = ColorScheme2.xii(activity.AdjustedColor);
+								stySLB.ForeColor = RgbColor.xii(activity.AdjustedColor);
 							}
 							if (useKnow)
 							{
@@ -360,7 +360,7 @@ internal class EventGridPanel : GridExportBase
 						}
 						if (visSLB)
 						{
-							stySLB.ForeColor = ColorScheme2.xii(unit.AdjustedColor);
+							stySLB.ForeColor = RgbColor.xii(unit.AdjustedColor);
 						}
 						if (useKnow)
 						{

@@ -184,7 +184,7 @@ internal partial class GridPage : GridExportBase {
 		Point objectScreenLocation = PointConverter.Offset(grid2.PointToScreen(PointConverter.TopLeft(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10);
 		object value = cell.Value;
 		if (value is LocalMoment mpbValue) {
-			TipsHost.ShowTip(mpbValue.ZoneName, mpbValue.FormatZoneLabel(), null, BitmapLoader.GetBitmap(mpbValue.Slot, FlagSet.TipIcon), objectScreenLocation, default(bool?), default(ColorScheme2?), true);
+			TipsHost.ShowTip(mpbValue.ZoneName, mpbValue.FormatZoneLabel(), null, BitmapLoader.GetBitmap(mpbValue.Slot, FlagSet.TipIcon), objectScreenLocation, default(bool?), default(RgbColor?), true);
 			return true;
 		}
 		EntryView value2 = GetEntry(cell.Row, out SeriesTable _Period);

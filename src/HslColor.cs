@@ -29,13 +29,13 @@ public struct HslColor : IColorTransform
 
     public Vector3 Values => new Vector3(Hue, Chroma, Luminance);
 
-    public ColorScheme2 Rgb
+    public RgbColor Rgb
     {
         get
         {
             float q = Luminance < 0.5f ? Luminance * (1f + Chroma) : Luminance + Chroma - Luminance * Chroma;
             float p = 2f * Luminance - q;
-            return new ColorScheme2(Channel(p, q, Hue + 1f / 3f), Channel(p, q, Hue), Channel(p, q, Hue - 1f / 3f));
+            return new RgbColor(Channel(p, q, Hue + 1f / 3f), Channel(p, q, Hue), Channel(p, q, Hue - 1f / 3f));
         }
     }
 
@@ -73,11 +73,11 @@ public struct HslColor : IColorTransform
         return result;
     }
 
-    public static HslColor From(ColorScheme2 color) => FromColor(color);
+    public static HslColor From(RgbColor color) => FromColor(color);
 
     public static void Convert(float hue, float chroma, float luminance, out float red, out float green, out float blue)
     {
-        ColorScheme2 rgb = new HslColor(new Vector3(hue, chroma, luminance)).Rgb;
+        RgbColor rgb = new HslColor(new Vector3(hue, chroma, luminance)).Rgb;
         (red, green, blue) = (rgb.X, rgb.Y, rgb.Z);
     }
 }

@@ -2,5 +2,5 @@ using System.Runtime.CompilerServices;
 
 public interface IRecordShape : IVector3Tuple, IElementList<float>, IArity, ISpanCounter<float>, ITuple, IColorSpace, IColorTransform
 {
-    ColorScheme2 Dimensions { get; }
+    RgbColor Dimensions { get; }
 }

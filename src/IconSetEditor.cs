@@ -1112,7 +1112,7 @@ internal class IconSetEditor : TooltipHostForm
 
         if (e.Node?.Parent != null)
         {
-            TipsHost.ShowTip(e.Node.Text, Strings.Lookup(""), null, LocaleEntry.RenderIconGrid(FsPath.FromString(e.Node.Tag?.ToString()), 32), setsTree.PointToScreen(lastMousePosition), default(bool?), default(ColorScheme2?), false);
+            TipsHost.ShowTip(e.Node.Text, Strings.Lookup(""), null, LocaleEntry.RenderIconGrid(FsPath.FromString(e.Node.Tag?.ToString()), 32), setsTree.PointToScreen(lastMousePosition), default(bool?), default(RgbColor?), false);
         }
     }
 

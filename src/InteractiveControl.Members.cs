@@ -13,7 +13,7 @@ public abstract partial class InteractiveControl
 {
     public static readonly DirectProperty<InteractiveControl, SlotKind2> DirectionProperty;
 
-    public static readonly DirectProperty<InteractiveControl, ColorScheme2> FillProperty;
+    public static readonly DirectProperty<InteractiveControl, RgbColor> FillProperty;
 
     protected static readonly ImmutablePen FocusPen;
 
@@ -26,10 +26,10 @@ public abstract partial class InteractiveControl
     private protected WriteableBitmap bitmap;
 
     /// <summary>The colour the control shows or picks, in RGB.</summary>
-    public abstract ColorScheme2 Color { get; set; }
+    public abstract RgbColor Color { get; set; }
 
     /// <summary>The colour as <see cref="FillProperty"/> gives it.</summary>
-    public ColorScheme2 Fill
+    public RgbColor Fill
     {
         get => Color;
         set => Color = value;

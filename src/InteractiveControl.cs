@@ -34,13 +34,13 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
             control.Direction = value;
         }, unsetValue: default, defaultBindingMode: BindingMode.TwoWay);
 
-        FillProperty = AvaloniaProperty.RegisterDirect<InteractiveControl, ColorScheme2>("", control =>
+        FillProperty = AvaloniaProperty.RegisterDirect<InteractiveControl, RgbColor>("", control =>
         {
             return control.Fill;
         }, (control, value) =>
         {
             control.Fill = value;
-        }, unsetValue: ColorScheme2.Default, defaultBindingMode: BindingMode.TwoWay);
+        }, unsetValue: RgbColor.Default, defaultBindingMode: BindingMode.TwoWay);
 
         FocusPen = new ImmutablePen(Brushes.Black, 1, new ImmutableDashStyle(Sequences.RepeatInfinite(1d), 1), PenLineCap.Flat, PenLineJoin.Miter, 10);
     }

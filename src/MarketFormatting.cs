@@ -64,7 +64,7 @@ internal static class MarketFormatting
 		ColorValue shifted = change >= 0.0
 			? ColorConversion.IncreaseLuminance<ColorValue>(color, intensity * 1.5f, 0f, 1f)
 			: ColorConversion.DecreaseSaturation<ColorValue>(color, intensity * 1.5f, 0f, 1f);
-		return new ColorValue(ColorConversion.ScaleChannels<ColorScheme2>(shifted, 1f, intensity * 2f, 1f), intensity * 0.65f);
+		return new ColorValue(ColorConversion.ScaleChannels<RgbColor>(shifted, 1f, intensity * 2f, 1f), intensity * 0.65f);
 	}
 
 	internal static string GetChangeSymbol(double percent)

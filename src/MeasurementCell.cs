@@ -226,6 +226,6 @@ internal class MeasurementCell : ILabeledAlias, ILabeledItem, IEditionTiered, ID
       TipsHost.ShowValueTip(Record, Date, Scope, position, valueFormat, Slot.Tip, FlagSet.TipIcon, false, false);
       return;
     }
-    TipsHost.ShowTip(Caption, Label3, null, Kind == Stage2.Moment ? BitmapLoader.GetBitmap(Range.Slot, FlagSet.TipIcon) : null, PointConverter.ToPoint(position), default(bool?), default(ColorScheme2?), true);
+    TipsHost.ShowTip(Caption, Label3, null, Kind == Stage2.Moment ? BitmapLoader.GetBitmap(Range.Slot, FlagSet.TipIcon) : null, PointConverter.ToPoint(position), default(bool?), default(RgbColor?), true);
   }
 }

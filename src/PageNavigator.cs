@@ -259,10 +259,10 @@ internal class PageNavigator : ActivatableView
 			i = 1;
 			int k = LegacyDataImporter.ToIntOrDefault(folder["ID"], 0);
 			Activity.Instances.TryGetValue(k, out Activity seq);
-			ColorScheme2? adjusted = seq?.AdjustedColor;
+			RgbColor? adjusted = seq?.AdjustedColor;
 			Color? color = null;
 			if (adjusted.HasValue)
-				color = ColorScheme2.ToColor(adjusted.GetValueOrDefault());
+				color = RgbColor.ToColor(adjusted.GetValueOrDefault());
 			TreeNode newNode = CreateNewTreeNode(k, seq?.Title, i, true, color);
 			branch_node.Nodes.Add(newNode);
 			FillChildNodes(folder, newNode);

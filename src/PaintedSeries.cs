@@ -34,7 +34,7 @@ public abstract class PaintedSeries : NamedModel, IPaintedSeries
     internal ExpiringCache<SolidColorPaint>
     ColorPaint => colorPaintCache ??= new ExpiringCache<SolidColorPaint>(CreateColorPaint, DateTimeHelpers.Day);
 
-    internal ColorScheme2
+    internal RgbColor
     AdjustedColor => ColorConversion.DecreaseSaturation<ColorValue>(Color, 0.25F, 0.0F, 1.0F);
 
     internal ExpiringCache<SolidColorPaint>

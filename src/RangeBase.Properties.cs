@@ -15,7 +15,7 @@ public partial class RangeBase
 
     public static readonly DirectProperty<RangeBase, ColorValue?> ExtentProperty;
 
-    public static readonly DirectProperty<RangeBase, ColorScheme2> OffsetProperty;
+    public static readonly DirectProperty<RangeBase, RgbColor> OffsetProperty;
 
     public static readonly DirectProperty<RangeBase, ColorValue> AmountProperty;
 }

@@ -52,7 +52,7 @@ public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorVal
             control.Extent = value;
         }, unsetValue: default, defaultBindingMode: BindingMode.OneWay);
 
-        OffsetProperty = AvaloniaProperty.RegisterDirect<RangeBase, ColorScheme2>("", control =>
+        OffsetProperty = AvaloniaProperty.RegisterDirect<RangeBase, RgbColor>("", control =>
         {
             return control.Offset;
         }, (control, value) =>
@@ -88,7 +88,7 @@ public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorVal
     public ColorValue? Extent { get; set; }
 
     [JsonPropertyName("")]
-    public ColorScheme2 Offset { get; set; }
+    public RgbColor Offset { get; set; }
 
     [JsonPropertyName("")]
     public ColorValue Amount { get; set; }

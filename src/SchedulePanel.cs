@@ -211,7 +211,7 @@ internal partial class SchedulePanel : GridExportBase
                     cell.FormatStyle = new GridEXFormatStyle { FontSize = nSize };
 
                 if (i == 1 & bPointCouleur)
-                    cell.FormatStyle.ForeColor = ColorScheme2.ToColor(value.Page.AdjustedColor);
+                    cell.FormatStyle.ForeColor = RgbColor.ToColor(value.Page.AdjustedColor);
 
                 if (i == 3 && !(cell.Value is null || cell.Value is DBNull))
                     FormatCell(cell, new PageValue(value.Page, cell.Value is int etat ? etat : 0), 0, false, bCompactMode, true);
@@ -237,7 +237,7 @@ internal partial class SchedulePanel : GridExportBase
         {
             var stage = Session.Targets.FirstOrDefault(o => o.Name == ep);
             if (stage != null)
-                e.Row.RowStyle.ForeColor = ColorScheme2.ToColor(stage.AdjustedColor);
+                e.Row.RowStyle.ForeColor = RgbColor.ToColor(stage.AdjustedColor);
         }
     }
 

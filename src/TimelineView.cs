@@ -635,7 +635,7 @@ internal partial class TimelineView : ExportableView
 			ValueSeries series = Session.Catalog.FindSeries(entry2, cycle);
 			string stats = (series == null) ? "" : $"{Strings.Lookup("جॊॐॆთফ_ध़ूदचझछझप़ंছథథ")}{series.Minimum.ToString(Strings.Lookup("͞#8205;अदग़ड़"))}{Strings.Lookup("ৣ୹ऴऄसुठଂଛंथऎई")}{series.Maximum.ToString(Strings.Lookup("͞#8205;अदग़ड़"))}{Strings.Lookup("͞#8205;य ब")}{series.Average.ToString(Strings.Lookup("͞#8205;अदग़ड़"))}{Strings.Lookup("͞#8205;ठ")}{series.Total.ToString(Strings.Lookup("͞#8205;अदग़ड़"))})";
 			e.GroupRow.GroupCaption = prefix + cycle.Name + Strings.Lookup("(9!(ࠀ/٨#3785") + stats;
-			e.GroupRow.FormatStyle.ForeColor = ColorScheme2.ToSystemColor(cycle.AdjustedColor);
+			e.GroupRow.FormatStyle.ForeColor = RgbColor.ToSystemColor(cycle.AdjustedColor);
 			return;
 		}
 		if (keyed.Value is Activity activity)

@@ -23,7 +23,7 @@ public sealed class TipsHost : TipWindowBase
 		}
 	}
 
-	internal static void ShowTip(string title, string text, string detail, Bitmap image, Point location, bool? show = default(bool?), ColorScheme2? colorScheme = default(ColorScheme2?), bool primary = true)
+	internal static void ShowTip(string title, string text, string detail, Bitmap image, Point location, bool? show = default(bool?), RgbColor? colorScheme = default(RgbColor?), bool primary = true)
 	{
 		if (AppSettings2.AppSettings.TipsDataTipsEnabled)
 		{
@@ -44,8 +44,8 @@ public sealed class TipsHost : TipWindowBase
 				item.Layout = primary ? Grade.Primary : Grade.Secondary;
 				if (colorScheme.HasValue)
 				{
-					item.CustomBorderColor = ColorScheme2.ToColor(colorScheme.Value);
-					item.CustomBackColor = ColorScheme2.ToColor(colorScheme.Value);
+					item.CustomBorderColor = RgbColor.ToColor(colorScheme.Value);
+					item.CustomBackColor = RgbColor.ToColor(colorScheme.Value);
 				}
 				GlobalSettings.ShowToolTip(item, new Placement(location), true);
 			}

@@ -34,7 +34,7 @@ public sealed class ColorConverter : ConverterBase2, ITypedValueConverter<Avalon
 {
     internal static readonly ColorConverter Shared = new ColorConverter();
 
-    public Avalonia.Media.Color Convert(ColorScheme2 value, object parameter, CultureInfo culture) => BrushCache.ToColorWithAlpha(value, 1f);
+    public Avalonia.Media.Color Convert(RgbColor value, object parameter, CultureInfo culture) => BrushCache.ToColorWithAlpha(value, 1f);
     public Avalonia.Media.Color Convert(ColorValue value, object parameter, CultureInfo culture) => BrushCache.ToColor(value);
 
     /// <summary>
@@ -43,7 +43,7 @@ public sealed class ColorConverter : ConverterBase2, ITypedValueConverter<Avalon
     public Avalonia.Media.Color Convert(object value, object parameter, CultureInfo culture)
         => value switch
         {
-            ColorScheme2 ThemeColor => Convert(ThemeColor, parameter, culture),
+            RgbColor ThemeColor => Convert(ThemeColor, parameter, culture),
             ColorValue HCColor => Convert(HCColor, parameter, culture),
             _ => Transparent
         };
@@ -60,8 +60,8 @@ public sealed class SolidBrushConverter : ConverterBase2, ITypedValueConverter<I
 {
     public static SolidBrushConverter Instance { get; } = new SolidBrushConverter();
 
-    public ImmutableSolidColorBrush Convert(ColorScheme2 value, object parameter, CultureInfo culture)
-        => BrushCache.GetBrushFromSource<ColorScheme2>(value, 1f);
+    public ImmutableSolidColorBrush Convert(RgbColor value, object parameter, CultureInfo culture)
+        => BrushCache.GetBrushFromSource<RgbColor>(value, 1f);
 
     public ImmutableSolidColorBrush Convert(ColorValue value, object parameter, CultureInfo culture)
         => BrushCache.GetBrush(value);
@@ -72,7 +72,7 @@ public sealed class SolidBrushConverter : ConverterBase2, ITypedValueConverter<I
     public ImmutableSolidColorBrush Convert(object value, object parameter, CultureInfo culture)
         => value switch
         {
-            ColorScheme2 ThemeColor => Convert(ThemeColor, parameter, culture),
+            RgbColor ThemeColor => Convert(ThemeColor, parameter, culture),
             ColorValue HCColor => Convert(HCColor, parameter, culture),
             _ => TransparentBrush
         };

@@ -820,7 +820,7 @@ public interface IVector3 : IColorSpace, IColorTransform
 	{
 		get
 		{
-			return ColorScheme2.GetDefaultWhitePoint();
+			return RgbColor.GetDefaultWhitePoint();
 		}
 	}
 }
@@ -847,7 +847,7 @@ public interface IVector3Arithmetic<T0> : IRecordShape,
 													ISpanParsable<T0>
 	where T0 : struct, IVector3Arithmetic<T0>
 {
-	static abstract void ConvertTo(Vector3 vector, out ColorScheme2 scheme);
+	static abstract void ConvertTo(Vector3 vector, out RgbColor scheme);
 
 	int ITuple.Length => 3;
 

@@ -10,13 +10,13 @@ public class ColorConversionTests
     [Fact]
     public void EverySpaceRoundTripsTheColour()
     {
-        ColorScheme2[] colours = [new(0.2f, 0.4f, 0.6f), new(1f, 0f, 0f), new(0.9f, 0.85f, 0.1f), ColorScheme2.Black, ColorScheme2.White];
+        RgbColor[] colours = [new(0.2f, 0.4f, 0.6f), new(1f, 0f, 0f), new(0.9f, 0.85f, 0.1f), RgbColor.Black, RgbColor.White];
         foreach (SlotKind2 space in Enum.GetValues<SlotKind2>())
         {
-            foreach (ColorScheme2 colour in colours)
+            foreach (RgbColor colour in colours)
             {
                 ColorConversion.GetComponents(colour, space, out float first, out float second, out float third);
-                ColorScheme2 back = ColorConversion.FromVector(space, new Vector3(first, second, third));
+                RgbColor back = ColorConversion.FromVector(space, new Vector3(first, second, third));
                 Assert.True(Vector3.Distance(colour.ToVector3(), back.ToVector3()) < 1e-4f, $"{space}: {colour} came back as {back}");
             }
         }

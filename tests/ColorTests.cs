@@ -27,8 +27,8 @@ public class ColorTests
     public void ColourConversionsRoundTrip()
     {
         Color colour = Color.FromArgb(200, 100, 50);
-        Assert.Equal(colour.ToArgb(), ColorScheme2.ToColor(ColorScheme2.FromColor(colour)).ToArgb());
-        ColorValue value = new ColorValue(ColorScheme2.FromColor(colour), 0.5f);
+        Assert.Equal(colour.ToArgb(), RgbColor.ToColor(RgbColor.FromColor(colour)).ToArgb());
+        ColorValue value = new ColorValue(RgbColor.FromColor(colour), 0.5f);
         Assert.Equal(value, new ColorValue(value.X, value.Y));
     }
 }

@@ -17,7 +17,7 @@ public class MeasurementTests
     [Fact]
     public void PairFormatsInvariantWhenAsked()
     {
-        var pair = new DimensionPair(new ColorValue(new ColorScheme2(0.5f, 0.25f, 1f), 1f));
+        var pair = new DimensionPair(new ColorValue(new RgbColor(0.5f, 0.25f, 1f), 1f));
         var comma = new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," };
         Assert.Equal("0.50.251", pair.Format(NumberFormat2.ForKind(ValueKind.Float), DimensionFormatOptions.Invariant, comma));
         Assert.Equal("0,50,251", pair.Format(NumberFormat2.ForKind(ValueKind.Float), DimensionFormatOptions.None, comma));

@@ -14,7 +14,7 @@ public static partial class ColorConversion
     // first type argument; any value not listed, including a new enum member, throws instead of
     // falling back to RGB.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorVia<ColorScheme2,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsl=>ConvertColorVia<HslColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
+    {SlotKind2.Rgb=>ConvertColorVia<RgbColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsl=>ConvertColorVia<HslColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
     };
   }
   public static BlockView<T0,T1>ConvertColorTo<T0,T1>(SlotKind2
@@ -23,16 +23,16 @@ public static partial class ColorConversion
     // Mirrors the dispatch in ConvertColor, so a space added to one switch has to be added to the
     // other or it will throw here only.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorToVia<ColorScheme2,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsl=>ConvertColorToVia<HslColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),SlotKind2.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
+    {SlotKind2.Rgb=>ConvertColorToVia<RgbColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsl=>ConvertColorToVia<HslColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),SlotKind2.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
     };
   }
-  public static ColorScheme2 FromVector(SlotKind2 
+  public static RgbColor FromVector(SlotKind2 
     space, Vector3 values)
   {
     // The values are read as coordinates of the named space and turned back to RGB; for Rgb they
     // are used directly with no conversion.
     return space switch
-    {SlotKind2.Rgb=>new ColorScheme2(values),SlotKind2.Hsv=>new HsvColor(values).Rgb,SlotKind2.Hsl=>new HslColor(values).Rgb,SlotKind2.Cmyk=>new CmykColor(values).Rgb,SlotKind2.Cmy=>new CmyColor(values).Rgb,SlotKind2.Yiq=>new YiqColor(values).Rgb,SlotKind2.Yuv=>new YuvColor(values).Rgb,SlotKind2.Ycbcr=>new YCbCrColor(values).Rgb,SlotKind2.Pca=>new PcaColor(values).Rgb,SlotKind2.PcaRev=>new PcaReverseColor(values).Rgb,SlotKind2.Xyz=>new XyzColor(values).Rgb,SlotKind2.Xyl=>new XylColor(values).Rgb,SlotKind2.Lab=>new LabColor(values).Rgb,SlotKind2.Luv=>new LuvColor(values).Rgb,SlotKind2.Lch=>new LchColor(values).Rgb,SlotKind2.Oklab=>new OkLabColor(values).Rgb,SlotKind2.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
+    {SlotKind2.Rgb=>new RgbColor(values),SlotKind2.Hsv=>new HsvColor(values).Rgb,SlotKind2.Hsl=>new HslColor(values).Rgb,SlotKind2.Cmyk=>new CmykColor(values).Rgb,SlotKind2.Cmy=>new CmyColor(values).Rgb,SlotKind2.Yiq=>new YiqColor(values).Rgb,SlotKind2.Yuv=>new YuvColor(values).Rgb,SlotKind2.Ycbcr=>new YCbCrColor(values).Rgb,SlotKind2.Pca=>new PcaColor(values).Rgb,SlotKind2.PcaRev=>new PcaReverseColor(values).Rgb,SlotKind2.Xyz=>new XyzColor(values).Rgb,SlotKind2.Xyl=>new XylColor(values).Rgb,SlotKind2.Lab=>new LabColor(values).Rgb,SlotKind2.Luv=>new LuvColor(values).Rgb,SlotKind2.Lch=>new LchColor(values).Rgb,SlotKind2.Oklab=>new OkLabColor(values).Rgb,SlotKind2.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
     };
   }
   /// <summary>
@@ -94,13 +94,13 @@ public static partial class ColorConversion
   /// <summary>
   ///  Applies the given adjustment to the color.
   /// </summary>
-  public static ColorScheme2 ApplyAdjustment<T0>(T0 color,ColorAdjustment adjustment)where T0:struct,IVector3
+  public static RgbColor ApplyAdjustment<T0>(T0 color,ColorAdjustment adjustment)where T0:struct,IVector3
   {
     // The enum names and the methods they call do not line up one to one, so check the called
     // method rather than the name when changing an entry. Unlisted adjustments return the colour
     // unchanged as a new RGB value.
     return adjustment switch
-    {ColorAdjustment.Invert=>Invert(color),ColorAdjustment.Complement=>Complement(color),ColorAdjustment.XComplement=>ComplementShiftLuminance(color),ColorAdjustment.YComplement=>ContrastingTextColor(color),ColorAdjustment.Desaturate=>ToGrayscale(color,ChannelKind.Standard,1.0f/3.0f,1.0f/3.0f,1.0f/3.0f),ColorAdjustment.SaturateHalf=>IncreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.DesaturateHalf=>DecreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.LightenHalf=>IncreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenHalf=>DecreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenCmyk=>IncreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenCmyk=>DecreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenRgb=>IncreaseBrightness(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenRgb=>IncreaseValue(color,0.5f,0.0f,1.0f),_=>new ColorScheme2(color.X,color.Y,color.Z)
+    {ColorAdjustment.Invert=>Invert(color),ColorAdjustment.Complement=>Complement(color),ColorAdjustment.XComplement=>ComplementShiftLuminance(color),ColorAdjustment.YComplement=>ContrastingTextColor(color),ColorAdjustment.Desaturate=>ToGrayscale(color,ChannelKind.Standard,1.0f/3.0f,1.0f/3.0f,1.0f/3.0f),ColorAdjustment.SaturateHalf=>IncreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.DesaturateHalf=>DecreaseChroma(color,0.5f,0.0f,1.0f),ColorAdjustment.LightenHalf=>IncreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenHalf=>DecreaseLuminance(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenCmyk=>IncreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenCmyk=>DecreaseSaturation(color,0.5f,0.0f,1.0f),ColorAdjustment.BrightenRgb=>IncreaseBrightness(color,0.5f,0.0f,1.0f),ColorAdjustment.DarkenRgb=>IncreaseValue(color,0.5f,0.0f,1.0f),_=>new RgbColor(color.X,color.Y,color.Z)
     };
   }
   /// <summary>
@@ -108,17 +108,17 @@ public static partial class ColorConversion
   /// values).
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 Invert<T0>(T0 color)where T0:struct,IVector3
+  public static RgbColor Invert<T0>(T0 color)where T0:struct,IVector3
   {
     // Assumes channels in the range 0 to 1; a channel of 0.2 becomes 0.8, and values outside that
     // range come out outside it too.
-    return new ColorScheme2(1.0f -color.X,1.0f -color.Y,1.0f -color.Z);
+    return new RgbColor(1.0f -color.X,1.0f -color.Y,1.0f -color.Z);
   }
   /// <summary>
   /// Gets the complementary color by rotating the hue half a turn.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 Complement<T0>(T0 color)where T0:struct,IVector3
+  public static RgbColor Complement<T0>(T0 color)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
     HslColor ret=v;
@@ -131,7 +131,7 @@ public static partial class ColorConversion
   /// Same as the complementary color, but also shifts the luminance by half.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 ComplementShiftLuminance<T0>(T0 color)where T0:struct,IVector3
+  public static RgbColor ComplementShiftLuminance<T0>(T0 color)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
     HslColor ret=v;
@@ -145,14 +145,14 @@ public static partial class ColorConversion
   /// Picks the text color that reads well on top of the given color.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 ContrastingTextColor<T0>(T0 color)where T0:struct,IVector3
+  public static RgbColor ContrastingTextColor<T0>(T0 color)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
     // Anything below a brightness of 200 out of 255 takes white text, before hue is considered at
     // all.
     if(v.Brightness < (200.0f/255.0f))
     {
-      return ColorScheme2.White;
+      return RgbColor.White;
     }
 
     float l=v.Hue;
@@ -163,29 +163,29 @@ public static partial class ColorConversion
     {
       if(v.Chroma > (70.0f/255.0f))
       {
-        return ColorScheme2.White;
+        return RgbColor.White;
       }
-      return ColorScheme2.Black;
+      return RgbColor.Black;
     }
-    return ColorScheme2.Black;
+    return RgbColor.Black;
   }
   /// <summary>
   /// Turns a color into gray, using the value of the given channel.
   /// </summary>
-  public static ColorScheme2 ToGrayscale<T0>(T0 
+  public static RgbColor ToGrayscale<T0>(T0 
     color,ChannelKind
     channel=ChannelKind.Weighted,float redWeight=1.0f / 3.0f,float greenWeight=1.0f / 3.0f,float blueWeight=1.0f / 3.0f)where T0:struct,IVector3
   {
     // All three output channels get the same value, so the result is neutral gray for any channel
     // kind chosen.
     float c=GetChannelValue(color,channel,redWeight,greenWeight,blueWeight);
-    return new ColorScheme2(c,c,c);
+    return new RgbColor(c,c,c);
   }
   /// <summary>
   /// Decreases the chroma by a given amount. This approaches 0.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 DecreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
+  public static RgbColor DecreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
     HslColor ret=v;
@@ -198,7 +198,7 @@ public static partial class ColorConversion
   /// Increases the chroma by a given amount.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 IncreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
+  public static RgbColor IncreaseChroma<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
     HslColor ret=v;
@@ -211,7 +211,7 @@ public static partial class ColorConversion
   /// Decreases the luminance by a given amount. This approaches 0.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 DecreaseLuminance<T0>(T0 
+  public static RgbColor DecreaseLuminance<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
@@ -224,7 +224,7 @@ public static partial class ColorConversion
   /// Increases the luminance by a given amount.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 IncreaseLuminance<T0>(T0 
+  public static RgbColor IncreaseLuminance<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     HslColor v=HslColor.FromColor(color);
@@ -235,7 +235,7 @@ public static partial class ColorConversion
     return ret.Rgb;
   }
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 IncreaseSaturation<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
+  public static RgbColor IncreaseSaturation<T0>(T0 color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     CmykColor v=CmykColor.FromColor(color);
     CmykColor ret=v;
@@ -245,7 +245,7 @@ public static partial class ColorConversion
     return ret.Rgb;
   }
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 DecreaseSaturation<T0>(T0 
+  public static RgbColor DecreaseSaturation<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     CmykColor v=CmykColor.FromColor(color);
@@ -255,7 +255,7 @@ public static partial class ColorConversion
     return ret.Rgb;
   }
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 IncreaseBrightness<T0>(T0 
+  public static RgbColor IncreaseBrightness<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     YiqColor v=YiqColor.FromColor(color);
@@ -266,7 +266,7 @@ public static partial class ColorConversion
     return ret.Rgb;
   }
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 IncreaseValue<T0>(T0 
+  public static RgbColor IncreaseValue<T0>(T0 
     color,float amount=0.5f,float min=0.0f,float max=1.0f)where T0:struct,IVector3
   {
     YiqColor v=YiqColor.FromColor(color);
@@ -282,7 +282,7 @@ public static partial class ColorConversion
   /// result.
   /// </summary>
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
-  public static ColorScheme2 ScaleChannels<T0>(T0 color,float red=1.0f,float green=1.0f,float blue=1.0f)where T0:struct,IVector3
+  public static RgbColor ScaleChannels<T0>(T0 color,float red=1.0f,float green=1.0f,float blue=1.0f)where T0:struct,IVector3
   {
     CmykColor v=CmykColor.FromColor(color);
     // The factors are applied to the CMYK values rather than to RGB, and each product is saturated
@@ -305,7 +305,7 @@ public static partial class ColorConversion
       ChannelKind.Rec601 => Vector3.Dot(color.ToVector3(),Rec601Luma.Coefficients),
       ChannelKind.Rec709 => Vector3.Dot(color.ToVector3(),Rec709Luma.Coefficients),
       ChannelKind.Rec2020 => Vector3.Dot(color.ToVector3(),Rec2020Luma.Coefficients),
-      ChannelKind.Standard => Vector3.Dot(color.ToVector3(),ColorScheme2.Defaults.LumaWeights),
+      ChannelKind.Standard => Vector3.Dot(color.ToVector3(),RgbColor.Defaults.LumaWeights),
       ChannelKind.Luminance => HslColor.FromColor(color).Luminance,
       ChannelKind.Red => color.X,
       ChannelKind.Green => color.Y,

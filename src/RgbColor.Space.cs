@@ -1,6 +1,6 @@
 using System;
 
-public partial struct ColorScheme2 : IVector3
+public partial struct RgbColor : IVector3
 {
     private static MeasureSet whitePoint;
 

@@ -2,10 +2,10 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Numerics;
 
-public partial struct ColorScheme2 : IRecordShape
+public partial struct RgbColor : IRecordShape
 {
     /// <summary>The colour as RGB (itself).</summary>
-    public ColorScheme2 Dimensions => this;
+    public RgbColor Dimensions => this;
 
     /// <summary>Red, green and blue as one vector, by reference.</summary>
     [UnscopedRef]
