@@ -52,10 +52,10 @@ public partial class ButtonThemeFactory
             Set(settingsPanel, StackPanel.OrientationProperty, Orientation.Vertical);
             Set(settingsPanel, DockPanel.DockProperty, Dock.Top);
 
-            EnumComboBox<SlotKind2> modeComboBox = new EnumComboBox<SlotKind2>();
+            EnumComboBox<ColorSpaceKind> modeComboBox = new EnumComboBox<ColorSpaceKind>();
             settingsPanel.Children.Add(modeComboBox);
             Register(modeComboBox, Strings.Lookup(""));
-            Bind(modeComboBox, EnumComboBox<SlotKind2>.SelectedValueProperty,
+            Bind(modeComboBox, EnumComboBox<ColorSpaceKind>.SelectedValueProperty,
                 new TemplateBinding(RangeBase.PlacementProperty) { Mode = BindingMode.TwoWay });
             Set(modeComboBox, Layoutable.HorizontalAlignmentProperty, HorizontalAlignment.Stretch);
             Set(modeComboBox, Layoutable.MarginProperty, new Thickness(5d, 5d, 5d, 5d));

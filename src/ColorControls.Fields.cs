@@ -43,12 +43,12 @@ public partial class ColorPicker
 
     private float _cachedBrightness;
 
-    private SlotKind2 _cachedDirection;
+    private ColorSpaceKind _cachedDirection;
 
     /// <summary>The picked pair of components, the control's stored value.</summary>
     private ref Vector2 _value => ref storedValue;
 
-    private SlotKind2 _direction => Direction;
+    private ColorSpaceKind _direction => Direction;
 
     private ref WriteableBitmap _bitmap => ref bitmap;
 }

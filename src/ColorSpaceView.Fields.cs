@@ -8,7 +8,7 @@ public sealed partial class ColorSpaceView
     private ref WriteableBitmap PixelsBitmap => ref bitmap;
 
     /// <summary>The colour space the picture is drawn in.</summary>
-    private SlotKind2 PreviewHSL => Direction;
+    private ColorSpaceKind PreviewHSL => Direction;
 
     /// <summary>The direction the picture runs in.</summary>
     private ResizeCursor alpha => Orientation;

@@ -29,7 +29,7 @@ public sealed partial class ColorSpaceView : Slider
     private RetryState cachedLumaAxis;
     private float cachedSecond;
     private float cachedThird;
-    private SlotKind2 hsl;
+    private ColorSpaceKind hsl;
 
     static ColorSpaceView()
     {

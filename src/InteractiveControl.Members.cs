@@ -11,7 +11,7 @@ using System.Numerics;
 /// </summary>
 public abstract partial class InteractiveControl
 {
-    public static readonly DirectProperty<InteractiveControl, SlotKind2> DirectionProperty;
+    public static readonly DirectProperty<InteractiveControl, ColorSpaceKind> DirectionProperty;
 
     public static readonly DirectProperty<InteractiveControl, RgbColor> FillProperty;
 
@@ -19,7 +19,7 @@ public abstract partial class InteractiveControl
 
     private protected float smallChange;
 
-    private protected SlotKind2 direction;
+    private protected ColorSpaceKind direction;
 
     private protected bool isDragging;
 

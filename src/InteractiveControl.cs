@@ -26,7 +26,7 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
 
     static InteractiveControl()
     {
-        DirectionProperty = AvaloniaProperty.RegisterDirect<InteractiveControl, SlotKind2>("", control =>
+        DirectionProperty = AvaloniaProperty.RegisterDirect<InteractiveControl, ColorSpaceKind>("", control =>
         {
             return control.Direction;
         }, (control, value) =>
@@ -46,8 +46,8 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
     }
 
     [JsonPropertyName("")]
-    [DefaultValue(default(SlotKind2))]
-    public SlotKind2 Direction
+    [DefaultValue(default(ColorSpaceKind))]
+    public ColorSpaceKind Direction
     {
         get => direction;
         set

@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 #pragma warning disable CA1200
 
 public class MeasureSet {
-    public MeasureSet(SlotKind2 primary, Measure2 secondary, Measure2 tertiary, Measure2 quaternary) {
+    public MeasureSet(ColorSpaceKind primary, Measure2 secondary, Measure2 tertiary, Measure2 quaternary) {
         Primary = primary;
         Secondary = secondary;
         Tertiary = tertiary;
@@ -11,7 +11,7 @@ public class MeasureSet {
     }
 
     [JsonPropertyName("")]
-    public SlotKind2 Primary { get; init; }
+    public ColorSpaceKind Primary { get; init; }
 
     [JsonPropertyName("")]
     public Measure2 Secondary { get; init; }

@@ -5,7 +5,7 @@ using Avalonia;
 /// </summary>
 public partial class RangeBase
 {
-    public static readonly DirectProperty<RangeBase, SlotKind2> PlacementProperty;
+    public static readonly DirectProperty<RangeBase, ColorSpaceKind> PlacementProperty;
 
     public static readonly DirectProperty<RangeBase, bool> IsCheckedProperty2;
 

@@ -12,7 +12,7 @@ public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorVal
 
     static RangeBase()
     {
-        PlacementProperty = AvaloniaProperty.RegisterDirect<RangeBase, SlotKind2>("", control =>
+        PlacementProperty = AvaloniaProperty.RegisterDirect<RangeBase, ColorSpaceKind>("", control =>
         {
             return control.Placement;
         }, (control, value) =>
@@ -73,7 +73,7 @@ public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorVal
     }
 
     [JsonPropertyName("")]
-    public SlotKind2 Placement { get; set; }
+    public ColorSpaceKind Placement { get; set; }
 
     [JsonPropertyName("")]
     public bool IsChecked { get; set; }

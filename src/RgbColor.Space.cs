@@ -6,7 +6,7 @@ public partial struct RgbColor : IVector3
 
     /// <summary>The space an RGB colour is measured in: RGB, with three channels from 0 to 1.</summary>
     public static MeasureSet GetDefaultWhitePoint()
-        => whitePoint ??= new MeasureSet(SlotKind2.Rgb, new Measure2(default), new Measure2(default), new Measure2(default));
+        => whitePoint ??= new MeasureSet(ColorSpaceKind.Rgb, new Measure2(default), new Measure2(default), new Measure2(default));
 
     /// <summary>The channels written one after another with the given number format.</summary>
     public string Format(NumberFormat2 format, IFormatProvider provider)

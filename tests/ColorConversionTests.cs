@@ -11,7 +11,7 @@ public class ColorConversionTests
     public void EverySpaceRoundTripsTheColour()
     {
         RgbColor[] colours = [new(0.2f, 0.4f, 0.6f), new(1f, 0f, 0f), new(0.9f, 0.85f, 0.1f), RgbColor.Black, RgbColor.White];
-        foreach (SlotKind2 space in Enum.GetValues<SlotKind2>())
+        foreach (ColorSpaceKind space in Enum.GetValues<ColorSpaceKind>())
         {
             foreach (RgbColor colour in colours)
             {
@@ -31,7 +31,7 @@ public class ColorConversionTests
         fixed (PixelBuffer* first = pixels)
         {
             var view = new BlockView<PixelBuffer, byte>(first, new Extent<PixelBuffer>(2, 2, 2 * sizeof(PixelBuffer)));
-            ColorConversion.ConvertColorTo<PixelBuffer, byte>(SlotKind2.Rgb, view, RetryState.X, RetryState.Y, 0.5f, BoxCorner.BottomLeft);
+            ColorConversion.ConvertColorTo<PixelBuffer, byte>(ColorSpaceKind.Rgb, view, RetryState.X, RetryState.Y, 0.5f, BoxCorner.BottomLeft);
         }
         PixelBuffer topLeft = pixels[0], bottomLeft = pixels[2], topRight = pixels[1];
         Assert.Equal((0, 255, 128), (topLeft.R, topLeft.G, topLeft.B));

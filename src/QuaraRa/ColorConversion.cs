@@ -7,77 +7,77 @@ public static partial class ColorConversion
   /// <summary>
   /// Allows you to convert the view through each of these color spaces.
   /// </summary>
-  public static BlockView<T0,T1> ConvertColor<T0,T1>(SlotKind2
+  public static BlockView<T0,T1> ConvertColor<T0,T1>(ColorSpaceKind
     space, BlockView<T0,T1> view, RetryState state,float x=0.5f,float y=0.5f,ResizeCursor cursor=default,BoxCorner corner=default)where T0:unmanaged,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:unmanaged,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
   {
     // Each supported space is routed through the same generic helper with the space type as the
     // first type argument; any value not listed, including a new enum member, throws instead of
     // falling back to RGB.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorVia<RgbColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Hsl=>ConvertColorVia<HslColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),SlotKind2.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
+    {ColorSpaceKind.Rgb=>ConvertColorVia<RgbColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Hsv=>ConvertColorVia<HsvColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Hsl=>ConvertColorVia<HslColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Cmyk=>ConvertColorVia<CmykColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Cmy=>ConvertColorVia<CmyColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Yiq=>ConvertColorVia<YiqColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Yuv=>ConvertColorVia<YuvColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Ycbcr=>ConvertColorVia<YCbCrColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Pca=>ConvertColorVia<PcaColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.PcaRev=>ConvertColorVia<PcaReverseColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Xyz=>ConvertColorVia<XyzColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Xyl=>ConvertColorVia<XylColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Lab=>ConvertColorVia<LabColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Luv=>ConvertColorVia<LuvColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Lch=>ConvertColorVia<LchColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Oklab=>ConvertColorVia<OkLabColor,T0,T1>(view,state,x,y,cursor,corner),ColorSpaceKind.Oklch=>ConvertColorVia<OkLchColor,T0,T1>(view,state,x,y,cursor,corner),_=>throw new ArgumentOutOfRangeException("m")    
     };
   }
-  public static BlockView<T0,T1>ConvertColorTo<T0,T1>(SlotKind2
+  public static BlockView<T0,T1>ConvertColorTo<T0,T1>(ColorSpaceKind
     space, BlockView<T0,T1> view, RetryState from, RetryState to,float amount=0.5f,BoxCorner corner=BoxCorner.BottomRight)where T0:unmanaged,IPixelConverter<T0,T1>,IRefAccessor<T1>where T1:unmanaged,global::System.Numerics.INumber<T1>,global::System.Numerics.IMinMaxValue<T1>
   {
     // Mirrors the dispatch in ConvertColor, so a space added to one switch has to be added to the
     // other or it will throw here only.
     return space switch
-    {SlotKind2.Rgb=>ConvertColorToVia<RgbColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Hsl=>ConvertColorToVia<HslColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),SlotKind2.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),SlotKind2.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
+    {ColorSpaceKind.Rgb=>ConvertColorToVia<RgbColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Hsv=>ConvertColorToVia<HsvColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Hsl=>ConvertColorToVia<HslColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Cmyk=>ConvertColorToVia<CmykColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Cmy=>ConvertColorToVia<CmyColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Yiq=>ConvertColorToVia<YiqColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Yuv=>ConvertColorToVia<YuvColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Ycbcr=>ConvertColorToVia<YCbCrColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Pca=>ConvertColorToVia<PcaColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.PcaRev=>ConvertColorToVia<PcaReverseColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Xyz=>ConvertColorToVia<XyzColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Xyl=>ConvertColorToVia<XylColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Lab=>ConvertColorToVia<LabColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Luv=>ConvertColorToVia<LuvColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Lch=>ConvertColorToVia<LchColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Oklab=>ConvertColorToVia<OkLabColor,T0,T1>(view,from,to,amount,corner),ColorSpaceKind.Oklch=>ConvertColorToVia<OkLchColor,T0,T1>(view,from,to,amount,corner),_=>throw new ArgumentOutOfRangeException("m")
     };
   }
-  public static RgbColor FromVector(SlotKind2 
+  public static RgbColor FromVector(ColorSpaceKind 
     space, Vector3 values)
   {
     // The values are read as coordinates of the named space and turned back to RGB; for Rgb they
     // are used directly with no conversion.
     return space switch
-    {SlotKind2.Rgb=>new RgbColor(values),SlotKind2.Hsv=>new HsvColor(values).Rgb,SlotKind2.Hsl=>new HslColor(values).Rgb,SlotKind2.Cmyk=>new CmykColor(values).Rgb,SlotKind2.Cmy=>new CmyColor(values).Rgb,SlotKind2.Yiq=>new YiqColor(values).Rgb,SlotKind2.Yuv=>new YuvColor(values).Rgb,SlotKind2.Ycbcr=>new YCbCrColor(values).Rgb,SlotKind2.Pca=>new PcaColor(values).Rgb,SlotKind2.PcaRev=>new PcaReverseColor(values).Rgb,SlotKind2.Xyz=>new XyzColor(values).Rgb,SlotKind2.Xyl=>new XylColor(values).Rgb,SlotKind2.Lab=>new LabColor(values).Rgb,SlotKind2.Luv=>new LuvColor(values).Rgb,SlotKind2.Lch=>new LchColor(values).Rgb,SlotKind2.Oklab=>new OkLabColor(values).Rgb,SlotKind2.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
+    {ColorSpaceKind.Rgb=>new RgbColor(values),ColorSpaceKind.Hsv=>new HsvColor(values).Rgb,ColorSpaceKind.Hsl=>new HslColor(values).Rgb,ColorSpaceKind.Cmyk=>new CmykColor(values).Rgb,ColorSpaceKind.Cmy=>new CmyColor(values).Rgb,ColorSpaceKind.Yiq=>new YiqColor(values).Rgb,ColorSpaceKind.Yuv=>new YuvColor(values).Rgb,ColorSpaceKind.Ycbcr=>new YCbCrColor(values).Rgb,ColorSpaceKind.Pca=>new PcaColor(values).Rgb,ColorSpaceKind.PcaRev=>new PcaReverseColor(values).Rgb,ColorSpaceKind.Xyz=>new XyzColor(values).Rgb,ColorSpaceKind.Xyl=>new XylColor(values).Rgb,ColorSpaceKind.Lab=>new LabColor(values).Rgb,ColorSpaceKind.Luv=>new LuvColor(values).Rgb,ColorSpaceKind.Lch=>new LchColor(values).Rgb,ColorSpaceKind.Oklab=>new OkLabColor(values).Rgb,ColorSpaceKind.Oklch=>new OkLchColor(values).Rgb,_=>throw new ArgumentOutOfRangeException("m")
     };
   }
   /// <summary>
   /// Unpacks the given space into the 3 floats representing each value.
   /// </summary>
   public static void GetComponents<T0>(T0 
-    color,SlotKind2
+    color,ColorSpaceKind
     space,out float first,out float second,out float third)where T0:struct,IVector3
   {
     // Assigned on every path of the switch below, since the default case throws rather than
     // leaving it unset.
     Vector3 values;
     switch(space)
-    {case SlotKind2.Rgb:values=new Vector3(color.X,color.Y,color.Z);
-      break;case SlotKind2.Hsv:
+    {case ColorSpaceKind.Rgb:values=new Vector3(color.X,color.Y,color.Z);
+      break;case ColorSpaceKind.Hsv:
       values=HsvColor.FromColor(color).Values;
-      break;case SlotKind2.Hsl:
+      break;case ColorSpaceKind.Hsl:
       values=HslColor.FromColor(color).Values;
-      break;case SlotKind2.Cmyk:
+      break;case ColorSpaceKind.Cmyk:
       values=CmykColor.FromColor(color).Values;
-      break;case SlotKind2.Cmy:
+      break;case ColorSpaceKind.Cmy:
       values=CmyColor.FromColor(color).Values;
-      break;case SlotKind2.Yiq:
+      break;case ColorSpaceKind.Yiq:
       values=YiqColor.FromColor(color).Values;
-      break;case SlotKind2.Yuv:
+      break;case ColorSpaceKind.Yuv:
       values=YuvColor.FromColor(color).Values;
-      break;case SlotKind2.Ycbcr:
+      break;case ColorSpaceKind.Ycbcr:
       values=YCbCrColor.FromColor(color).Values;
-      break;case SlotKind2.Pca:
+      break;case ColorSpaceKind.Pca:
       values=PcaColor.FromColor(color).Values;
-      break;case SlotKind2.PcaRev:
+      break;case ColorSpaceKind.PcaRev:
       values=PcaReverseColor.FromColor(color).Values;
-      break;case SlotKind2.Xyz:
+      break;case ColorSpaceKind.Xyz:
       values=XyzColor.FromColor(color).Values;
-      break;case SlotKind2.Xyl:
+      break;case ColorSpaceKind.Xyl:
       values=XylColor.FromColor(color).Values;
-      break;case SlotKind2.Lab:
+      break;case ColorSpaceKind.Lab:
       values=LabColor.FromColor(color).Values;
-      break;case SlotKind2.Luv:
+      break;case ColorSpaceKind.Luv:
       values=LuvColor.FromColor(color).Values;
-      break;case SlotKind2.Lch:
+      break;case ColorSpaceKind.Lch:
       values=LchColor.FromColor(color).Values;
-      break;case SlotKind2.Oklab:
+      break;case ColorSpaceKind.Oklab:
       values=OkLabColor.FromColor(color).Values;
-      break;case SlotKind2.Oklch:
+      break;case ColorSpaceKind.Oklch:
       values=OkLchColor.FromColor(color).Values;
       break;default:
       throw new ArgumentOutOfRangeException("m");}

@@ -1,4 +1,4 @@
-public enum SlotKind2 : int {
+public enum ColorSpaceKind : int {
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
     Rgb = 0, // order of the switches in ColorConversion.cs (inferred)
     [BorderAttribute("", "", "", '\u200B', "", "", "", default(ByteKind))]
