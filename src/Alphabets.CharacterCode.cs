@@ -3,10 +3,10 @@ using System;
 public static partial class Alphabets
 {
     /// <summary>Whether the separator is a pair of chars (CrLf) rather than one.</summary>
-    public static bool uwy(CharacterCode code) => code == CharacterCode.CrLf;
+    public static bool IsTwoCharSeparator(CharacterCode code) => code == CharacterCode.CrLf;
 
     /// <summary>The separator as one char.</summary>
-    public static char uwz(CharacterCode code) => code switch
+    public static char ToSeparatorChar(CharacterCode code) => code switch
     {
         CharacterCode.Tab => '\t',
         CharacterCode.Lf => '\n',
@@ -15,5 +15,5 @@ public static partial class Alphabets
     };
 
     /// <summary>The separator as text.</summary>
-    public static string uxa(CharacterCode code) => code == CharacterCode.CrLf ? "\r\n" : uwz(code).ToString();
+    public static string ToSeparatorText(CharacterCode code) => code == CharacterCode.CrLf ? "\r\n" : ToSeparatorChar(code).ToString();
 }

@@ -9,7 +9,7 @@ public static partial class Alphabets
     public static readonly char[] uwb = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ".ToCharArray();
 
     /// <summary>Digits of bases up to 36, letters in lower case.</summary>
-    public static readonly char[] uwc = "0123456789abcdefghijklmnopqrstuvwxyz".ToCharArray();
+    public static readonly char[] LowerDigits = "0123456789abcdefghijklmnopqrstuvwxyz".ToCharArray();
 
     /// <summary>The characters of a product code: digits of base 36, letters in upper case.</summary>
     public static char[] CodeChars => uwb;
@@ -17,9 +17,9 @@ public static partial class Alphabets
     /// <summary>The character as compared when case is ignored.</summary>
     public static char FoldCase(char c) => char.ToLowerInvariant(c);
 
-    public static char uws(char c) => FoldCase(c);
+    public static char FoldSeparatorCase(char c) => FoldCase(c);
 
-    public static char uwr(char c) => FoldCase(c);
+    public static char FoldTargetCase(char c) => FoldCase(c);
 
     public static bool IsAsciiLetter(char c) => char.IsAsciiLetter(c);
 
@@ -47,6 +47,6 @@ public static partial class Alphabets
     public static StringSegment Between(string text, int first, int last) => new(text ?? "", first, last);
 
     /// <summary>Resolves <paramref name="range"/> in <paramref name="segment"/>: first and last index (included) and count; false when nothing is left.</summary>
-    public static bool uxb(ref IndexRange<int> range, StringSegment segment, out int start, out int end, out int length)
+    public static bool TryResolveRange(ref IndexRange<int> range, StringSegment segment, out int start, out int end, out int length)
         => range.TryResolve(segment.Length, out start, out end, out length);
 }

@@ -33,11 +33,11 @@ public abstract partial class AppBase : SingletonHelper
     public override SettingsProvider CreateSettings() => settingsProvider ??= PersistentSettings.LoadSettings<SettingsProvider, LayoutOptions, TooltipOptions, ServiceOptions>(true, null, null, null, null);
     ServiceHost IHasServiceHost.Host => serviceHost;
     public override ProductIdentity ProductInfo => productInfo ??= serviceHost.ProductInfo;
-    public override System.Version Version => version ??= serviceHost.Descriptor.akmg;
+    public override System.Version Version => version ??= serviceHost.Descriptor.Version;
     public virtual Icon AppIcon => appIcon;
     protected override void ConfigureCommands(RootCommand command)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.ConfigureCommands(command);
@@ -47,12 +47,12 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override void AdjustConfigProperties(Dictionary<string, (PropertyInfo, ConfigAttribute)> properties)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.AdjustConfigProperties(properties);
@@ -60,7 +60,7 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     [ConfigAttribute("", "", "")]
@@ -101,7 +101,7 @@ public abstract partial class AppBase : SingletonHelper
         => HighDpiMode is { } mode && Enum.IsDefined(CoreUtilities.SetAndReturn((System.Windows.Forms.HighDpiMode)mode, out var resolved)) ? resolved : null;
     protected override void ConfigureLogging(ILoggingBuilder builder)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.ConfigureLogging(builder);
@@ -109,12 +109,12 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override void ConfigureLoggingProviders(ILoggingBuilder builder)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.ConfigureLoggingProviders(builder);
@@ -122,73 +122,73 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected sealed override MainWindowView CreateMainWindow(MainWindowContext context)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             return serviceHost.CreateMainView(context);
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override void ConfigureServices(HostBuilderContext context, IServiceCollection services)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             serviceHost.RegisterServices(context, services);
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected sealed override void Initialize(InitializationContext config) => Initialize(new ConfigWrapper(config));
     protected virtual void Initialize(ConfigWrapper config)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), "-", null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), "-", null, true, null, null);
         try
         {
             base.Initialize(config);
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override bool CanStart(StartRequest request)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             return serviceHost.TryAcquireSingleInstance(request);
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override MainWindowView ResolveView(ExitResult result, MainWindowView view)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             return serviceHost.GetViewToShow(result, view);
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected internal override void StartServicesCore(CancellationToken cancellationToken)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.StartServicesCore(cancellationToken);
@@ -201,36 +201,36 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected sealed override void Boot()
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             serviceHost.PrepareWinForms();
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override void OnStart()
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.OnStart();
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     protected override void OnClosing(CancelEventArgs? args = null)
     {
-        var scope = CliApplication.mmc(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
+        var scope = CliApplication.EnterStep(Strings.Lookup(""), Strings.Lookup(""), null, null, true, null, null);
         try
         {
             base.OnClosing(args);
@@ -238,7 +238,7 @@ public abstract partial class AppBase : SingletonHelper
         }
         finally
         {
-            scope.tek();
+            scope.EndStep();
         }
     }
     public override ShutdownHandler CreateOptions() => shutdownHandler ??= new ShutdownHandler();

@@ -8,7 +8,7 @@ public sealed class AppDescriptor
     {
         Name = name;
         Mode = mode;
-        akmg = (Assembly.GetEntryAssembly() ?? typeof(AppDescriptor).Assembly).GetName().Version ?? new Version(1, 0);
+        Version = (Assembly.GetEntryAssembly() ?? typeof(AppDescriptor).Assembly).GetName().Version ?? new Version(1, 0);
     }
 
     public string Name { get; }
@@ -16,5 +16,5 @@ public sealed class AppDescriptor
     public Choice Mode { get; }
 
     /// <summary>The application's version.</summary>
-    public Version akmg { get; }
+    public Version Version { get; }
 }

@@ -80,7 +80,7 @@ public static class BaseConverter
         }
         else
         {
-            alphabet = Alphabets.uwc;
+            alphabet = Alphabets.LowerDigits;
         }
         var started = false;
         // Leading zero columns are skipped. An all-zero value builds an empty string, and padding

@@ -29,7 +29,7 @@ internal static class BitmapLoader
 
     internal static Bitmap LoadIconBitmap(string folder, string name, FlagSet c = FlagSet.Size48)
     {
-        using Icon e = new Icon(FsPath.ToRawString(PathBuilder.oda(AppSettings2.Directories, folder + "/" + name + Strings.Lookup(""))), PointConverter.UnpackSize(c));
+        using Icon e = new Icon(FsPath.ToRawString(PathBuilder.ResourcePath(AppSettings2.Directories, folder + "/" + name + Strings.Lookup(""))), PointConverter.UnpackSize(c));
         return e.ToBitmap();
     }
 
@@ -59,7 +59,7 @@ internal static class BitmapLoader
         else
             bitmapCache[flags] = D = [];
 
-        Bitmap B = new Bitmap(FsPath.ToRawString(PathBuilder.oda(AppSettings2.Directories, Strings.Lookup("") + id.ToString() + Strings.Lookup(""))));
+        Bitmap B = new Bitmap(FsPath.ToRawString(PathBuilder.ResourcePath(AppSettings2.Directories, Strings.Lookup("") + id.ToString() + Strings.Lookup(""))));
         var size = PointConverter.UnpackSize(flags);
         if (B.Size == size)
         {

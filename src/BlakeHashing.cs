@@ -10,7 +10,7 @@ public static class HashVariantA
 {
     public static InlineBuffers Create(int size) => new(new Blake2bDigest(Math.Clamp(size > 0 ? size : 64, 1, 64) * 8));
 
-    public static byte[] kvl(int size, ReadOnlySpan<byte> data) => BlakeDigests.Hash(Create(size).Digest, data);
+    public static byte[] HashData(int size, ReadOnlySpan<byte> data) => BlakeDigests.Hash(Create(size).Digest, data);
 }
 
 /// <summary>
@@ -20,7 +20,7 @@ public static class Blake2Factory
 {
     public static Blake2Variant Create(int size) => new(new Blake2sDigest(Math.Clamp(size > 0 ? size : 32, 1, 32) * 8));
 
-    public static byte[] kvp(int size, ReadOnlySpan<byte> data) => BlakeDigests.Hash(Create(size).Digest, data);
+    public static byte[] HashData(int size, ReadOnlySpan<byte> data) => BlakeDigests.Hash(Create(size).Digest, data);
 }
 
 /// <summary>
@@ -30,7 +30,7 @@ public static class Blake3Factory
 {
     public static Blake3Variant Create() => new(new Blake3Digest(256));
 
-    public static byte[] kvt(int size, ReadOnlySpan<byte> data)
+    public static byte[] HashData(int size, ReadOnlySpan<byte> data)
     {
         Blake3Digest digest = new(256);
         digest.BlockUpdate(data);

@@ -13,7 +13,7 @@ public abstract partial class BufferAccess<T0, T1> : IDisposable
     where T1 : struct, INumber<T1>, IMinMaxValue<T1>
 {
     /// <summary>The locked image.</summary>
-    protected readonly object almf;
+    protected readonly object lockedImage;
     private readonly bool disposeImage;
     private readonly Rectangle? bounds;
     private nint scan0;
@@ -24,7 +24,7 @@ public abstract partial class BufferAccess<T0, T1> : IDisposable
 
     protected BufferAccess(object image, ref Rectangle? bounds, ImageLockMode lockMode, bool disposeImage)
     {
-        almf = image;
+        lockedImage = image;
         this.bounds = bounds;
         this.disposeImage = disposeImage;
     }
@@ -73,7 +73,7 @@ public abstract partial class BufferAccess<T0, T1> : IDisposable
         DisposeCore();
         UnlockBitmap();
         if (disposeImage)
-            (almf as IDisposable)?.Dispose();
+            (lockedImage as IDisposable)?.Dispose();
         GC.SuppressFinalize(this);
     }
 }

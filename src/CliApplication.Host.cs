@@ -157,7 +157,7 @@ public abstract partial class CliApplication
 		return new ValueRef(ref stepDepth, false);
 	}
 
-	public static ValueRef mmc(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)
+	public static ValueRef EnterStep(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)
 		=> BeginStep(name, group, separator, detail, log, foreground, background);
 
 	public static ValueRef Frame(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)

@@ -81,7 +81,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
             ];
 
             SqlBuilder<IFilteredQuery, IDefaultEntity> filtered = SqlFragments.CombineClause(SqlFragments.OrderByList(query, values), LogicGate.And,
-                SqlFragments.FormatDateRange(MarketFormatting.GetDayRange(MarketFormatting.GetDate(MarketFormatting.ToLocalTime(date)).Add(TimeUnits.dia / 2d)), ColumnName.FromString(Strings.Lookup("")), default, true));
+                SqlFragments.FormatDateRange(MarketFormatting.GetDayRange(MarketFormatting.GetDate(MarketFormatting.ToLocalTime(date)).Add(TimeUnits.OneDay / 2d)), ColumnName.FromString(Strings.Lookup("")), default, true));
 
             return SqliteHelpers.ExecuteScalarAs<int>(connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(filtered),
                 value =>
@@ -132,7 +132,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 
         DateTime day = MarketFormatting.GetDate(MarketFormatting.ToLocalTime(date));
 
-        date = MarketFormatting.ToUtcTime(day.Add(TimeUnits.dia / 2d));
+        date = MarketFormatting.ToUtcTime(day.Add(TimeUnits.OneDay / 2d));
 
         found = FindId(date, entryId, kindId);
 
@@ -173,7 +173,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 
         ReadOnlySpan<ColumnValue> values =
         [
-            ColumnValue.FromTuple((ColumnName.FromString(Strings.Lookup("")), MarketFormatting.ToUtcTime(MarketFormatting.GetDate(MarketFormatting.ToLocalTime(date)).Add(TimeUnits.dia / 2d)))),
+            ColumnValue.FromTuple((ColumnName.FromString(Strings.Lookup("")), MarketFormatting.ToUtcTime(MarketFormatting.GetDate(MarketFormatting.ToLocalTime(date)).Add(TimeUnits.OneDay / 2d)))),
             ColumnValue.FromTuple((ColumnName.FromString(Strings.Lookup("")), entryId)),
             ColumnValue.FromTuple((ColumnName.FromString(Strings.Lookup("")), kindId)),
             ColumnValue.FromTuple((ColumnName.FromString((low ?? -101d) != -101d ? Strings.Lookup("") : ""), low ?? 0)),

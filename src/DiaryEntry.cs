@@ -17,7 +17,7 @@ public sealed partial class DiaryEntry : NamedModel, IEntity2<DiaryEntry>, IHasI
   internal static EntryCollection All => Entries;
   internal static EntryCollection ById => Entries;
   internal static EntryCollection Current => Entries;
-  internal static EntryCollection fsx => Entries;
+  internal static EntryCollection Instances => Entries;
   internal static EntryCollection Tracker => Entries;
   private static PhysicalDirectory imageFolder;
   private static readonly DateTime defaultDate;

@@ -339,7 +339,7 @@ internal class EventGridPanel : GridExportBase
 							}
 							if (visSLB)
 							{
-								stySLB.ForeColor = RgbColor.xii(activity.AdjustedColor);
+								stySLB.ForeColor = RgbColor.ToDrawingColor(activity.AdjustedColor);
 							}
 							if (useKnow)
 							{
@@ -360,7 +360,7 @@ internal class EventGridPanel : GridExportBase
 						}
 						if (visSLB)
 						{
-							stySLB.ForeColor = RgbColor.xii(unit.AdjustedColor);
+							stySLB.ForeColor = RgbColor.ToDrawingColor(unit.AdjustedColor);
 						}
 						if (useKnow)
 						{
@@ -424,7 +424,7 @@ internal class EventGridPanel : GridExportBase
 				rowStyle.FontSize = tgtRow;
 				if (e.Row.Group.Column.Key == Strings.Lookup("媧"))
 				{
-					if (e?.Row?.GroupValue is int grId && DiaryEntry.fsx.TryGetValue(grId, out var grInst))
+					if (e?.Row?.GroupValue is int grId && DiaryEntry.Instances.TryGetValue(grId, out var grInst))
 					{
 						e.Row.GroupCaption = grInst.Name;
 						if (useKnow)
@@ -504,7 +504,7 @@ internal class EventGridPanel : GridExportBase
 			int id = ValueConversions.ToInt(row.Cells[Strings.Lookup("媴")].Value, 0);
 			System.DateTime from = MarketFormatting.ToUtcTime(ValueConversions.ToDateTime(row.Cells[Strings.Lookup("媵")].Value, default(System.DateTime)));
 			System.DateTime to = MarketFormatting.ToUtcTime(ValueConversions.ToDateTime(row.Cells[Strings.Lookup("媶")].Value, default(System.DateTime)));
-			SetValue((id >= 1) ? new ScopeStamp(DiaryEntry.fsx[id], new DateTimeRange(from, to)) : null);
+			SetValue((id >= 1) ? new ScopeStamp(DiaryEntry.Instances[id], new DateTimeRange(from, to)) : null);
 		}
 		catch
 		{
@@ -567,7 +567,7 @@ internal class EventGridPanel : GridExportBase
 			}
 			try
 			{
-				tag.dnk(PointConverter.AsPair(PointConverter.OffsetXY(grid2.PointToScreen(PointConverter.GetTopLeft(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ValueFormat);
+				tag.ShowTip(PointConverter.AsPair(PointConverter.OffsetXY(grid2.PointToScreen(PointConverter.GetTopLeft(grid2.GetCellBounds(cell.Row.Position, cell.Column))), 10)), Session.Config.ValueFormat);
 			}
 			catch
 			{

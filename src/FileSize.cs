@@ -22,7 +22,7 @@ public readonly struct FileSize : IEquatable<FileSize>, IComparable<FileSize>
 
     public static FileSize ToBytes(long bytes) => new(bytes);
 
-    public static FileSize sig(ulong bytes) => new(bytes > long.MaxValue ? long.MaxValue : (long)bytes);
+    public static FileSize FromUInt64(ulong bytes) => new(bytes > long.MaxValue ? long.MaxValue : (long)bytes);
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public static bool IsBelow(long value, FileSize size) => value < size.bytes;

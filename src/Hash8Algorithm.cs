@@ -14,14 +14,14 @@ public sealed class Hash8Algorithm : NonCryptographicHashAlgorithm
     {
     }
 
-    public override void Append(ReadOnlySpan<byte> source) => crc = lkn(source, crc);
+    public override void Append(ReadOnlySpan<byte> source) => crc = HashToByte(source, crc);
 
     public override void Reset() => crc = 0;
 
     protected override void GetCurrentHashCore(Span<byte> destination) => destination[0] = crc;
 
     /// <summary>The CRC of the data, starting from the seed.</summary>
-    public static byte lkn(ReadOnlySpan<byte> data, byte seed)
+    public static byte HashToByte(ReadOnlySpan<byte> data, byte seed)
     {
         byte value = seed;
         foreach (byte b in data)

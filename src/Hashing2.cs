@@ -210,7 +210,7 @@ public static class Hashing2
                 result = PrimaryHasher.kvj(data);
                 break;
             case StatusCode2.Hash8:
-                result = new byte[] { Hash8Algorithm.lkn(data, 0) };
+                result = new byte[] { Hash8Algorithm.HashToByte(data, 0) };
                 break;
             case StatusCode2.Hash16:
                 // Hash16 here always uses the Standard tone.
@@ -255,34 +255,34 @@ public static class Hashing2
                 result = Shake256.HashData(data, shake2);
                 break;
             case StatusCode2.VariantA:
-                result = HashVariantA.kvl(shake2, data);
+                result = HashVariantA.HashData(shake2, data);
                 break;
             case StatusCode2.VariantA_128:
-                result = HashVariantA.kvl(shake2, data);
+                result = HashVariantA.HashData(shake2, data);
                 break;
             case StatusCode2.VariantA_192:
-                result = HashVariantA.kvl(shake2, data);
+                result = HashVariantA.HashData(shake2, data);
                 break;
             case StatusCode2.VariantA_256:
-                result = HashVariantA.kvl(shake2, data);
+                result = HashVariantA.HashData(shake2, data);
                 break;
             case StatusCode2.VariantA_512:
-                result = HashVariantA.kvl(shake2, data);
+                result = HashVariantA.HashData(shake2, data);
                 break;
             case StatusCode2.Blake2:
-                result = Blake2Factory.kvp(shake2, data);
+                result = Blake2Factory.HashData(shake2, data);
                 break;
             case StatusCode2.Blake2_128:
-                result = Blake2Factory.kvp(shake2, data);
+                result = Blake2Factory.HashData(shake2, data);
                 break;
             case StatusCode2.Blake2_192:
-                result = Blake2Factory.kvp(shake2, data);
+                result = Blake2Factory.HashData(shake2, data);
                 break;
             case StatusCode2.Blake2_256:
-                result = Blake2Factory.kvp(shake2, data);
+                result = Blake2Factory.HashData(shake2, data);
                 break;
             case StatusCode2.Blake3_256:
-                result = Blake3Factory.kvt(shake2, data);
+                result = Blake3Factory.HashData(shake2, data);
                 break;
             case StatusCode2.XxHash32:
                 // The xxHash variants always use seed 0, so results are stable across runs.

@@ -45,7 +45,7 @@ internal partial class IconPickerForm : ActivatableView
         }
         finally
         {
-            guard.tfn();
+            guard.Restore();
         }
     }
 
@@ -55,7 +55,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         get
         {
-            return global::System.Linq.Enumerable.Select(SelectedIds, id => global::DiaryEntry.fsx[id]);
+            return global::System.Linq.Enumerable.Select(SelectedIds, id => global::DiaryEntry.Instances[id]);
         }
     }
 
@@ -83,14 +83,14 @@ internal partial class IconPickerForm : ActivatableView
             for (var i = num2; i <= num3; ++i)
             {
                 gda.Add(value[i]);
-                gdb.Add(global::DiaryEntry.fsx[value[i]].Id2);
+                gdb.Add(global::DiaryEntry.Instances[value[i]].Id2);
             }
         }
     }
 
     private void IconMenuItem_Click(object sender, global::System.EventArgs e)
     {
-        SetThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId], new global::System.Drawing.Icon(((global::DevComponents.DotNetBar.BaseItem)((global::DevComponents.DotNetBar.ButtonItem)sender)).Tag.ToString(), global::BitmapLoader.Size48x48).ToBitmap());
+        SetThumbnail(contextItemButton, global::DiaryEntry.Instances[contextItemId], new global::System.Drawing.Icon(((global::DevComponents.DotNetBar.BaseItem)((global::DevComponents.DotNetBar.ButtonItem)sender)).Tag.ToString(), global::BitmapLoader.Size48x48).ToBitmap());
     }
 
     private void SetThumbnail(global::DevComponents.DotNetBar.ButtonItem button, global::DiaryEntry entry, global::System.Drawing.Bitmap bitmap)
@@ -109,7 +109,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ClearSelectedThumbnail()
     {
-        ClearThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId]);
+        ClearThumbnail(contextItemButton, global::DiaryEntry.Instances[contextItemId]);
     }
 
     private void ItemButton_DoubleClick(object sender, global::System.EventArgs e)
@@ -282,7 +282,7 @@ internal partial class IconPickerForm : ActivatableView
         itemPanel.Items.Clear();
         if (groupByCategoryButton.Checked)
         {
-            foreach (var keyValuePair in global::DiaryEntry.fsx)
+            foreach (var keyValuePair in global::DiaryEntry.Instances)
             {
                 if (showAll || keyValuePair.Value.Level != 1)
                 {
@@ -331,7 +331,7 @@ internal partial class IconPickerForm : ActivatableView
         }
         if (groupByZodiacSignButton.Checked)
         {
-            foreach (var keyValuePair2 in global::DiaryEntry.fsx)
+            foreach (var keyValuePair2 in global::DiaryEntry.Instances)
             {
                 if (showAll || keyValuePair2.Value.Level != 1)
                 {
@@ -361,7 +361,7 @@ internal partial class IconPickerForm : ActivatableView
         if (groupByTypeButton.Checked)
         {
             global::System.Drawing.Bitmap categoryImage = null;
-            foreach (var keyValuePair3 in global::DiaryEntry.fsx)
+            foreach (var keyValuePair3 in global::DiaryEntry.Instances)
             {
                 if (showAll || keyValuePair3.Value.Level != 1)
                 {
@@ -663,12 +663,12 @@ internal partial class IconPickerForm : ActivatableView
 
     private void DeleteSelectedItem()
     {
-        if (global::DiaryEntry.fsx.Count == 1)
+        if (global::DiaryEntry.Instances.Count == 1)
         {
             global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
             return;
         }
-        var entry = global::DiaryEntry.fsx[contextItemId];
+        var entry = global::DiaryEntry.Instances[contextItemId];
         global::MessageResult result;
         if (global::AppSettings2.AppSettings.UIShowConfirmations)
             result = global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry?.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
@@ -679,7 +679,7 @@ internal partial class IconPickerForm : ActivatableView
             var p = contextItemId;
             if (global::AppSettings2.AppSettings.aiej == entry.Id2)
             {
-                var replacement = global::DiaryEntry.fsx.FirstOtherThan(p);
+                var replacement = global::DiaryEntry.Instances.FirstOtherThan(p);
                 result = global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry.Name + Strings.Lookup("") + replacement.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
                 if (result == (global::MessageResult)4)
                     return;
@@ -708,7 +708,7 @@ internal partial class IconPickerForm : ActivatableView
                 }
             }
             UpdateViewsAfterDelete(p);
-            global::DiaryEntry.fsx.RemoveSilently(contextItemId);
+            global::DiaryEntry.Instances.RemoveSilently(contextItemId);
             ApplySelection(global::System.Linq.Enumerable.ToArray(global::MainForm.Instance.ActiveView.Session.SourceIds));
         }
         itemPanel.Refresh();
@@ -717,12 +717,12 @@ internal partial class IconPickerForm : ActivatableView
     private void UpdateViewsAfterDelete(int id)
     {
         var mainForm = global::MainForm.Instance;
-        _ = global::DiaryEntry.fsx[id].Id2;
+        _ = global::DiaryEntry.Instances[id].Id2;
         foreach (var thing in mainForm.ViewPairs)
         {
             var item = thing.Item1;
             var item2 = thing.Item2;
-            if (item.Session.Sources.RemoveCycle(id, global::DiaryEntry.fsx.FirstOtherThan(id)))
+            if (item.Session.Sources.RemoveCycle(id, global::DiaryEntry.Instances.FirstOtherThan(id)))
             {
                 item.Reload(true, false);
                 item2.Text = item.Session.DisplayName;
@@ -800,7 +800,7 @@ internal partial class IconPickerForm : ActivatableView
     private void ToggleFlag()
     {
         flagMenuItem.Checked = !flagMenuItem.Checked;
-        var entry = global::DiaryEntry.fsx[contextItemId];
+        var entry = global::DiaryEntry.Instances[contextItemId];
         entry.Flagged = flagMenuItem.Checked;
         contextItemButton.Image = RenderItemImage(entry);
         ApplyTooltip(contextItemButton, entry);
@@ -861,7 +861,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void SetCategory(int level)
     {
-        global::DiaryEntry.fsx[contextItemId].Level = level;
+        global::DiaryEntry.Instances[contextItemId].Level = level;
         if (groupByCategoryButton.Checked)
         {
             RebuildItemGroups();
@@ -889,7 +889,7 @@ internal partial class IconPickerForm : ActivatableView
     {
         var image = global::DateTimeHelper.LoadIconBitmap(global::MainForm.Instance);
         if (image != null)
-            SetThumbnail(contextItemButton, global::DiaryEntry.fsx[contextItemId], image);
+            SetThumbnail(contextItemButton, global::DiaryEntry.Instances[contextItemId], image);
     }
 
     private void LoadImageMenuItem_Click(object sender, global::System.EventArgs e)

@@ -26,7 +26,7 @@ public static class LifecycleGuard
     /// <summary>Whether <paramref name="owner"/> (a <typeparamref name="T"/>) is still loading.</summary>
     public static bool afdu<T>(T owner) where T : class => Has(owner, ControlStateStore.Loading);
 
-    /// <summary>Puts <paramref name="owner"/> into the loading state; the returned pair's tfn() gives it back the states it had.</summary>
+    /// <summary>Puts <paramref name="owner"/> into the loading state; the returned pair's Restore() gives it back the states it had.</summary>
     public static SlotPair<ControlStateStore> afdt<T>(T owner, bool? option) where T : class
     {
         ref ControlStateStore slot = ref flags.GetValue(owner, static _ => new StrongBox<ControlStateStore>()).Value;

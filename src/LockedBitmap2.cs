@@ -22,7 +22,7 @@ public sealed unsafe class LockedBitmap2<T0, T1>(Bitmap bitmap, Rectangle? bound
 {
     private readonly BitmapData data = bitmap.LockBits(bounds ?? new Rectangle(0, 0, bitmap.Width, bitmap.Height), lockMode, bitmap.PixelFormat);
     private readonly ImageLockMode mode = lockMode;
-    public Bitmap Bitmap => (Bitmap)base.almf;
+    public Bitmap Bitmap => (Bitmap)base.lockedImage;
     public BitmapData Data => data;
     protected override void UnlockBitmap() => Bitmap.UnlockBits(Data);
 } // LockedBitmap2<T0, T1>

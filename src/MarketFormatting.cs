@@ -45,7 +45,7 @@ internal static class MarketFormatting
 
 	internal static DateTimeRange GetDayRange(DateTime value)
 	{
-		return new DateTimeRange(value - TimeUnits.dia / 2.0, (value + TimeUnits.dia / 2.0).AddSeconds(-1.0));
+		return new DateTimeRange(value - TimeUnits.OneDay / 2.0, (value + TimeUnits.OneDay / 2.0).AddSeconds(-1.0));
 	}
 
 	internal static DateTime ToUtcTime(DateTime value)

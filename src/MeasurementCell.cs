@@ -221,7 +221,7 @@ internal class MeasurementCell : ILabeledAlias, ILabeledItem, IEditionTiered, ID
   }
 
   /// <summary>Shows the cell's tip at a screen point: a value with its page as a value tip, anything else with its caption and label (a moment with its icon).</summary>
-  internal void dnk(ChartHost2<int> position, LocaleEntry valueFormat) {
+  internal void ShowTip(ChartHost2<int> position, LocaleEntry valueFormat) {
     if (Kind == Stage2.Value && Record.HasPage) {
       TipsHost.ShowValueTip(Record, Date, Scope, position, valueFormat, Slot.Tip, FlagSet.TipIcon, false, false);
       return;

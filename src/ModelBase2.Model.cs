@@ -3,7 +3,7 @@
 public abstract partial class ModelBase2<TSelf, TModel>
 {
     /// <summary> 数据层变量 </summary>
-    protected readonly TModel mdl;
+    protected readonly TModel model;
 
-    public TModel Value => mdl;
+    public TModel Value => model;
 }

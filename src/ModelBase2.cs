@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 /// <typeparam name="TSelf"> 即 当前类型 </typeparam>
 /// <typeparam name="TModel"> 即 当前类型的数据层类型 </typeparam>
-/// <param name="mdl"> 数据层变量 </param>
+/// <param name="model"> 数据层变量 </param>
 /// <param name="ⲍ"> 引用变量 </param>
 public abstract partial class ModelBase2<TSelf, TModel> : LinkedNode<TSelf>, IModelBinding<TSelf, TModel>, IModelLink<TSelf, TModel>,
     ILinkNodeOps<TSelf>, IEntryEquality, IModelValue<TModel>, IEquatableValue<TModel>, ILinkedNode<TSelf>, IChainNode<TSelf>,
@@ -15,8 +15,8 @@ public abstract partial class ModelBase2<TSelf, TModel> : LinkedNode<TSelf>, IMo
     IModelCollection<TSelf>, IHasThird<TSelf>, IChainable<TSelf>, IEnumeratorSource<TSelf>
     where TSelf : ModelBase2<TSelf, TModel>
 {
-    protected ModelBase2(TModel mdl, ref TSelf ⲍ) : base(ref ⲍ)
+    protected ModelBase2(TModel model, ref TSelf ⲍ) : base(ref ⲍ)
     {
-        this.mdl = mdl;
+        this.model = model;
     }
 }

@@ -25,11 +25,11 @@ public struct NativeMatrixData
 
     public static MemoryStatus ToNativeMatrix(NativeMatrixData data) => new()
     {
-        AvailablePageFile = FileSize.sig(data.availablePageFile),
-        AvailablePhysical = FileSize.sig(data.availablePhysical),
-        AvailableVirtual = FileSize.sig(data.availableVirtual),
-        TotalPageFile = FileSize.sig(data.totalPageFile),
-        TotalPhysical = FileSize.sig(data.totalPhysical),
-        TotalVirtual = FileSize.sig(data.totalVirtual)
+        AvailablePageFile = FileSize.FromUInt64(data.availablePageFile),
+        AvailablePhysical = FileSize.FromUInt64(data.availablePhysical),
+        AvailableVirtual = FileSize.FromUInt64(data.availableVirtual),
+        TotalPageFile = FileSize.FromUInt64(data.totalPageFile),
+        TotalPhysical = FileSize.FromUInt64(data.totalPhysical),
+        TotalVirtual = FileSize.FromUInt64(data.totalVirtual)
     };
 }

@@ -16,5 +16,5 @@ public readonly struct Optional2<T>
     /// <summary>
     /// Одинаковое значение по обеим осям.
     /// </summary>
-    public static Optional2<T> vhe(T value) => new(value, value);
+    public static Optional2<T> Uniform(T value) => new(value, value);
 }

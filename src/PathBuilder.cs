@@ -6,7 +6,7 @@ using System.IO;
 internal static class PathBuilder
 {
     /// <summary>The file <paramref name="relative"/> ('/'-separated) under the program's resource folder.</summary>
-    internal static FsPath oda(AppSettings2.AppFolders folders, string relative)
+    internal static FsPath ResourcePath(AppSettings2.AppFolders folders, string relative)
         => FsPath.JoinStringPart(folders.ResourcesFolder.EntryValue, relative);
 
     internal static string Combine(string folder, string relative) => Path.Combine(folder, relative);

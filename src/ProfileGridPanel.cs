@@ -201,7 +201,7 @@ using Image = System.Drawing.Image;
         if (currentRow == null || currentRow.RowType != RowType.Record)
           return;
         this.selectedProfileId = ValueConversions.ToInt(currentRow.Cells[Strings.Lookup("")].Value, 0);
-        this.SetValue(this.selectedProfileId < 1 ? (ScopeStamp) null : new ScopeStamp(DiaryEntry.fsx[this.selectedProfileId], this.Session.Anchor));
+        this.SetValue(this.selectedProfileId < 1 ? (ScopeStamp) null : new ScopeStamp(DiaryEntry.Instances[this.selectedProfileId], this.Session.Anchor));
       }
       catch
       {

@@ -64,7 +64,7 @@ public static class RandomUtilities
             return "";
         
         // When no alphabet is given, the secondary digit alphabet from the base converter is used.
-        IReadOnlyList<char> chars = alphabet ?? Alphabets.uwc;
+        IReadOnlyList<char> chars = alphabet ?? Alphabets.LowerDigits;
         var count = chars.Count;
         var builder = new System.Text.StringBuilder();
         

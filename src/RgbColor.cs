@@ -56,7 +56,7 @@ public partial struct RgbColor : IEquatable<RgbColor>
 
     public static System.Drawing.Color ToSystemColor(RgbColor color) => ToColor(color);
 
-    public static System.Drawing.Color xii(RgbColor color) => ToColor(color);
+    public static System.Drawing.Color ToDrawingColor(RgbColor color) => ToColor(color);
 
     public static RgbColor FromColor(System.Drawing.Color color) => new(color.R, color.G, color.B);
 

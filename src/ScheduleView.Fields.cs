@@ -31,7 +31,7 @@ partial class ScheduleView
 	}
 
 	/// <summary>Colours the appointments of values by their band while the grid-lines option is on (as the timeline colours its items).</summary>
-	private void jre()
+	private void ColorAppointments()
 	{
 		bool colorItems = Session.Config.ShowGridLines;
 		foreach (Infragistics.Win.UltraWinSchedule.Appointment appointment in calendarInfo.Appointments)

@@ -149,7 +149,7 @@ internal partial class ScheduleView : ExportableView
 
     protected override void OnRunAction(string action)
     {
-        jre();
+        ColorAppointments();
     }
 
     protected override void OnRunAlternateAction(string action)
@@ -448,7 +448,7 @@ internal partial class ScheduleView : ExportableView
         calendarInfo.DataBindingsForAppointments.DataKeyMember = Strings.Lookup("");
         calendarInfo.MinDate = MarketFormatting.ToLocalTime(Session.Anchor.Start).AddDays(-7);
         calendarInfo.MaxDate = MarketFormatting.ToLocalTime(Session.Anchor.End).AddDays(7);
-        jre();
+        ColorAppointments();
         if (calendarInfo.Appointments.Count > 0)
         {
             calendarInfo.ActiveDay = calendarInfo.Appointments[0].Day;
@@ -652,7 +652,7 @@ internal partial class ScheduleView : ExportableView
         }
 
         hit.Selected = true;
-        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.dnk(PointConverter.AsPair(PointConverter.OffsetXY(control.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
+        cells[ValueConversions.ToIntFromNumeric(hit.DataKey, 0)]?.ShowTip(PointConverter.AsPair(PointConverter.OffsetXY(control.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
     }
 
     void OnScheduleMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

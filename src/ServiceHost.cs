@@ -41,7 +41,7 @@ public class ServiceHost
     public ThemePresets Presets => presets ?? ThemePresets.Default;
 
     /// <summary>Product information of the application.</summary>
-    public ProductIdentity ProductInfo => new ProductIdentity(Descriptor.Name, Descriptor.akmg);
+    public ProductIdentity ProductInfo => new ProductIdentity(Descriptor.Name, Descriptor.Version);
 
     public static ValueRef BeginStep(string name, string group, string separator, string detail, bool log, ConsoleColor? foreground, ConsoleColor? background)
         => CliApplication.BeginStep(name, group, separator, detail, log, foreground, background);

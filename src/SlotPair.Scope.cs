@@ -11,7 +11,7 @@ public ref partial struct SlotPair<T>
     }
 
     /// <summary>Ends the scope: the slot gets back the value it had.</summary>
-    public void tfn()
+    public void Restore()
     {
         if (!System.Runtime.CompilerServices.Unsafe.IsNullRef(ref _ref))
             _ref = _value;

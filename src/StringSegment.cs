@@ -143,7 +143,7 @@ public readonly struct StringSegment : IEquatable<StringSegment>
     {
         if (whole && range.Equals(default(IndexRange<int>)))
             return this;
-        return Alphabets.uxb(ref range, this, out int start, out int end, out _) ? Slice(start, end, Tier.Inclusive) : Empty;
+        return Alphabets.TryResolveRange(ref range, this, out int start, out int end, out _) ? Slice(start, end, Tier.Inclusive) : Empty;
     }
 
     public override string ToString() => _length == 0 ? "" : _offset == 0 && _length == _source.Length ? _source : _source.Substring(_offset, _length);

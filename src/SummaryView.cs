@@ -102,7 +102,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 		var anchorDate = Session.Anchor.Date;
 		var step = Session.Step;
 		for (int index = 0, last = selectedEntryIds.Length - 1; index <= last; index++) {
-			var entry = DiaryEntry.fsx[selectedEntryIds[index]];
+			var entry = DiaryEntry.Instances[selectedEntryIds[index]];
 			if (index == 0) {
 				selectedProfileId = entry.Id2;
 			}
@@ -202,7 +202,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			}
 
 			value = e.Row.GroupValue;
-			if (!(value is KeyedValue<string, int> groupKey) || !DiaryEntry.fsx.TryGetValue(groupKey.Key, out var entry)) {
+			if (!(value is KeyedValue<string, int> groupKey) || !DiaryEntry.Instances.TryGetValue(groupKey.Key, out var entry)) {
 				return;
 			}
 
@@ -266,7 +266,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 				return false;
 			}
 
-			if (!((value = cell.Row.Cells[grid2.RootTable.Columns[""]].Value) is int id) || !DiaryEntry.fsx.TryGetValue(id, out var entry)) {
+			if (!((value = cell.Row.Cells[grid2.RootTable.Columns[""]].Value) is int id) || !DiaryEntry.Instances.TryGetValue(id, out var entry)) {
 				return false;
 			}
 

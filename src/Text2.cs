@@ -23,7 +23,7 @@ public static class Text2 {
         bool headWhenMissing = true,
         IndexRange<int> range = default)
     {
-        if (!Alphabets.uxb(ref range, segment, out var start, out var end, out var length))
+        if (!Alphabets.TryResolveRange(ref range, segment, out var start, out var end, out var length))
             return (StringSegment.None, StringSegment.None);
         if (!separator.IsEmpty &&
             CoreUtilities.SetAndReturn<int>(segment.IndexOfSpan(separator, start, length, comparison), out var index) >= 0)
@@ -61,10 +61,10 @@ public static class Text2 {
             return ("", "");
         if (ignoreCase)
         {
-            var wanted = Alphabets.uws(separator);
+            var wanted = Alphabets.FoldSeparatorCase(separator);
             for (var index = text.Length - 1; index >= 0; index--)
             {
-                if (Alphabets.uws(text[index]) == wanted)
+                if (Alphabets.FoldSeparatorCase(text[index]) == wanted)
                     return (text.Substring(0, index), index + 1 < text.Length ? text.Substring(index + 1) : "");
             }
         }
@@ -84,7 +84,7 @@ public static class Text2 {
         => !string.IsNullOrEmpty(text) ? text.Split(StringExtensions.NewLines, options) : [];
 
     public static string[] SplitBy(this string? text, CharacterCode code, StringSplitOptions options = StringSplitOptions.None)
-        => string.IsNullOrEmpty(text) ? [] : !Alphabets.uwy(code) ? text.Split(ArrayHelpers.WrapInArray<char>(Alphabets.uwz(code)), options) : text.Split(ArrayHelpers.WrapInArray<string>(Alphabets.uxa(code)), options);
+        => string.IsNullOrEmpty(text) ? [] : !Alphabets.IsTwoCharSeparator(code) ? text.Split(ArrayHelpers.WrapInArray<char>(Alphabets.ToSeparatorChar(code)), options) : text.Split(ArrayHelpers.WrapInArray<string>(Alphabets.ToSeparatorText(code)), options);
 
     public static IReadOnlyList<StringSegment> SplitToList(
         this StringSegment segment,
@@ -225,11 +225,11 @@ public static class Text2 {
            return StringSegment.None;
        var include = (options & Weight2.Inclusive) != 0;
        var reverse = (options & Weight2.Reverse) != 0;
-       var wanted = ignoreCase ? Alphabets.uwr(target) : target;
+       var wanted = ignoreCase ? Alphabets.FoldTargetCase(target) : target;
        var step = reverse ? -1 : 1;
        for (var index = reverse ? end : start; reverse ? index >= start : index <= end; index += step)
        {
-           if ((ignoreCase ? Alphabets.uwr(text[index]) : text[index]) == wanted)
+           if ((ignoreCase ? Alphabets.FoldTargetCase(text[index]) : text[index]) == wanted)
                return new StringSegment(text, start, (uint)(include ? index - start + 1 : index - start));
        }
        return new StringSegment(text, start, (uint)length);

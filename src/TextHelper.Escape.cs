@@ -21,7 +21,7 @@ public static partial class TextHelper
             }
             char next = value[i + 1];
             if (next is 'n' or 'N')
-                builder.Append(newLine == CharacterCode.None ? "\n" : Alphabets.uxa(newLine));
+                builder.Append(newLine == CharacterCode.None ? "\n" : Alphabets.ToSeparatorText(newLine));
             else if (next is '\\' or ',' or ';' or ':' || escaped.Contains(next))
                 builder.Append(next);
             else

@@ -6,5 +6,5 @@ public static class TimeUnits
     public static readonly TimeSpan Day = TimeSpan.FromDays(1);
 
     /// <summary>One day (same as <see cref="Day"/>).</summary>
-    public static readonly TimeSpan dia = Day;
+    public static readonly TimeSpan OneDay = Day;
 }

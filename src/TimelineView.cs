@@ -735,7 +735,7 @@ internal partial class TimelineView : ExportableView
 			{
 				return;
 			}
-			cell.dnk(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
+			cell.ShowTip(PointConverter.ToPair(PointConverter.Offset(timeline.PointToScreen(e.Location), 10)), Session.Config.ValueFormat);
 		}
 		else if (text == Strings.Lookup("$ԇ᜞؜թ"))
 		{

@@ -33,7 +33,7 @@ public ref partial struct ValueRef
 
     public void Exit() => End();
 
-    public void tek() => End();
+    public void EndStep() => End();
 
     public void ExitScope() => End();
 

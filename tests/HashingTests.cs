@@ -27,7 +27,7 @@ public class HashingTests
         Assert.Equal(0x2189, Hash16Algorithm.lkf(Check, 0));          // KERMIT
         Assert.Equal(0x29B1, Hash16Algorithm.lkc(Check, 65535));      // CCITT-FALSE
         Assert.Equal(0xE5CC, Hash16Algorithm.lkd(Check, 7439));       // AUG-CCITT
-        Assert.Equal(0xF4, Hash8Algorithm.lkn(Check, 0));             // CRC-8/SMBUS
+        Assert.Equal(0xF4, Hash8Algorithm.HashToByte(Check, 0));             // CRC-8/SMBUS
     }
 
     // Streams are hashed in chunks: the hasher must give the one-shot value, high byte first, and start over after a read.
@@ -47,8 +47,8 @@ public class HashingTests
     public void PrimaryAndBlakeHashesMatchPublishedVectors()
     {
         Assert.Equal("8eb208f7e05d987a9b044a8e98c6b087f15a0bfc", Convert.ToHexStringLower(new PrimaryHashAlgorithm().ComputeHash(Abc)));
-        Assert.StartsWith("ba80a53f981c4d0d6a2797b69f12f6e9", Convert.ToHexStringLower(HashVariantA.kvl(64, Abc)));
-        Assert.Equal("508c5e8c327c14e2e1a72ba34eeb452f37458b209ed63a294d999b4c86675982", Convert.ToHexStringLower(Blake2Factory.kvp(32, Abc)));
-        Assert.Equal("6437b3ac38465133ffb63b75273a8db548c558465d79db03fd359c6cd5bd9d85", Convert.ToHexStringLower(Blake3Factory.kvt(32, Abc)));
+        Assert.StartsWith("ba80a53f981c4d0d6a2797b69f12f6e9", Convert.ToHexStringLower(HashVariantA.HashData(64, Abc)));
+        Assert.Equal("508c5e8c327c14e2e1a72ba34eeb452f37458b209ed63a294d999b4c86675982", Convert.ToHexStringLower(Blake2Factory.HashData(32, Abc)));
+        Assert.Equal("6437b3ac38465133ffb63b75273a8db548c558465d79db03fd359c6cd5bd9d85", Convert.ToHexStringLower(Blake3Factory.HashData(32, Abc)));
     }
 }

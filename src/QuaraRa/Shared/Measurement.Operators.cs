@@ -104,7 +104,7 @@ public readonly partial struct Measurement
     /// <returns>The rounded value.</returns>
     public int RoundToPixels(Optional2<int?> dimension = default, ResizeCursor algorithm = default, Optional2<int?> secondDimension = default) => Unit == AspectMode.none
                  ? (int)double.Round(Value)
-                 : (int)double.Round(ToBaseValue<double, int, float>(Value, Unit, dimension, Optional2<float?>.vhe(96f), algorithm, secondDimension, Optional2<float?>.vhe(96f)));
+                 : (int)double.Round(ToBaseValue<double, int, float>(Value, Unit, dimension, Optional2<float?>.Uniform(96f), algorithm, secondDimension, Optional2<float?>.Uniform(96f)));
 
     /// <summary>
     /// Converts this value to <see cref="AspectMode.px"/>, using 72 DPI by default.
@@ -114,7 +114,7 @@ public readonly partial struct Measurement
     /// <returns>The converted value.</returns>
     public float ToPoints(float? dpi = default, int? dimension = default) => Unit == AspectMode.px || Unit == AspectMode.pin
                  ? (float)Value
-                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi ?? 72f), default, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi ?? 72f));
+                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.Uniform(dimension), Optional2<float?>.Uniform(dpi ?? 72f), default, Optional2<int?>.Uniform(dimension), Optional2<float?>.Uniform(dpi ?? 72f));
 
     /// <summary>
     /// Converts this value to <see cref="AspectMode.px"/>, using 96 DPI by default.
@@ -124,7 +124,7 @@ public readonly partial struct Measurement
     /// <returns>The converted value.</returns>
     public float ToPixels(int? dimension = default, float dpi = 96f) => Unit == AspectMode.px || Unit == AspectMode.pin
                  ? (float)Value
-                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi), default, Optional2<int?>.vhe(dimension), Optional2<float?>.vhe(dpi));
+                 : ConvertUnit<float, int, float>((float)Value, Unit, AspectMode.px, Optional2<int?>.Uniform(dimension), Optional2<float?>.Uniform(dpi), default, Optional2<int?>.Uniform(dimension), Optional2<float?>.Uniform(dpi));
 
     /// <summary>
     /// Compares this instance with another one.
