@@ -4,7 +4,7 @@ public class ActivatableView : UserControlBase
 	{
 		get
 		{
-			return LifecycleGuard.afdu<ActivatableView>(this);
+			return LifecycleGuard.IsLoading<ActivatableView>(this);
 		}
 	}
 

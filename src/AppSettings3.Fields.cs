@@ -1,13 +1,13 @@
 public partial class AppSettings3
 {
-	private FontContext aehg;
+	private FontContext primaryRange;
 	private FontContext aehh;
-	private bool aehi;
+	private bool showHints;
 	private int aehj;
-	private bool aehl;
+	private bool confirmExit;
 	private bool aehm;
-	private bool aehn;
+	private bool showWelcomeDialog;
 	private TrayNotificationSettings aeho;
-	private bool aehp;
+	private bool showTrayIcon;
 	private OrdinalFactoryDictionary<CacheEntry<MessageResult>> aehq;
 }

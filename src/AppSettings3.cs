@@ -9,11 +9,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehg;
+			return primaryRange;
 		}
 		set
 		{
-			this.TrySetWithNotify(ref aehg, value, PropertyFlags.yeg, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+			this.TrySetWithNotify(ref primaryRange, value, PropertyFlags.yeg, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
 		}
 	}
 
@@ -89,11 +89,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehi;
+			return showHints;
 		}
 		set
 		{
-			aehi = value;
+			showHints = value;
 		}
 	}
 
@@ -115,11 +115,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehl;
+			return confirmExit;
 		}
 		set
 		{
-			aehl = value;
+			confirmExit = value;
 		}
 	}
 
@@ -154,11 +154,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehn;
+			return showWelcomeDialog;
 		}
 		set
 		{
-			aehn = value;
+			showWelcomeDialog = value;
 		}
 	}
 
@@ -193,11 +193,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehp;
+			return showTrayIcon;
 		}
 		set
 		{
-			aehp = value;
+			showTrayIcon = value;
 		}
 	}
 
@@ -250,12 +250,12 @@ public partial class AppSettings3 : ConfigBase
 
 	public AppSettings3()
 	{
-		aehg = new FontContext(FontDescriptor.PrimaryText, FontContext.DefaultSize, 0);
+		primaryRange = new FontContext(FontDescriptor.PrimaryText, FontContext.DefaultSize, 0);
 		aehh = new FontContext(FontDescriptor.SecondaryText, FontContext.DefaultSize, 0);
 		aehj = 10;
-		aehl = true;
+		confirmExit = true;
 		aehm = true;
-		aehn = true;
+		showWelcomeDialog = true;
 		aeho = new TrayNotificationSettings();
 	}
 }

@@ -30,7 +30,7 @@ public static class Arithmetic
     }
 
     /// <summary>The smaller width and the smaller height of the two sizes.</summary>
-    public static Dimensions<T> lps<T>(Dimensions<T> size, Dimensions<T> limit) where T : struct, INumber<T>
+    public static Dimensions<T> MinSize<T>(Dimensions<T> size, Dimensions<T> limit) where T : struct, INumber<T>
         => new(T.Min(size.Width, limit.Width), T.Min(size.Height, limit.Height));
 
     /// <summary>The larger width and the larger height of the two sizes (a size kept at least at a minimum).</summary>
@@ -38,7 +38,7 @@ public static class Arithmetic
         => new(T.Max(size.Width, minimum.Width), T.Max(size.Height, minimum.Height));
 
     /// <summary>The size with width and height multiplied by <paramref name="factor"/> (truncated).</summary>
-    public static Dimensions<T> lpu<T, TFactor>(Dimensions<T> size, TFactor factor)
+    public static Dimensions<T> ScaleSize<T, TFactor>(Dimensions<T> size, TFactor factor)
         where T : struct, INumber<T>
         where TFactor : INumber<TFactor>
         => new(T.CreateTruncating(TFactor.CreateTruncating(size.Width) * factor), T.CreateTruncating(TFactor.CreateTruncating(size.Height) * factor));

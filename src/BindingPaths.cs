@@ -17,7 +17,7 @@ public static class BindingPaths
         new ClrPropertyInfo("Color", static o => o, null, typeof(object));
 
     /// <summary>The <see cref="Setter.Value"/> property: target of a resource extension in a setter.</summary>
-    public static IPropertyInfo adzr() => setterValue;
+    public static IPropertyInfo SetterValue() => setterValue;
 
     /// <summary>Height of a <see cref="Rect"/> (of a control's bounds).</summary>
     public static IPropertyInfo BoundsHeight() => boundsHeight;

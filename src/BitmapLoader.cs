@@ -25,7 +25,7 @@ internal static class BitmapLoader
     internal static Size Size48x48 => new Size(48, 48);
 
     /// <summary>The icon sizes the grids keep their row icons in (one per icon size setting).</summary>
-    internal static System.ReadOnlySpan<FlagSet> aisl => [FlagSet.Size16, FlagSet.Size24, FlagSet.Size32, FlagSet.Size48];
+    internal static System.ReadOnlySpan<FlagSet> IconSizes => [FlagSet.Size16, FlagSet.Size24, FlagSet.Size32, FlagSet.Size48];
 
     internal static Bitmap LoadIconBitmap(string folder, string name, FlagSet c = FlagSet.Size48)
     {

@@ -18,7 +18,7 @@ public partial class ButtonThemeFactory
     {
         var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
         context.aeag = dictionary;
-        context.aeah = dictionary;
+        context.IntermediateRoot = dictionary;
         context.aear(dictionary);
         dictionary.EnsureCapacity(dictionary.Count + 12);
         dictionary.MergedDictionaries.Add((IResourceProvider)ComponentResources.CreateResources(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
@@ -30,14 +30,14 @@ public partial class ButtonThemeFactory
         dictionary.Add("PeriodButtonFontWeight", FontWeight.SemiBold);
         dictionary.AddDeferred("PeriodButtonFontFamily", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateButtonTheme, context));
         dictionary.AddDeferred(typeof(WindowChromeButtons), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecm, context));
-        dictionary.AddDeferred(typeof(AppSplashScreen), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aeco, context));
+        dictionary.AddDeferred(typeof(AppSplashScreen), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateSplashScreenTheme, context));
         dictionary.AddDeferred("SeriesColors", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecq, context));
-        dictionary.AddDeferred("DefaultLegend", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecs, context));
+        dictionary.AddDeferred("DefaultLegend", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateDefaultLegend, context));
         dictionary.AddDeferred(typeof(WindowChromeBehavior), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecu, context));
-        context.aeas();
+        context.PopParent();
         if ((object)dictionary is StyledElement element)
-            NameScope.SetNameScope(element, context.aeaq);
-        context.aeaq.Complete();
+            NameScope.SetNameScope(element, context.DocumentNameScope);
+        context.DocumentNameScope.Complete();
     }
 
     public static ResourceDictionary CreateResourceDictionary(IServiceProvider serviceProvider)
@@ -49,20 +49,20 @@ public partial class ButtonThemeFactory
 
     public static void BuildThemeStyles(IServiceProvider serviceProvider, Styles styles)
     {
-        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.Provider }, "");
         context.aeag = styles;
-        context.aeah = styles;
+        context.IntermediateRoot = styles;
         context.aear(styles);
         styles.Add((IStyle)CreateBaseStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateSimpleStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateMinimalStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateCompositeStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)aebl(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
-        styles.Add((IStyle)aebn(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
-        context.aeas();
+        styles.Add((IStyle)CreateTransitionStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        context.PopParent();
         if ((object)styles is StyledElement element)
-            NameScope.SetNameScope(element, context.aeaq);
-        context.aeaq.Complete();
+            NameScope.SetNameScope(element, context.DocumentNameScope);
+        context.DocumentNameScope.Complete();
     }
 
     public static Styles CreateThemeStyles(IServiceProvider serviceProvider)
@@ -106,12 +106,12 @@ public partial class ButtonThemeFactory
             templateSetter.Property = TemplatedControl.TemplateProperty;
             var template = new ControlTemplate();
             context.aear(template);
-            template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&aecj, context);
-            context.aeas();
+            template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&CreateHeaderedPanelTemplate, context);
+            context.PopParent();
             templateSetter.Value = template;
-            context.aeas();
+            context.PopParent();
             theme.Add(templateSetter);
-            context.aeas();
+            context.PopParent();
             return theme;
         }
 
@@ -121,11 +121,11 @@ public partial class ButtonThemeFactory
             context.aear(setter);
             setter.Property = property;
             var resource = new DynamicResourceExtension(resourceKey);
-            context.aeao = BindingPaths.adzr();
+            context.aeao = BindingPaths.SetterValue();
             IBinding binding = resource.ProvideValue(context);
             context.aeao = null;
             setter.Value = binding;
-            context.aeas();
+            context.PopParent();
             theme.Add(setter);
         }
 

@@ -52,7 +52,7 @@ public partial class ButtonThemeFactory
     {
         var styles = new Styles();
         // each style set is a document of its own: deferred templates read its root from the context
-        populate(new XamlRuntime.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, aeah = styles }, styles);
+        populate(new XamlRuntime.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, IntermediateRoot = styles }, styles);
         return styles;
     }
 
@@ -66,7 +66,7 @@ public partial class ButtonThemeFactory
 
     public static object aebl(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddEffectStyles(services, styles));
 
-    public static object aebn(IServiceProvider serviceProvider) => CreateTabTransitionStyles(serviceProvider);
+    public static object CreateTransitionStyles(IServiceProvider serviceProvider) => CreateTabTransitionStyles(serviceProvider);
 
     // The control styles of ButtonStyle.axaml.cs, added by ButtonThemeFactory.StyleSets.cs once that file is in the build.
     static partial void AddSimpleStyles(IServiceProvider serviceProvider, Styles styles);
@@ -82,10 +82,10 @@ public partial class ButtonThemeFactory
         /// <summary>Context of a template built in code: it registers names in the template's name scope.</summary>
         public static XamlRuntime.XamlContext<Styles> CreateStyles(IServiceProvider serviceProvider)
         {
-            var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.aecv }, "");
+            var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.Provider }, "");
             if (serviceProvider?.GetService(typeof(INameScope)) is INameScope nameScope)
             {
-                context.aeaq = nameScope;
+                context.DocumentNameScope = nameScope;
             }
             return context;
         }
@@ -94,7 +94,7 @@ public partial class ButtonThemeFactory
     private partial class ButtonThemeBuilder
     {
         /// <summary>Template of <see cref="HeaderedPanel"/>: a border with the header above the content.</summary>
-        public static object aecj(IServiceProvider serviceProvider)
+        public static object CreateHeaderedPanelTemplate(IServiceProvider serviceProvider)
         {
             INameScope nameScope = serviceProvider?.GetService(typeof(INameScope)) as INameScope ?? new NameScope();
             var header = new ContentPresenter { Name = "PART_Header" };
@@ -136,7 +136,7 @@ public partial class ButtonThemeFactory
         };
 
         /// <summary>Theme of <see cref="AppSplashScreen"/>: its content on the window background.</summary>
-        public static object aeco(IServiceProvider serviceProvider) => new ControlTheme(typeof(AppSplashScreen))
+        public static object CreateSplashScreenTheme(IServiceProvider serviceProvider) => new ControlTheme(typeof(AppSplashScreen))
         {
             Setters =
             {
@@ -156,7 +156,7 @@ public partial class ButtonThemeFactory
         public static object aecq(IServiceProvider serviceProvider) => LiveChartsCore.Themes.ColorPalletes.FluentDesign;
 
         /// <summary>Legend of the charts.</summary>
-        public static object aecs(IServiceProvider serviceProvider) => new SKDefaultLegend();
+        public static object CreateDefaultLegend(IServiceProvider serviceProvider) => new SKDefaultLegend();
 
         /// <summary>Theme of <see cref="WindowChromeBehavior"/>: the window content under a title row with the window buttons.</summary>
         public static object aecu(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeBehavior))

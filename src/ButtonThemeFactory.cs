@@ -14,7 +14,7 @@ public partial class ButtonThemeFactory
     {
         var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { XmlNamespaceProviderCore.aedm }, "");
         context.aeag = styles;
-        context.aeah = styles;
+        context.IntermediateRoot = styles;
         var style = new Style
         {
             Selector = Selectors.OfType(Selectors.Template(Selectors.Class(Selectors.OfType(null, typeof(TabControl)), "previousSelected")), typeof(ContentPresenter))
@@ -36,8 +36,8 @@ public partial class ButtonThemeFactory
         style.Animations.Add(animation);
         styles.Add(style);
         if ((object)styles is StyledElement element)
-            NameScope.SetNameScope(element, context.aeaq);
-        context.aeaq.Complete();
+            NameScope.SetNameScope(element, context.DocumentNameScope);
+        context.DocumentNameScope.Complete();
     }
 
     public static Styles CreateTabTransitionStyles(IServiceProvider serviceProvider)

@@ -6,7 +6,7 @@ public static partial class ByteConverter
 {
     /// <summary>The bytes of a span of values, without copying.</summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public static ReadOnlySpan<byte> sgt<T>(ReadOnlySpan<T> values) where T : struct => MemoryMarshal.AsBytes(values);
+    public static ReadOnlySpan<byte> AsBytes<T>(ReadOnlySpan<T> values) where T : struct => MemoryMarshal.AsBytes(values);
 
     /// <summary>The bytes read as values of T, without copying.</summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]

@@ -7,10 +7,10 @@ public static partial class CoreUtilities
     /// <summary>
     /// Индексы диапазона внутри строки: первый, последний (включительно) и длина.
     /// </summary>
-    public static bool sbr<T>(ref IndexRange<T> range, string text, out int start, out int end, out int length) where T : struct, IBinaryInteger<T>
+    public static bool TryResolveStringRange<T>(ref IndexRange<T> range, string text, out int start, out int end, out int length) where T : struct, IBinaryInteger<T>
         => range.TryResolve(text?.Length ?? 0, out start, out end, out length);
 
-    /// <inheritdoc cref="sbr"/>
+    /// <inheritdoc cref="TryResolveStringRange"/>
     public static bool TryGetStringBounds<T>(ref IndexRange<T> range, string text, out int start, out int end, out int length) where T : struct, IBinaryInteger<T>
         => range.TryResolve(text?.Length ?? 0, out start, out end, out length);
 

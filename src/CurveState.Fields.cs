@@ -1,7 +1,7 @@
 public partial class CurveState
 {
-	private BoundsRect<int>? aegr;
+	private BoundsRect<int>? firstSample;
 	private BoundsRect<int>? aegs;
-	private ScaleKind aegt;
+	private ScaleKind scaleMode;
 	private OptionFlags2 aegu;
 }

@@ -9,11 +9,11 @@ public partial class CurveState : JsonSettingsBase
 	{
 		get
 		{
-			return aegr;
+			return firstSample;
 		}
 		set
 		{
-			aegr = value;
+			firstSample = value;
 		}
 	}
 
@@ -35,11 +35,11 @@ public partial class CurveState : JsonSettingsBase
 	{
 		get
 		{
-			return aegt;
+			return scaleMode;
 		}
 		set
 		{
-			aegt = value;
+			scaleMode = value;
 		}
 	}
 
@@ -108,7 +108,7 @@ public partial class CurveState : JsonSettingsBase
 		{
 			if (measured.HasValue)
 			{
-				size = Arithmetic.lpt<int>(Arithmetic.lps<int>(size, Arithmetic.lpu<int, double>(measured.Value.ajkb, 0.95)), padding);
+				size = Arithmetic.lpt<int>(Arithmetic.MinSize<int>(size, Arithmetic.ScaleSize<int, double>(measured.Value.ajkb, 0.95)), padding);
 			}
 			fittedSize = size;
 		}

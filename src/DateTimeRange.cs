@@ -1035,7 +1035,7 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// </summary>
 	public static DateTimeRange Parse(string text, IFormatProvider provider = null)
 	{
-		return !NumericPairParser.uzp<DateTimeRange, DateTime>(text.AsSpan(), out DateTimeRange range, Strings.Lookup(""), provider,
+		return !NumericPairParser.TryParsePair<DateTimeRange, DateTime>(text.AsSpan(), out DateTimeRange range, Strings.Lookup(""), provider,
 			default, default, default, default(DateTime)) ? default : range;
 	}
 	/// <summary>
@@ -1047,7 +1047,7 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// </returns>
 	public static bool TryParse([NotNullWhen(true)] string text, IFormatProvider provider, [MaybeNullWhen(false)] out DateTimeRange range)
 	{
-		return NumericPairParser.uzp<DateTimeRange, DateTime>(text.AsSpan(), out range, Strings.Lookup(""), provider,
+		return NumericPairParser.TryParsePair<DateTimeRange, DateTime>(text.AsSpan(), out range, Strings.Lookup(""), provider,
 			default, default, default, default(DateTime));
 	}
 	/// <summary>
@@ -1056,7 +1056,7 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// </summary>
 	public static DateTimeRange ParseSpan(ReadOnlySpan<char> text, IFormatProvider provider = null)
 	{
-		return !NumericPairParser.uzp<DateTimeRange, DateTime>(text, out DateTimeRange range, Strings.Lookup(""), provider,
+		return !NumericPairParser.TryParsePair<DateTimeRange, DateTime>(text, out DateTimeRange range, Strings.Lookup(""), provider,
 			default, default, default, default(DateTime)) ? default : range;
 	}
 	/// <summary>
@@ -1068,7 +1068,7 @@ public struct DateTimeRange : ITupleSequence<DateTime, TimeSpan>, IReadable<Date
 	/// </returns>
 	public static bool TryParseSpan(ReadOnlySpan<char> text, IFormatProvider provider, out DateTimeRange range)
 	{
-		return NumericPairParser.uzp<DateTimeRange, DateTime>(text, out range, Strings.Lookup(""), provider,
+		return NumericPairParser.TryParsePair<DateTimeRange, DateTime>(text, out range, Strings.Lookup(""), provider,
 			default, default, default, default(DateTime));
 	}
 	static DateTimeRange ISpanParsable<DateTimeRange>.Parse(ReadOnlySpan<char> text, IFormatProvider provider)

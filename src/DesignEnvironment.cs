@@ -10,7 +10,7 @@ public static class DesignEnvironment
     public static bool IsDesignMode => isDesignMode ??= LicenseManager.UsageMode == LicenseUsageMode.Designtime || IsDesignerProcess();
 
     /// <summary>Same as <see cref="IsDesignMode"/>: controls skip building their content in a designer.</summary>
-    public static bool ampp => IsDesignMode;
+    public static bool IsInDesigner => IsDesignMode;
 
     private static bool IsDesignerProcess()
     {

@@ -31,7 +31,7 @@ internal class EventGridPanel : GridExportBase
 		}
 		try
 		{
-			foreach (FlagSet flags in BitmapLoader.aisl)
+			foreach (FlagSet flags in BitmapLoader.IconSizes)
 			{
 				activeIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image16, PointConverter.UnpackSize(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));
 				inactiveIcons.Add(flags, ImageOperations.ResizeToSize(ImageResources2.Image03, PointConverter.UnpackSize(flags), GraphicsSettings.FromInterpolationMode(System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic), default(ImageOptions), default(Mode2)));

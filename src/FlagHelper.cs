@@ -117,9 +117,9 @@ public static class FlagHelper
 
     public static class anp<T> where T : struct, Enum
     {
-        public static class anw<TAttribute> where TAttribute : Attribute
+        public static class Attributes<TAttribute> where TAttribute : Attribute
         {
-            public static AttributeMap<T, TAttribute> thz => EnumInfo<T>.Attributes<TAttribute>.Values;
+            public static AttributeMap<T, TAttribute> Values => EnumInfo<T>.Attributes<TAttribute>.Values;
         }
     }
 

@@ -33,7 +33,7 @@ public partial struct FsPath {
    /// <summary>How paths compare on this platform.</summary>
    public static StringComparison Comparison => PathComparison;
 
-   public static StringComparison abpd => PathComparison;
+   public static StringComparison TextComparison => PathComparison;
 
    /// <summary>How names of entries compare on this platform.</summary>
    public static StringComparison NameComparison => PathComparison;

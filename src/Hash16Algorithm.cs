@@ -41,13 +41,13 @@ public sealed class Hash16Algorithm : NonCryptographicHashAlgorithm
     }
 
     /// <summary>Standard tone: MSB-first CRC.</summary>
-    public static ushort ljs(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
+    public static ushort HashStandard(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
 
     /// <summary>Alternate tone: reflected CRC.</summary>
     public static ushort lkf(ReadOnlySpan<byte> data, ushort seed) => Reflected(data, seed);
 
     /// <summary>MSB-first CRC, with the data length mixed in when asked.</summary>
-    public static ushort ljz(ReadOnlySpan<byte> data, ushort seed, bool withLength)
+    public static ushort HashLengthSeeded(ReadOnlySpan<byte> data, ushort seed, bool withLength)
         => withLength ? (ushort)(Msb(data, seed) ^ (ushort)data.Length) : Msb(data, seed);
 
     /// <summary>Reflected CRC, with the data length mixed in when asked.</summary>
@@ -58,10 +58,10 @@ public sealed class Hash16Algorithm : NonCryptographicHashAlgorithm
     public static ushort lkc(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
 
     /// <summary>CustomSeed tone: MSB-first CRC from the given seed.</summary>
-    public static ushort lkd(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
+    public static ushort HashCustomSeed(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
 
     /// <summary>The hash of empty input for a tone: its seed.</summary>
-    public static ushort lkh(Tone tone) => Seed(tone);
+    public static ushort HashEmpty(Tone tone) => Seed(tone);
 
     private static bool IsReflected(Tone tone) => tone is Tone.Alternate or Tone.AlternateLengthSeeded;
 

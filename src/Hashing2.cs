@@ -23,26 +23,26 @@ public static class Hashing2
         // Empty input takes a separate per-tone path instead of hashing zero bytes.
         if (data.IsEmpty)
         {
-            result = Hash16Algorithm.lkh(tone);
+            result = Hash16Algorithm.HashEmpty(tone);
         }
         else
         {
             switch (tone)
             {
                 case Tone.Standard:
-                    result = Hash16Algorithm.ljs(data, 0);
+                    result = Hash16Algorithm.HashStandard(data, 0);
                     break;
                 case Tone.Alternate:
                     result = Hash16Algorithm.lkf(data, 0);
                     break;
                 case Tone.LengthSeeded:
-                    result = Hash16Algorithm.ljz(data, 0, true);
+                    result = Hash16Algorithm.HashLengthSeeded(data, 0, true);
                     break;
                 case Tone.MaxSeed:
                     result = Hash16Algorithm.lkc(data, 65535);
                     break;
                 case Tone.CustomSeed:
-                    result = Hash16Algorithm.lkd(data, 7439);
+                    result = Hash16Algorithm.HashCustomSeed(data, 7439);
                     break;
                 case Tone.AlternateLengthSeeded:
                     result = Hash16Algorithm.ljv(data, 0, true);
@@ -207,7 +207,7 @@ public static class Hashing2
                 result = SHA512.HashData(data);
                 break;
             case StatusCode2.PrimaryHash:
-                result = PrimaryHasher.kvj(data);
+                result = PrimaryHasher.HashData(data);
                 break;
             case StatusCode2.Hash8:
                 result = new byte[] { Hash8Algorithm.HashToByte(data, 0) };
@@ -346,6 +346,6 @@ public static class Hashing2
             return ComputeHash(encoding.GetBytes(text), algorithm, size);
         }
         // With no encoding selected, the raw UTF-16 chars are hashed as bytes.
-        return ComputeHash(ByteConverter.sgt<char>(text.AsSpan()), algorithm, size);
+        return ComputeHash(ByteConverter.AsBytes<char>(text.AsSpan()), algorithm, size);
     }
 }

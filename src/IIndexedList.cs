@@ -1,13 +1,13 @@
 /// <summary>
 /// Значение, которое служит ключом из частей <typeparamref name="TSpan"/> (см. <see cref="IKeyed2{TKey, TSpan}"/>).
 /// </summary>
-public interface arh<TKey, TSpan>
+public interface ISegmentedKey<TKey, TSpan>
 {
 }
 
 /// <summary>
 /// Значение, состоящее из индексируемых частей <typeparamref name="TSpan"/>.
 /// </summary>
-public interface IIndexedList<TSelf, TSpan> : arh<TSelf, TSpan>
+public interface IIndexedList<TSelf, TSpan> : ISegmentedKey<TSelf, TSpan>
 {
 }

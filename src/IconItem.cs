@@ -396,7 +396,7 @@ public class IconItem: SignBase, IMetadataHolder, INamedKey, IDefaultable2, ILab
         return BitmapLoader.GetIconBitmap(icon, flags, state);
     }
 
-    public static Image ivc(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
+    public static Image GetSignImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 
     public static Image GetImage(string name, FlagSet flags = FlagSet.Default, Switch? state = null) => FindIcon(name, flags, state);
 }

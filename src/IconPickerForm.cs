@@ -5,7 +5,7 @@ internal partial class IconPickerForm : ActivatableView
 
     public IconPickerForm()
     {
-        searchHistory = global::AppSettings2.AppSettings.ajth[Strings.Lookup("")];
+        searchHistory = global::AppSettings2.AppSettings.NamedLists[Strings.Lookup("")];
         contextItemId = -1;
         gda = new global::System.Collections.Generic.List<int>();
         gdb = new global::System.Collections.Generic.List<int>();
@@ -345,7 +345,7 @@ internal partial class IconPickerForm : ActivatableView
                         };
                         group.Id = context.ZodiacSign.aixk;
                         group.Image = global::BitmapLoader.GetIconBitmap(context.ZodiacSign, (global::FlagSet)1048592u, default(global::Switch?));
-                        group.Name = context.ZodiacSign.aixy;
+                        group.Name = context.ZodiacSign.SignName;
                         groups.Add(group);
                     }
                     else
@@ -749,7 +749,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void SearchBox_TextChanged(object sender, global::System.EventArgs e)
     {
-        if (global::LifecycleGuard.afdu<IconPickerForm>(this))
+        if (global::LifecycleGuard.IsLoading<IconPickerForm>(this))
             return;
         searchPosition = 0;
         var text = searchBox.Text;

@@ -24,7 +24,7 @@ public static class LifecycleGuard
     public static bool IsActive(object owner, ControlStateStore state) => Has(owner, state);
 
     /// <summary>Whether <paramref name="owner"/> (a <typeparamref name="T"/>) is still loading.</summary>
-    public static bool afdu<T>(T owner) where T : class => Has(owner, ControlStateStore.Loading);
+    public static bool IsLoading<T>(T owner) where T : class => Has(owner, ControlStateStore.Loading);
 
     /// <summary>Puts <paramref name="owner"/> into the loading state; the returned pair's Restore() gives it back the states it had.</summary>
     public static SlotPair<ControlStateStore> afdt<T>(T owner, bool? option) where T : class

@@ -349,7 +349,7 @@ public partial class MainForm
     private SuperTooltip tooltipManager;
 
     /// <summary>The cycle panel under the name the dialogs use.</summary>
-    internal EntryListPanel gil => cyclePicker;
+    internal EntryListPanel CyclePanel => cyclePicker;
 
     /// <summary>The activity panel, for the activity editor.</summary>
     internal PageNavigator ActivityPanel => activityPanel;

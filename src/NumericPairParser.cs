@@ -42,7 +42,7 @@ public static class NumericPairParser
     }
 
     /// <inheritdoc cref="TryParse"/>
-    public static bool uzp<TPair, T>(ReadOnlySpan<char> text, out TPair result, string separator, IFormatProvider provider,
+    public static bool TryParsePair<TPair, T>(ReadOnlySpan<char> text, out TPair result, string separator, IFormatProvider provider,
         string open = null, string close = null, bool allowSingle = false, T missing = default)
         where TPair : IOperationFactory<(T, T), TPair>
         where T : ISpanParsable<T>

@@ -25,7 +25,7 @@ public sealed class PrimaryHashAlgorithm : HashAlgorithm
     }
 
     /// <summary>The digest of the data.</summary>
-    public byte[] kvj(ReadOnlySpan<byte> data)
+    public byte[] HashData(ReadOnlySpan<byte> data)
     {
         digest.Reset();
         digest.BlockUpdate(data);

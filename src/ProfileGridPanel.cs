@@ -32,7 +32,7 @@ using Image = System.Drawing.Image;
         return;
       try
       {
-        ReadOnlySpan<FlagSet> readOnlySpan = BitmapLoader.aisl;
+        ReadOnlySpan<FlagSet> readOnlySpan = BitmapLoader.IconSizes;
         for (int index = 0; index < readOnlySpan.Length; ++index)
         {
           FlagSet status = readOnlySpan[index];

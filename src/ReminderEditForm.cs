@@ -254,7 +254,7 @@ internal class ReminderEditForm : TooltipHostForm
             Cycle2.DefaultFlag = true;
         }
 
-        EntryListPanel entryPanel = MainForm.Instance.gil;
+        EntryListPanel entryPanel = MainForm.Instance.CyclePanel;
         entryPanel.RebuildItems();
         entryPanel.CheckedIds = MainForm.Instance.ActiveView.Session.CycleIds.ToArray();
         DialogResult = DialogResult.OK;

@@ -1,4 +1,4 @@
 public partial class RenderingOptions
 {
-	private bool aeir;
+	private bool hardwareAccelerated;
 }

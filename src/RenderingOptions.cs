@@ -9,11 +9,11 @@ public partial class RenderingOptions : ConfigurationValidator
 	{
 		get
 		{
-			return aeir;
+			return hardwareAccelerated;
 		}
 		set
 		{
-			aeir = value;
+			hardwareAccelerated = value;
 		}
 	}
 
@@ -32,6 +32,6 @@ public partial class RenderingOptions : ConfigurationValidator
 
 	public RenderingOptions()
 	{
-		aeir = true;
+		hardwareAccelerated = true;
 	}
 }

@@ -67,7 +67,7 @@ public abstract partial class SettingsProviderBase
 
     /// <summary>Named string lists (history, recent items).</summary>
     [JsonIgnore]
-    public OrdinalFactoryDictionary<List<string>> ajth => StringLists;
+    public OrdinalFactoryDictionary<List<string>> NamedLists => StringLists;
 
     public TrendViewSettings AUCurvePlot { get; set; }
 

@@ -21,5 +21,5 @@ public abstract class SignBase
 
     public int aixk => Ordinal;
 
-    public string aixy => Name;
+    public string SignName => Name;
 }

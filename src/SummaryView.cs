@@ -113,7 +113,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 			row[""] = EnumAttributes.GetDisplayName(entry.Category, null);
 			row[""] = entry.DisplayDate;
 			row[""] = MarketFormatting.FormatDate(entry.Date, "");
-			row[""] = entry.ZodiacSign.aixy;
+			row[""] = entry.ZodiacSign.SignName;
 			double current = 0;
 			double previous = 0;
 			double target = 0;
@@ -220,7 +220,7 @@ internal sealed class SummaryView : ProfileGridPanel {
 		int decimalPlaces = AppSettings2.AppSettings.ViewsValueDecimalPlaces;
 		if (showImages) {
 			e.Row.Cells[2].Image = (e.Row.Cells[2].Value)?.ToString() == "" ? smallIcons[Session.Config.LabelFont] : largeIcons[Session.Config.LabelFont];
-			e.Row.Cells[5].Image = IconItem.ivc((e.Row.Cells[5].Value)?.ToString(), Session.Config.LabelFont, null);
+			e.Row.Cells[5].Image = IconItem.GetSignImage((e.Row.Cells[5].Value)?.ToString(), Session.Config.LabelFont, null);
 		}
 
 		var arrowColor = ColorValue.FromGrayLevel(100, 255);

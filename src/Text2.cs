@@ -144,7 +144,7 @@ public static class Text2 {
     public static StringSegment SliceByRange(this string text, IndexRange<int> range)
     {
         if (!range.CoversAll)
-            return CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out _) ? new StringSegment(text, start, end) : StringSegment.None;
+            return CoreUtilities.TryResolveStringRange<int>(ref range, text, out var start, out var end, out _) ? new StringSegment(text, start, end) : StringSegment.None;
         string? source = text;
         return source == null ? StringSegment.None : StringSegment.FromText(source);
     }
@@ -165,7 +165,7 @@ public static class Text2 {
         IndexRange<int> range = default,
         int maxCount = int.MaxValue)
     {
-        if (maxCount < 1 || !CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out _))
+        if (maxCount < 1 || !CoreUtilities.TryResolveStringRange<int>(ref range, text, out var start, out var end, out _))
             return [];
         var segments = new List<StringSegment>();
         var count = 0;
@@ -205,7 +205,7 @@ public static class Text2 {
     {
         if (string.IsNullOrEmpty(value))
             return !range.CoversAll ? text.SliceByRange(range) : StringSegment.FromText(text);
-        if (!CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out var length))
+        if (!CoreUtilities.TryResolveStringRange<int>(ref range, text, out var start, out var end, out var length))
             return StringSegment.None;
         if (start > end - value.Length + 1)
             return length == text.Length ? StringSegment.FromText(text) : text.SliceByLength(start, length);
@@ -221,7 +221,7 @@ public static class Text2 {
         bool ignoreCase = false,
         IndexRange<int> range = default)
     {
-       if (!CoreUtilities.sbr<int>(ref range, text, out var start, out var end, out var length))
+       if (!CoreUtilities.TryResolveStringRange<int>(ref range, text, out var start, out var end, out var length))
            return StringSegment.None;
        var include = (options & Weight2.Inclusive) != 0;
        var reverse = (options & Weight2.Reverse) != 0;

@@ -277,17 +277,17 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
 
     public bool Equals(Template2 other)
     {
-        return IsEmpty && other.IsEmpty || !IsEmpty && !other.IsEmpty && string.Equals(_text, other._text, FsPath.abpd);
+        return IsEmpty && other.IsEmpty || !IsEmpty && !other.IsEmpty && string.Equals(_text, other._text, FsPath.TextComparison);
     }
 
     public bool Equals(string other)
     {
-        return IsEmpty && StringExtensions.IsEmpty(other) || !IsEmpty && StringExtensions.HasValue(other) && string.Equals(_text, other, FsPath.abpd);
+        return IsEmpty && StringExtensions.IsEmpty(other) || !IsEmpty && StringExtensions.HasValue(other) && string.Equals(_text, other, FsPath.TextComparison);
     }
 
     public bool Equals(FsPath other)
     {
-        return IsEmpty && other.IsEmpty || !IsEmpty && other.IsNotEmpty && string.Equals(_text, other.RawPath, FsPath.abpd);
+        return IsEmpty && other.IsEmpty || !IsEmpty && other.IsNotEmpty && string.Equals(_text, other.RawPath, FsPath.TextComparison);
     }
 
     public override bool Equals(object obj)
@@ -303,7 +303,7 @@ public struct Template2 : IEquatable<Template2>, IEquatable<string>, IEquatable<
     {
         if (!IsEmpty)
         {
-            return _text.GetHashCode(FsPath.abpd);
+            return _text.GetHashCode(FsPath.TextComparison);
         }
         return 0;
     }
@@ -656,7 +656,7 @@ public enum Toggle : int
     On = 1,
 }
 
-public interface IKeyed2<out TKey, out TSpan> where TKey : arh<TKey, TSpan>
+public interface IKeyed2<out TKey, out TSpan> where TKey : ISegmentedKey<TKey, TSpan>
 {
     TKey Key { get; }
 }

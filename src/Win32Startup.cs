@@ -9,7 +9,7 @@ public partial class Win32Startup : AppSettings
 		Win32AppConfig obj = new Win32AppConfig
 		{
 			UsePlatformDetect = true,
-			PlatformOptionsFactory = hwa
+			PlatformOptionsFactory = CreatePlatformOptions
 		};
 		PlatformOptions = obj;
 	}

@@ -11,7 +11,7 @@ public sealed class ResourceKeys : IAvaloniaXamlIlXmlNamespaceInfoProvider
 /// <summary>Namespace provider of the theme styles.</summary>
 public sealed class bxt : IAvaloniaXamlIlXmlNamespaceInfoProvider
 {
-    public static readonly bxt aecv = new bxt();
+    public static readonly bxt Provider = new bxt();
 
     public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
 }

@@ -23,13 +23,13 @@ public static class XamlRuntime
         public TTarget aeag;
 
         /// <summary>Root object of the part being built (intermediate root).</summary>
-        public object aeah;
+        public object IntermediateRoot;
 
         /// <summary>Property a markup extension provides its value for.</summary>
         public object aeao;
 
         /// <summary>Name scope of the document.</summary>
-        public INameScope aeaq = new NameScope();
+        public INameScope DocumentNameScope = new NameScope();
 
         public XamlContext(IServiceProvider parentServices, object[] staticProviders, string baseUri)
         {
@@ -41,7 +41,7 @@ public static class XamlRuntime
             }
         }
 
-        public INameScope NameScope => aeaq;
+        public INameScope NameScope => DocumentNameScope;
 
         public Uri BaseUri { get; set; }
 
@@ -49,7 +49,7 @@ public static class XamlRuntime
         public void aear(object parent) => parents.Add(parent);
 
         /// <summary>Pops the last object pushed by <see cref="aear"/>.</summary>
-        public void aeas()
+        public void PopParent()
         {
             if (parents.Count > 0)
             {
@@ -59,7 +59,7 @@ public static class XamlRuntime
 
         object IRootObjectProvider.RootObject => aeag;
 
-        object IRootObjectProvider.IntermediateRootObject => aeah ?? aeag;
+        object IRootObjectProvider.IntermediateRootObject => IntermediateRoot ?? aeag;
 
         object IProvideValueTarget.TargetObject => parents.Count > 0 ? parents[parents.Count - 1] : null;
 
@@ -95,7 +95,7 @@ public static class XamlRuntime
         {
             if (serviceType == typeof(INameScope))
             {
-                return aeaq;
+                return DocumentNameScope;
             }
 
             if (serviceType.IsInstanceOfType(this))

@@ -7,7 +7,7 @@ internal partial class ZoomControl : ActivatableView
 {
     public ZoomControl()
     {
-        if (DesignEnvironment.ampp)
+        if (DesignEnvironment.IsInDesigner)
         {
             return;
         }
