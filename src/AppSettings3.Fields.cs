@@ -1,13 +1,13 @@
 public partial class AppSettings3
 {
 	private FontContext primaryRange;
-	private FontContext aehh;
+	private FontContext secondaryRange;
 	private bool showHints;
-	private int aehj;
+	private int maxRecentItems;
 	private bool confirmExit;
-	private bool aehm;
+	private bool checkForUpdates;
 	private bool showWelcomeDialog;
-	private TrayNotificationSettings aeho;
+	private TrayNotificationSettings keyBindings;
 	private bool showTrayIcon;
-	private OrdinalFactoryDictionary<CacheEntry<MessageResult>> aehq;
+	private OrdinalFactoryDictionary<CacheEntry<MessageResult>> entries;
 }

@@ -60,11 +60,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehh;
+			return secondaryRange;
 		}
 		set
 		{
-			this.TrySet(ref aehh, value, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
+			this.TrySet(ref secondaryRange, value, null, null, default(NotifyFlags), global::Strings.Lookup(""), default(BindingOptions<BindingTarget>));
 		}
 	}
 
@@ -102,11 +102,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehj;
+			return maxRecentItems;
 		}
 		set
 		{
-			aehj = value;
+			maxRecentItems = value;
 		}
 	}
 
@@ -141,11 +141,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehm;
+			return checkForUpdates;
 		}
 		set
 		{
-			aehm = value;
+			checkForUpdates = value;
 		}
 	}
 
@@ -180,11 +180,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aeho;
+			return keyBindings;
 		}
 		set
 		{
-			aeho = value;
+			keyBindings = value;
 		}
 	}
 
@@ -219,11 +219,11 @@ public partial class AppSettings3 : ConfigBase
 	{
 		get
 		{
-			return aehq ?? (aehq = new OrdinalFactoryDictionary<CacheEntry<MessageResult>>());
+			return entries ?? (entries = new OrdinalFactoryDictionary<CacheEntry<MessageResult>>());
 		}
 		set
 		{
-			aehq = value;
+			entries = value;
 		}
 	}
 
@@ -251,11 +251,11 @@ public partial class AppSettings3 : ConfigBase
 	public AppSettings3()
 	{
 		primaryRange = new FontContext(FontDescriptor.PrimaryText, FontContext.DefaultSize, 0);
-		aehh = new FontContext(FontDescriptor.SecondaryText, FontContext.DefaultSize, 0);
-		aehj = 10;
+		secondaryRange = new FontContext(FontDescriptor.SecondaryText, FontContext.DefaultSize, 0);
+		maxRecentItems = 10;
 		confirmExit = true;
-		aehm = true;
+		checkForUpdates = true;
 		showWelcomeDialog = true;
-		aeho = new TrayNotificationSettings();
+		keyBindings = new TrayNotificationSettings();
 	}
 }

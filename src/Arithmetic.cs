@@ -34,7 +34,7 @@ public static class Arithmetic
         => new(T.Min(size.Width, limit.Width), T.Min(size.Height, limit.Height));
 
     /// <summary>The larger width and the larger height of the two sizes (a size kept at least at a minimum).</summary>
-    public static Dimensions<T> lpt<T>(Dimensions<T> size, Dimensions<T> minimum) where T : struct, INumber<T>
+    public static Dimensions<T> MaxSize<T>(Dimensions<T> size, Dimensions<T> minimum) where T : struct, INumber<T>
         => new(T.Max(size.Width, minimum.Width), T.Max(size.Height, minimum.Height));
 
     /// <summary>The size with width and height multiplied by <paramref name="factor"/> (truncated).</summary>
@@ -47,7 +47,7 @@ public static class Arithmetic
     /// An area of <paramref name="size"/> in <paramref name="area"/>: centred on it when
     /// <paramref name="center"/> is true, else at its top left corner.
     /// </summary>
-    public static BoundsRect<T> lpn<T>(BoundsRect<T> area, Dimensions<T> size, bool center) where T : struct, INumber<T>
+    public static BoundsRect<T> Place<T>(BoundsRect<T> area, Dimensions<T> size, bool center) where T : struct, INumber<T>
     {
         if (!center)
         {

@@ -5,5 +5,5 @@ public static class ArrayAccess
     /// <summary>
     /// Сообщает (в отладке) о значении, для которого в выборе нет ветви.
     /// </summary>
-    public static void kjf<T>(T value) => Debug.Fail($"Unexpected value: {value}");
+    public static void FailUnexpected<T>(T value) => Debug.Fail($"Unexpected value: {value}");
 }

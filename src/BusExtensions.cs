@@ -17,7 +17,7 @@ public static class BusExtensions
 
         if (target is DefaultMessageBus bus)
         {
-            bus.addu<T0, T1>(handler, message);
+            bus.SubscribeReceiver<T0, T1>(handler, message);
             return;
         }
 
@@ -54,8 +54,8 @@ public static class BusExtensions
         var changed = SetIfChanged(source, ref field, value, comparer, out bool differs, transformer, flags, propertyName); 
         if (changed && (differs || 0 != (flags & NotifyFlags.NoticingNoVariance)) && bus.TryGetOrDefault(out var busTarget))
         {
-            var change = new bqz<T1, T0>(source, propertyName, value, oldValue);
-            (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);
+            var change = new PropertyChangeMessage<T1, T0>(source, propertyName, value, oldValue);
+            (busTarget ?? MessageBus.Default).RequestCore<PropertyChangeMessage<T1, T0>, T2>(change, payload);
         }
 
         return changed;
@@ -82,8 +82,8 @@ public static class BusExtensions
             : source.NotifyIfValid(oldValue, newValue, transformer, propertyName);
         if (changed && bus.TryGetOrDefault(out var busTarget))
         {
-            var change = new bqz<T1, T0>(source, propertyName, newValue, oldValue);
-            (busTarget ?? MessageBus.Default).RequestCore<bqz<T1, T0>, T2>(change, payload);
+            var change = new PropertyChangeMessage<T1, T0>(source, propertyName, newValue, oldValue);
+            (busTarget ?? MessageBus.Default).RequestCore<PropertyChangeMessage<T1, T0>, T2>(change, payload);
         }
 
         return changed;

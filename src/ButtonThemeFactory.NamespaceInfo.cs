@@ -4,7 +4,7 @@ public partial class ButtonThemeFactory
 {
     internal partial class NamespaceInfoProvider
     {
-        public static readonly NamespaceInfoProvider aecg;
+        public static readonly NamespaceInfoProvider Instance;
 
         public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
     }

@@ -16,10 +16,10 @@ public partial class ButtonThemeFactory
 {
     public static unsafe void BuildResourceDictionary(IServiceProvider serviceProvider, ResourceDictionary dictionary)
     {
-        var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
-        context.aeag = dictionary;
+        var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.Instance }, "");
+        context.Root = dictionary;
         context.IntermediateRoot = dictionary;
-        context.aear(dictionary);
+        context.PushParent(dictionary);
         dictionary.EnsureCapacity(dictionary.Count + 12);
         dictionary.MergedDictionaries.Add((IResourceProvider)ComponentResources.CreateResources(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         dictionary.Add("ControlCornerRadius", new Thickness(1d, 1d, 1d, 1d));
@@ -29,11 +29,11 @@ public partial class ButtonThemeFactory
         dictionary.Add("PeriodButtonFontSize", 32d);
         dictionary.Add("PeriodButtonFontWeight", FontWeight.SemiBold);
         dictionary.AddDeferred("PeriodButtonFontFamily", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateButtonTheme, context));
-        dictionary.AddDeferred(typeof(WindowChromeButtons), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecm, context));
+        dictionary.AddDeferred(typeof(WindowChromeButtons), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateWindowChromeButtonsTheme, context));
         dictionary.AddDeferred(typeof(AppSplashScreen), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateSplashScreenTheme, context));
-        dictionary.AddDeferred("SeriesColors", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecq, context));
+        dictionary.AddDeferred("SeriesColors", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateSeriesColors, context));
         dictionary.AddDeferred("DefaultLegend", XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateDefaultLegend, context));
-        dictionary.AddDeferred(typeof(WindowChromeBehavior), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.aecu, context));
+        dictionary.AddDeferred(typeof(WindowChromeBehavior), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.CreateWindowChromeBehaviorTheme, context));
         context.PopParent();
         if ((object)dictionary is StyledElement element)
             NameScope.SetNameScope(element, context.DocumentNameScope);
@@ -50,14 +50,14 @@ public partial class ButtonThemeFactory
     public static void BuildThemeStyles(IServiceProvider serviceProvider, Styles styles)
     {
         var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { bxt.Provider }, "");
-        context.aeag = styles;
+        context.Root = styles;
         context.IntermediateRoot = styles;
-        context.aear(styles);
+        context.PushParent(styles);
         styles.Add((IStyle)CreateBaseStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateSimpleStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateMinimalStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateCompositeStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
-        styles.Add((IStyle)aebl(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
+        styles.Add((IStyle)CreateEffectStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         styles.Add((IStyle)CreateTransitionStyles(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
         context.PopParent();
         if ((object)styles is StyledElement element)
@@ -80,7 +80,7 @@ public partial class ButtonThemeFactory
 
         static NamespaceInfoProvider()
         {
-            aecg = new NamespaceInfoProvider();
+            Instance = new NamespaceInfoProvider();
         }
     }
 
@@ -90,7 +90,7 @@ public partial class ButtonThemeFactory
         {
             var context = CreateRootContext(serviceProvider);
             var theme = new ControlTheme();
-            context.aear(theme);
+            context.PushParent(theme);
             theme.TargetType = typeof(HeaderedPanel);
             AddResourceSetter(context, theme, TemplatedControl.ForegroundProperty, "NavigationViewItemForeground");
             AddResourceSetter(context, theme, TemplatedControl.BackgroundProperty, "NavigationViewItemBackground");
@@ -102,10 +102,10 @@ public partial class ButtonThemeFactory
             theme.Add(new Setter { Property = TemplatedControl.PaddingProperty, Value = new Thickness(0d, 0d, 0d, 0d) });
             AddResourceSetter(context, theme, TemplatedControl.CornerRadiusProperty, "ControlCornerRadius");
             var templateSetter = new Setter();
-            context.aear(templateSetter);
+            context.PushParent(templateSetter);
             templateSetter.Property = TemplatedControl.TemplateProperty;
             var template = new ControlTemplate();
-            context.aear(template);
+            context.PushParent(template);
             template.Content = XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<Control>((nint)(delegate*<IServiceProvider, object>)&CreateHeaderedPanelTemplate, context);
             context.PopParent();
             templateSetter.Value = template;
@@ -118,12 +118,12 @@ public partial class ButtonThemeFactory
         private static void AddResourceSetter(XamlRuntime.XamlContext<ResourceDictionary> context, ControlTheme theme, AvaloniaProperty property, string resourceKey)
         {
             var setter = new Setter();
-            context.aear(setter);
+            context.PushParent(setter);
             setter.Property = property;
             var resource = new DynamicResourceExtension(resourceKey);
-            context.aeao = BindingPaths.SetterValue();
+            context.TargetProperty = BindingPaths.SetterValue();
             IBinding binding = resource.ProvideValue(context);
-            context.aeao = null;
+            context.TargetProperty = null;
             setter.Value = binding;
             context.PopParent();
             theme.Add(setter);
@@ -131,14 +131,14 @@ public partial class ButtonThemeFactory
 
         public static XamlRuntime.XamlContext<ResourceDictionary> CreateRootContext(IServiceProvider serviceProvider)
         {
-            var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.aecg }, "");
+            var context = new XamlRuntime.XamlContext<ResourceDictionary>(serviceProvider, new object[] { NamespaceInfoProvider.Instance }, "");
             if (serviceProvider != null)
             {
                 object rootProvider = serviceProvider.GetService(typeof(IRootObjectProvider));
                 if (rootProvider != null)
                 {
                     object root = ((IRootObjectProvider)rootProvider).RootObject;
-                    context.aeag = (ResourceDictionary)root;
+                    context.Root = (ResourceDictionary)root;
                 }
             }
             return context;

@@ -52,7 +52,7 @@ public partial class ButtonThemeFactory
     {
         var styles = new Styles();
         // each style set is a document of its own: deferred templates read its root from the context
-        populate(new XamlRuntime.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { aeag = styles, IntermediateRoot = styles }, styles);
+        populate(new XamlRuntime.XamlContext<Styles>(serviceProvider, Array.Empty<object>(), "") { Root = styles, IntermediateRoot = styles }, styles);
         return styles;
     }
 
@@ -64,7 +64,7 @@ public partial class ButtonThemeFactory
 
     public static object CreateCompositeStyles(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddCompositeStyles(services, styles));
 
-    public static object aebl(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddEffectStyles(services, styles));
+    public static object CreateEffectStyles(IServiceProvider serviceProvider) => Build(serviceProvider, static (services, styles) => AddEffectStyles(services, styles));
 
     public static object CreateTransitionStyles(IServiceProvider serviceProvider) => CreateTabTransitionStyles(serviceProvider);
 
@@ -117,7 +117,7 @@ public partial class ButtonThemeFactory
         }
 
         /// <summary>Theme of <see cref="WindowChromeButtons"/>: minimize, maximize and close buttons in a row.</summary>
-        public static object aecm(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeButtons))
+        public static object CreateWindowChromeButtonsTheme(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeButtons))
         {
             Setters =
             {
@@ -153,13 +153,13 @@ public partial class ButtonThemeFactory
         };
 
         /// <summary>Colours of the chart series.</summary>
-        public static object aecq(IServiceProvider serviceProvider) => LiveChartsCore.Themes.ColorPalletes.FluentDesign;
+        public static object CreateSeriesColors(IServiceProvider serviceProvider) => LiveChartsCore.Themes.ColorPalletes.FluentDesign;
 
         /// <summary>Legend of the charts.</summary>
         public static object CreateDefaultLegend(IServiceProvider serviceProvider) => new SKDefaultLegend();
 
         /// <summary>Theme of <see cref="WindowChromeBehavior"/>: the window content under a title row with the window buttons.</summary>
-        public static object aecu(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeBehavior))
+        public static object CreateWindowChromeBehaviorTheme(IServiceProvider serviceProvider) => new ControlTheme(typeof(WindowChromeBehavior))
         {
             Setters =
             {

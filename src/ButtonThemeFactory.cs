@@ -12,8 +12,8 @@ public partial class ButtonThemeFactory
 {
     public static void BuildTabTransitionStyles(IServiceProvider serviceProvider, Styles styles)
     {
-        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { XmlNamespaceProviderCore.aedm }, "");
-        context.aeag = styles;
+        var context = new XamlRuntime.XamlContext<Styles>(serviceProvider, new object[] { XmlNamespaceProviderCore.Provider }, "");
+        context.Root = styles;
         context.IntermediateRoot = styles;
         var style = new Style
         {

@@ -21,7 +21,7 @@ public class ChangeMessage<TValue, TSource>(TSource source, string propertyName,
 }
 
 /// <summary>The property change message that <see cref="BusExtensions"/> publishes.</summary>
-public sealed class bqz<TValue, TSource>(TSource source, string propertyName, TValue value, TValue oldValue)
+public sealed class PropertyChangeMessage<TValue, TSource>(TSource source, string propertyName, TValue value, TValue oldValue)
     : ChangeMessage<TValue, TSource>(source, propertyName, value, oldValue)
 {
 }

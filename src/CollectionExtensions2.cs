@@ -271,7 +271,7 @@ public static partial class CollectionExtensions2
 	}
 	public static int IndexOfValue<T, TList>(TList values, T value, IEqualityComparer<T> comparer, IndexRange<int> range = default) where TList : IReadOnlyList<T>
 	{
-		if (!CoreUtilities.sbo<int, T, TList>(ref range, values, out int index, out int last, out int _))
+		if (!CoreUtilities.TryResolveListRange<int, T, TList>(ref range, values, out int index, out int last, out int _))
 		{
 			return -1;
 		}
@@ -389,7 +389,7 @@ public static partial class CollectionExtensions2
 	/// </summary>
 	public static Maybe<int> EqualRange<T, TList, TComparer>(TList values, T value, TComparer comparer, IndexRange<int> range = default) where TList : IReadOnlyList<T> where TComparer : IComparer<T>
 	{
-		if (!CoreUtilities.sbo<int, T, TList>(ref range, values, out int start, out int ignored, out int length))
+		if (!CoreUtilities.TryResolveListRange<int, T, TList>(ref range, values, out int start, out int ignored, out int length))
 		{
 			return Maybe<int>.FromPoint(-1);
 		}

@@ -17,11 +17,11 @@ public static partial class CoreUtilities
     /// <summary>
     /// Индексы диапазона внутри списка.
     /// </summary>
-    public static bool sbo<T, TItem, TList>(ref IndexRange<T> range, TList values, out int start, out int end, out int length)
+    public static bool TryResolveListRange<T, TItem, TList>(ref IndexRange<T> range, TList values, out int start, out int end, out int length)
         where T : struct, IBinaryInteger<T> where TList : IReadOnlyList<TItem>
         => range.TryResolve(values?.Count ?? 0, out start, out end, out length);
 
-    /// <inheritdoc cref="sbo"/>
+    /// <inheritdoc cref="TryResolveListRange"/>
     public static bool TryGetListBounds<T, TItem>(ref IndexRange<T> range, IReadOnlyList<TItem> values, out int start, out int end, out int length)
         where T : struct, IBinaryInteger<T>
         => range.TryResolve(values?.Count ?? 0, out start, out end, out length);

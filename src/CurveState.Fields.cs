@@ -1,7 +1,7 @@
 public partial class CurveState
 {
 	private BoundsRect<int>? firstSample;
-	private BoundsRect<int>? aegs;
+	private BoundsRect<int>? secondSample;
 	private ScaleKind scaleMode;
-	private OptionFlags2 aegu;
+	private OptionFlags2 flags;
 }

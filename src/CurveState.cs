@@ -22,11 +22,11 @@ public partial class CurveState : JsonSettingsBase
 	{
 		get
 		{
-			return aegs;
+			return secondSample;
 		}
 		set
 		{
-			aegs = value;
+			secondSample = value;
 		}
 	}
 
@@ -48,11 +48,11 @@ public partial class CurveState : JsonSettingsBase
 	{
 		get
 		{
-			return aegu;
+			return flags;
 		}
 		set
 		{
-			aegu = value;
+			flags = value;
 		}
 	}
 
@@ -102,13 +102,13 @@ public partial class CurveState : JsonSettingsBase
 			selectedOrigin = firstOrigin;
 		}
 
-		Dimensions<int> size = Arithmetic.lpt<int>(selectedSize, padding);
+		Dimensions<int> size = Arithmetic.MaxSize<int>(selectedSize, padding);
 		BoundsRect<int>? measured = measure(state, selectedOrigin, size);
 		if (autoFit)
 		{
 			if (measured.HasValue)
 			{
-				size = Arithmetic.lpt<int>(Arithmetic.MinSize<int>(size, Arithmetic.ScaleSize<int, double>(measured.Value.ajkb, 0.95)), padding);
+				size = Arithmetic.MaxSize<int>(Arithmetic.MinSize<int>(size, Arithmetic.ScaleSize<int, double>(measured.Value.ajkb, 0.95)), padding);
 			}
 			fittedSize = size;
 		}
@@ -119,7 +119,7 @@ public partial class CurveState : JsonSettingsBase
 		}
 		else if (useSecond && measured.HasValue)
 		{
-			origin = Arithmetic.lpn<int>(measured.Value, fittedSize.GetValueOrDefault(available), true).ajka;
+			origin = Arithmetic.Place<int>(measured.Value, fittedSize.GetValueOrDefault(available), true).ajka;
 		}
 		else
 		{

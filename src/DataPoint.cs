@@ -5,7 +5,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 {
     private int id;
 
-    private DiaryEntry ihj;
+    private DiaryEntry entry;
 
     private Cycle2 kind;
 
@@ -21,7 +21,7 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
 
     int IValueSource3<int>.Value => Id;
 
-    internal DiaryEntry Entry { get => ihj; private set => ihj = value; }
+    internal DiaryEntry Entry { get => entry; private set => entry = value; }
 
     internal Cycle2 Kind { get => kind; private set => kind = value; }
 

@@ -28,7 +28,7 @@ public static partial class DelimitedRecords
                 {
                     sex = field;
                 }
-                else if (name == null && fxl(field)) // name
+                else if (name == null && LooksLikeName(field)) // name
                 {
                     name = field;
                 }

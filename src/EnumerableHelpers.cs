@@ -6,7 +6,7 @@ public static class EnumerableHelpers
     /// <summary>
     /// Перемешивает элементы списка внутри диапазона на месте (Фишер — Йейтс) и возвращает тот же список.
     /// </summary>
-    public static IList<T> kyr<T>(IList<T> items, IndexRange<int> range = default, Random random = null)
+    public static IList<T> Shuffle<T>(IList<T> items, IndexRange<int> range = default, Random random = null)
     {
         if (items == null || !range.TryResolve(items.Count, out int first, out int last, out _))
             return items;

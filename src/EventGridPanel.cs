@@ -211,7 +211,7 @@ internal class EventGridPanel : GridExportBase
 					row[Strings.Lookup("嵏")] = timeLine;
 					row[Strings.Lookup("嵂")] = gr2.Name;
 					row[Strings.Lookup("嵃")] = gr2.Id2;
-					row[Strings.Lookup("嵈")] = (FlagHelper.tgg(kind, (ByteMask)81) ? Strings.Lookup("") : Strings.Lookup(""));
+					row[Strings.Lookup("嵈")] = (FlagHelper.HasAnyFlags(kind, (ByteMask)81) ? Strings.Lookup("") : Strings.Lookup(""));
 					row[Strings.Lookup("嵉")] = source + " " + caption + Strings.Lookup("");
 					row[Strings.Lookup("媋")] = -1;
 					row[Strings.Lookup("媌")] = ev4.Id2;

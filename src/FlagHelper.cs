@@ -47,7 +47,7 @@ public static class FlagHelper
 
     public static bool HasAny<T>(T value, T flags) where T : struct, Enum => HasAnyFlag(value, flags);
 
-    public static bool tgg<T>(T value, T flags) where T : struct, Enum => HasAnyFlag(value, flags);
+    public static bool HasAnyFlags<T>(T value, T flags) where T : struct, Enum => HasAnyFlag(value, flags);
 
     public static T AddFlag<T>(T value, T flag) where T : struct, Enum => FromBits<T>(Bits(value) | Bits(flag));
 
@@ -115,7 +115,7 @@ public static class FlagHelper
         }
     }
 
-    public static class anp<T> where T : struct, Enum
+    public static class EnumAttributeCache<T> where T : struct, Enum
     {
         public static class Attributes<TAttribute> where TAttribute : Attribute
         {

@@ -38,7 +38,7 @@ public partial struct FsPath {
    /// <summary>How names of entries compare on this platform.</summary>
    public static StringComparison NameComparison => PathComparison;
 
-   public static bool abpa => IsCaseSensitive;
+   public static bool PlatformCaseSensitive => IsCaseSensitive;
 
    public static bool DefaultCaseSensitive => IsCaseSensitive;
 

@@ -44,18 +44,18 @@ public sealed class Hash16Algorithm : NonCryptographicHashAlgorithm
     public static ushort HashStandard(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
 
     /// <summary>Alternate tone: reflected CRC.</summary>
-    public static ushort lkf(ReadOnlySpan<byte> data, ushort seed) => Reflected(data, seed);
+    public static ushort HashAlternate(ReadOnlySpan<byte> data, ushort seed) => Reflected(data, seed);
 
     /// <summary>MSB-first CRC, with the data length mixed in when asked.</summary>
     public static ushort HashLengthSeeded(ReadOnlySpan<byte> data, ushort seed, bool withLength)
         => withLength ? (ushort)(Msb(data, seed) ^ (ushort)data.Length) : Msb(data, seed);
 
     /// <summary>Reflected CRC, with the data length mixed in when asked.</summary>
-    public static ushort ljv(ReadOnlySpan<byte> data, ushort seed, bool withLength)
+    public static ushort HashAlternateLengthSeeded(ReadOnlySpan<byte> data, ushort seed, bool withLength)
         => withLength ? (ushort)(Reflected(data, seed) ^ (ushort)data.Length) : Reflected(data, seed);
 
     /// <summary>MaxSeed tone: MSB-first CRC from the given seed.</summary>
-    public static ushort lkc(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
+    public static ushort HashMaxSeed(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);
 
     /// <summary>CustomSeed tone: MSB-first CRC from the given seed.</summary>
     public static ushort HashCustomSeed(ReadOnlySpan<byte> data, ushort seed) => Msb(data, seed);

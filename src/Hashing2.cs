@@ -33,19 +33,19 @@ public static class Hashing2
                     result = Hash16Algorithm.HashStandard(data, 0);
                     break;
                 case Tone.Alternate:
-                    result = Hash16Algorithm.lkf(data, 0);
+                    result = Hash16Algorithm.HashAlternate(data, 0);
                     break;
                 case Tone.LengthSeeded:
                     result = Hash16Algorithm.HashLengthSeeded(data, 0, true);
                     break;
                 case Tone.MaxSeed:
-                    result = Hash16Algorithm.lkc(data, 65535);
+                    result = Hash16Algorithm.HashMaxSeed(data, 65535);
                     break;
                 case Tone.CustomSeed:
                     result = Hash16Algorithm.HashCustomSeed(data, 7439);
                     break;
                 case Tone.AlternateLengthSeeded:
-                    result = Hash16Algorithm.ljv(data, 0, true);
+                    result = Hash16Algorithm.HashAlternateLengthSeeded(data, 0, true);
                     break;
                 default:
                     // Unknown tones hash to 0 and do not throw.
@@ -338,7 +338,7 @@ public static class Hashing2
                 int bytesWritten;
                 if (encoding.TryGetBytes(text.AsSpan(), buffer, out bytesWritten))
                 {
-                    return ComputeHash(StringJoiner.rsu<byte>(buffer, 0, bytesWritten), algorithm, size);
+                    return ComputeHash(StringJoiner.SliceReadOnly<byte>(buffer, 0, bytesWritten), algorithm, size);
                 }
             }
             // When the stack path is not taken or TryGetBytes fails, the text is encoded into a

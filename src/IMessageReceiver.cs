@@ -12,6 +12,6 @@ public partial interface IRaisable : IHasDispatcher
 public static class BusReceivers
 {
     /// <summary>Subscribes <paramref name="handler"/> to the messages of <typeparamref name="T0"/>.</summary>
-    public static void addu<T0, T1>(this DefaultMessageBus bus, IMessageReceiver<T0> handler, T1 message) where T0 : class
+    public static void SubscribeReceiver<T0, T1>(this DefaultMessageBus bus, IMessageReceiver<T0> handler, T1 message) where T0 : class
         => bus.Subscribe<IMessageReceiver<T0>, T0>(handler, static (receiver, value) => receiver.Receive(value));
 }

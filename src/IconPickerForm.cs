@@ -9,7 +9,7 @@ internal partial class IconPickerForm : ActivatableView
         contextItemId = -1;
         gda = new global::System.Collections.Generic.List<int>();
         gdb = new global::System.Collections.Generic.List<int>();
-        global::SlotPair<global::ControlStateStore> guard = global::LifecycleGuard.afdt<IconPickerForm>(this, default(bool?));
+        global::SlotPair<global::ControlStateStore> guard = global::LifecycleGuard.BeginLoading<IconPickerForm>(this, default(bool?));
         try
         {
             InitializeComponent();
@@ -123,7 +123,7 @@ internal partial class IconPickerForm : ActivatableView
         {
             if (!global::MainForm.Instance.ActiveView.IsSaveEnabled)
             {
-                global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)1, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
+                global::MessageBox.ShowMessage(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)1, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
                 return;
             }
             if (gda.Count > 1 || !button.Checked)
@@ -385,7 +385,7 @@ internal partial class IconPickerForm : ActivatableView
                                 break;
 
                             default:
-                                global::ArrayAccess.kjf(context.Category);
+                                global::ArrayAccess.FailUnexpected(context.Category);
                                 break;
                         }
 
@@ -665,13 +665,13 @@ internal partial class IconPickerForm : ActivatableView
     {
         if (global::DiaryEntry.Instances.Count == 1)
         {
-            global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
+            global::MessageBox.ShowMessage(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)1, null), default(global::DialogButtonInfo), default(global::MessageFlags));
             return;
         }
         var entry = global::DiaryEntry.Instances[contextItemId];
         global::MessageResult result;
         if (global::AppSettings2.AppSettings.UIShowConfirmations)
-            result = global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry?.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
+            result = global::MessageBox.ShowMessage(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry?.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
         else
             result = (global::MessageResult)3;
         if (result == (global::MessageResult)3)
@@ -680,7 +680,7 @@ internal partial class IconPickerForm : ActivatableView
             if (global::AppSettings2.AppSettings.aiej == entry.Id2)
             {
                 var replacement = global::DiaryEntry.Instances.FirstOtherThan(p);
-                result = global::MessageBox.agss(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry.Name + Strings.Lookup("") + replacement.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
+                result = global::MessageBox.ShowMessage(global::MainForm.Instance, new global::MessageOptions(Strings.Lookup("") + entry.Name + Strings.Lookup("") + replacement.Name + Strings.Lookup(""), Strings.Lookup(""), (global::MessageIcon)2, (global::MessageButtons)12, null), new global::DialogButtonInfo(Strings.Lookup(""), (global::MessageResult)4), default(global::MessageFlags));
                 if (result == (global::MessageResult)4)
                     return;
                 global::AppSettings2.AppSettings.aiej = replacement.Id2;

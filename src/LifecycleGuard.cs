@@ -27,7 +27,7 @@ public static class LifecycleGuard
     public static bool IsLoading<T>(T owner) where T : class => Has(owner, ControlStateStore.Loading);
 
     /// <summary>Puts <paramref name="owner"/> into the loading state; the returned pair's Restore() gives it back the states it had.</summary>
-    public static SlotPair<ControlStateStore> afdt<T>(T owner, bool? option) where T : class
+    public static SlotPair<ControlStateStore> BeginLoading<T>(T owner, bool? option) where T : class
     {
         ref ControlStateStore slot = ref flags.GetValue(owner, static _ => new StrongBox<ControlStateStore>()).Value;
         return new SlotPair<ControlStateStore>(ref slot, slot | ControlStateStore.Loading);

@@ -455,7 +455,7 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 		}
 		else
 		{
-			result = (int)Math.Round(CoreUtilities.sbu<double>(value, 0.0, 1.0, -100.0, 100.0) * (double)(Buckets.Length - 1));
+			result = (int)Math.Round(CoreUtilities.Rescale<double>(value, 0.0, 1.0, -100.0, 100.0) * (double)(Buckets.Length - 1));
 		}
 		return result;
 	}
@@ -494,13 +494,13 @@ public class LocaleEntry : INamedAlias, INamedKey, IDefaultable2, ILocaleEntry, 
 			Maybe<int>.FromBounds((21, 60)),
 			Maybe<int>.FromBounds((61, 100))
 		};
-		s_iconCache16 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_iconCache24 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_iconCache32 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_iconCache48 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_detachedCache16 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_detachedCache24 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_detachedCache32 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
-		s_detachedCache48 = new StringKeyDictionary<Bitmap>(!FsPath.abpa);
+		s_iconCache16 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_iconCache24 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_iconCache32 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_iconCache48 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_detachedCache16 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_detachedCache24 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_detachedCache32 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
+		s_detachedCache48 = new StringKeyDictionary<Bitmap>(!FsPath.PlatformCaseSensitive);
 	}
 }

@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 /// <param name="lockMode">The access mode for the locked pixel data.</param>
 /// <param name="flag">Passed on to the base type.</param>
 public sealed unsafe class LockedBitmap2<T0, T1>(Bitmap bitmap, Rectangle? bounds = default, ImageLockMode lockMode = ImageLockMode.ReadWrite, bool flag = false)
-    : BufferAccess<T0, T1>(bitmap, ref bounds, lockMode, flag), IIndexedTuple, IPointerHolder, ard<nint>, ITupleSequence<nint, nuint>, IReadable<nint>, IBoundedRange<nint>,
+    : BufferAccess<T0, T1>(bitmap, ref bounds, lockMode, flag), IIndexedTuple, IPointerHolder, IHandleHolder<nint>, ITupleSequence<nint, nuint>, IReadable<nint>, IBoundedRange<nint>,
       IDoubleTuple<nint>, ITuplePair<nint, nint>, ITuple, IKeyed3<nint, nint>, IElementList<nint>, IArity, ISpanCounter<nint>, ISearchable<nint>, IRange<nint>, IMovable<nint>,
       IComposable, ICacheable, IRange2<int>, IOffsetSource<int>, IBoundedSource<int>, IBoundsProvider, IDisposable, ITopLevelHost<Bitmap>
     where T0 : struct, IPixelConverter<T0, T1>, IChannelBounds<T1>

@@ -93,7 +93,7 @@ internal static class MarketFormatting
 
 	internal static bool IsCombinedFlag(ByteMask mask)
 	{
-		return FlagHelper.tgg<ByteMask>(mask, ByteMask.Neutral | ByteMask.Cross | ByteMask.Down | ByteMask.Bottom | ByteMask.DownWeak);
+		return FlagHelper.HasAnyFlags<ByteMask>(mask, ByteMask.Neutral | ByteMask.Cross | ByteMask.Down | ByteMask.Bottom | ByteMask.DownWeak);
 	}
 
 	internal static string GetFlagSymbol(ByteMask mask)

@@ -72,7 +72,7 @@ public static class MessageBox
         return answer;
     }
 
-    public static MessageResult agss(IWin32Window owner, MessageOptions options, DialogButtonInfo button, MessageFlags flags) => Show(owner, options, button, flags);
+    public static MessageResult ShowMessage(IWin32Window owner, MessageOptions options, DialogButtonInfo button, MessageFlags flags) => Show(owner, options, button, flags);
 
     public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         => System.Windows.Forms.MessageBox.Show(owner, text, caption, buttons, icon);

@@ -51,7 +51,7 @@ public static class NumericPairParser
     /// <summary>
     /// Разбирает «значение&lt;разделитель&gt;единица». Без единицы берётся <paramref name="defaultUnit"/>, если он задан.
     /// </summary>
-    public static bool uzo<TValue, TUnit>(ReadOnlySpan<char> text, char separator, out TValue value, out TUnit unit, IFormatProvider provider,
+    public static bool TryParseWithUnit<TValue, TUnit>(ReadOnlySpan<char> text, char separator, out TValue value, out TUnit unit, IFormatProvider provider,
         TUnit? defaultUnit = null)
         where TValue : ISpanParsable<TValue>
         where TUnit : struct, ISpanParsable<TUnit>
@@ -71,14 +71,14 @@ public static class NumericPairParser
     }
 
     /// <summary>
-    /// Как <see cref="uzo"/>, но при ошибке бросает <see cref="FormatException"/>.
+    /// Как <see cref="TryParseWithUnit"/>, но при ошибке бросает <see cref="FormatException"/>.
     /// </summary>
     public static (TValue Value, TUnit Unit) uzn<TValue, TUnit>(ReadOnlySpan<char> text, char separator, IFormatProvider provider,
         TUnit? defaultUnit = null)
         where TValue : ISpanParsable<TValue>
         where TUnit : struct, ISpanParsable<TUnit>
     {
-        if (!uzo(text, separator, out TValue value, out TUnit unit, provider, defaultUnit))
+        if (!TryParseWithUnit(text, separator, out TValue value, out TUnit unit, provider, defaultUnit))
             throw new FormatException(text.ToString());
 
         return (value, unit);

@@ -96,7 +96,7 @@ internal partial class PageViewerForm : Form
 			return;
 		}
 		this.pages = fileEntry.ReadAllLines(default(TextEncoding), default(Tier));
-		EnumerableHelpers.kyr<string>(this.pages, default(IndexRange<int>), null);
+		EnumerableHelpers.Shuffle<string>(this.pages, default(IndexRange<int>), null);
 		this.UpdatePageButtons();
 		if (this.pages.Length > 0)
 		{

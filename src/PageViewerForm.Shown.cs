@@ -3,7 +3,7 @@ using System;
 internal partial class PageViewerForm
 {
     /// <summary>The window opens transparent: once shown, its pages and chart are loaded and it becomes visible.</summary>
-    private void huf(object sender, EventArgs e)
+    private void OnFormShown(object sender, EventArgs e)
     {
         this.LoadPages();
         this.BindViewModel();

@@ -481,7 +481,7 @@ internal partial class PageViewerForm : Form
         base.Opacity = 0.0;
         base.ShowIcon = false;
         base.StartPosition = FormStartPosition.CenterParent;
-        base.Shown += this.huf;
+        base.Shown += this.OnFormShown;
         base.KeyDown += this.OnFormKeyDown;
         ((ISupportInitialize)this.ThumbnailA).EndInit();
         this.PageTextPanel.ResumeLayout(false);

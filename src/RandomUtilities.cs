@@ -77,5 +77,5 @@ public static class RandomUtilities
     }
 
     // Byte lookup table built from the values 0-255
-    public static readonly byte[] byteTable = (byte[])EnumerableHelpers.kyr<byte>(Enumerable.Range(0, 256).Select(i => (byte)i).ToArray(), default(IndexRange<int>), null);
+    public static readonly byte[] byteTable = (byte[])EnumerableHelpers.Shuffle<byte>(Enumerable.Range(0, 256).Select(i => (byte)i).ToArray(), default(IndexRange<int>), null);
 }

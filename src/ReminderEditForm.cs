@@ -105,7 +105,7 @@ internal class ReminderEditForm : TooltipHostForm
             if (dependents.Length != 0)
             {
                 suppressModeChange = true;
-                MessageBox.agss(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ТекстПоясненияЗависимостиРабот") + StringJoiner.rsz<Cycle2>(dependents, ", ", (Cycle2 c) => c.Name) + Strings.Lookup("mpb.ni"), Strings.Lookup("mpb.ni"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
+                MessageBox.ShowMessage(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ТекстПоясненияЗависимостиРабот") + StringJoiner.rsz<Cycle2>(dependents, ", ", (Cycle2 c) => c.Name) + Strings.Lookup("mpb.ni"), Strings.Lookup("mpb.ni"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
                 cboMode.SelectedIndex = 0;
                 suppressModeChange = false;
             }
@@ -193,17 +193,17 @@ internal class ReminderEditForm : TooltipHostForm
 
         if (condition)
         {
-            MessageBox.agss(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_НазваниеРаботыСлишкомКоротко"), Strings.Lookup("Формы.Работы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
+            MessageBox.ShowMessage(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_НазваниеРаботыСлишкомКоротко"), Strings.Lookup("Формы.Работы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
             return;
         }
         if (!isCyclic && GetDuration() < Cycle2.MinimumSpan)
         {
-            MessageBox.agss(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ПредупреждениеВремениРаботыМеньшеМинимального") + DateTimeHelpers.FormatDuration(Cycle2.MinimumSpan, false, false, false, " ", Flags8.All, false) + "!", Strings.Lookup("Формы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
+            MessageBox.ShowMessage(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ПредупреждениеВремениРаботыМеньшеМинимального") + DateTimeHelpers.FormatDuration(Cycle2.MinimumSpan, false, false, false, " ", Flags8.All, false) + "!", Strings.Lookup("Формы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
             return;
         }
         if (isCyclic && lvwCycleEntries.CheckedItems.Count < 2)
         {
-            MessageBox.agss(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ПредупреждениеДолжноБытьНеСколькоРабот"), Strings.Lookup("Формы.Работы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
+            MessageBox.ShowMessage(this, new MessageOptions(Strings.Lookup("Формы.Работы.НоваяРабота_ПредупреждениеДолжноБытьНеСколькоРабот"), Strings.Lookup("Формы.Работы.НоваяРабота_Заголовок"), MessageIcon.Warning, MessageButtons.OK, null), default(DialogButtonInfo), default(MessageFlags));
             return;
         }
         if (isNew)

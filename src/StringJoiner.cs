@@ -46,7 +46,7 @@ public static partial class StringJoiner
 
     public static ReadOnlySpan<T> ToReadOnlySpan<T>(T[] items, int start, int length) => items.AsSpan(start, length);
 
-    public static ReadOnlySpan<T> rsu<T>(Span<T> items, int start, int length) => items.Slice(start, length);
+    public static ReadOnlySpan<T> SliceReadOnly<T>(Span<T> items, int start, int length) => items.Slice(start, length);
 
     /// <summary>Address of the first element; the span must be fixed (stack or pinned memory).</summary>
     public static unsafe IntPtr GetPointer<T>(Span<T> items) => (IntPtr)Unsafe.AsPointer(ref MemoryMarshal.GetReference(items));

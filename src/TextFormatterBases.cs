@@ -15,6 +15,6 @@ public interface bmv
 /// <summary>
 /// Something that holds a pointer or handle of type T (IPointerHolder, LockedBitmap2).
 /// </summary>
-public interface ard<T>
+public interface IHandleHolder<T>
 {
 }

@@ -735,7 +735,7 @@ internal struct Buffer11<T>
     private T _element0;
 }
 
-public interface IPointerHolder : ard<nint>
+public interface IPointerHolder : IHandleHolder<nint>
 {
     unsafe void* Ptr { get; }
 }

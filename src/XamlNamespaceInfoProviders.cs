@@ -19,7 +19,7 @@ public sealed class bxt : IAvaloniaXamlIlXmlNamespaceInfoProvider
 /// <summary>Namespace provider of the tab transition styles.</summary>
 public sealed class XmlNamespaceProviderCore : IAvaloniaXamlIlXmlNamespaceInfoProvider
 {
-    public static readonly XmlNamespaceProviderCore aedm = new XmlNamespaceProviderCore();
+    public static readonly XmlNamespaceProviderCore Provider = new XmlNamespaceProviderCore();
 
     public IReadOnlyDictionary<string, IReadOnlyList<AvaloniaXamlIlXmlNamespaceInfo>> XmlNamespaces => XamlRuntime.XmlNamespaces;
 }

@@ -20,13 +20,13 @@ public static class XamlRuntime
         private readonly List<object> parents = new List<object>();
 
         /// <summary>Root object of the document.</summary>
-        public TTarget aeag;
+        public TTarget Root;
 
         /// <summary>Root object of the part being built (intermediate root).</summary>
         public object IntermediateRoot;
 
         /// <summary>Property a markup extension provides its value for.</summary>
-        public object aeao;
+        public object TargetProperty;
 
         /// <summary>Name scope of the document.</summary>
         public INameScope DocumentNameScope = new NameScope();
@@ -46,9 +46,9 @@ public static class XamlRuntime
         public Uri BaseUri { get; set; }
 
         /// <summary>Pushes an object being built on the parent stack.</summary>
-        public void aear(object parent) => parents.Add(parent);
+        public void PushParent(object parent) => parents.Add(parent);
 
-        /// <summary>Pops the last object pushed by <see cref="aear"/>.</summary>
+        /// <summary>Pops the last object pushed by <see cref="PushParent"/>.</summary>
         public void PopParent()
         {
             if (parents.Count > 0)
@@ -57,13 +57,13 @@ public static class XamlRuntime
             }
         }
 
-        object IRootObjectProvider.RootObject => aeag;
+        object IRootObjectProvider.RootObject => Root;
 
-        object IRootObjectProvider.IntermediateRootObject => IntermediateRoot ?? aeag;
+        object IRootObjectProvider.IntermediateRootObject => IntermediateRoot ?? Root;
 
         object IProvideValueTarget.TargetObject => parents.Count > 0 ? parents[parents.Count - 1] : null;
 
-        object IProvideValueTarget.TargetProperty => aeao;
+        object IProvideValueTarget.TargetProperty => TargetProperty;
 
         IReadOnlyList<object> IAvaloniaXamlIlEagerParentStackProvider.DirectParentsStack => parents;
 

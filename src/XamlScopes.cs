@@ -13,8 +13,8 @@ public static class XamlScopes
 
         public TTarget RootObject
         {
-            get => aeag;
-            set => aeag = value;
+            get => Root;
+            set => Root = value;
         }
     }
 }

@@ -24,8 +24,8 @@ public class HashingTests
     public void Hash16TonesMatchTheirCrc16CheckValues()
     {
         Assert.Equal(0x31C3, Hash16Algorithm.HashStandard(Check, 0));          // XMODEM
-        Assert.Equal(0x2189, Hash16Algorithm.lkf(Check, 0));          // KERMIT
-        Assert.Equal(0x29B1, Hash16Algorithm.lkc(Check, 65535));      // CCITT-FALSE
+        Assert.Equal(0x2189, Hash16Algorithm.HashAlternate(Check, 0));          // KERMIT
+        Assert.Equal(0x29B1, Hash16Algorithm.HashMaxSeed(Check, 65535));      // CCITT-FALSE
         Assert.Equal(0xE5CC, Hash16Algorithm.HashCustomSeed(Check, 7439));       // AUG-CCITT
         Assert.Equal(0xF4, Hash8Algorithm.HashToByte(Check, 0));             // CRC-8/SMBUS
     }

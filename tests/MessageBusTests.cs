@@ -20,8 +20,8 @@ public class MessageBusTests
         var view = new View();
         Subscribe(bus, view);
 
-        var change = new bqz<int, string>("series", "Step", 2, 1);
-        Assert.Same(change, bus.RequestCore<bqz<int, string>, Unit>(change, default));
+        var change = new PropertyChangeMessage<int, string>("series", "Step", 2, 1);
+        Assert.Same(change, bus.RequestCore<PropertyChangeMessage<int, string>, Unit>(change, default));
         Assert.Same(change, view.Last);
         Assert.Equal("series", view.Last.Source);
         Assert.Equal(2, view.Last.Value);
@@ -73,9 +73,9 @@ public class MessageBusTests
         session.ZoomSpan = TimeSpan.FromHours(12);
         session.Viewport = new TimeViewport(new DateTimeRange(new DateTime(2026, 3, 1), TimeSpan.FromDays(10)), TimeSpan.FromHours(6));
 
-        Assert.Equal(february, Assert.IsType<bqz<DateTimeRange, SeriesCollection>>(window.Changes[0]).Value);
-        Assert.Equal(TimeSpan.FromHours(12), Assert.IsType<bqz<TimeSpan, SeriesCollection>>(window.Changes[1]).Value);
-        Assert.Equal(TimeSpan.FromHours(6), Assert.IsType<bqz<TimeViewport, SeriesCollection>>(window.Changes[4]).Value.Step);
+        Assert.Equal(february, Assert.IsType<PropertyChangeMessage<DateTimeRange, SeriesCollection>>(window.Changes[0]).Value);
+        Assert.Equal(TimeSpan.FromHours(12), Assert.IsType<PropertyChangeMessage<TimeSpan, SeriesCollection>>(window.Changes[1]).Value);
+        Assert.Equal(TimeSpan.FromHours(6), Assert.IsType<PropertyChangeMessage<TimeViewport, SeriesCollection>>(window.Changes[4]).Value.Step);
         Assert.Equal(5, window.Changes.Count);
         GC.KeepAlive(window);
     }

@@ -58,9 +58,9 @@ public class RangeTests
     [Fact]
     public void ValueAndUnitParseOnlyWithBothParts()
     {
-        Assert.True(NumericPairParser.uzo<double, byte>("12.5;3", ';', out double value, out byte unit, CultureInfo.InvariantCulture));
+        Assert.True(NumericPairParser.TryParseWithUnit<double, byte>("12.5;3", ';', out double value, out byte unit, CultureInfo.InvariantCulture));
         Assert.Equal((12.5, (byte)3), (value, unit));
-        Assert.False(NumericPairParser.uzo<double, byte>("12.5", ';', out _, out _, CultureInfo.InvariantCulture));
+        Assert.False(NumericPairParser.TryParseWithUnit<double, byte>("12.5", ';', out _, out _, CultureInfo.InvariantCulture));
         Assert.Throws<System.FormatException>(() => NumericPairParser.uzn<double, byte>("x;3", ';', CultureInfo.InvariantCulture));
     }
 

@@ -45,7 +45,7 @@ public readonly partial struct Measurement
                 result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else if (IsPhysical && other.IsPhysical && UnitUtilities.TryGetInches<double>(Value, Unit, out left) && UnitUtilities.TryGetInches<double>(other.Value, other.Unit, out right))
                 result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
-            else if (IsPercentage && other.IsPercentage && UnitUtilities.xza<double>(Value, Unit, out left) && UnitUtilities.xza<double>(other.Value, other.Unit, out right))
+            else if (IsPercentage && other.IsPercentage && UnitUtilities.TryGetFraction<double>(Value, Unit, out left) && UnitUtilities.TryGetFraction<double>(other.Value, other.Unit, out right))
                 result = MathUtil.NearlyEqual(left, right, 1e-10) ? 0 : left.CompareTo(right);
             else
                 return false;
@@ -360,7 +360,7 @@ public readonly partial struct Measurement
     {
         result = default;
 
-        if (!NumericPairParser.uzo<double, byte>(s, ';', out var value, out var unit, provider, null))
+        if (!NumericPairParser.TryParseWithUnit<double, byte>(s, ';', out var value, out var unit, provider, null))
             return false;
 
         result = new(value, (AspectMode)unit);

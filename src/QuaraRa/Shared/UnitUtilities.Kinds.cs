@@ -31,7 +31,7 @@ public static partial class UnitUtilities
 
     /// <summary>A percentage as a fraction (50 becomes 0.5).</summary>
     /// <returns>False if <paramref name="unit"/> is not a percentage unit.</returns>
-    public static bool xza<T>(T value, AspectMode unit, out T result) where T : INumber<T>
+    public static bool TryGetFraction<T>(T value, AspectMode unit, out T result) where T : INumber<T>
     {
         result = T.CreateTruncating(double.CreateTruncating(value) / 100d);
         return IsPercentageUnit(unit);

@@ -15,7 +15,7 @@ public static partial class UnitUtilities
     /// <returns>The registered attribute, or <see cref="PaperSizeAttribute.Default"/> if none is registered.</returns>
     public static PaperSizeAttribute GetUnitFor(DisplayFormat format)
     {
-        if (!FlagHelper.anp<DisplayFormat>.Attributes<PaperSizeAttribute>.Values.TryGetValue(format, out var attribute) || attribute is null)
+        if (!FlagHelper.EnumAttributeCache<DisplayFormat>.Attributes<PaperSizeAttribute>.Values.TryGetValue(format, out var attribute) || attribute is null)
             return PaperSizeAttribute.Default;
 
         return attribute;
