@@ -487,6 +487,6 @@ public partial class PersistentSettings : CollectionSettingsBase, IRecordModel, 
 
     public static void SaveCurrent()
     {
-        ResetDirtyFlags(DefaultSettingsFile, null);
+        Current.SaveSettings();
     }
 }
