@@ -177,10 +177,10 @@ public static class ArrayHelpers
             return array;
 
         length = 0;
-        for (var i = start; i <= end; i++)
+        for (var i = start; i < array.Length; i++)
         {
             var next = false;
-            for (var j = 0; j < result.Length; j++)
+            for (var j = 0; i <= end && j < result.Length; j++)
             {
                 if (array[i].Equals(result[j]))
                 {
@@ -228,9 +228,9 @@ public static class ArrayHelpers
         }
         else
         {
-            for (var i = start; i <= end; i++)
+            for (var i = start; i < array.Length; i++)
             {
-                if (array[i].Equals(predicate))
+                if (i <= end && array[i].Equals(predicate))
                 {
                     count++;
                     continue;
