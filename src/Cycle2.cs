@@ -568,7 +568,7 @@ public sealed partial class Cycle2 : PaintedSeries, IEntity2<Cycle2>, IHasId, II
         firstCycleStart = range.Start;
         if (!UsesOwnValues) return default;
         long cycles = Math.Abs((range.Start - anchor).Ticks) / Duration.Ticks;
-        firstCycleStart = anchor + Duration * cycles;
+        firstCycleStart = anchor + Duration * (range.Start < anchor ? -cycles - 1 : cycles);
         return (int)(Math.Abs((range.End - firstCycleStart).Ticks) / Duration.Ticks);
     }
 
