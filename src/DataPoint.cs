@@ -106,8 +106,8 @@ internal partial struct DataPoint : IIdentified, IKeyed<int>, IValueSource3<int>
                     Entry = DiaryEntry.Entries[LegacyDataImporter.ToIntOrDefault(record[Strings.Lookup("")], 0)],
                     Kind = Cycle2.Registry[LegacyDataImporter.ToIntOrDefault(record[Strings.Lookup("")], 0)],
                     Timestamp = ValueConversions.ToDateTime(record[Strings.Lookup("")], default),
-                    Low = ValueConversions.ToLongFromNumeric(record[Strings.Lookup("")], 0L),
-                    High = ValueConversions.ToLongFromNumeric(record[Strings.Lookup("")], 0L),
+                    Low = ValueConversions.ToDouble(record[Strings.Lookup("")], 0d),
+                    High = ValueConversions.ToDouble(record[Strings.Lookup("")], 0d),
                     Text = record[Strings.Lookup("")]?.ToString() ?? "",
                 },
                 new());
