@@ -406,7 +406,8 @@ public sealed partial class DiaryEntry : NamedModel, IEntity2<DiaryEntry>, IHasI
     IEnumerable<KeyValuePair<int, Image>> source = DiaryEntry.ImageFolder.SearchFiles(NameRef.FromString($"<{Strings.Lookup("")}{Strings.Lookup("")}{FileType.png}"), null).Select((FileEntry c) =>
     {
       using FileStream stream = c.OpenRead(FileShare.Read);
-      return new KeyValuePair<int, Image>(MathUtil.ParseInt(c.NameWithoutExtension, 0, 10, false), new Bitmap(stream));
+      using Image loaded = Image.FromStream(stream);
+      return new KeyValuePair<int, Image>(MathUtil.ParseInt(c.NameWithoutExtension, 0, 10, false), new Bitmap(loaded));
     });
     CollectionExtensions2.AddPairs(DiaryEntry.thumbnails, source, default(Quadrant));
   }
