@@ -345,6 +345,7 @@ internal partial class DurationPicker2 : ActivatableView
 		this.durationSlider.Maximum = 100;
 		if (this.duration.TotalHours > 100.0)
 		{
+			this.durationSlider.Maximum = Math.Max(100, (int)Math.Round(this.duration.TotalDays));
 			this.durationSlider.Value = (int)Math.Round(this.duration.TotalDays);
 			this.superTooltip.SetSuperTooltip(this.durationSlider, new SuperTooltipInfo(Strings.Lookup(""), "", Strings.Lookup(""), null, null, eTooltipColor.Default));
 		}
