@@ -40,12 +40,12 @@ public static class EntryParser
                 }
                 else if (line.StartsWith("I:", StringComparison.OrdinalIgnoreCase))
                 {
-                    gender = line.Substring(4);
+                    gender = line.Substring(2);
                 }
                 else if (line.StartsWith("Ib:", StringComparison.OrdinalIgnoreCase))
                 {
                     ReadOnlySpan<char> span = line.AsSpan();
-                    note = TextHelper.UnescapeValue(span.Slice(5), CharacterCode.CrLf, default(ReadOnlySpan<char>));
+                    note = TextHelper.UnescapeValue(span.Slice(3), CharacterCode.CrLf, default(ReadOnlySpan<char>));
                 }
                 else if (line.StartsWith("A:", StringComparison.OrdinalIgnoreCase))
                 {
