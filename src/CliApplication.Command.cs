@@ -61,7 +61,7 @@ public partial class CliApplication {
 				CLIParsingResult = PathInfoReader.Read(ProductPath, true);
 				var successParsing = !CLIParsingResult.HasErrors;
 				IsCommandRuleSuccessfulParsing = successParsing;
-				return !successParsing || ValidateStartup();
+				return successParsing || ValidateStartup();
 			}
 
 			return true;
