@@ -7,7 +7,7 @@ internal partial class DateTimeDialog
 {
     internal void SetDateTime(DateTime H)
     {
-        MarketFormatting.ToLocalTime(H);
+        H = MarketFormatting.ToLocalTime(H);
         dateEditor.DateTime = H;
         timeEditor.DateTime = H;
     }
