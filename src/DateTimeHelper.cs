@@ -144,7 +144,7 @@ static partial class DateTimeHelper {
         try { dClr = TimeZoneInfo.ConvertTimeToUtc(dClr, _tzi); }
         catch { _dtDifference = ((Infragistics.Win.TimeZoneInfo)te.Value).UtcOffset; }//Если конвертация не удалась - коррекция смещения
       if (_dtDifference != TimeSpan.Zero)
-        dClr += _dtDifference;
+        dClr -= _dtDifference;
     }
     catch {
     }
