@@ -184,7 +184,7 @@ public static class DateTimeHelpers
     public static bool IsLastWeekday(DateTime d, DayOfWeek dayOfWeek)
     {
         DateTime lastDay = EndOfMonth(d);
-        return (lastDay.DayOfWeek == dayOfWeek) || (d.Day > lastDay.Day - 7);
+        return (d.DayOfWeek == dayOfWeek) && (d.Day > lastDay.Day - 7);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
