@@ -41,15 +41,15 @@ public partial struct EntryInfo : IFileEntry, IAttributesSource, IRenderable, IO
 
     /// <summary>Gets or sets the creation time.</summary>
     /// <value>The creation time.</value>
-    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime CreationTime { get => Metadata.WrittenUtc; set => this.Metadata = Metadata with { WrittenUtc = value }; }
+    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime CreationTime { get => Metadata.CreatedUtc; set => this.Metadata = Metadata with { CreatedUtc = value }; }
 
     /// <summary>Gets or sets the last access time.</summary>
     /// <value>The last access time.</value>
-    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime LastAccessTime { get => Metadata.CreatedUtc; set => this.Metadata = Metadata with { CreatedUtc = value }; }
+    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime LastAccessTime { get => Metadata.AccessedUtcValue; set => this.Metadata = Metadata with { AccessedUtcValue = value }; }
 
     /// <summary>Gets or sets the last write time.</summary>
     /// <value>The last write time.</value>
-    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime LastWriteTime { get => Metadata.AccessedUtcValue; set => this.Metadata = Metadata with { AccessedUtcValue = value }; }
+    [System.Text.Json.Serialization.JsonPropertyName("")]  public System.DateTime LastWriteTime { get => Metadata.WrittenUtc; set => this.Metadata = Metadata with { WrittenUtc = value }; }
 
 
 #region Equality
