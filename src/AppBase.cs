@@ -265,9 +265,9 @@ public abstract partial class AppBase : SingletonHelper
 
         try
         {
-            if (form is not null && form.WindowState != FormWindowState.Minimized && form.Visible)
+            if (form is not null && form.WindowState == FormWindowState.Minimized && form.Visible)
             {
-                form.WindowState = FormWindowState.Minimized;
+                form.WindowState = FormWindowState.Normal;
             }
         }
         catch
