@@ -50,7 +50,7 @@ public interface IQueue<T> : IEmptiableCollection<T>, IAppendable<T>, ISearchabl
 
    void ICollection<T>.Add(T item) => Enqueue(item);
 
-   bool IEmptiableCollection<T>.Remove(T item) => TryDequeue(out _);
+   bool IEmptiableCollection<T>.Remove(T item) => EqualityComparer<T>.Default.Equals(((IRange<T>)this).Beginning, item) && TryDequeue(out _);
 
    T IRange<T>.Beginning
    {
