@@ -88,7 +88,7 @@ public sealed partial class ColorSpaceView : Slider
     [JsonPropertyName(nameof(Components))]
     public Vector2 Components
     {
-        get => new(secondComponent, thirdComponent);
+        get => SwapAxes ? new(thirdComponent, secondComponent) : new(secondComponent, thirdComponent);
         set => SetComponents(value);
     }
 
