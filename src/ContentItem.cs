@@ -89,6 +89,9 @@ public sealed partial class ContentItem : LocalizedText, IDisposable
     set
     {
       this.text = value;
+      this.lines = (string[]) null;
+      this.strippedText = (string) null;
+      this.richTextChecked = this.RichTextFlag = false;
     }
   }
 
