@@ -184,6 +184,7 @@ public class DateRangeChart : ImageItem, IAxisPresenter, IChartHoverHandler {
         if (today == selectedDate) {
             StartLabel = string.Concat(Item.NormalizedTitle, "");
             EndLabel = "";
+            DisplayRange = string.Concat(StartLabel, " ", EndLabel);
             return;
         }
         var text = Item.FormatElapsed(selectedDate);
