@@ -76,7 +76,7 @@ public partial struct FsPath {
       internal PlaceholderSpan ToItem(FsPath path) => new PlaceholderSpan(SliceFrom(path.RawPath), Index, Marker, Kind);
 
       [MethodImpl(MethodImplOptions.AggressiveInlining)]
-      public bool Equals(PathSegment other) => Kind == other.Kind && Length == other.Length;
+      public bool Equals(PathSegment other) => Kind == other.Kind && Index == other.Index && start == other.start && end == other.end;
 
       [MethodImpl(MethodImplOptions.AggressiveInlining)]
       public override int GetHashCode() => (int)Kind << 16 | Length;
