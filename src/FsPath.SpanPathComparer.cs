@@ -22,6 +22,7 @@ public partial struct FsPath {
       public override int GetHashCode(ReadOnlySpan<char> text) {
          int first, middle, last;
          (first, middle, last) = text.Length switch {
+            0 => (0, 0, 0),
             1 => (charComparer.GetHashCode(text[0]), 0, 0),
             2 => (charComparer.GetHashCode(text[0]), charComparer.GetHashCode(text[1]), 0),
             _ => (charComparer.GetHashCode(text[0]), charComparer.GetHashCode(text[text.Length / 2]),
