@@ -22,7 +22,7 @@ public partial class ButtonThemeFactory
         context.PushParent(dictionary);
         dictionary.EnsureCapacity(dictionary.Count + 12);
         dictionary.MergedDictionaries.Add((IResourceProvider)ComponentResources.CreateResources(XamlIlRuntimeHelpers.CreateRootServiceProviderV3(context)));
-        dictionary.Add("ControlCornerRadius", new Thickness(1d, 1d, 1d, 1d));
+        dictionary.Add("ControlCornerRadius", new CornerRadius(1d, 1d, 1d, 1d));
         dictionary.AddDeferred(typeof(HeaderedPanel), XamlIlRuntimeHelpers.DeferredTransformationFactoryV3<object>((nint)(delegate*<IServiceProvider, object>)&ButtonThemeBuilder.BuildControlTheme, context));
         dictionary.Add("PeriodButtonSize", 128d);
         dictionary.Add("PeriodButtonHeight", 128d);
