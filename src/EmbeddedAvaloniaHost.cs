@@ -117,7 +117,7 @@ public partial class EmbeddedAvaloniaHost : HostControlBase, IValueSource2<Avalo
         if ((HostOptions.Transparent & this.options) != 0)
         {
             this.HostedRoot.TransparencyLevelHint =
-                new SingleItemReadOnlyList<WindowTransparencyLevel>(WindowTransparencyLevel.None);
+                new SingleItemReadOnlyList<WindowTransparencyLevel>(WindowTransparencyLevel.Transparent);
         }
 
         if (StringExtensions.HasValue(this.StyleClassName))
