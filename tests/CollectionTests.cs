@@ -54,4 +54,17 @@ public class CollectionTests
         Assert.Equal(5, BehaviorSubject<int>.ValueOf(value));
         Assert.True(value.HasErrors);
     }
+
+    // A queue removes an item only from its head; asked for another it keeps all and says so.
+    [Fact]
+    public void QueueRemovesOnlyItsHead()
+    {
+        ICollection<int> queue = new UniqueQueue<int>();
+        queue.Add(1);
+        queue.Add(2);
+        Assert.False(queue.Remove(2));
+        Assert.Equal([1, 2], queue);
+        Assert.True(queue.Remove(1));
+        Assert.Equal([2], queue);
+    }
 }

@@ -45,4 +45,25 @@ public class FileSystemTests
         Assert.Equal(@"data.db", FsPath.ToRawString(file.RelativePathFrom(data, out bool related)));
         Assert.True(related);
     }
+
+    // An entry's times as copied between files: each reads back the timestamp of its own kind.
+    [Fact]
+    public void EntryInfoReadsEachTimestampOfItsKind()
+    {
+        var created = new System.DateTime(2020, 1, 1);
+        var written = new System.DateTime(2021, 2, 2);
+        var accessed = new System.DateTime(2022, 3, 3);
+        var info = new EntryInfo(new FileTimestamps(created, written, accessed));
+        Assert.Equal((created, written, accessed), (info.CreationTime, info.LastWriteTime, info.LastAccessTime));
+    }
+
+    // Path parts compare by place, not only by kind and length, and an empty path text can be hashed as a key.
+    [Fact]
+    public void SegmentsAtOtherPlacesDifferAndEmptyTextHashes()
+    {
+        var users = new FsPath.PathSegment(TextFlags.Name, 1, 3, 7);
+        Assert.True(users.Equals(new FsPath.PathSegment(TextFlags.Name, 1, 3, 7)));
+        Assert.False(users.Equals(new FsPath.PathSegment(TextFlags.Name, 2, 9, 13)));
+        Assert.Equal(0, FsPath.OrdinalPathComparer.GetHashCode(System.ReadOnlySpan<char>.Empty));
+    }
 }

@@ -75,4 +75,13 @@ public class RangeTests
         Assert.Equal((1, 0, 0L), (difference.Years, difference.Days, difference.Time.Bytes));
         Assert.True((difference - amount).IsZero);
     }
+
+    // Removing values inside an interval moves the elements after it down, so only the removed values go.
+    [Fact]
+    public void RemovingInsideAnIntervalKeepsTheElementsAfterIt()
+    {
+        int[] values = [1, 2, 3, 2, 5];
+        Assert.Equal([1, 3, 2, 5], ((int[])values.Clone()).RemoveMatchingValues(IndexRange<int>.Create(0, 2, true), 2));
+        Assert.Equal([1, 3, 2, 5], ((int[])values.Clone()).RemoveAllEqual(2, IndexRange<int>.Create(0, 2, true)));
+    }
 }

@@ -29,4 +29,15 @@ public class SeriesTableTests
             }
         }
     }
+
+    // A range viewed before the profile's date still gets the crossings that fall inside it: with a 4-day cycle from
+    // 10 January, 2 January is one.
+    [Fact]
+    public void CrossingsBeforeTheOriginFallInsideTheRange()
+    {
+        var cycle = new Cycle2(TimeSpan.FromDays(4), "Four", Level4.Internal, 101);
+        var origin = new DateTime(1990, 1, 10, 0, 0, 0, DateTimeKind.Utc);
+        DateTime[] crossings = cycle.GetZeroCrossings(new DateTimeRange(origin.AddDays(-9), origin.AddDays(-5)), origin);
+        Assert.Equal(origin.AddDays(-8), crossings[0]);
+    }
 }

@@ -23,4 +23,13 @@ public class TextTests
         StringSegment[] whole = Text2.ExtractBetween("x<ab>y<>z", '<', '>', Weight2.Inclusive);
         Assert.Equal(new[] { "<ab>", "<>" }, System.Array.ConvertAll(whole, s => s.ToString()));
     }
+
+    // An imported record keeps the gender letter and the note written right after their prefixes.
+    [Fact]
+    public void ImportedRecordKeepsGenderAndNote()
+    {
+        var entry = Assert.Single(EntryParser.ParseItems("合作格式1\nN:Doe;Jane\nL:1990-05-17\nI:F\nIb:Met at work\n合作格式2"));
+        Assert.Equal(AppointmentType.Female, entry.Type);
+        Assert.Equal("Met at work", entry.Note);
+    }
 }
