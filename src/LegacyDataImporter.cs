@@ -187,7 +187,7 @@ public static partial class LegacyDataImporter {
                 }
             }
 
-            backupFile.CopyTo(FsPath.JoinStringPart(AppSettings2.App.DataFolder.EntryValue, "data.db"), FeatureFlags2.Overwrite, FeatureFlags.PreserveTimestamps, Window2.None);
+            backupFile.CopyTo(FsPath.JoinStringPart(AppSettings2.App.DataFolder.EntryValue, ImportedMarkerFileName), FeatureFlags2.Overwrite, FeatureFlags.PreserveTimestamps, Window2.None);
         }
         catch (Exception) {
         }
