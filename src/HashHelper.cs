@@ -12,7 +12,7 @@ public static partial class HashHelper {
             length = size;
         if (length == 0)
             return [];
-        Span<byte> buffer = stackalloc byte[length];
+        Span<byte> buffer = length <= 256 ? stackalloc byte[length] : new byte[length];
         if (HashInto(stream, algorithm, buffer) != buffer.Length)
             return [];
         return buffer.ToArray();
