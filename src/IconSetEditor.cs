@@ -621,9 +621,24 @@ internal class IconSetEditor : TooltipHostForm
                 newPath = FsPath.JoinStringPart(directory.Location, e.Label).ToString();
                 e.Node.Tag = newPath;
                 directory.Rename(e.Label, ReplaceFlags);
-                string state = setStates[directory.PathText];
-                setStates.Remove(directory.PathText);
-                setStates.Add(newPath, state);
+                if (e.Node.Parent == null)
+                {
+                    foreach (TreeNode child in e.Node.Nodes)
+                    {
+                        string childPath = newPath + "\\" + Path.GetFileName(child.Tag?.ToString());
+                        setStates.Add(childPath, setStates[child.Tag?.ToString()]);
+                        setStates.Remove(child.Tag?.ToString());
+                        child.Tag = childPath;
+                    }
+                    selectedGroupPath = e.Node.IsSelected ? newPath : selectedGroupPath;
+                }
+                else
+                {
+                    string state = setStates[directory.PathText];
+                    setStates.Remove(directory.PathText);
+                    setStates.Add(newPath, state);
+                    selectedSetPath = e.Node.IsSelected ? newPath : selectedSetPath;
+                }
                 isClean = false;
                 groupWasMarked = false;
                 return;
