@@ -13,7 +13,7 @@ internal class RelativeTimeFormatter
     private string text;
     private TimeSpan span;
     private static readonly int[] UnitSeconds = { 1, 60, 3_600, 86_400, 604_800, 2_592_000, 31_536_000, 315_360_000 };
-    private static readonly string[] UnitNames = { Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup("") };
+    private static readonly string[] UnitNames = { Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup(""), Strings.Lookup("") };
 
     /// <summary>
     /// Notification frequency constructor.
