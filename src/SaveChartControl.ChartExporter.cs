@@ -57,7 +57,7 @@ internal abstract partial class ChartExporter
                 Component.Targets.Count > 1;
 
             int tableCols = Component.Sources.Count;
-            int tableRows = items.Length / tableCols;
+            int tableRows = useTable ? items.Length / tableCols : 0;
 
             // Before switching to the table layout, verify that the combined width of all double-analysis columns does not exceed the control width.
             // If it does, fall back to the regular stack layout instead.
