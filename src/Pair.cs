@@ -72,13 +72,13 @@ public struct Pair<T> :
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public bool Equals(Pair<T> other)
     {
-        return this.First.Equals(other.First) && this.Second.Equals(other.Second);
+        return System.Collections.Generic.EqualityComparer<T>.Default.Equals(this.First, other.First) && System.Collections.Generic.EqualityComparer<T>.Default.Equals(this.Second, other.Second);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override int GetHashCode()
     {
-        return this.First.GetHashCode();
+        return System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(this.First!);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
