@@ -969,6 +969,8 @@ public ref struct ScopedBitmap
             }
 
             isValid = b;
+            if (!isValid)
+                return;
             bitmap = source.Clone(roi.Value, pixelFormat);
         }
         else
