@@ -173,7 +173,7 @@ public partial class MainForm : ThemedRibbonForm
         {
             return;
         }
-        ActiveView.Session.Range = range;
+        view.Session.Range = range;
         view.Reload(true, false);
         bool isActive = IsActiveView(view);
         if (historylog && AppSettings2.AppSettings.NavigationHistoryIncludeStartDate)
