@@ -76,9 +76,9 @@ namespace QuaraRa
 			{
 				if (duration.TotalDays > 100d)
 					duration = new System.TimeSpan(amountSlider.Value * 7, 0, 0, 0);
-				if (duration.TotalDays < 101d & duration.TotalHours > 100d)
+				else if (duration.TotalDays < 101d & duration.TotalHours > 100d)
 					duration = new System.TimeSpan(amountSlider.Value, 0, 0, 0);
-				if (duration.TotalHours < 101d)
+				else if (duration.TotalHours < 101d)
 					duration = new System.TimeSpan(0, amountSlider.Value, 0, 0);
 				UpdateSelection();
 				DurationChanged?.Invoke(duration);
