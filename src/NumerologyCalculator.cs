@@ -19,7 +19,7 @@ public class NumerologyCalculator
 
 	public static int CalculateLifePath(DateTime date)
 	{
-		return NumerologyCalculator2.ReduceNumber(date.Month, true, 1, 9) + NumerologyCalculator2.ReduceNumber(date.Day, true, 1, 9) + NumerologyCalculator2.ReduceNumber(date.Year, true, 1, 9);
+		return NumerologyCalculator2.ReduceNumber(NumerologyCalculator2.ReduceNumber(date.Month, true, 1, 9) + NumerologyCalculator2.ReduceNumber(date.Day, true, 1, 9) + NumerologyCalculator2.ReduceNumber(date.Year, true, 1, 9), true, 1, 9);
 	}
 
 	public int BirthNumber
