@@ -799,7 +799,7 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ToggleFlag()
     {
-        flagMenuItem.Checked = !flagMenuItem.Checked;
+        flagMenuItem.Checked = !global::DiaryEntry.Instances[contextItemId].Flagged;
         var entry = global::DiaryEntry.Instances[contextItemId];
         entry.Flagged = flagMenuItem.Checked;
         contextItemButton.Image = RenderItemImage(entry);
