@@ -593,7 +593,7 @@ internal class PageNavigator : ActivatableView
 			return;
 
 		for (int branch_n = branch_j, loopTo2 = seq_tree.Nodes.Count - 1; branch_n <= loopTo2; branch_n++)
-		for (int j = child_j, loopTo3 = seq_tree.Nodes[branch_n].Nodes.Count - 1; j <= loopTo3; j++)
+		for (int j = branch_n == branch_j ? child_j : 0, loopTo3 = seq_tree.Nodes[branch_n].Nodes.Count - 1; j <= loopTo3; j++)
 			if (seq_tree.Nodes[branch_n].Nodes[j].Text.IndexOf(needle, StringComparison.OrdinalIgnoreCase) > -1)
 			{
 				seq_tree.SelectedNode = seq_tree.Nodes[branch_n].Nodes[j];
