@@ -92,8 +92,8 @@ public class FileLogOptions : SerializerSettingsBase
     public void ApplyTo(ZLoggerTarget target, bool shared = true, BackgroundBufferFullMode fullMode = BackgroundBufferFullMode.Grow, bool primary = false)
     {
         bool useOverride = primary && StringExtensions.HasValue(CliApplication.Current.LogFileOverride);
-        target.RollingSize = useOverride ? RollingInterval : FileSize.FromUnits(0);
-        target.RetentionPolicy = useOverride ? RetentionPolicy : Retention.Unlimited();
+        target.RollingSize = useOverride ? FileSize.FromUnits(0) : RollingInterval;
+        target.RetentionPolicy = useOverride ? Retention.Unlimited() : RetentionPolicy;
         target.Truncate = useOverride || !Append;
         target.TimeProvider = UseUtcTimestamp ? UtcTimeProvider.Instance : System.TimeProvider.System;
         SetFormatter(target, useOverride
