@@ -159,7 +159,7 @@ public readonly partial struct Measurement
     /// </summary>
     /// <returns>The hash code for this instance.</returns>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public override int GetHashCode() => HashCode.Combine(Unit, Value);
+    public override int GetHashCode() => IsZero ? 0 : HashCode.Combine(IsUnitless, IsPhysical, IsPercentage);
 
     /// <summary>
     /// Returns a value that indicates whether the left value is less than the right value, and they can be compared.
