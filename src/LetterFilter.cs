@@ -6,7 +6,7 @@ internal class LetterFilter
     public static bool IsVowel(char letter)
     {
         bool result;
-        switch (letter)
+        switch (char.ToLowerInvariant(letter))
         {
             case 'a':
             case 'e':
@@ -26,7 +26,7 @@ internal class LetterFilter
     public static bool IsConsonant(char letter)
     {
         bool result;
-        switch (letter)
+        switch (char.ToLowerInvariant(letter))
         {
             case 'a':
             case 'e':
@@ -37,7 +37,7 @@ internal class LetterFilter
                 result = false;
                 break;
             default:
-                result = true;
+                result = char.IsLetter(letter);
                 break;
         }
         return result;
