@@ -26,7 +26,7 @@ public sealed partial class ReportBuilder
 
     public override string ToString()
     {
-        if (!_builder.ToString().EndsWith(Footer, StringComparison.Ordinal))
+        if (!_builder.ToString().EndsWith(Footer + Environment.NewLine, StringComparison.Ordinal))
         {
             _builder.AppendLine(Footer);
         }
