@@ -56,7 +56,7 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
 
                 if (line.GeometryStroke is ColorPaint paint2)
                 {
-                  paint2.Color = faintColor;
+                  paint2.Color = color;
                   paint2.StrokeThickness = revSize * 3f;
                 }
 
