@@ -54,7 +54,7 @@ public partial class MainForm : ThemedRibbonForm {
 
     private void OnShowPhotosClick(object c, System.EventArgs e) {
         ShowPhotosPanel();
-        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(contentPanel.Location), contentPanel.Size), Gear.Down);
+        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(Point.Empty), contentPanel.Size), Gear.Down);
     }
 
     private void ShowPhotosPanel() {
@@ -66,7 +66,7 @@ public partial class MainForm : ThemedRibbonForm {
 
     private void OnShowFilesClick(object c, System.EventArgs e) {
         ShowFilesPanel();
-        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(contentPanel.Location), contentPanel.Size), Gear.Down);
+        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(Point.Empty), contentPanel.Size), Gear.Down);
     }
 
     private void ShowFilesPanel() {
@@ -78,7 +78,7 @@ public partial class MainForm : ThemedRibbonForm {
 
     private void OnShowMapClick(object sender, System.EventArgs p) {
         ShowMapPanel();
-        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(contentPanel.Location), contentPanel.Size), Gear.Down);
+        DocumentPreviewForm.ShowAt(Strings.Lookup(""), new Dr(contentPanel.PointToScreen(Point.Empty), contentPanel.Size), Gear.Down);
     }
 
     private void ShowMapPanel() {
