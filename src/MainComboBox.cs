@@ -93,7 +93,13 @@ public abstract class ComboBoxBase : ComboBox
     public Selection Density
     {
         get => density;
-        set => SetAndRaise(DensityProperty, ref density, value);
+        set
+        {
+            if (SetAndRaise(DensityProperty, ref density, value))
+            {
+                InvalidateItems();
+            }
+        }
     }
 
     [JsonPropertyName(nameof(Orientation))]
