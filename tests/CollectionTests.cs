@@ -67,4 +67,13 @@ public class CollectionTests
         Assert.True(queue.Remove(1));
         Assert.Equal([2], queue);
     }
+
+    // The empty pair, and a pair whose first value is missing, compare and hash like any other.
+    [Fact]
+    public void PairsWithoutAFirstValueCompareAndHash()
+    {
+        Assert.True(Pair<string>.GetEmpty().Equals(new Pair<string>(null, null)));
+        Assert.False(new Pair<string>(null, "a").Equals(new Pair<string>(null, "b")));
+        Assert.Equal(Pair<string>.GetEmpty().GetHashCode(), new Pair<string>(null, null).GetHashCode());
+    }
 }

@@ -8,7 +8,8 @@ public class HashingTests
     private static readonly byte[] Abc = Encoding.ASCII.GetBytes("abc");
 
     // File hashes: CRC-32 of a stream through HashHelper, written high byte first (its code asks for the reversal),
-    // the same as the in-memory hash; a size the algorithm fixes is used, an unknown code gives nothing.
+    // the same as the in-memory hash; a size the algorithm fixes is used, an unknown code gives nothing, and a large
+    // size asked of a variable-length hash is refused (BLAKE2b gives at most 64 bytes) without using up the stack.
     [Fact]
     public void Crc32OfStreamMatchesCheckValue()
     {
@@ -17,6 +18,7 @@ public class HashingTests
         Assert.Equal(hash, Hashing2.ComputeHash(Check, StatusCode2.Crc32));
         Assert.Equal("25f9e794323b453885f5181f1b624d0b", Convert.ToHexStringLower(HashHelper.ComputeHashBytes(new System.IO.MemoryStream(Check), StatusCode2.MD5)));
         Assert.Empty(Hashing2.ComputeHash(Check, (StatusCode2)12345));
+        Assert.Empty(HashHelper.ComputeHashBytes(new System.IO.MemoryStream(Check), StatusCode2.Blake2b, 1 << 24));
     }
 
     // The 16-bit tones against the published check values of their CRC-16 variants.

@@ -13,6 +13,15 @@ public class MeasurementTests
         Assert.Equal(0, new Measurement(1, AspectMode.inch).CompareTo(new Measurement(2.54, AspectMode.cm)));
     }
 
+    // Measurements that are equal in different units are one key in a set.
+    [Fact]
+    public void EqualMeasurementsInOtherUnitsShareAHash()
+    {
+        var set = new System.Collections.Generic.HashSet<Measurement> { new Measurement(0, AspectMode.inch), new Measurement(1, AspectMode.inch) };
+        Assert.Contains(new Measurement(0, AspectMode.cm), set);
+        Assert.Contains(new Measurement(2.54, AspectMode.cm), set);
+    }
+
     // A pair asked for the invariant culture writes its channels with '.' whatever decimal separator the provider has.
     [Fact]
     public void PairFormatsInvariantWhenAsked()

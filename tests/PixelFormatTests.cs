@@ -24,4 +24,14 @@ public class PixelFormatTests
             Assert.Equal(format, PixelFormatHelper.ToPixelFormat(PixelFormatHelper.ToPixelFlags(format)));
         Assert.Equal(AlphaFormat.Premul, PixelFormatHelper.GetAlphaFormat(PixelFormatHelper.ToPixelFlags(PixelFormats.Bgra8888, AlphaFormat.Premul)));
     }
+
+    // A region that reaches past the bitmap gives an invalid scoped bitmap, not an exception.
+    [Fact]
+    public void RegionOutsideTheBitmapIsInvalid()
+    {
+        using var source = new System.Drawing.Bitmap(10, 10);
+        var options = new ImageOptions();
+        var scoped = new ScopedBitmap(source, ref options, new System.Drawing.Rectangle(5, 5, 10, 10));
+        Assert.False(scoped.IsValid);
+    }
 }

@@ -32,4 +32,17 @@ public class TextTests
         Assert.Equal(AppointmentType.Female, entry.Type);
         Assert.Equal("Met at work", entry.Note);
     }
+
+    // The numerology numbers read the letters of a name: the consonants are the letters that are no vowel, in either case.
+    [Fact]
+    public void ConsonantsAreLettersThatAreNoVowel()
+        => Assert.Equal("nnD", LetterFilter.KeepConsonants("Anne-2 Doe"));
+
+    // An export report ends with its footer once, however often its text is read.
+    [Fact]
+    public void ReportEndsWithOneFooter()
+    {
+        var report = new ReportBuilder("Report", "input");
+        Assert.Equal(report.ToString(), report.ToString());
+    }
 }
