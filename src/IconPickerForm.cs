@@ -799,8 +799,8 @@ internal partial class IconPickerForm : ActivatableView
 
     private void ToggleFlag()
     {
-        flagMenuItem.Checked = !global::DiaryEntry.Instances[contextItemId].Flagged;
         var entry = global::DiaryEntry.Instances[contextItemId];
+        flagMenuItem.Checked = !entry.Flagged;
         entry.Flagged = flagMenuItem.Checked;
         contextItemButton.Image = RenderItemImage(entry);
         ApplyTooltip(contextItemButton, entry);
