@@ -97,7 +97,8 @@ public partial class TrackedHashSet<T0> : CollectionWrapper<T0, HashSet<T0>>, IS
             return;
         }
 
-        var target = CollectionExtensions2.ToHashSetReuse(other, Items.Comparer);
+        var target = new HashSet<T0>(Items, Items.Comparer);
+        target.SymmetricExceptWith(other);
         if (HasValidation && !ValidateResult(target))
         {
             return;
