@@ -149,7 +149,7 @@ internal partial class SchedulePanel : GridExportBase
         var csw = SqlFragments.AppendClause(SqliteHelpers.SelectAllColumns("*"), "[fichier.table]");
 
         var filtered = SqlFragments.AndClause(csw,
-            $"[fichier.date]>={SqlFragments.FormatDateTime(model.Start, SuffixLevel.Date)} AND [fichier.date]<={SqlFragments.FormatDateTime(model.End, SuffixLevel.Date)} AND ([fichier.point_id] in {eLignes} AND [fichier.element_id] in {eColonnes})");
+            $"[fichier.date]>={SqlFragments.FormatDateTime(model.Start, SuffixLevel.Date)} AND [fichier.date]<={SqlFragments.FormatDateTime(model.End, SuffixLevel.Date)} AND ([fichier.point_id] in {eColonnes} AND [fichier.element_id] in {eLignes})");
 
         var orderColumn = ColumnName.FromString("[fichier.Date]");
         var st = SqlFragments.GroupByColumns(filtered, KeyGlyph.Ascending, new ReadOnlySpan<ColumnName>(ref orderColumn));
