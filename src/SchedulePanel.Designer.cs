@@ -43,7 +43,7 @@ partial class SchedulePanel
                 switch (args.Column.Key)
                 {
                     case "PV":
-                        double d = args.Value is System.DBNull ? 0 : ValueConversions.ToInt(args.Value, 0);
+                        double d = args.Value is System.DBNull ? 0 : double.Parse(args.Value.ToString());
                         if (tb.Rows.Count > 0)
                             DataPoint.Update(LegacyDataImporter.ToIntOrDefault(tb.Rows[0]["ID"], 0), d, null, grid2.GetRow(grid2.Row).Cells[6].Value?.ToString());
                         else
