@@ -209,7 +209,10 @@ public partial class FileEntry : FileSystemEntry, IMultiCapable, IKeyed4, IEntry
         }
         if (PlatformInfo.IsWindows)
         {
-            FileOperations.CopyEntry(linkPath, targetPath);
+            if (!FileOperations.CopyEntry(linkPath, targetPath))
+            {
+                throw new IOException(FsPath.ToRawString(linkPath), System.Runtime.InteropServices.Marshal.GetExceptionForHR(System.Runtime.InteropServices.Marshal.GetHRForLastWin32Error()));
+            }
             return FromPathValue(linkPath);
         }
         throw new AccessException(AccessException.ErrorCode.NotSupported, linkPath, "");
