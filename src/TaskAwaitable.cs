@@ -21,7 +21,7 @@ public partial struct TaskAwaitable
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        public void GetResult() { }
+        public void GetResult() => awaiter.GetResult();
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
