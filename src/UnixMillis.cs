@@ -356,7 +356,7 @@ public readonly struct UnixMillis
 	/// <inheritdoc/>
 	public static UnixMillis Parse(string s, IFormatProvider? provider)
 	{
-		return TryParse(s, provider, out UnixMillis src) ? src : Empty;
+		return TryParse(s, provider, out UnixMillis src) ? src : throw new FormatException(s);
 	}
 
 	/// <inheritdoc/>
