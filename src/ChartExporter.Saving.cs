@@ -95,8 +95,9 @@ internal abstract partial class ChartExporter : HostedControlView<ChartView2>, I
                 doc.EndPage();
                 DetachChart(exportChart);
             }
-            catch
+            catch (Exception ex)
             {
+                ReportError(ex);
             }
             return;
         }
