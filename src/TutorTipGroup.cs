@@ -148,7 +148,8 @@ internal class TutorTipItem
         get
         {
             var stream = new System.IO.FileStream(ImageFile, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            var image = System.Drawing.Image.FromStream(stream);
+            using var loaded = System.Drawing.Image.FromStream(stream);
+            var image = new System.Drawing.Bitmap(loaded);
             stream.Close();
             return image;
         }
