@@ -184,7 +184,7 @@ static partial class DateTimeHelper {
       Bitmap Б;
       try {
         Ф = file.Open(FileMode.Open, FileAccess.Read, FileShare.Read, FileOptions.None);
-        Б = new Bitmap(Ф);
+        using (Bitmap loaded = new Bitmap(Ф)) Б = new Bitmap(loaded);
         Ф.Close();
       } catch (Exception ee) {
         MessageOptions di = new MessageOptions(Strings.Lookup(""), Strings.Lookup(""), MessageIcon.Error, MessageButtons.Ok, null);
