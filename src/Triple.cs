@@ -49,15 +49,15 @@ public struct Triple<T> :
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public bool Equals(Triple<T> other)
     {
-        return this.Current.Equals(other.Current)
-            && this.Third.Equals(other.Third)
-            && this.First.Equals(other.First);
+        return System.Collections.Generic.EqualityComparer<T>.Default.Equals(this.Current, other.Current)
+            && System.Collections.Generic.EqualityComparer<T>.Default.Equals(this.Third, other.Third)
+            && System.Collections.Generic.EqualityComparer<T>.Default.Equals(this.First, other.First);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override int GetHashCode()
     {
-        return this.Current.GetHashCode();
+        return System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(this.Current!);
     }
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
