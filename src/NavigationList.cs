@@ -312,6 +312,10 @@ public class NavigationList<T0> : IIndexedCursor<T0>, IChainCursor<T0>, IAppenda
 			return;
 		}
 		items.RemoveAt(position);
+		if (position < Index2)
+		{
+			Index2--;
+		}
 		if (Index2 >= items.Count)
 		{
 			Index2 = items.Count - 1;
