@@ -51,7 +51,7 @@ internal class TreeItem : IValueSource3<int>, INamedKey, IDefaultable2, IEquatab
 
     internal static TreeItem? FindByName(string name)
     {
-        return SqliteHelpers.QueryFirstOrDefault<TreeItem>(LegacyDataImporter.Connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(SqlFragments.AndClause<IJoinedQuery, IDefaultEntity>(SqlFragments.AppendClause(SqliteHelpers.SelectAllColumns("*"), "InterestGroupModel"), "WHERE ID=" + SqlFragments.QuoteText(name, 0))), FromRecord, null);
+        return SqliteHelpers.QueryFirstOrDefault<TreeItem>(LegacyDataImporter.Connection, SqlBuilder<IFilteredQuery, IDefaultEntity>.Render(SqlFragments.AndClause<IJoinedQuery, IDefaultEntity>(SqlFragments.AppendClause(SqliteHelpers.SelectAllColumns("*"), "InterestGroupModel"), "WHERE Folder=" + SqlFragments.QuoteText(name, 0))), FromRecord, null);
     }
 
     internal static TreeItem? FindIdAndName(string name)
