@@ -362,7 +362,7 @@ internal partial class ScheduleView : ExportableView
                 for (int dayIndex = 0, lastDayIndex = (int)System.Math.Round(System.Math.Floor(Session.Anchor.Duration.TotalDays)) - 1; dayIndex <= lastDayIndex; dayIndex++)
                 {
                     System.DateTime day = Session.Anchor.Start.AddDays(dayIndex);
-                    System.DateTime segmentEnd = day.AddDays(-1).AddSeconds(-1);
+                    System.DateTime segmentEnd = day.AddSeconds(-1);
                     var moment = new LocalMoment(day);
                     if (moment.Zone != zone)
                     {
