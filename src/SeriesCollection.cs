@@ -243,7 +243,7 @@ public sealed class SeriesCollection : SeriesBase
             bool changed = BusExtensions.TrySet(this, ref anchor, value.Range, null, null, NotifyFlags.None, Strings.Lookup(""), default(BindingOptions<BindingTarget>));
             if (changed)
                 UpdateAnchor(value.Range);
-            if (changed & BusExtensions.TrySet(this, ref step, value.Step, null, null, NotifyFlags.None, Strings.Lookup(""), default(BindingOptions<BindingTarget>)))
+            if (changed | BusExtensions.TrySet(this, ref step, value.Step, null, null, NotifyFlags.None, Strings.Lookup(""), default(BindingOptions<BindingTarget>)))
                 BusExtensions.TryModify(this, previous, value, null, default(BindingOptions<IEqualityComparer<TimeViewport>>), Strings.Lookup(""), default(BindingOptions<BindingTarget>));
         }
     }
