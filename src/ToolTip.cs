@@ -139,6 +139,7 @@ public class TipAdornerHost : AdornerClipBase
             if(e.OldValue!=null && GetAdorner(c) is TipAdornerHost existing)
             {
                 adorner = existing;
+                adorner.Content = e.NewValue;
             }
             else adorner = AdornerCreate(GetAdornerPlacement(c), GetOffset(c), e.NewValue);
 
