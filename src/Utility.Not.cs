@@ -50,7 +50,7 @@ public static partial class CoreUtilities
             buffer[^1] = bytes[^1];
         }
 
-        if (version is { }) buffer[3] = (byte)((buffer[3] & 0b0000_1111) | (byte)(version.Value << 4));
+        if (version is { }) buffer[7] = (byte)((buffer[7] & 0b0000_1111) | (byte)(version.Value << 4));
         return new(buffer);
     }
 }
