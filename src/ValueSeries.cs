@@ -110,7 +110,7 @@ public class ValueSeries : IEquatable<LinkKey>, IReadOnlyList<double>
     public double AverageWith(ReadOnlySpan<ValueSeries> others)
     {
         if (others.IsEmpty) return 1;
-        if (others.Length == 1) return SpanMath.Similarity<double>(Values, others[0].Values, 0d);
+        if (others.Length == 1) return SpanMath.Similarity<double>(Values, Values.Zip(others[0].Values, (value, other) => (value + other) / 2).ToArray(), 0d);
 
         var otherValues = others.AsValueEnumerable().Select(other => other.Values);
         int length = int.Min(Values.Length, otherValues.Min(values => values.Length));
