@@ -247,7 +247,7 @@ public static class DateTimeHelpers
 
     public static DateTime MaxOf(DateTime date, DateTime dateTriggerTime)
     {
-        return date < dateTriggerTime ? date : dateTriggerTime;
+        return date > dateTriggerTime ? date : dateTriggerTime;
     }
 
     public static bool HasTimeOfDay(DateTime dateTime) => dateTime.TimeOfDay.Ticks > 0L;
