@@ -43,7 +43,7 @@ public readonly struct TextEncoding : IEquatable<TextEncoding>, IEquatable<Encod
         => Inner.ToString() ?? "";
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
-    public override bool Equals(object? obj) => Inner.Equals(obj);
+    public override bool Equals(object? obj) => obj is TextEncoding other ? Equals(other) : Inner.Equals(obj);
 
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public override int GetHashCode() => Inner.GetHashCode();
