@@ -54,16 +54,18 @@ internal class EntryListPanel : ActivatableView
     internal void UpdateImageIndices()
     {
         bool showLocked = AppSettings2.AppSettings.UIShowDisabledPresets;
+        int colorCount = imgColors.Images.Count / 2;
         for (int i = 0, loopTo = lstvw.Items.Count - 1; i <= loopTo; i++)
         {
             var entry = Cycle2.Registry[(int)lstvw.Items[i].Tag];
+            int colorIndex = lstvw.Items[i].ImageIndex % colorCount;
             if (showLocked)
             {
-                lstvw.Items[i].ImageIndex = entry.IsLocked ? i + lstvw.Items.Count : i;
+                lstvw.Items[i].ImageIndex = entry.IsLocked ? colorIndex + colorCount : colorIndex;
             }
             else
             {
-                lstvw.Items[i].ImageIndex = i;
+                lstvw.Items[i].ImageIndex = colorIndex;
             }
         }
     }
@@ -485,7 +487,7 @@ internal class EntryListPanel : ActivatableView
         try
         {
             Cycle2.Registry[GetIndex()].Color = ColorValue.FromSystemColor(c);
-            imgColors.Images[lstvw.SelectedIndices[0]] = ColorBitmap(c);
+            imgColors.Images[lstvw.SelectedItems[0].ImageIndex % (imgColors.Images.Count / 2)] = ColorBitmap(c);
             lstvw.RedrawItems(lstvw.SelectedIndices[0], lstvw.SelectedIndices[0], false);
             CheckColorButton(c);
             CheckedItemsChanged?.Invoke(this, CheckedItems);
