@@ -68,12 +68,35 @@ public class CollectionTests
         Assert.Equal([2], queue);
     }
 
-    // The empty pair, and a pair whose first value is missing, compare and hash like any other.
+    // The empty pair and triple, and those whose values are missing, compare and hash like any other.
     [Fact]
-    public void PairsWithoutAFirstValueCompareAndHash()
+    public void PairsAndTriplesWithoutValuesCompareAndHash()
     {
         Assert.True(Pair<string>.GetEmpty().Equals(new Pair<string>(null, null)));
         Assert.False(new Pair<string>(null, "a").Equals(new Pair<string>(null, "b")));
         Assert.Equal(Pair<string>.GetEmpty().GetHashCode(), new Pair<string>(null, null).GetHashCode());
+        Assert.True(Triple<string>.GetEmpty() == new Triple<string>(null, null, null));
+        Assert.False(new Triple<string>("a", null, null).Equals(new Triple<string>("b", null, null)));
+        Assert.Equal(Triple<string>.GetEmpty().GetHashCode(), new Triple<string>(null, null, null).GetHashCode());
+    }
+
+    // Toggling a selection: the items in both sets go, those in the other set alone come in.
+    [Fact]
+    public void SymmetricExceptWithKeepsTheItemsOfOneSetOnly()
+    {
+        var set = new TrackedHashSet<int>(EqualityComparer<int>.Default);
+        set.UnionWith([1, 2]);
+        set.SymmetricExceptWith([2, 3]);
+        Assert.Equal([1, 3], set.Order());
+    }
+
+    // Removing an item before the cursor keeps the cursor on its item, as inserting one does.
+    [Fact]
+    public void NavigationKeepsItsItemWhenAnEarlierOneIsRemoved()
+    {
+        var history = new NavigationList<string>(0) { "a", "b", "c" };
+        history.MoveTo(1);
+        history.Remove("a");
+        Assert.Equal("b", history.Current);
     }
 }

@@ -66,4 +66,20 @@ public class FileSystemTests
         Assert.False(users.Equals(new FsPath.PathSegment(TextFlags.Name, 2, 9, 13)));
         Assert.Equal(0, FsPath.OrdinalPathComparer.GetHashCode(System.ReadOnlySpan<char>.Empty));
     }
+
+    // A hard link that cannot be made (its target is missing) is reported, not returned as made.
+    [Fact]
+    public void HardLinkThatCannotBeMadeThrows()
+    {
+        string root = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            Assert.Throws<IOException>(() => FileEntry.CreateLink(FsPath.FromString(Path.Combine(root, "link.txt")), FsPath.FromString(Path.Combine(root, "missing.txt")), RetryOption.Option2));
+            Assert.False(File.Exists(Path.Combine(root, "link.txt")));
+        }
+        finally
+        {
+            Directory.Delete(root, true);
+        }
+    }
 }

@@ -53,4 +53,9 @@ public class HashingTests
         Assert.Equal("508c5e8c327c14e2e1a72ba34eeb452f37458b209ed63a294d999b4c86675982", Convert.ToHexStringLower(Blake2Factory.HashData(32, Abc)));
         Assert.Equal("6437b3ac38465133ffb63b75273a8db548c558465d79db03fd359c6cd5bd9d85", Convert.ToHexStringLower(Blake3Factory.HashData(32, Abc)));
     }
+
+    // A Guid made of hash bytes carries the version it is asked for.
+    [Fact]
+    public void GuidFromBytesCarriesTheAskedVersion()
+        => Assert.Equal(5, CoreUtilities.GuidFromBytes(Check, 5).Version);
 }

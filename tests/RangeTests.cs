@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using Xunit;
 
@@ -83,5 +84,20 @@ public class RangeTests
         int[] values = [1, 2, 3, 2, 5];
         Assert.Equal([1, 3, 2, 5], ((int[])values.Clone()).RemoveMatchingValues(IndexRange<int>.Create(0, 2, true), 2));
         Assert.Equal([1, 3, 2, 5], ((int[])values.Clone()).RemoveAllEqual(2, IndexRange<int>.Create(0, 2, true)));
+    }
+
+    [Fact]
+    public void MaxOfGivesTheLaterDate()
+    {
+        var early = new DateTime(2026, 1, 1);
+        Assert.Equal(early.AddDays(1), DateTimeHelpers.MaxOf(early, early.AddDays(1)));
+    }
+
+    // A time is read from milliseconds or a date; other text is refused, not read as the epoch.
+    [Fact]
+    public void UnixMillisParseRefusesTextThatIsNoTime()
+    {
+        Assert.Equal(1000L, UnixMillis.Parse("1000", CultureInfo.InvariantCulture).UnixMilliseconds);
+        Assert.Throws<FormatException>(() => UnixMillis.Parse("soon", CultureInfo.InvariantCulture));
     }
 }

@@ -40,4 +40,17 @@ public class SeriesTableTests
         DateTime[] crossings = cycle.GetZeroCrossings(new DateTimeRange(origin.AddDays(-9), origin.AddDays(-5)), origin);
         Assert.Equal(origin.AddDays(-8), crossings[0]);
     }
+
+    // A series is compared with the point-wise average of itself and the others, also when there is one other.
+    [Fact]
+    public void AverageWithComparesWithTheAverageOfTheSeries()
+    {
+        var birth = new DateTime(1990, 1, 2, 0, 0, 0, DateTimeKind.Utc);
+        var profile = new DiaryEntry(birth, AppointmentType.Birthday, "A", "", 1200, 5, false);
+        var cycle = new Cycle2(TimeSpan.FromDays(4), "Four", Level4.Internal, 101);
+        var range = new DateTimeRange(birth, birth.AddDays(1));
+        ValueSeries Series(params double[] values) => new(profile, cycle, range, TimeSpan.FromDays(1), values);
+
+        Assert.Equal(Math.Sqrt(0.5), Series(1, 0).AverageWith([Series(0, 1)]), 9);
+    }
 }

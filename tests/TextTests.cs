@@ -45,4 +45,9 @@ public class TextTests
         var report = new ReportBuilder("Report", "input");
         Assert.Equal(report.ToString(), report.ToString());
     }
+
+    // Two wrappers of one encoding are equal whichever overload compares them.
+    [Fact]
+    public void EncodingWrappersAreEqualAsObjects()
+        => Assert.True(((object)TextEncoding.Utf8Default).Equals(new TextEncoding(TextEncoding.Utf8)));
 }
