@@ -98,7 +98,7 @@ public partial class TrackedHashSet<T0> : CollectionWrapper<T0, HashSet<T0>>, IS
         }
 
         var target = new HashSet<T0>(Items, Items.Comparer);
-        target.SymmetricExceptWith(other);
+        target.SymmetricExceptWith(CollectionExtensions2.ToHashSetReuse(other, Items.Comparer));
         if (HasValidation && !ValidateResult(target))
         {
             return;
