@@ -230,7 +230,10 @@ internal class ReminderEditForm : TooltipHostForm
             existing.Name = txtName.Text;
             existing.Label4 = txtDescription.Text;
             existing.Color = ColorValue.FromDrawingColor(colorPicker.Color);
-            existing.Kind = SelectedKind;
+            if (!isCyclic || existing.Kind is not (Level4.Periodic or Level4.CyclicShared))
+            {
+                existing.Kind = SelectedKind;
+            }
             if (AppSettings2.AppSettings.aidy)
             {
                 existing.IsLocked = chkLocked.Checked;
