@@ -69,6 +69,7 @@ partial class SchedulePanel
             }
             catch
             {
+                args.Cancel = true;
             }
         });
         grid2.EditingCell += new Janus.Windows.GridEX.EditingCellEventHandler((sender, args) =>
