@@ -779,7 +779,7 @@ internal class PageNavigator : ActivatableView
 				current_node = current_node.Parent;
 			}
 		} else
-		if (current_node.Parent == null)
+		if (current_node is { Parent: null })
 		{
 			e.Effect = e.KeyState == 8 ? DragDropEffects.Copy : DragDropEffects.Move;
 		} else
