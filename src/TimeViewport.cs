@@ -80,7 +80,7 @@ public struct TimeViewport : ICacheOptions, IEquatable<TimeViewport>
         DateTimeRange newRange = percent < 0.0 ? current.Expand(margin) : current.Shrink(margin);
         TimeSpan newStep = new TimeSpan(0,
             0,
-            (int)Math.Round(timeSpan.TotalSeconds / factor));
+            (int)Math.Max(1, Math.Round(timeSpan.TotalSeconds / factor)));
         return new TimeViewport(newRange, newStep);
     }
 
@@ -104,7 +104,7 @@ public struct TimeViewport : ICacheOptions, IEquatable<TimeViewport>
                 0,
                 (int)Math.Round(Math.Abs(AppSettings2.AppSettings.DefaultViewportSeconds
                     - (int)Math.Round(AppSettings2.AppSettings.DefaultViewportSeconds / ratio)) / 2.0));
-            (newRange, stepSeconds) = (centered.Shrink(margin), (int)Math.Round(AppSettings2.AppSettings.DefaultStepSeconds / ratio));
+            (newRange, stepSeconds) = (centered.Shrink(margin), (int)Math.Max(1, Math.Round(AppSettings2.AppSettings.DefaultStepSeconds / ratio)));
         }
         else
         {
