@@ -59,7 +59,7 @@ public class NumerologyCalculator
 	{
 		get
 		{
-			return CalculateExpression((AppSettings2.AppSettings.aiee == 0) ? LetterFilter.KeepVowels(_entry.NormalizedTitle) : LetterFilter.KeepVowels(_entry.Name));
+			return CalculateExpression((AppSettings2.AppSettings.aiee == 0) ? _entry.NormalizedTitle : _entry.Name);
 		}
 	}
 
