@@ -812,12 +812,12 @@ internal class IconSetEditor : TooltipHostForm
         }
         else
         {
-            iconButton0.Image = new Icon(selectedSetPath + "\\5.ico", 48, 48).ToBitmap();
-            iconButton1.Image = new Icon(selectedSetPath + "\\4.ico", 48, 48).ToBitmap();
-            iconButton2.Image = new Icon(selectedSetPath + "\\3.ico", 48, 48).ToBitmap();
-            iconButton3.Image = new Icon(selectedSetPath + "\\2.ico", 48, 48).ToBitmap();
-            iconButton4.Image = new Icon(selectedSetPath + "\\1.ico", 48, 48).ToBitmap();
-            iconButton5.Image = new Icon(selectedSetPath + "\\0.ico", 48, 48).ToBitmap();
+            iconButton0.Image = new Icon(selectedSetPath + "\\0.ico", 48, 48).ToBitmap();
+            iconButton1.Image = new Icon(selectedSetPath + "\\1.ico", 48, 48).ToBitmap();
+            iconButton2.Image = new Icon(selectedSetPath + "\\2.ico", 48, 48).ToBitmap();
+            iconButton3.Image = new Icon(selectedSetPath + "\\3.ico", 48, 48).ToBitmap();
+            iconButton4.Image = new Icon(selectedSetPath + "\\4.ico", 48, 48).ToBitmap();
+            iconButton5.Image = new Icon(selectedSetPath + "\\5.ico", 48, 48).ToBitmap();
             iconButton0.Enabled = true;
             iconButton1.Enabled = true;
             iconButton2.Enabled = true;
