@@ -72,7 +72,7 @@ public partial class PhysicalDirectory : FileSystemEntry, IMultiCapable, IKeyed4
         {
             if ( linkMode == Window2.CopyTarget )
             {
-                if ( copyMetadata ) source = new( linkTarget );            // reverse the link-direction
+                if ( copyMetadata ) source = new( System.IO.Path.Combine( FsPath.ToRawString( Location ), linkTarget ) );            // reverse the link-direction; a relative target is relative to the link's folder
             }
             else if ( linkMode == Window2.CreateLink )
             {
