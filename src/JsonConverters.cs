@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -44,7 +45,7 @@ public sealed partial class PairJsonConverter<TPair, TFirst, TSecond> : JsonConv
 
 public sealed class GenericPairConverterFactory : JsonConverterFactory
 {
-   private static readonly Dictionary<Type, JsonConverter> cache = new Dictionary<Type, JsonConverter>();
+   private static readonly ConcurrentDictionary<Type, JsonConverter> cache = new ConcurrentDictionary<Type, JsonConverter>();
    private static readonly Type PairInterface = typeof(IPairFactory<,,>);
    private static readonly Type ConverterType = typeof(PairJsonConverter<,,>);
 
