@@ -43,7 +43,7 @@ public class SortedCollection<T0> : IList<T0>, ICollection<T0>, IEnumerable<T0>,
 		{
 			if (order != null)
 			{
-				activeComparer = EffectiveComparer;
+				SortBy(EffectiveComparer);
 				return;
 			}
 			SortBy(comparer);
