@@ -129,13 +129,13 @@ public static class EnumerableExtensions
     }
     public static IEnumerable<TSource> ExceptBy<TSource, TKey>(this IEnumerable<TSource> first, IEnumerable<TSource> second, Func<TSource, TKey> selector, IEqualityComparer<TKey>? comparer = null)
     {
-        if (CoreUtilities.IsNullOrEmpty(first) || CoreUtilities.IsNullOrEmpty(second))
+        if (CoreUtilities.IsNullOrEmpty(first))
             yield break;
 
-        HashSet<TSource> firstSet = new(second, new KeySelectorEqualityComparer<TSource, TKey>(selector, comparer));
+        HashSet<TSource> firstSet = new(second ?? [], new KeySelectorEqualityComparer<TSource, TKey>(selector, comparer));
         foreach (TSource source in first)
         {
-            if (firstSet.Remove(source))
+            if (firstSet.Add(source))
                 yield return source;
         }
     }
