@@ -284,11 +284,7 @@ public static partial class ColorConversion
   [MethodImpl(MethodImplOptions.AggressiveInlining)]
   public static RgbColor ScaleChannels<T0>(T0 color,float red=1.0f,float green=1.0f,float blue=1.0f)where T0:struct,IVector3
   {
-    CmykColor v=CmykColor.FromColor(color);
-    // The factors are applied to the CMYK values rather than to RGB, and each product is saturated
-    // before converting back.
-    v=new CmykColor(Vector3Extensions.Saturate(v.Values * new Vector3(red,green,blue)));
-    return v.Rgb;
+    return new RgbColor(Vector3Extensions.Saturate(color.ToVector3() * new Vector3(red,green,blue)));
   }
   /// <summary>
   /// Gets the value of the given channel of the color.
