@@ -226,8 +226,8 @@ public partial class ColorPicker : ValueControl<System.Numerics.Vector2>
             double @as = o.Size.Height / p.Height;
 
             BoundsRect<double> by = new(
-                p.X + z * y.X,
-                p.Y + @as * y.Y,
+                z * (y.X - p.X),
+                @as * (y.Y - p.Y),
                 z * y.Width,
                 @as * y.Height);
 
