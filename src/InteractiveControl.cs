@@ -52,7 +52,7 @@ public abstract partial class InteractiveControl : SizedControlBase, IDisposable
         get => direction;
         set
         {
-            direction = value;
+            SetAndRaise(DirectionProperty, ref direction, value);
             InvalidateStyle(false);
         }
     }
