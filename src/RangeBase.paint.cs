@@ -73,25 +73,25 @@ public partial class RangeBase : BoundedTemplatedControl, IValueBinding<ColorVal
     }
 
     [JsonPropertyName("")]
-    public ColorSpaceKind Placement { get; set; }
+    public ColorSpaceKind Placement { get; set => SetAndRaise(PlacementProperty, ref field, value); }
 
     [JsonPropertyName("")]
-    public bool IsChecked { get; set; }
+    public bool IsChecked { get; set => SetAndRaise(IsCheckedProperty2, ref field, value); }
 
     [JsonPropertyName("")]
-    public bool IsPressed { get; set; }
+    public bool IsPressed { get; set => SetAndRaise(IsPressedProperty, ref field, value); }
 
     [JsonPropertyName("")]
-    public bool IsOpen { get; set; }
+    public bool IsOpen { get; set => SetAndRaise(IsOpenProperty, ref field, value); }
 
     [JsonPropertyName("")]
-    public ColorValue? Extent { get; set; }
+    public ColorValue? Extent { get; set => SetAndRaise(ExtentProperty, ref field, value); }
 
     [JsonPropertyName("")]
-    public RgbColor Offset { get; set; }
+    public RgbColor Offset { get; set => SetAndRaise(OffsetProperty, ref field, value); }
 
     [JsonPropertyName("")]
-    public ColorValue Amount { get; set; }
+    public ColorValue Amount { get; set => SetAndRaise(AmountProperty, ref field, value); }
 
     public event EventHandler<EventArgs> Changed;
 }
