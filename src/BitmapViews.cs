@@ -302,11 +302,11 @@ public struct PointerView : IIndexedTuple, IPointerHolder, IPointerSource<nint>,
     private readonly RenderOption option;
     [FieldOffset(32)]
     internal readonly ImageData data;
-    [FieldOffset(40)]
+    [FieldOffset(64)]
     private readonly int stride;
-    [FieldOffset(48)]
+    [FieldOffset(68)]
     private readonly PixelLayout format;
-    [FieldOffset(52)]
+    [FieldOffset(72)]
     private readonly unsafe byte* origin;
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     public unsafe PointerView(ImageData src, BoundsRect<int>? roi = null, RenderOption t = default(RenderOption))
@@ -317,9 +317,9 @@ public struct PointerView : IIndexedTuple, IPointerHolder, IPointerSource<nint>,
         width = 0;
         height = 0;
         size = default(Dimensions<int>);
-        stride = 0;
-        format = default(PixelLayout);
-        origin = default(byte*);
+        stride = src.Stride;
+        format = src.Layout;
+        origin = (byte*)src.Pointer;
         BoundsRect<int> final = Arithmetic.Clip<ImageData, int>(src, roi, false, ClipOptions.Mode.Shrink);
         if (t != default(RenderOption))
         {
@@ -480,7 +480,7 @@ public struct PointerView : IIndexedTuple, IPointerHolder, IPointerSource<nint>,
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         get
         {
-            return (Stride - Offset) / width;
+            return data.Step;
         }
     }
 
