@@ -151,7 +151,7 @@ public partial struct Dimensions<T> : IPair<T>, IRange2<T>, IEquatable<Dimension
 	{
 		if (!NumericPairParser.TryParse<Dimensions<T>, T>(s.AsSpan(), out var result, ",", provider, default, default, default, default(T)))
 		{
-			return default;
+			throw new FormatException(s);
 		}
 
 		return result;
@@ -164,7 +164,7 @@ public partial struct Dimensions<T> : IPair<T>, IRange2<T>, IEquatable<Dimension
 	{
 		if (!NumericPairParser.TryParse<Dimensions<T>, T>(s, out var result, ",", provider, default, default, default, default(T)))
 		{
-			return default;
+			throw new FormatException(s.ToString());
 		}
 
 		return result;
