@@ -261,7 +261,7 @@ public static class ArrayHelpers
     /// <returns>The same array</returns>
     public static T[] ReverseRange<T>(this T[] array, int start = default, int? length = null)
     {
-        Array.Reverse(array, start, length is null ? array.Length : length.Value);
+        Array.Reverse(array, start, length is null ? array.Length - start : length.Value);
         return array;
     }
     #endregion
