@@ -99,4 +99,22 @@ public class CollectionTests
         history.Remove("a");
         Assert.Equal("b", history.Current);
     }
+
+    // Except keeps the items of the first sequence whose key is not in the second, each once; with nothing to
+    // exclude it keeps them all.
+    [Fact]
+    public void ExceptByKeepsTheItemsWhoseKeyIsNotInTheOther()
+    {
+        Assert.Equal([1, 2, 3], EnumerableExtensions.ExceptBy(new[] { 1, 2, 3 }, new int[0], x => x));
+        Assert.Equal([1, 3], EnumerableExtensions.ExceptBy(new[] { 1, 2, 3, 1 }, new[] { 12 }, x => x % 10));
+    }
+
+    // Built from unsorted items with a comparer and an order, the collection holds them in that order and finds them.
+    [Fact]
+    public void SortedCollectionSortsTheItemsItIsBuiltFrom()
+    {
+        var sorted = new SortedCollection<int>(new[] { 3, 1, 4, 2 }, Comparer<int>.Default, KeyGlyph.Backward);
+        Assert.Equal([4, 3, 2, 1], sorted);
+        Assert.Equal(3, sorted.IndexOf(1));
+    }
 }

@@ -38,4 +38,22 @@ public class ColorConversionTests
         Assert.Equal((0, 0, 128), (bottomLeft.R, bottomLeft.G, bottomLeft.B));
         Assert.Equal((255, 255, 128), (topRight.R, topRight.G, topRight.B));
     }
+
+    // A view over a region of an image starts at the region's first pixel: its row times the stride plus its column
+    // times the bytes per pixel.
+    [Fact]
+    public unsafe void PointerViewStartsAtTheFirstPixelOfItsRegion()
+    {
+        byte* pixels = stackalloc byte[3 * 12];
+        var view = new PointerView(new ImageData(pixels, 4, 3, 12, 3, PixelLayout.Bgr), new BoundsRect<int>(1, 2, 2, 1));
+        Assert.Equal((nint)(pixels + 2 * 12 + 1 * 3), view.Address);
+    }
+
+    // Scaling the red channel by a half halves the red of the colour and leaves green and blue.
+    [Fact]
+    public void ScaleChannelsScalesTheRgbChannels()
+    {
+        RgbColor scaled = ColorConversion.ScaleChannels(new RgbColor(0.8f, 0.4f, 0.2f), 0.5f);
+        Assert.True(Vector3.Distance(new Vector3(0.4f, 0.4f, 0.2f), scaled.ToVector3()) < 1e-4f, scaled.ToString());
+    }
 }

@@ -93,11 +93,29 @@ public class RangeTests
         Assert.Equal(early.AddDays(1), DateTimeHelpers.MaxOf(early, early.AddDays(1)));
     }
 
-    // A time is read from milliseconds or a date; other text is refused, not read as the epoch.
+    // A time is read from milliseconds or a date, a size from its two numbers; other text is refused, not read as
+    // the epoch or a zero size.
     [Fact]
-    public void UnixMillisParseRefusesTextThatIsNoTime()
+    public void ParseRefusesTextThatIsNoTimeOrSize()
     {
         Assert.Equal(1000L, UnixMillis.Parse("1000", CultureInfo.InvariantCulture).UnixMilliseconds);
         Assert.Throws<FormatException>(() => UnixMillis.Parse("soon", CultureInfo.InvariantCulture));
+        Assert.Throws<FormatException>(() => Dimensions<int>.Parse("wide", CultureInfo.InvariantCulture));
+    }
+
+    // Reversing from a start to the end of the array turns only that part.
+    [Fact]
+    public void ReverseRangeFromAStartTurnsTheRest()
+    {
+        Assert.Equal([1, 4, 3, 2], ArrayHelpers.ReverseRange(new[] { 1, 2, 3, 4 }, 1));
+    }
+
+    // Zooming in on a one-second step keeps a step of a second, so the view still counts its points.
+    [Fact]
+    public void ZoomingInKeepsAStepOfASecond()
+    {
+        var viewport = new TimeViewport(new DateTimeRange(new DateTime(2026, 1, 1), new DateTime(2026, 1, 2)), TimeSpan.FromSeconds(1)).ZoomByPercent(1.0);
+        Assert.Equal(TimeSpan.FromSeconds(1), viewport.Step);
+        Assert.Equal(43201, viewport.Count);
     }
 }
